@@ -1,0 +1,41 @@
+using Valdaza.Kernel.Tags.Render;
+
+using Valdaza.Kernel.Core.Resource;
+using Valdaza.Kernel.Core.Localization;
+using Valdaza.Kernel.Core.Render;
+
+using iTextSharp.text.pdf;
+using iTextSharp.text;
+using Valdaza.Kernel.Tools.XmlExpress;
+
+
+
+namespace Valdaza.Kernel.RenderPkgs.Pdf
+{
+    /// <summary>
+    /// The file selector is rendered as a new text block of type "checkbox"; it gets no form field.
+    /// </summary>
+    public sealed class DeviceFileSelector : DeviceBaseElement
+    {
+        #region IDeviceElement Members
+
+        public override ValdazaRenderResult BeginRender(RenderingContext ctx, Core.CoreElements.ValdazaRenderElement elm)
+        {
+            ctx.CreateNewText("checkbox");
+
+            return ValdazaRenderResult.OK;    
+        }
+
+        public override ValdazaRenderResult EndRender(RenderingContext ctx, Core.CoreElements.ValdazaRenderElement elm)
+        {
+            return ValdazaRenderResult.OK;
+        }
+
+        public override ValdazaRenderResult RenderChild(RenderingContext ctx, Core.CoreElements.ValdazaRenderElement elm)
+        {
+            return ValdazaRenderResult.OK;
+        }
+
+        #endregion
+    }
+}

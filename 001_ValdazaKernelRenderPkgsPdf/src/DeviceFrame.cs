@@ -1,0 +1,37 @@
+using Valdaza.Kernel.Tags.Render;
+using Valdaza.Kernel.Core.Resource;
+using Valdaza.Kernel.Core.Localization;
+using Valdaza.Kernel.Core.Render;
+
+using iTextSharp.text.pdf;
+using iTextSharp.text;
+
+namespace Valdaza.Kernel.RenderPkgs.Pdf
+{
+    /// <summary>
+    /// Frames are rendered as a new text block of type "frame".
+    /// </summary>
+    public sealed class DeviceFrame : DeviceBaseElement
+    {
+        #region IDeviceElement Members
+
+        public override ValdazaRenderResult BeginRender(RenderingContext ctx, Core.CoreElements.ValdazaRenderElement elm)
+        {
+            ctx.CreateNewText("frame");
+
+            return ValdazaRenderResult.OK;
+        }
+
+        public override ValdazaRenderResult EndRender(RenderingContext ctx, Core.CoreElements.ValdazaRenderElement elm)
+        {
+            return ValdazaRenderResult.OK;
+        }
+
+        public override ValdazaRenderResult RenderChild(RenderingContext ctx, Core.CoreElements.ValdazaRenderElement elm)
+        {
+            return ValdazaRenderResult.OK;
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,35 @@
+using Valdaza.Kernel.Core.Resource;
+using Valdaza.Kernel.Core.Render;
+using Valdaza.Kernel.Core.Localization;
+
+using iTextSharp.text.pdf;
+using iTextSharp.text;
+
+namespace Valdaza.Kernel.RenderPkgs.Pdf
+{
+    /// <summary>
+    /// Grids are rendered as a new text block of type "grid".
+    /// </summary>
+    public sealed class DeviceGrid : DeviceBaseElement
+    {
+        #region IDeviceElement Members
+
+        public override ValdazaRenderResult BeginRender(RenderingContext ctx, Core.CoreElements.ValdazaRenderElement elm)
+        {
+            ctx.CreateNewText("grid");
+            return ValdazaRenderResult.OK;
+        }
+
+        public override ValdazaRenderResult EndRender(RenderingContext ctx, Core.CoreElements.ValdazaRenderElement elm)
+        {
+            return ValdazaRenderResult.OK;
+        }
+
+        public override ValdazaRenderResult RenderChild(RenderingContext ctx, Core.CoreElements.ValdazaRenderElement elm)
+        {
+            return ValdazaRenderResult.OK;
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,39 @@
+using Valdaza.Kernel.Tags.Render;
+
+using Valdaza.Kernel.Core.Resource;
+using Valdaza.Kernel.Core.Localization;
+using Valdaza.Kernel.Core.Render;
+
+using iTextSharp.text.pdf;
+using iTextSharp.text;
+
+
+namespace Valdaza.Kernel.RenderPkgs.Pdf
+{
+    /// <summary>
+    /// Groups are rendered as a new text block of type "group".
+    /// </summary>
+    public sealed class DeviceGroup : DeviceBaseElement
+    {
+        #region IDeviceElement Members
+
+        public override ValdazaRenderResult BeginRender(RenderingContext ctx, Core.CoreElements.ValdazaRenderElement elm)
+        {
+            ctx.CreateNewText("group");
+
+            return ValdazaRenderResult.OK;
+        }
+
+        public override ValdazaRenderResult EndRender(RenderingContext ctx, Core.CoreElements.ValdazaRenderElement elm)
+        {
+            return ValdazaRenderResult.OK;
+        }
+
+        public override ValdazaRenderResult RenderChild(RenderingContext ctx, Core.CoreElements.ValdazaRenderElement elm)
+        {
+            return ValdazaRenderResult.OK;
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,66 @@
+using Valdaza.Kernel.Core;
+using Valdaza.Kernel.Core.Compiler;
+using Valdaza.Kernel.Core.CoreElements;
+using Valdaza.Kernel.Core.CoreEnums;
+using Valdaza.Kernel.Core.CoreUtils;
+using Valdaza.Kernel.Core.Exceptions;
+using Valdaza.Kernel.Core.FileManager;
+using Valdaza.Kernel.Core.Render;
+using Valdaza.Kernel.Tags.Render;
+using Valdera.Kernel.Core;
+using Valdera.Kernel.Expressions;
+using Valdaza.Kernel.Tags;
+using Valdaza.Kernel.Tools.Error;
+using Valdaza.Kernel.Tools.Log;
+using Valdaza.Kernel.Tags.Style.Base;
+using Valdaza.Kernel.Tags.Style.Helpers;
+
+#pragma warning disable 1591
+namespace Valdaza.Kernel.RenderPkgs.Pdf
+{
+    /// <summary>
+    /// A layout container is represented only by the placeholder word "layout". Its layout is not
+    /// reproduced in the PDF.
+    /// </summary>
+    public sealed class DeviceLayout : DeviceBaseElement
+    {
+
+        /// <summary>
+        /// Rendu de l'entête de l'élément
+        /// </summary>
+        /// <param name="ctx">Le context de rendur</param>
+        /// <param name="elm">L'élément coirant</param>
+        public override ValdazaRenderResult BeginRender(RenderingContext ctx, ValdazaRenderElement elm)
+        {
+            // The placeholder goes into the text flow at the layout's position.
+            ctx.CreateNewText("layout");
+
+            return ValdazaRenderResult.RENDER_CONTINUE;
+        }
+        #region IElementHandler Members
+
+        /// <summary>
+        /// Fin du rendu de l'élément
+        /// </summary>
+        /// <param name="ctx">Le context de rendur</param>
+        /// <param name="elm">L'élément coirant</param>
+        public override ValdazaRenderResult EndRender(RenderingContext ctx, ValdazaRenderElement elm)
+        {
+            // There is nothing to close after the placeholder.
+            return ValdazaRenderResult.RENDER_CONTINUE;
+        }
+        /// <summary>
+        /// Rendu de l'élément enfant
+        /// </summary>
+        /// <param name="ctx">Le context de rendur</param>
+        /// <param name="elm">L'élément coirant</param>
+        public override ValdazaRenderResult RenderChild(RenderingContext ctx, ValdazaRenderElement elm)
+        {
+            // Returns continue. The layout's children are not rendered here.
+            return ValdazaRenderResult.RENDER_CONTINUE;
+        }
+
+        #endregion
+
+    }
+}

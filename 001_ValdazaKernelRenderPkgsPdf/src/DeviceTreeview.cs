@@ -1,0 +1,33 @@
+using po = Valdaza.Kernel.Tags.Treeview;
+using Valdaza.Kernel.Core.CoreElements;
+using Valdaza.Kernel.Core.Render;
+using Valdaza.Kernel.Core.Binding;
+using Valdaza.Kernel.Tools;
+using Valdaza.Kernel.Core.Server;
+using Valdaza.Kernel.Tags.Event;
+using Valdaza.Kernel.Tags.List;
+using Valdaza.Kernel.Tags.LayoutV2;
+using Valdaza.Kernel.Tags.LayoutV2.Helpers;
+using Valdaza.Kernel.Tools.Extensions;
+using Valdaza.Kernel.Tags.Treeview;
+using Valdaza.Kernel.Tags.LayoutV3.Helpers;
+using Valdaza.Kernel.Core.Base;
+
+namespace Valdaza.Kernel.RenderPkgs.Pdf {
+	/// <summary>
+	/// Tree views have no PDF drawing; the short word "treev" is printed in their place, and
+	/// RenderChild adds nothing for the nodes.
+	/// </summary>
+	public sealed class DeviceTreeview : DeviceBaseElement {
+        public override ValdazaRenderResult BeginRender(RenderingContext ctx, ValdazaRenderElement elm) {
+            ctx.CreateNewText("treev");
+            return ValdazaRenderResult.SGXRR_OK_CONTINUE;
+        }
+        public override ValdazaRenderResult EndRender(RenderingContext ctx, ValdazaRenderElement elm) {
+            return ValdazaRenderResult.SGXRR_OK_CONTINUE;
+        }
+        public override ValdazaRenderResult RenderChild(RenderingContext ctx, ValdazaRenderElement elm) {
+            return ValdazaRenderResult.SGXRR_OK_CONTINUE;
+        }
+    }
+}

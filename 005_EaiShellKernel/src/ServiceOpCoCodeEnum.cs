@@ -1,0 +1,17 @@
+using Sage.Common.Tools;
+
+namespace Eai.Shell.Kernel
+{
+    /// <summary>
+    ///     Corresponding OpCo Code (Couple Service - OpCo)
+    /// </summary>
+    public enum ServiceOpCoCodeEnum
+    {
+        /// <remarks>Inconnu</remarks>
+        Unknown,
+        /// <remarks />
+        Ciel,
+        /// <remarks />
+        SageFrance,
+    }
+}

@@ -1,0 +1,16 @@
+using Ubiquis.Kernel.Core;
+using Ubiquis.Kernel.Meta;
+using Ubiquis.Kernel.Services;
+
+namespace Eai.Services.BankEbics.Bizlog.Main
+{
+    /// <summary>
+    /// Entry point for background threads; it runs nothing at present.
+    /// </summary>
+    public class BkEMainManagerThread
+    {
+        public static void RunAllThreads()
+        {
+        }
+    }
+}
