@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.InteropServices;
-using Sage.Common.Tools;
 using Ubiquis.Kernel.Reflection;
 
 namespace Eai.Shell.Kernel

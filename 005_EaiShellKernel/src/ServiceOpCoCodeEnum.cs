@@ -1,4 +1,3 @@
-using Sage.Common.Tools;
 
 namespace Eai.Shell.Kernel
 {

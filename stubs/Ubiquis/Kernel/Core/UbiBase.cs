@@ -1,0 +1,35 @@
+// Stand-in for small Ubiquis framework base types: script-visible objects, typed enumerations, locks and linked nodes.
+using System;
+
+namespace Ubiquis.Kernel.Core
+{
+    /// <summary>Base of the objects that the framework's scripts may reach.</summary>
+    public abstract class UbiScriptable {}
+
+    /// <summary>A lock object that a collection can share as its SyncRoot.</summary>
+    public sealed class UbiLock {}
+
+    /// <summary>A node of a singly linked chain.</summary>
+    public class UbiLinkedNode
+    {
+        public UbiLinkedNode NextNode { get; private set; }
+
+        public void SetNextNode( UbiLinkedNode node ) { NextNode = node; }
+    }
+
+    /// <summary>Base of class-style enumerations: each value is a static instance holding its number.</summary>
+    public abstract class UbiEnum
+    {
+        protected UbiEnum( int value ) { Value = value; }
+
+        public int Value { get; }
+
+        /// <summary>The domain (value type) of an enumeration class.</summary>
+        public class Domain
+        {
+            public Domain( Type type ) { Type = type; }
+
+            public Type Type { get; }
+        }
+    }
+}

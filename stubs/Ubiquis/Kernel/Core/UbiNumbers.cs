@@ -1,0 +1,19 @@
+// Stand-in for the Ubiquis framework's number parsing and formatting (culture-invariant).
+using System.Globalization;
+
+namespace Ubiquis.Kernel.Core
+{
+    public static class UbiInteger
+    {
+        public static int Parse( string s ) { return int.Parse( s.Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture ); }
+
+        public static string ToHexString( int value ) { return value.ToString( "X", CultureInfo.InvariantCulture ); }
+
+        public static int ParseHex( string s ) { return int.Parse( s, NumberStyles.HexNumber, CultureInfo.InvariantCulture ); }
+    }
+
+    public static class UbiDouble
+    {
+        public static double Parse( string s ) { return double.Parse( s, NumberStyles.Float, CultureInfo.InvariantCulture ); }
+    }
+}

@@ -1,0 +1,70 @@
+// Stand-in for the Ubiquis framework's string helpers (tolerant substrings, interning, name mangling, number scanning).
+using System.Text;
+
+namespace Ubiquis.Kernel.Core
+{
+    public class UbiParsePosition
+    {
+        public UbiParsePosition( int index ) { Index = index; }
+
+        public int Index { get; set; }
+    }
+
+    public static partial class UbiString
+    {
+        /// <summary>Substring clamped to the string's bounds: never throws for a start or length out of range.</summary>
+        public static string SubString( string s, int start, int length )
+        {
+            if( s == null )
+                return null;
+            if( start < 0 )
+                start = 0;
+            if( start >= s.Length || length <= 0 )
+                return "";
+            return s.Substring( start, System.Math.Min( length, s.Length - start ) );
+        }
+
+        public static string SubString( string s, int start )
+        {
+            return s == null ? null : SubString( s, start, s.Length );
+        }
+
+        /// <summary>The single shared instance of a string value.</summary>
+        public static string Make( string s )
+        {
+            return s == null ? null : string.Intern( s );
+        }
+
+        /// <summary>Turns a text into an identifier: letters, digits and '_' stay, any other character becomes '_' and its hex code.</summary>
+        public static string Mangle( string name )
+        {
+            var sb = new StringBuilder( name.Length );
+            foreach( var c in name )
+                if( char.IsLetterOrDigit( c ) || c == '_' )
+                    sb.Append( c );
+                else
+                    sb.Append( '_' ).Append( ( (int)c ).ToString( "X2" ) );
+            if( sb.Length > 0 && char.IsDigit( sb[0] ) )
+                sb.Insert( 0, '_' );
+            return sb.ToString();
+        }
+
+        /// <summary>Reads the number (sign, digits, one decimal point) that starts at the position, and moves the position past it.</summary>
+        public static string ParseNumber( string s, UbiParsePosition position )
+        {
+            var start = position.Index;
+            var i = start;
+            if( i < s.Length && ( s[i] == '-' || s[i] == '+' ) )
+                i++;
+            var dot = false;
+            while( i < s.Length && ( char.IsDigit( s[i] ) || ( s[i] == '.' && !dot ) ) )
+            {
+                if( s[i] == '.' )
+                    dot = true;
+                i++;
+            }
+            position.Index = i;
+            return s.Substring( start, i - start );
+        }
+    }
+}
