@@ -1,15 +1,10 @@
 using System.Data.Odbc;
 using System.Data.OleDb;
 using System.IO;
-using Sage.Common.Core;
-using Sage.Common.Error;
-using Sage.Common.Tools;
-using Sage.Common.Tools.StopWatch;
 using Sage.Common.Tools.Configuration;
 using Ubiquis.Kernel.Core;
 using Ubiquis.Kernel.Meta;
 using Ubiquis.Kernel.Sql;
-using Ubiquis.Kernel.Steel.Provider;
 
 namespace Eai.Shell.Bizlog.Main
 {

@@ -11,6 +11,7 @@ using System.Xml;
 using System.IO;
 using Eai.Shell.Model.SagePortal;
 using Sage.EdiPostFront;
+using ServiceTypeEnum = Eai.Shell.Kernel.ServiceTypeEnum;
 
 namespace Eai.Shell.Bizlog.Main
 {

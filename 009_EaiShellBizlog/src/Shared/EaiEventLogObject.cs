@@ -3,10 +3,7 @@ using Ubiquis.Kernel.Core;
 using Ubiquis.Kernel.DateTime;
 using Ubiquis.Kernel.Meta;
 using Ubiquis.Kernel.Meta.Information;
-using Ubiquis.Kernel.Meta.Query;
 using Ubiquis.Kernel.Sql;
-using Ubiquis.Kernel.Meta.Audit;
-using Ubiquis.Kernel.Meta.Workflow;
 
 using Eai.Shell.Model;
 using Eai.Shell.Model.Main;

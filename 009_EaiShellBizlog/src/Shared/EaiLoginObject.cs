@@ -3,7 +3,6 @@ using Ubiquis.Kernel.Core;
 using Ubiquis.Kernel.Cryptography;
 using Ubiquis.Kernel.DateTime;
 using Ubiquis.Kernel.Meta;
-using Ubiquis.Kernel.Meta.Workflow;
 
 using Eai.Shell.Model;
 using Eai.Shell.Model.Main;

@@ -1,7 +1,6 @@
 using Ubiquis.Kernel.Meta;
 using Ubiquis.Kernel.Meta.Information;
 using Ubiquis.Kernel.Sql;
-using Ubiquis.Kernel.Types;
 
 using System;
 using System.Collections.Generic;

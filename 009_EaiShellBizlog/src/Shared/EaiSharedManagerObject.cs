@@ -34,7 +34,6 @@ using Ubiquis.Kernel.DateTime;
 using Ubiquis.Kernel.Diagnostics;
 using Ubiquis.Kernel.IO;
 using Ubiquis.Kernel.Meta;
-using Ubiquis.Kernel.Util;
 
 using EdiPortal = Eai.Shell.Model.EdiPortal;
 using ServiceTypeEnum = Eai.Shell.Kernel.ServiceTypeEnum;
@@ -1664,7 +1663,7 @@ namespace Eai.Shell.Bizlog.Shared
             if (trackingLogin != null && trackingLogin.ExpirationDate != null && trackingLogin.ExpirationDate.CompareTo(new UbiDate()) > 0)
             {
                 trackingInfo.Login = trackingLogin.Login;
-                trackingInfo.ExpirationDate = new DateTime(trackingLogin.ExpirationDate.Millis);
+                trackingInfo.ExpirationDate = trackingLogin.ExpirationDate.ToDateTime();
                 trackingInfo.CryptoMethod = CryptoMethodEnum.Rijndael;
                 trackingInfo.Password = trackingLogin.DecryptPassword;
             }

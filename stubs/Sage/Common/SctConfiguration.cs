@@ -16,6 +16,11 @@ namespace Sage.Common.Tools.Configuration
             return bool.TryParse( GetStringValue( key, null ), out var v ) ? v : defaultValue;
         }
 
+        public static T GetEnumValue<T>( string key, T defaultValue ) where T : struct
+        {
+            return System.Enum.TryParse( GetStringValue( key, null ), true, out T v ) ? v : defaultValue;
+        }
+
         public static int GetIntValue( string key, int defaultValue )
         {
             return int.TryParse( GetStringValue( key, null ), NumberStyles.Integer, CultureInfo.InvariantCulture, out var v ) ? v : defaultValue;

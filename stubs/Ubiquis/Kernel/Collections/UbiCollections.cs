@@ -54,11 +54,4 @@ namespace Ubiquis.Kernel.Collections
         public override object this[ object key ] { get => base[key]; set { _check(); base[key] = value; } }
     }
 
-    /// <summary>A collection of framework objects.</summary>
-    public class UbiCollection : IEnumerable
-    {
-        protected readonly ArrayList Items = new ArrayList();
-
-        public IEnumerator GetEnumerator() { return Items.GetEnumerator(); }
-    }
 }

@@ -15,5 +15,11 @@ namespace Ubiquis.Kernel.Core
         public static bool IsServerSide => false;
 
         public static bool IsDesignMode => LicenseManager.UsageMode == LicenseUsageMode.Designtime;
+
+        public static void Assert( bool condition )
+        {
+            if( !condition )
+                throw new UbiException( "Assertion failed" );
+        }
     }
 }

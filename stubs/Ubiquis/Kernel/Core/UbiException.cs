@@ -15,6 +15,8 @@ namespace Ubiquis.Kernel.Core
 
         public UbiException( Exception innerException, string message ) : base( message, innerException ) {}
 
+        protected UbiException( System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context ) : base( info, context ) {}
+
         public void SetExtendedLocation( string source, string sourceString, int lineNumber, int charNumber )
         {
             _source = source;

@@ -12,6 +12,18 @@ namespace Ubiquis.Kernel.Core
 
     public static partial class UbiString
     {
+        /// <summary>The text as a quoted literal of the filter language ('' for a quote inside).</summary>
+        public static string Quote( string s ) { return "'" + ( s ?? "" ).Replace( "'", "''" ) + "'"; }
+
+        public static bool IsValidUrl( string url )
+        {
+            return System.Uri.TryCreate( url, System.UriKind.Absolute, out var uri ) && ( uri.Scheme == System.Uri.UriSchemeHttp || uri.Scheme == System.Uri.UriSchemeHttps );
+        }
+
+        public static byte[] ToUtfBytes( string s ) { return Encoding.UTF8.GetBytes( s ); }
+
+        public static string FromUtfBytes( byte[] bytes ) { return Encoding.UTF8.GetString( bytes ); }
+
         /// <summary>Substring clamped to the string's bounds: never throws for a start or length out of range.</summary>
         public static string SubString( string s, int start, int length )
         {

@@ -1,0 +1,42 @@
+using Sage.Common.Tools.Configuration;
+
+namespace Eai.Shell.Bizlog.Main
+{
+    /// <summary>
+    /// Settings of the EDI posting front end (configuration "Edi.*"), and the customer code of the EDI login.
+    /// </summary>
+    public static class EdiHelper
+    {
+        /// <summary>Declarations go through the posting front end instead of the portals.</summary>
+        public static bool PostAzure
+        {
+            get { return SctConfiguration.GetBooleanValue("Edi.PostAzure", false); }
+        }
+
+        /// <summary>The front end's test environment is used.</summary>
+        public static bool IsTest
+        {
+            get { return SctConfiguration.GetBooleanValue("Edi.IsTest", false); }
+        }
+
+        public static string OAuthScope
+        {
+            get { return SctConfiguration.GetStringValue("Edi.OAuthScope", ""); }
+        }
+
+        public static string OAuthCle
+        {
+            get { return SctConfiguration.GetStringValue("Edi.OAuthKey", ""); }
+        }
+
+        /// <summary>The customer code: the login of the EDI account, or empty when none is stored.</summary>
+        public static string CodeClient
+        {
+            get
+            {
+                Eai.Shell.Model.Shared.EaiLogin login = EaiCacheContainer.MainManager.SharedManager.GetAuthorizationEdiLogin();
+                return login != null ? login.Login : string.Empty;
+            }
+        }
+    }
+}

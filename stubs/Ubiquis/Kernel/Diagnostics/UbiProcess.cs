@@ -1,0 +1,5 @@
+// Stand-in for the Ubiquis framework's process launcher.
+namespace Ubiquis.Kernel.Diagnostics
+{
+    public class UbiProcess : System.Diagnostics.Process {}
+}

@@ -1,0 +1,158 @@
+// Stand-in for the Ubiquis framework's remoting: remote agents published over .NET Remoting TCP channels on 127.0.0.1,
+// the call context, and remote keys that carry an object's identity and stored values to the client.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Runtime.Remoting;
+using System.Runtime.Remoting.Channels;
+using System.Runtime.Remoting.Channels.Tcp;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters;
+using Ubiquis.Kernel.Core;
+using Ubiquis.Kernel.Meta;
+
+namespace Ubiquis.Kernel.Remoting
+{
+    /// <summary>The contract every remote service interface derives from.</summary>
+    public interface UbiRemoteService {}
+
+    /// <summary>What a client sends with each remote call.</summary>
+    [Serializable]
+    public sealed class UbiRemotingContext
+    {
+        public UbiRemotingContext() { Caller = Environment.UserName + "@" + Environment.MachineName; }
+
+        public string Caller { get; }
+    }
+
+    /// <summary>The identity (model and key) of an object and a copy of its stored values.</summary>
+    [Serializable]
+    public sealed class UbiRemoteKey
+    {
+        public UbiRemoteKey( UbiBaseObject instance )
+        {
+            var factory = instance.GetFactory();
+            FactoryName = factory.Name;
+            if( factory.PrimaryKey != null )
+                InstanceId = instance.Id;
+            Values = factory.Properties.Where( p => p.IsStored ).ToDictionary( p => p.Name, p => instance.GetPropertyValue( p ) );
+        }
+
+        public string FactoryName { get; }
+        public Guid InstanceId { get; }
+        public Dictionary<string, object> Values { get; }
+
+        /// <summary>A client-side copy of the object, reached through the relay when one is given.</summary>
+        internal UbiBaseObject MakeProxy( Proxy.Main.SbfRelay relay )
+        {
+            var factory = UbiBaseWorld.FindFactoryInAnyWorld( FactoryName ) ?? throw new UbiException( "Unknown type " + FactoryName );
+            var instance = factory.NewInstance( relay, this );
+            foreach( var p in factory.Properties.Where( p => Values.ContainsKey( p.Name ) ) )
+                instance.Values[p] = Values[p.Name];
+            return instance;
+        }
+    }
+
+    /// <summary>A by-value copy of a business object crossing a remoting boundary.</summary>
+    [Serializable]
+    sealed class UbiObjectReference : IObjectReference
+    {
+        public UbiRemoteKey Key;
+
+        public object GetRealObject( StreamingContext context ) { return Key.MakeProxy( null ); }
+    }
+
+    /// <summary>Base of the server side of a service: each call runs inside a RemoteCall on the local main manager.</summary>
+    public abstract class SbfRemoteAgent : MarshalByRefObject, UbiRemoteService
+    {
+        static readonly object _lock = new object();
+        static int _port = -1;
+        readonly List<SbfRemoteAgent> _subAgents = new List<SbfRemoteAgent>();
+
+        public enum RemoteOperationEnum { Protected, NotProtected }
+
+        public UbiMainManager MainManager { get; set; }
+
+        public override object InitializeLifetimeService() { return null; }
+
+        /// <summary>Publishes the agent type under a name on the process's TCP channel (opened on the first free port of the range).</summary>
+        public static void Register( Type agentType, string portRange, string name )
+        {
+            var bounds = portRange.Split( '-' );
+            Register( agentType, int.Parse( bounds[0] ), bounds.Length > 1 ? int.Parse( bounds[1] ) : int.Parse( bounds[0] ), name );
+        }
+
+        public static void Register( Type agentType, int port, string name ) { Register( agentType, port, port, name ); }
+
+        static void Register( Type agentType, int first, int last, string name )
+        {
+            lock( _lock )
+            {
+                for( var port = first; _port < 0 && port <= last; port++ )
+                    try
+                    {
+                        var properties = new Hashtable { { "port", port }, { "name", "ubi-" + port }, { "bindTo", "127.0.0.1" } };
+                        var formatter = new BinaryServerFormatterSinkProvider { TypeFilterLevel = TypeFilterLevel.Full };
+                        ChannelServices.RegisterChannel( new TcpChannel( properties, new BinaryClientFormatterSinkProvider(), formatter ), false );
+                        _port = port;
+                    }
+                    catch( SocketException ) {}
+                    catch( RemotingException ) {}
+                if( _port < 0 )
+                    throw new UbiException( "No free port in " + first + "-" + last + " for " + name );
+                RemotingConfiguration.RegisterWellKnownServiceType( agentType, name, WellKnownObjectMode.Singleton );
+                UbiLog.Info( "REMOTING", agentType.Name + " published as " + name + " on port " + _port );
+            }
+        }
+
+        protected void RegisterSubRemoteAgent( SbfRemoteAgent agent ) { _subAgents.Add( agent ); }
+
+        protected virtual void SetContext( UbiRemotingContext context )
+        {
+            foreach( var agent in _subAgents )
+                agent.SetContext( context );
+        }
+
+        /// <summary>The server object a client's key names, read from the local main manager's store.</summary>
+        protected object ResolveRemoteKey( UbiRemoteKey key )
+        {
+            if( key == null )
+                return null;
+            var mainManager = (SbfBaseMainManager)MainManager;
+            var factory = mainManager.World.FindFactory( key.FactoryName ) ?? UbiBaseWorld.FindFactoryInAnyWorld( key.FactoryName );
+            return mainManager.Store.Find( factory, factory.PrimaryKey, new object[] { key.InstanceId } ).FirstOrDefault();
+        }
+
+        protected UbiRemoteKey GetRemoteKey( object instance ) { return ( instance as UbiBaseObject )?.RemoteKey; }
+
+        /// <summary>The exception sent back to the client: serializable, with the full message of the failure.</summary>
+        protected Exception RemotingException( UbiRemotingContext context, Exception exception )
+        {
+            return new UbiException( UbiException.GetFullMessage( exception ) );
+        }
+
+        public sealed class RemoteCall : IDisposable
+        {
+            readonly UbiRemotingContext _context;
+
+            public RemoteCall( SbfRemoteAgent agent, UbiRemotingContext context ) : this( agent, context, RemoteOperationEnum.Protected ) {}
+
+            public RemoteCall( SbfRemoteAgent agent, UbiRemotingContext context, RemoteOperationEnum operation )
+            {
+                _context = context;
+                agent.SetContext( context );
+            }
+
+            public Exception Exception { get; set; }
+
+            public void Dispose()
+            {
+                if( Exception != null )
+                    UbiLog.Warning( "REMOTING", "Call from " + _context?.Caller + " failed: " + UbiException.GetFullMessage( Exception ) );
+            }
+        }
+    }
+}
