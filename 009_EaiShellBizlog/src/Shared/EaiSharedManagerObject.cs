@@ -2292,7 +2292,7 @@ namespace Eai.Shell.Bizlog.Shared
                         eventLog.Description = errorMessage;
                         eventLog.Severity = severity;
                         eventLog.CreationDate = new UbiDate(now.ToDateTime());
-                        eventLog.CreationTime = now.GmtTime;
+                        eventLog.CreationTime = now.LocalTime;
                     }
                 }
                 _validateTransactionScope(scope);

@@ -1,0 +1,111 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Xml;
+using Eai.Shell.Bizlog.Main;
+using Eai.Shell.Kernel;
+using Eai.Shell.Model.Services;
+using Eai.Shell.Model.Shared;
+using Ubiquis.Kernel.Core;
+using Ubiquis.Kernel.Meta;
+using Xunit;
+
+namespace Eai.Tests.Shell
+{
+    [Collection( "shell" )]
+    public class SharedDataTests
+    {
+        static IEaiSharedManager Shared => ShellData.Shared;
+
+        [Fact]
+        public void NotificationAddresses_AreStoredPerType_JoinedForAReference_AndDeleted()
+        {
+            Shared.CreateNotificationEmail( ServiceTypeEnum.EdiDue, "a@test.fr;b@test.fr", true, null );
+            Shared.CreateNotificationEmail( ServiceTypeEnum.EdiDue, "c@test.fr", false, "REF1" );
+            Shared.CreateNotificationEmail( ServiceTypeEnum.EdiDue, "a@test.fr", true, null );
+            Assert.Null( Shared.CreateNotificationEmail( ServiceTypeEnum.EdiDue, " ", true, null ) );
+            EaiCacheContainer.MainManager.ReleaseMemory();
+
+            Assert.Equal( "a@test.fr;b@test.fr;c@test.fr", Shared.GetNotificationEMails( ServiceTypeEnum.EdiDue, "REF1" ) );
+            Assert.Equal( "a@test.fr;b@test.fr", Shared.GetNotificationEMails( ServiceTypeEnum.EdiDue, "REF2" ) );
+            Assert.Null( Shared.GetNotificationEMails( ServiceTypeEnum.EdiTva, null ) );
+
+            foreach( var email in Shared.GetAllNotificationEMails().SuchThat( "Type.ToString() = 'EdiDue'" ) )
+                Shared.DeleteNotificationEMail( email );
+            Assert.Null( Shared.GetNotificationEMails( ServiceTypeEnum.EdiDue, "REF1" ) );
+        }
+
+        [Fact]
+        public void CategoryOptions_AndSettings_AreSavedUpdated_AndKeysStayUnique()
+        {
+            var option = Shared.CreateCategory( "Version", "1.0" );
+            option.Update( "2.0" );
+            EaiCacheContainer.MainManager.ReleaseMemory();
+            Assert.Equal( "2.0", Shared.GetAllCategoryOptions().SuchThat( "Name='Version'" ).Single().StringValue );
+
+            var manager = EaiCacheContainer.MainManager.SharedManagerObject;
+            using( var scope = new UbiTransactionScope( EaiCacheContainer.MainManager ) )
+            {
+                var setting = manager.CreateSetting();
+                setting.Key = "Mode";
+                setting.SettingValue = "Production";
+                Assert.True( scope.Commit( new UbiErrorContainer(), false ) );
+            }
+            var errors = new UbiErrorContainer();
+            using( var scope = new UbiTransactionScope( EaiCacheContainer.MainManager ) )
+            {
+                var twin = manager.CreateSetting();
+                twin.Key = "Mode";
+                twin.SettingValue = "Test";
+                Assert.False( scope.Commit( errors, false ) );
+            }
+            Assert.False( errors.IsAccepted( false ) );
+            Assert.Contains( "Key", errors.Errors[0].Message );
+            EaiCacheContainer.MainManager.ReleaseMemory();
+            Assert.Equal( "Production", manager.GetSetting( "Mode" ).SettingValue );
+            Assert.Single( manager.GetAllSettings() );
+        }
+
+        [Fact]
+        public void Preferences_AreWrittenToTheSettingsFileOfTheDataFolder()
+        {
+            EaiPreferences.ProxyUrl = "http://proxy.test:3128";
+            EaiPreferences.DontUseProxy = false;
+            var file = new UbiApplicationSettings( EaiPreferences.CommonFolder );
+            Assert.Equal( "http://proxy.test:3128", file.GetStringValue( "ProxyUrl", null ) );
+            Assert.Equal( "proxy.test:3128", EaiPreferences.ProxyUrl );
+            Assert.StartsWith( ShellData.Root, EaiPreferences.CommonFolder );
+        }
+
+        [Fact]
+        public void ConnectionConfiguration_IsInitialisedSavedAndReadBack()
+        {
+            var configuration = Shared.LoadConnexionConfiguration();
+            Assert.Equal( ServiceCapabilities.Instance.ProductVersion, configuration.Version );
+            Assert.Equal( Shared.DefaultSagePortalUrl(), configuration.DeclarationSageUrl );
+            configuration.EbicsFluxUrl = "https://flux.test/ebics";
+            configuration.ValidationStatus = true;
+            Shared.SaveConnexionConfiguration( configuration );
+
+            var document = new XmlDocument();
+            document.Load( Path.Combine( EaiPreferences.CommonFolder, "Configuration", "configuration.xml" ) );
+            var read = (EaiConfigurationInfo)EaiConfigurationInfo.FACTORY.CreateFromXmlDocument( null, document );
+            Assert.Equal( "https://flux.test/ebics", read.EbicsFluxUrl );
+            Assert.True( read.ValidationStatus );
+            Assert.Equal( configuration.DeclarationPortalEdiSageUrl, read.DeclarationPortalEdiSageUrl );
+        }
+
+        [Fact]
+        public void Documents_AreZippedAndUnzipped()
+        {
+            var bytes = System.Text.Encoding.UTF8.GetBytes( "<declaration>TVA</declaration>" );
+            Assert.Equal( bytes, Shared.UnZipDocumentToByte( Shared.ZipBytesDocumentToString( bytes ) ) );
+
+            var document = new XmlDocument();
+            document.LoadXml( "<declaration><montant>12</montant></declaration>" );
+            var zipped = (XmlDocument)Shared.ZipXmlDocument( document );
+            Assert.Equal( "Zip", zipped.DocumentElement.LocalName );
+            Assert.Equal( document.OuterXml, ( (XmlDocument)Shared.UnZipXmlDocument( zipped ) ).OuterXml );
+        }
+    }
+}
