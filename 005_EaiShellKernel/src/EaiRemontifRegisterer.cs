@@ -82,7 +82,7 @@ namespace Eai.Shell.Kernel
         {
             var callbackName = _getCallbackChannelName( port );
             var channelProperties = new Hashtable { { "port", port }, { "name", callbackName }, { "rejectRemoteRequests", true } };
-            var formatterProvider = new BinaryServerFormatterSinkProvider( channelProperties, null ) { TypeFilterLevel = TypeFilterLevel.Full };
+            var formatterProvider = new BinaryServerFormatterSinkProvider() { TypeFilterLevel = TypeFilterLevel.Full };
             if( provider != null )
                 formatterProvider.Next = provider;
             if( ChannelServices.GetChannel( callbackName ) == null )

@@ -12,5 +12,15 @@ namespace Eai.Shell.Kernel
         Ciel,
         /// <remarks />
         SageFrance,
+        /// <remarks>Autres filiales nommées par les services</remarks>
+        Cec,
+        /// <remarks />
+        Becas,
+        /// <remarks />
+        SAGEDIRECT,
+        /// <remarks />
+        GP,
+        /// <remarks />
+        Test,
     }
 }

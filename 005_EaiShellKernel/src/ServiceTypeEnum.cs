@@ -43,5 +43,24 @@ namespace Eai.Shell.Kernel
         EdiRequete,
         /// <remarks>Edi DSN</remarks>
         EdiDsn,
+        /// <remarks>Accusé de réception</remarks>
+        Accuse,
+
+        // Other spellings of the same services used by the desktop pages.
+        None = Unknown, EAI_SHELL_SVC_UNKNOWN = Unknown,
+        Tva = EdiTva, TVA = EdiTva, EAI_SHELL_SVC_TVA = EdiTva,
+        Tdfc = EdiTdfc, TDFC = EdiTdfc, EAI_SHELL_SVC_TDFC = EdiTdfc,
+        Ducs = EdiDucs, DUCS = EdiDucs, EAI_SHELL_SVC_DUCS = EdiDucs,
+        Dads = EdiDads, DADS_BT = EdiDads, EAI_SHELL_SVC_DADS = EdiDads,
+        Banque = EdiBank, EAI_SHELL_SVC_BANQUE = EdiBank,
+        Due = EdiDue, DUE = EdiDue, EAI_SHELL_SVC_DUE = EdiDue,
+        Ijss = EdiIjss, IJSS = EdiIjss, EAI_SHELL_SVC_IJSS = EdiIjss,
+        DADSU_ASSUR = Dadsu_Assur,
+        IjssInscription = EdiIjssInscription, IJSS_INSCRIPTION = EdiIjssInscription, EAI_SHELL_SVC_INSCRIPTION_IJSS = EdiIjssInscription,
+        RibToIban = EdiRibToIban, RIB_TO_IBAN = EdiRibToIban, EAI_SHELL_SVC_RIB_TO_IBAN = EdiRibToIban,
+        Edi_Paiement = EdiPaiement, PAIEMENT = EdiPaiement, EAI_SHELL_SVC_PAIEMENT = EdiPaiement,
+        Aed = EdiAttestationEmployeur, AED = EdiAttestationEmployeur, EAI_SHELL_SVC_AED = EdiAttestationEmployeur,
+        Requete = EdiRequete, EDI_REQUETE = EdiRequete, EAI_SHELL_SVC_EDI_REQUETE = EdiRequete,
+        Dsn = EdiDsn, DSN = EdiDsn, EAI_SHELL_SVC_EDI_DSN = EdiDsn,
     }
 }

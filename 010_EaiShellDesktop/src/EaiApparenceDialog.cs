@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Eai.Shell.Desktop.Main;
 using Eai.Shell.Desktop.Main.Serialization;
-using Janus.Data;
 using Janus.Windows.GridEX;
 using Ubiquis.Kernel.Collections;
 using View = Janus.Windows.GridEX.View;

@@ -1,10 +1,8 @@
 using System;
 using Eai.Shell.Bizlog.Main;
-using Eai.Shell.Desktop.Resources;
 using Eai.Shell.Model.Services;
 using Eai.Shell.Model.Shared;
 using Ubiquis.Kernel.Core;
-using IEaiOptionTabBase = Eai.Shell.Winforms.Settings.IEaiOptionTabBase;
 
 namespace Eai.Shell.Desktop
 {

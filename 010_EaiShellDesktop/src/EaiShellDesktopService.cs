@@ -1,18 +1,9 @@
 using Eai.Shell.Bizlog.Main;
-using Eai.Shell.Desktop.Administration;
-using Eai.Shell.Desktop.Common;
-using Eai.Shell.Desktop.Const;
-using Eai.Shell.Desktop.Export;
 using Eai.Shell.Desktop.Main;
-using Eai.Shell.Desktop.Page;
 using Eai.Shell.Desktop.Services;
-using Eai.Shell.Desktop.Utilities;
-using Eai.Shell.Model.Const;
 using Eai.Shell.Model.Main;
 using Eai.Shell.Model.Services;
 using Eai.Shell.Model.Shared;
-using Eai.Shell.Model.Transaction;
-using Eai.Shell.Shared.Utilities;
 using Sage.Common.Tools.Configuration;
 using Ubiquis.Kernel.Core;
 using Ubiquis.Kernel.Meta;
@@ -83,7 +74,7 @@ namespace Eai.Shell.Desktop {
         protected override void InitializeDataLayer() {
              base.InitializeDataLayer();
             // Initialize cache
-            EaiMainManager mainManager = EaiCacheContainer.MainManager;
+            IEaiMainManager mainManager = EaiCacheContainer.MainManager;
         }
 
         public override string Name {

@@ -581,10 +581,6 @@ namespace Janus.Windows.UI.CommandBars
                     y += c.Height;
                 }
             }
-            if (Dock == DockStyle.Top || Dock == DockStyle.Bottom)
-            {
-                Height = y;
-            }
         }
 
         public class UIRebarBars : Collection<UICommandBar>

@@ -287,7 +287,12 @@ namespace Janus.Windows.UI.Dock
             {
                 Rectangle r = new Rectangle( 0, 0, Width, CaptionHeight );
                 e.Graphics.FillRectangle( SystemBrushes.ActiveCaption, r );
-                TextRenderer.DrawText( e.Graphics, Text, CaptionFormatStyle.Font ?? Font, r, SystemColors.ActiveCaptionText,
+                string text = Text;
+                if (string.IsNullOrEmpty( text ) && this is UIPanelGroup g)
+                {
+                    text = (g.SelectedPanel ?? g.Panels.FirstOrDefault( p => p.Shown ))?.Text;
+                }
+                TextRenderer.DrawText( e.Graphics, text, CaptionFormatStyle.Font ?? Font, r, SystemColors.ActiveCaptionText,
                     TextFormatFlags.VerticalCenter | TextFormatFlags.Left | TextFormatFlags.EndEllipsis );
             }
         }
@@ -530,6 +535,7 @@ namespace Janus.Windows.UI.Dock
     public class UIPanelManager : Component, ISupportInitialize
     {
         private readonly Dictionary<Guid, Tuple<PanelDockStyle, Size>> docks = new Dictionary<Guid, Tuple<PanelDockStyle, Size>>();
+        private readonly Dictionary<Guid, bool> visibility = new Dictionary<Guid, bool>();
         private readonly Dictionary<Guid, int> weights = new Dictionary<Guid, int>();
 
         public UIPanelManager()
@@ -572,11 +578,13 @@ namespace Janus.Windows.UI.Dock
         public void AddDockPanelInfo( Guid id, PanelGroupStyle style, PanelDockStyle dock, bool staticGroup, Size size, bool visible )
         {
             docks[id] = Tuple.Create( dock, size );
+            visibility[id] = visible;
         }
 
         public void AddDockPanelInfo( Guid id, PanelDockStyle dock, Size size, bool visible )
         {
             docks[id] = Tuple.Create( dock, size );
+            visibility[id] = visible;
         }
 
         public void AddDockPanelInfo( Guid id, Guid parentId, int size, bool visible )
@@ -603,6 +611,10 @@ namespace Janus.Windows.UI.Dock
             foreach (UIPanelBase p in Panels)
             {
                 Apply( p );
+                if (visibility.TryGetValue( p.Id, out bool visible ))
+                {
+                    p.Visible = visible;
+                }
                 if (Panels.Count == 1)
                 {
                     p.Dock = System.Windows.Forms.DockStyle.Fill;

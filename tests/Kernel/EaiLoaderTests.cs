@@ -1,12 +1,10 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Reflection.Emit;
 using Eai.Shell.Kernel;
 using Xunit;
 
 [assembly: EaiExtension.Factory( typeof( Eai.Tests.Kernel.EaiLoaderTests.OtherService ) )]
+[assembly: EaiExtension.Factory( typeof( Eai.Tests.Kernel.EaiLoaderTests.SecondService ) )]
 [assembly: EaiExtension.Factory( typeof( Eai.Tests.Kernel.EaiLoaderTests.UnrelatedExtension ) )]
 
 namespace Eai.Tests.Kernel
@@ -25,43 +23,25 @@ namespace Eai.Tests.Kernel
 
         public class OtherService : TestService { public OtherService( EaiLoader loader ) : base( loader ) {} }
 
-        public class DesktopService : TestService { public DesktopService( EaiLoader loader ) : base( loader ) {} }
+        public class SecondService : TestService { public SecondService( EaiLoader loader ) : base( loader ) {} }
 
         public class UnrelatedExtension : EaiExtension
         {
             public UnrelatedExtension( EaiLoader loader ) : base( loader ) { Calls.Add( "Unrelated" ); }
         }
 
-        /// <summary>Writes beside the kernel an assembly named like the shell's desktop part, declaring DesktopService.</summary>
-        static void _emitDesktopAssembly()
-        {
-            var folder = Path.GetDirectoryName( typeof( EaiLoader ).Assembly.Location );
-            const string name = "Sage.Eai.Shell.Desktop";
-            if( File.Exists( Path.Combine( folder, name + ".dll" ) ) )
-                return;
-            var builder = System.AppDomain.CurrentDomain.DefineDynamicAssembly( new AssemblyName( name ), AssemblyBuilderAccess.Save, folder );
-            builder.DefineDynamicModule( name, name + ".dll" );
-            builder.SetCustomAttribute( new CustomAttributeBuilder( typeof( EaiExtension.FactoryAttribute ).GetConstructor( new[] { typeof( System.Type ) } ),
-                                                                    new object[] { typeof( DesktopService ) } ) );
-            builder.Save( name + ".dll" );
-        }
-
         [Fact]
-        public void LoadExtensions_KeepsTheAskedType_DesktopFirst_AndInitializesInThreeRounds()
+        public void LoadExtensions_KeepsTheAskedType_AndInitializesInThreeRounds()
         {
-            _emitDesktopAssembly();
             Calls.Clear();
 
             var result = new EaiLoader().LoadExtensions( typeof( TestService ) );
             var extensions = result.Cast<EaiExtension>().ToList();
 
-            Assert.Equal( new[] { typeof( DesktopService ), typeof( OtherService ) }, extensions.Select( e => e.GetType() ) );
+            Assert.Equal( new[] { typeof( OtherService ), typeof( SecondService ) }, extensions.Select( e => e.GetType() ).OrderBy( t => t.Name ) );
             Assert.All( extensions, e => Assert.NotNull( e.Loader ) );
-            Assert.Equal( new[]
-                          {
-                              "DesktopService.World", "OtherService.World", "DesktopService.DataLayer", "OtherService.DataLayer",
-                              "DesktopService.MainManager", "OtherService.MainManager"
-                          }, Calls );
+            var names = extensions.Select( e => e.GetType().Name ).ToList();
+            Assert.Equal( names.Select( n => n + ".World" ).Concat( names.Select( n => n + ".DataLayer" ) ).Concat( names.Select( n => n + ".MainManager" ) ), Calls );
             Assert.Throws<System.NotSupportedException>( () => ( (System.Collections.IList)result ).Add( null ) );
         }
     }

@@ -6,11 +6,9 @@ using Eai.Shell.Model.Shared;
 using Eai.Shell.Desktop.Main.Serialization;
 using Eai.Shell.Desktop.Properties;
 using Eai.Shell.Desktop.Services;
-using Eai.Shell.Desktop.Main.SageUpdate;
 using Eai.Shell.Bizlog.Main;
 using Ubiquis.Kernel.Remoting;
-using Eai.Shell.Desktop.Base.Main;
-using Eai.Shell.Desktop.Misc.Dialogs;
+using Janus.Windows.UI.Dock;
 
 namespace Eai.Shell.Desktop.Main
 {

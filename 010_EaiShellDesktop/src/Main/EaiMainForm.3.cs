@@ -9,37 +9,19 @@ using Janus.Windows.GridEX.EditControls;
 using Janus.Windows.UI;
 using Janus.Windows.UI.CommandBars;
 using Janus.Windows.UI.Dock;
-using Janus.Windows.UI.Tab;
-using Janus.Windows.UI.StatusBar;
+using InheritableBoolean = Janus.Windows.UI.InheritableBoolean;
 using Janus.Windows.EditControls;
 using Janus.Windows.Ribbon;
 using Janus.Windows.Common;
-using Janus.Windows.ComboBar;
 
 using UbiKernel = Ubiquis.Kernel.Core;
 using UbiForms = Ubiquis.Desktop.Forms;
 
 using Eai.Shell.Kernel;
 
-using Eai.Shell.Kernel.Security.IntranetSage;
-using Eai.Shell.Kernel.Services;
-using Eai.Shell.Kernel.Services.Preferences;
-using Eai.Shell.Kernel.Memory;
 
 using Eai.Shell.Desktop.Main.Serialization;
-using Eai.Shell.Desktop.Main.Tools;
-using Eai.Shell.Desktop.Resources;
-using Eai.Shell.Desktop.DeclarationPage.DW500;
-using Eai.Shell.Desktop.DeclarationPage.DW501M02;
-using Eai.Shell.Desktop.Design.Grid;
-using Eai.Shell.Desktop.Design.Grid.Tools;
-using Eai.Shell.Desktop.Design.Grid.Card;
-using Eai.Shell.Desktop.Options;
-using Eai.Shell.Desktop.InvoicePage;
-using Eai.Shell.Desktop.ECC6.Invoices.InvoicePrint;
 using Eai.Shell.Desktop.Services;
-using Eai.Shell.Desktop.BankingPage;
-using Eai.Shell.Desktop.Design.ElementCollections.DisplayStrategies;
 
 using Eai.Shell.Bizlog.Main;
 

@@ -18,27 +18,17 @@ using Janus.Windows.Ribbon;
 using Janus.Windows.UI;
 using Janus.Windows.UI.CommandBars;
 using Janus.Windows.UI.Dock;
+using InheritableBoolean = Janus.Windows.UI.InheritableBoolean;
+using BorderStyle = System.Windows.Forms.BorderStyle;
 
 using Ubiquis.Kernel.Core;
-using Ubiquis.Kernel.UI;
-using Eai.Shell.Winforms;
-using Ubiquis.Desktop;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
-using Eai.Shell.Kernel.Engines;
 using Eai.Shell.Model.Services;
-using Eai.Shell.Desktop.Dialogs.AboutBox;
 using Eai.Shell.Desktop.Main.Serialization;
 
 // NameSpace pour la sécurité.
-using Eai.Shell.Desktop.Dialogs.ModuleSecurity;
-using Eai.Shell.Desktop.Modules;
-using Eai.Shell.Desktop.Dialogs.ModuleParam;
-using Eai.Shell.Desktop.Dialogs.UserInterface;
-using Eai.Shell.Kernel.Exceptions;
 using Eai.Shell.Kernel;
-using Eai.Shell.Desktop.PanelView;
-using Janus.Windows.UI.Dock.Layout;
 
 namespace Eai.Shell.Desktop.Main
 {

@@ -436,15 +436,15 @@ namespace Eai.Shell.Desktop.Main {
             // 
             // _cmdDebugAddDeclaration
             // 
-            this._cmdDebugAddDeclaration.Tag = Eai.Shell.Desktop.EnumDebugCommand.AddDeclaration;
+            this._cmdDebugAddDeclaration.Tag = Eai.Shell.Desktop.Main.EnumDebugCommand.AddDeclaration;
             // The debug commands share a single Click handler, _cmdDebug_Click, and each one
             // carries its action as an EnumDebugCommand value in Tag. A new debug entry needs both
             // a distinct Tag value and the shared handler, or it will be ignored or mistaken for
             // another entry.
-            this._cmdDebugClearDeclaration.Tag = Eai.Shell.Desktop.EnumDebugCommand.ClearDeclaration;
-            this._cmdDebugShowDeclaration.Tag = Eai.Shell.Desktop.EnumDebugCommand.ShowDeclaration;
-            this._cmdDebugShowToaster.Tag = Eai.Shell.Desktop.EnumDebugCommand.ShowNotification;
-            this._cmdDebugRecoverPassword.Tag = Eai.Shell.Desktop.EnumDebugCommand.RecoverPassword;
+            this._cmdDebugClearDeclaration.Tag = Eai.Shell.Desktop.Main.EnumDebugCommand.ClearDeclaration;
+            this._cmdDebugShowDeclaration.Tag = Eai.Shell.Desktop.Main.EnumDebugCommand.ShowDeclaration;
+            this._cmdDebugShowToaster.Tag = Eai.Shell.Desktop.Main.EnumDebugCommand.ShowNotification;
+            this._cmdDebugRecoverPassword.Tag = Eai.Shell.Desktop.Main.EnumDebugCommand.RecoverPassword;
 			// 
 			// _cmdDebugAddDeclaration
 			// 

@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 
 using Ubiquis.Desktop.Wizard;
-using Eai.Shell.Model.Models;
 using Eai.Shell.Model.Services;
 
 namespace Eai.Shell.Desktop.Main

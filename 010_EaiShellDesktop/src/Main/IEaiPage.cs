@@ -20,7 +20,11 @@ namespace Eai.Shell.Desktop.Main
 	{
 		Grid,
 		Cards,
-		SingleCard
+		SingleCard,
+		// Other names of the same views used by the services' pages.
+		TableView = Grid, Default = Grid, Liste = Grid,
+		CardView = Cards, Fiche = Cards,
+		Arborescence = SingleCard
 	}
 	public enum StandardPageEnum
 	{

@@ -21,6 +21,21 @@ namespace Eai.Shell.Model.Services
 		/// <summary>File name (without extension) of the shell database.</summary>
 		string DataBaseFileName { get; }
 		bool IsUsableCerfaTva { get; }
+		/// <summary>Kind of product, shown by the first-run wizard.</summary>
+		string ProductType { get; }
+		System.Drawing.Icon ApplicationIcon { get; }
+		System.Drawing.Image InfoWizardImage { get; }
+		System.Drawing.Image WizardSmallImage { get; }
+		/// <summary>The local help file.</summary>
+		string HelpFullPath { get; }
+		bool HasIntegratedHelp();
+		bool IsUsabledDue();
+		bool IsUsabledAed();
+		bool IsUsabledIjss();
+		bool IsUsabledEdiPmt();
+		bool IsEdiRibToIban();
+		/// <summary>The user must accept the services' terms of use.</summary>
+		bool IsValidateCGU();
 	}
 
 	/// <summary>
@@ -59,5 +74,17 @@ namespace Eai.Shell.Model.Services
 		public virtual string AuthorizationEdiName { get { return "Edi"; } }
 		public virtual string DataBaseFileName { get { return "Shell"; } }
 		public virtual bool IsUsableCerfaTva { get { return true; } }
+		public virtual string ProductType { get { return "EDI"; } }
+		public virtual System.Drawing.Icon ApplicationIcon { get { return System.Drawing.SystemIcons.Application; } }
+		public virtual System.Drawing.Image InfoWizardImage { get { return new System.Drawing.Bitmap(164, 314); } }
+		public virtual System.Drawing.Image WizardSmallImage { get { return new System.Drawing.Bitmap(48, 48); } }
+		public virtual string HelpFullPath { get { return Ubiquis.Kernel.Core.UbiApplicationData.InstallationFolder + "\\Aide\\" + ProductName + ".chm"; } }
+		public virtual bool HasIntegratedHelp() { return System.IO.File.Exists(HelpFullPath); }
+		public virtual bool IsUsabledDue() { return true; }
+		public virtual bool IsUsabledAed() { return true; }
+		public virtual bool IsUsabledIjss() { return true; }
+		public virtual bool IsUsabledEdiPmt() { return true; }
+		public virtual bool IsEdiRibToIban() { return true; }
+		public virtual bool IsValidateCGU() { return true; }
 	}
 }

@@ -1,5 +1,7 @@
 // Stand-in for the Sage EDI posting front end (OAuth sign-in and posting service), which is not rebuilt: it holds the
-// settings it is given and the customer code.
+// settings it is given and the customer code, and its sign-in never succeeds here.
+using System;
+
 namespace Sage.EdiPostFront
 {
     public class EdiPostFrontManager
@@ -9,10 +11,32 @@ namespace Sage.EdiPostFront
             Production = production;
             Scope = scope;
             CustomerCode = customerCode;
+            OAuthHelper = new OAuthHelper( this );
         }
 
         public bool Production { get; }
         public string Scope { get; }
         public string CustomerCode { get; set; }
+        public OAuthHelper OAuthHelper { get; }
+        public Exception LastException { get; internal set; }
+    }
+
+    /// <summary>The sign-in to the posting front end: no sign-in service is reachable from here.</summary>
+    public class OAuthHelper
+    {
+        readonly EdiPostFrontManager _manager;
+
+        internal OAuthHelper( EdiPostFrontManager manager ) { _manager = manager; }
+
+        public string AccessToken { get; private set; }
+
+        public bool Connect( bool interactive )
+        {
+            _manager.LastException = new InvalidOperationException( "Le service de connexion EDI n'est pas disponible." );
+            AccessToken = null;
+            return false;
+        }
+
+        public void Disconnect() { AccessToken = null; }
     }
 }

@@ -4,3 +4,4 @@ namespace Valdera.Kernel.Core { internal static class NamespacePlaceholder {} }
 namespace Valdera.Kernel.Collections { internal static class NamespacePlaceholder {} }
 namespace Valdera.Kernel.Xml { internal static class NamespacePlaceholder {} }
 namespace Valdera.Kernel.Cryptography { internal static class NamespacePlaceholder {} }
+namespace Valdera.Kernel.DateTime { internal static class NamespacePlaceholder {} }

@@ -7,7 +7,6 @@ namespace Eai.Shell.Desktop.Main.Serialization
     using System.Windows.Forms;
     using System.Xml;
     using System.Xml.Serialization;
-    using Janus.Data;
     using Janus.Windows.GridEX;
     using Ubiquis.Kernel.Core;
     using Eai.Shell.Bizlog.Main;

@@ -8,6 +8,9 @@ namespace Ubiquis.Kernel.Core
     {
         static string AppData => Environment.GetFolderPath( Environment.SpecialFolder.ApplicationData );
 
+        /// <summary>The user's own folder: AppData\Sage\Direct.</summary>
+        public static string UserFolder => Path.Combine( AppData, "Sage", "Direct" );
+
         /// <summary>The folder of the program's files.</summary>
         public static string InstallationFolder => AppDomain.CurrentDomain.BaseDirectory.TrimEnd( Path.DirectorySeparatorChar );
 

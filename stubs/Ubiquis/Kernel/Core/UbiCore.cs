@@ -16,6 +16,8 @@ namespace Ubiquis.Kernel.Core
 
         public static bool IsDesignMode => LicenseManager.UsageMode == LicenseUsageMode.Designtime;
 
+        public static readonly System.Text.Encoding EncodingIso88591 = System.Text.Encoding.GetEncoding( "iso-8859-1" );
+
         public static void Assert( bool condition )
         {
             if( !condition )

@@ -1,4 +1,5 @@
 // Stand-in for the Ubiquis framework's string helpers (tolerant substrings, interning, name mangling, number scanning).
+using System.Linq;
 using System.Text;
 
 namespace Ubiquis.Kernel.Core
@@ -21,6 +22,13 @@ namespace Ubiquis.Kernel.Core
         }
 
         public static byte[] ToUtfBytes( string s ) { return Encoding.UTF8.GetBytes( s ); }
+
+        public static bool IsDigitsOnly( string s ) { return !string.IsNullOrEmpty( s ) && s.All( char.IsDigit ); }
+
+        public static string NullIfEmpty( string s ) { return string.IsNullOrEmpty( s ) ? null : s; }
+
+        /// <summary>Replaces every occurrence (ordinal); a null text stays null.</summary>
+        public static string Replace( string s, string oldValue, string newValue ) { return s?.Replace( oldValue, newValue ?? "" ); }
 
         public static string FromUtfBytes( byte[] bytes ) { return Encoding.UTF8.GetString( bytes ); }
 

@@ -34,9 +34,9 @@ namespace Ubiquis.Kernel.Meta
     }
 
     [Serializable]
-    public abstract class UbiBaseObject : UbiTransactable, System.Runtime.Serialization.ISerializable
+    public abstract class UbiBaseObject : UbiTransactable, IUbiInstanceIdHolder, System.Runtime.Serialization.ISerializable
     {
-        public enum LayerEnum { Step, Implementation, Bizlog = Implementation, Proxy }
+        public enum LayerEnum { Step, Implementation, Bizlog = Implementation, Proxy, Server = Proxy }
 
         public static readonly UbiDomain DefaultDomain = new UbiDomainThunk( "UbiBaseObject" );
 
@@ -75,6 +75,8 @@ namespace Ubiquis.Kernel.Meta
         internal UbiMainManager OwnerMainManager => ProtectedMainManager;
 
         internal Guid Id => GetPropertyValue( _factory.PrimaryKey.Properties[0] ) is Guid g ? g : Guid.Empty;
+
+        Guid IUbiInstanceIdHolder.InstanceId => Id;
 
         public virtual void FillDefaultValues() {}
 
@@ -274,5 +276,14 @@ namespace Ubiquis.Kernel.Expressions
         public UbiExpression( string text ) { Text = text; }
 
         public string Text { get; }
+    }
+}
+
+namespace Ubiquis.Kernel.Meta
+{
+    /// <summary>An object identified by a GUID.</summary>
+    public interface IUbiInstanceIdHolder
+    {
+        Guid InstanceId { get; }
     }
 }

@@ -156,3 +156,21 @@ namespace Ubiquis.Kernel.Remoting
         }
     }
 }
+
+namespace Ubiquis.Kernel.Remoting
+{
+    /// <summary>Resolves assemblies that remoting asks for by name among those already loaded in the process.</summary>
+    public static class UbiAssemblyResolver
+    {
+        static bool _registered;
+
+        public static void Register()
+        {
+            if( _registered )
+                return;
+            _registered = true;
+            AppDomain.CurrentDomain.AssemblyResolve += ( sender, args ) =>
+                AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault( a => a.FullName == args.Name || a.GetName().Name == new System.Reflection.AssemblyName( args.Name ).Name );
+        }
+    }
+}

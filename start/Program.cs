@@ -1,0 +1,32 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Eai.Shell.Desktop.Main;
+using Eai.Shell.Kernel;
+
+namespace Eai
+{
+    /// <summary>
+    /// Starts the program: "Sage.Eai.exe [service] [/com]" opens the main window, on the given service's pages,
+    /// once the application password (when one is set) is given.
+    /// </summary>
+    internal static class Program
+    {
+        [STAThread]
+        private static void Main(string[] args)
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            EaiRemoting.Initialize();
+
+            bool openByComInterface = args.Any(a => a.Equals("/com", StringComparison.OrdinalIgnoreCase));
+            string serviceName = args.FirstOrDefault(a => !a.StartsWith("/"));
+            EaiMainForm mainForm = EaiMainForm.Create(serviceName, openByComInterface);
+            if (!mainForm.CheckPassword())
+            {
+                return;
+            }
+            Application.Run(mainForm);
+        }
+    }
+}
