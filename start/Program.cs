@@ -22,6 +22,12 @@ namespace Eai
             bool openByComInterface = args.Any(a => a.Equals("/com", StringComparison.OrdinalIgnoreCase));
             string serviceName = args.FirstOrDefault(a => !a.StartsWith("/"));
             EaiMainForm mainForm = EaiMainForm.Create(serviceName, openByComInterface);
+            // The window keeps the size it was saved with: the designer's scaling base is that of
+            // the default font on Windows, where it changes nothing, while other font metrics
+            // would widen the window at every start.
+#pragma warning disable 618
+            mainForm.AutoScale = false;
+#pragma warning restore 618
             if (!mainForm.CheckPassword())
             {
                 return;

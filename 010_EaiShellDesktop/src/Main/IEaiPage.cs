@@ -33,12 +33,20 @@ namespace Eai.Shell.Desktop.Main
 		EventLogPage,
 		NavigationPortalSageArchive,
 		NavigationContratSagePage,
-	    NavigationPortalSageBanking
+	    NavigationPortalSageBanking,
+		// The portal pages as the archive and banking services register them, and the list view
+		// a page is asked to show.
+		Portal = NavigationPortalSageArchive,
+		AdministrationPortail = NavigationPortalSageBanking,
+		List
 	}
 	public enum TagTypeEnum
 	{
 		Generic,
-		Custom
+		Custom,
+		// Archive entries and folders of the services' trees.
+		Data,
+		Directory
 	}
 	/// <summary>
 	/// Contract every hosted page fulfils; the shell calls the Enabled methods to decide which
