@@ -33,15 +33,11 @@ namespace Eai.Tests.Desktop
             public override void RefreshAllPages( object from ) {}
         }
 
-        /// <summary>The program's main window, made once: a process holds one (its services publish remoting agents).</summary>
-        internal static EaiMainForm Form => _form ?? ( _form = EaiMainForm.Create( null, false ) );
-        static EaiMainForm _form;
-
         [Fact]
         public void Start_LoadsTheShellServicesFirst_AndRegistersTheirPagesUnderTheirTags()
         {
             var shared = ShellData.Shared;
-            var form = Form;
+            var form = DesktopApp.Form;
             {
                 var manager = ProbeService.Last.DesktopManager;
                 var services = manager.Services.Cast<EaiDesktopService>().ToList();
@@ -64,7 +60,7 @@ namespace Eai.Tests.Desktop
             var item = Guid.NewGuid().ToString();
             shared.LogEvent( "DECL", item, "Déclarations", EaiEventLogSeverityEnum.Warning, "déclaration en attente", null, new UbiTimestamp() );
             shared.LogEvent( "CLOT", item, "Clôture", EaiEventLogSeverityEnum.Information, "clôture faite", null, new UbiTimestamp() );
-            var form = Form;
+            var form = DesktopApp.Form;
             {
                 Assert.True( form.SelectGroupPanel( EaiMainForm.GROUPPANEL_DECLARATION_NAME, null ) );
                 form.activatePage( "dROITS" );
