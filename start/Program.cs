@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
+using Eai.Shell.Bizlog.Main;
 using Eai.Shell.Desktop.Main;
 using Eai.Shell.Kernel;
 
@@ -8,7 +9,8 @@ namespace Eai
 {
     /// <summary>
     /// Starts the program: "Sage.Eai.exe [service] [/com]" opens the main window, on the given service's pages,
-    /// once the application password (when one is set) is given.
+    /// once the application password (when one is set) is given; a user's first start opens the configuration
+    /// wizard before it.
     /// </summary>
     internal static class Program
     {
@@ -21,6 +23,8 @@ namespace Eai
 
             bool openByComInterface = args.Any(a => a.Equals("/com", StringComparison.OrdinalIgnoreCase));
             string serviceName = args.FirstOrDefault(a => !a.StartsWith("/"));
+            // The window's first-run defaults mark the settings as done (SettingUpdate): read before.
+            bool firstStart = !EaiPreferences.SettingUpdate;
             EaiMainForm mainForm = EaiMainForm.Create(serviceName, openByComInterface);
             // The window keeps the size it was saved with: the designer's scaling base is that of
             // the default font on Windows, where it changes nothing, while other font metrics
@@ -31,6 +35,10 @@ namespace Eai
             if (!mainForm.CheckPassword())
             {
                 return;
+            }
+            if (firstStart && !openByComInterface)
+            {
+                mainForm.LaunchWizardInit(false);
             }
             Application.Run(mainForm);
         }

@@ -1,7 +1,9 @@
 using System;
 using System.IO;
+using System.Runtime.CompilerServices;
 using Eai.Shell.Bizlog.Main;
 using Eai.Shell.Model.Shared;
+using Valdaza.Kernel.Tools.Config;
 using Xunit;
 
 namespace Eai.Tests
@@ -18,6 +20,9 @@ namespace Eai.Tests
         {
             Directory.CreateDirectory( Root );
             Environment.SetEnvironmentVariable( "XDG_CONFIG_HOME", Root );
+            // Under the test host (no entry assembly), Mono's web service clients leave the configuration system
+            // without the test assembly's appSettings: the settings read once are read before any portal call.
+            RuntimeHelpers.RunClassConstructor( typeof( ValdazaEnvironment ).TypeHandle );
         }
 
         public static IEaiSharedManager Shared => EaiCacheContainer.MainManager.SharedManager;

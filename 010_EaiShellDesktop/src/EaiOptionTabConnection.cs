@@ -571,13 +571,14 @@ namespace Eai.Shell.Desktop
 			// test, whether or not it succeeded.
 			this._tmpLoginThread = shared.CreateTmpPortalLogin(this._threadLogin, this._password, false);
 
-			bool logonSucceededOut = false;
-			EaiShellDesktopService.TestConnection(this, cfg1, this._tmpLoginThread, ref logonSucceededOut);
-			//Si le test a réussi, on supprime l'identifiant et le mot de passe
-			if (logonSucceededOut)
+			bool passwordRefused = false;
+			EaiShellDesktopService.TestConnection(this, cfg1, this._tmpLoginThread, ref passwordRefused);
+			//Si le portail refuse le mot de passe, on supprime l'identifiant et le mot de passe
+			if (passwordRefused)
 			{
-				// A successful test removes the stored portal login and clears the identifier. The
-				// dialog is also dropped, so a later save writes nothing for the account.
+				// A refused password (a SOAP fault from the portal) removes the stored portal login
+				// and clears the identifier. The dialog is also dropped, so a later save writes
+				// nothing for the account.
 				EaiLogin loginItem = shared.GetLoginByServiceName(ServiceCapabilities.Instance.AuthorizationPortalName);
 				if (loginItem != null)
 					shared.DeleteLogin(loginItem);
@@ -753,9 +754,10 @@ namespace Eai.Shell.Desktop
 				try
 				{
 					// File.Delete does not fail when the file is already absent, so the error is
-					// shown only for other failures, such as a missing folder or a locked file.
+					// shown only for other failures, such as a missing folder or a locked file. The
+					// name is the one the settings store writes (settings.xml).
 					File.Delete(System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData) +
-					   "\\Sage\\generic Application\\Settings.xml");
+					   "\\Sage\\generic Application\\settings.xml");
 				}
 				catch (Exception ex)
 				{

@@ -288,7 +288,7 @@ namespace Eai.Shell.Desktop {
                 if (portalTested && !declarationTested) {
                     originalMsg = EaiShellDesktopBaseStrings.ConnectionTestEdiPortalFailed;
                 }
-                else if (!portalTested & declarationTested) {
+                else if (!portalTested & !declarationTested) {
                     originalMsg = EaiShellDesktopBaseStrings.ConnectionTestAuthorizationPortalFailed + 
                                     capabilities.AuthorizationPortalName + ".";
                 }

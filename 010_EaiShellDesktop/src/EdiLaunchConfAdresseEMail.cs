@@ -494,6 +494,7 @@ namespace Eai.Shell.Desktop
                 try
                 {
                     _gridEXNotificationEMail.SetDataBinding(_manage.DataSource, null);
+                    _formatNotificationEMailColumns();
                 }
                 catch (Exception excep)
                 {
@@ -571,9 +572,8 @@ namespace Eai.Shell.Desktop
 
                 if (null != email)
                 {
-                    // The current type is passed to the dialog as its enum name converted back
-                    // through _textToServiceTypeEnum.
-                    var dlg = new EaiNotificationEMailDialog(_textToServiceTypeEnum(email.Type.ToString()), email.Email, email.Persistent);
+                    // The dialog opens on the entry's current type.
+                    var dlg = new EaiNotificationEMailDialog(email.Type, email.Email, email.Persistent);
 
                     if (DialogResult.OK == dlg.ShowDialog(this))
                     {

@@ -137,13 +137,14 @@ namespace Eai.Shell.Desktop
         public bool IsValid()
         {
             // The forgotten-password path always accepts the page, whether the dialog was
-            // confirmed or cancelled, and leaves _permanent unchanged.
+            // confirmed or cancelled and the request made or not, and leaves _permanent unchanged.
             if (_checkBoxForgetPassWord.Checked)
             {
                 // perte du mot de passe
                 // affichage de la boite de dialogue demandé le nouveau mot de passe
                 EaiPortalAccessRight dialog = new EaiPortalAccessRight(_textBoxSagePortalLogin.Text);
-                if (dialog.ShowDialog() == DialogResult.OK)
+                if (dialog.ShowDialog() == DialogResult.OK
+                    && EaiCacheContainer.MainManager.SharedManager.RecoverPassword(dialog.Code, null, dialog.EMail))
                 {
                     // message indiquant la demande de mot de passe
                     UbiAlert.Ok(EaiShellDesktopBaseStrings.InfoRequestCustomerPasswordTitle, EaiShellDesktopBaseStrings.InfoRequestCustomerPassword);

@@ -60,7 +60,7 @@ namespace Eai.Shell.Desktop
             found = true;
             DataRow dr = _tableData.NewRow();
             dr[0] = EaiShellDesktopBaseStrings.DucsText;
-            dr[1] = EdiLaunchWizardBaseStrings.CGUFormuleDeclarationTDFC;
+            dr[1] = EdiLaunchWizardBaseStrings.CGUFormuleDeclarationDUCS;
             dr[2] = "3";
             _tableData.Rows.Add(dr);
 

@@ -13,14 +13,14 @@ namespace Eai.Shell.Desktop
 
         /// <summary>
         /// True when at least one entry has the given type and a non-empty address; an empty list
-        /// gives false. Types compare with ordinal, case-sensitive Equals, and an entry whose Type
-        /// is null throws.
+        /// gives false. The type is given by its label (TransformeServiceTypeEnumToLabel); labels
+        /// compare with ordinal, case-sensitive Equals.
         /// </summary>
         internal static bool IsEMailForType(List<EaiEMail> dataSource, string type)
         {
             foreach (EaiEMail email in dataSource)
             {
-                if (email.Type.Equals(type) && !string.IsNullOrEmpty(email.Email))
+                if (TransformeServiceTypeEnumToLabel(email.Type).Equals(type) && !string.IsNullOrEmpty(email.Email))
                 {
                     return true;
                 }

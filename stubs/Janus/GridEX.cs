@@ -119,7 +119,10 @@ namespace Janus.Windows.GridEX
             get
             {
                 GridEXTables all = new GridEXTables( this );
-                AddTables( all, rootTable );
+                if (rootTable != null)
+                {
+                    AddTables( all, rootTable );
+                }
                 return all;
             }
         }
@@ -269,7 +272,7 @@ namespace Janus.Windows.GridEX
             }
         }
 
-        private bool ShowsFilterRow => filterMode == FilterMode.Automatic && rootTable.Columns.Count > 0;
+        private bool ShowsFilterRow => filterMode == FilterMode.Automatic && rootTable?.Columns.Count > 0;
 
         private int Offset => ShowsFilterRow ? 1 : 0;
 
@@ -366,10 +369,12 @@ namespace Janus.Windows.GridEX
             SyncColumns( true );
         }
 
+        /// <summary>Removes the columns and tables: as in Janus, the grid has no root table until one is set again.</summary>
         public void ClearStructure()
         {
             rootTable.Columns.Clear();
             rootTable.ChildTables.Clear();
+            rootTable = null;
         }
 
         private void ResolveProperties()
@@ -663,7 +668,14 @@ namespace Janus.Windows.GridEX
             if (c != null && p < 0)
             {
                 filterValues[c] = e.Value;
-                BeginInvoke( (Action)ApplyFilterRow );
+                if (IsHandleCreated)
+                {
+                    BeginInvoke( (Action)ApplyFilterRow );
+                }
+                else
+                {
+                    ApplyFilterRow();
+                }
             }
             else if (c != null && p < view.Count)
             {
@@ -991,8 +1003,13 @@ namespace Janus.Windows.GridEX
 
         // ---- hit testing
 
+        /// <summary>The area under the mouse; none while the grid has no window (making one would drop its selection).</summary>
         public GridArea HitTest()
         {
+            if (!IsHandleCreated)
+            {
+                return GridArea.Nothing;
+            }
             Point pt = PointToClient( Cursor.Position );
             return HitTest( pt.X, pt.Y );
         }

@@ -1468,6 +1468,7 @@ namespace Eai.Shell.Bizlog.Shared
             {
                 File.Delete(path);
             }
+            Directory.CreateDirectory(path.Substring(0, path.LastIndexOf('\\')));
             document.Save(path);
             return true;
         }
@@ -2069,12 +2070,22 @@ namespace Eai.Shell.Bizlog.Shared
                 service.AuthenticationHeaderValue = GetSageAuthenticationHeader("GetDeclarationAuthorization", null);
                 rights = service.GetEbicsBankingRight((PortalOpCoCodeEnum)Enum.Parse(typeof(PortalOpCoCodeEnum), ServiceCapabilities.Instance.OpCoCode.ToString()), productInfo, tabTransfert).EbicsRights;
             }
-            catch (WebException)
+            catch (WebException) when (!_retryingEbicsRight)
             {
-                rights = _testConnexion(urlWS, tabTransfert, productInfo);
+                _retryingEbicsRight = true;
+                try
+                {
+                    rights = _testConnexion(urlWS, tabTransfert, productInfo);
+                }
+                finally
+                {
+                    _retryingEbicsRight = false;
+                }
             }
             return rights;
         }
+
+        private bool _retryingEbicsRight;
 
         private EbicsRights _testConnexion(string urlWS, EbicsTransfert[] tabTransfert, ProductInfo productInfo)
         {
@@ -2402,6 +2413,7 @@ namespace Eai.Shell.Bizlog.Shared
             catch (Exception e)
             {
                 UbiLog.Debug(e);
+                throw;
             }
             return true;
         }
@@ -2551,6 +2563,7 @@ namespace Eai.Shell.Bizlog.Shared
                     XPathNavigator navigator = doc.CreateNavigator();
                     XmlTextWriter writer = new XmlTextWriter(outputFile, Encoding.UTF8);
                     transform.Transform(navigator, writer);
+                    writer.Flush();
                 }
             }
             catch (Exception e)
@@ -2742,7 +2755,7 @@ namespace Eai.Shell.Bizlog.Shared
                         serviceType = PortalServiceTypeEnum.Dsn;
                         break;
                     default:
-                        throw new UbiException("EaiSharedStrings.XslTransformationFailure");
+                        throw new UbiException(EaiSharedBaseStrings.XslTransformationFailure);
                 }
                 SagePortalService service = GetSageService(authorisationUrl);
                 service.AuthenticationHeaderValue = GetSageAuthenticationHeader("GetPortalTransformation", identificateur);

@@ -71,10 +71,10 @@ namespace Eai.Shell.Desktop
         private void InitializeComponent()
         {
             _pictureBox = new PictureBox { Location = new Point(0, 0), Size = new Size(168, 388) };
-            _labelTitle = new Label { Location = new Point(180, 16), Size = new Size(330, 28), Text = "Bienvenue dans l'assistant de configuration",
+            _labelTitle = new Label { Location = new Point(180, 16), Size = new Size(360, 44), Text = "Bienvenue dans l'assistant de configuration",
                 Font = new Font("Microsoft Sans Serif", 11.25F, FontStyle.Bold, GraphicsUnit.Point, 0) };
             // {0} is the application name and {1} the kind of product.
-            _labelInfo = new Label { Location = new Point(180, 56), Size = new Size(330, 100),
+            _labelInfo = new Label { Location = new Point(180, 68), Size = new Size(360, 100),
                 Text = "Cet assistant vous aide à préparer {0} pour vos télétransmissions {1} : identification sur le portail, " +
                        "adresses e-mail de notification et conditions générales d'utilisation des services." };
             _labelSuivant = new Label { Location = new Point(180, 360), AutoSize = true, Text = "Cliquez sur Suivant pour continuer." };

@@ -858,9 +858,12 @@ namespace Eai.Shell.Desktop.Main
 			return PrintEnabled();
 		}
 
+		/// <summary>
+		/// The grid's list can be read again (RefreshList, UpdateAllDeclarationFromWeek).
+		/// </summary>
 		public virtual bool RefreshAllEnabled()
 		{
-			return false;
+			return _currentGrid != null;
 		}
 
 		public virtual bool ArchiveEnabled()

@@ -99,14 +99,18 @@ namespace Eai.Shell.Desktop.Main
 
         private void _cmdAddFolder_Click(Object sender, CommandEventArgs e)
         {
-            // The dialog opens only when the folder menu is attached to a tree view. The tree
-            // itself is not passed to the dialog.
+            // The dialog opens only when the folder menu is attached to a tree view; the folder it
+            // names is added under the folder the menu was opened on.
             TreeView treeView = _ctxMenuFolder.Commands[e.Command.Key].Tag as TreeView;
 
             if (treeView != null)
             {
                 EaiNewFolderDialog ndlg = new EaiNewFolderDialog(this);
-                ndlg.ShowDialog();
+                if (ndlg.ShowDialog() == DialogResult.OK)
+                {
+                    treeView.SelectedNode.Nodes.Add(ndlg.FolderName);
+                    treeView.SelectedNode.Expand();
+                }
             }
         }
 
@@ -264,8 +268,10 @@ namespace Eai.Shell.Desktop.Main
 
         private void _cmdDefaultView_Click(Object sender, CommandEventArgs e)
         {
-            // The group bar is reset before the page restores its own default view.
+            // The group bar is reset, and the contents menu rebuilt from it, before the page
+            // restores its own default view.
             this._loadDefaultGroupBar();
+            this._generateContentsMenu();
             this.CurrentPage.RestoreDefaultView();
         }
 

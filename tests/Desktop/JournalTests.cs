@@ -1,0 +1,163 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Eai.Shell.Bizlog.Main;
+using Eai.Shell.Desktop;
+using Eai.Shell.Desktop.Main;
+using Eai.Shell.Desktop.Services;
+using Eai.Shell.Model.Shared;
+using Ubiquis.Kernel.Core;
+using Xunit;
+
+namespace Eai.Tests.Desktop
+{
+    [Collection( "shell" )]
+    public class JournalTests
+    {
+        /// <summary>Logs events of the Déclarations group for a new item; returns the item.</summary>
+        static string Log( params string[] codes )
+        {
+            var item = Guid.NewGuid().ToString();
+            foreach( var code in codes )
+                ShellData.Shared.LogEvent( code, item, "Déclarations", EaiEventLogSeverityEnum.Warning, "événement " + code );
+            return item;
+        }
+
+        /// <summary>Opens the Journal of the Déclarations group on one item's events, as another page asks it.</summary>
+        static EaiEventLogPage Open( string item )
+        {
+            DesktopApp.Form.SelectGroupPanel( EaiMainForm.GROUPPANEL_DECLARATION_NAME, null );
+            DesktopApp.Form.activatePage( "dROITS" );
+            DesktopApp.Manager.SelectGroupPageWithCondition( null, "dROITS", null, StandardPageEnum.EventLogPage, item );
+            return (EaiEventLogPage)DesktopApp.Form.CurrentPage;
+        }
+
+        static T Get<T>( object owner, string field ) => (T)owner.GetType().GetField( field, BindingFlags.NonPublic | BindingFlags.Instance ).GetValue( owner );
+
+        static readonly (string, Action<Form>) Ok = ("MessageBoxForm", f => f.DialogResult = DialogResult.OK);
+
+        /// <summary>
+        /// Runs the action while a timer answers, in order, the windows it opens (by type name); a window no step
+        /// expects is closed after 10 s, and fails the test.
+        /// </summary>
+        static void Answering( Action action, params (string window, Action<Form> answer)[] steps )
+        {
+            int next = 0, idle = 0;
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += delegate
+            {
+                var top = Application.OpenForms.Cast<Form>().LastOrDefault( f => f.Visible );
+                if( top != null && next < steps.Length && top.GetType().Name == steps[next].window )
+                {
+                    idle = 0;
+                    steps[next++].answer( top );
+                }
+                else if( top != null && ++idle > 200 )
+                    top.DialogResult = DialogResult.Cancel;
+            };
+            timer.Start();
+            try
+            {
+                action();
+            }
+            finally
+            {
+                timer.Dispose();
+            }
+            Assert.Equal( steps.Length, next );
+        }
+
+        /// <summary>The codes of the item's events listed by the page.</summary>
+        static string[] Codes( EaiEventLogPage page, string item ) => page.CurrentGrid.GetDataRows()
+            .Where( r => (string)r.Cells["ItemIdentification"].Value == item ).Select( r => (string)r.Cells["CodeEvent"].Value ).OrderBy( c => c ).ToArray();
+
+        [Fact]
+        public void Journal_ShowsTheItemAPageAsksFor_AllOnRefresh_AndWhatTheFilterRowAsks()
+        {
+            var item = Log( "F1", "F2" );
+            var other = Log( "F3" );
+            var page = Open( item );
+            Assert.Equal( new[] { "F1", "F2" }, Codes( page, item ) );
+            Assert.Empty( Codes( page, other ) );
+
+            page.RefreshList();
+            Assert.Equal( new[] { "F3" }, Codes( page, other ) );
+
+            page.CurrentGrid.Rows[0].Cells["CodeEvent"].Value = "F2";
+            Assert.Equal( new[] { "F2" }, Codes( page, item ) );
+            Assert.Empty( Codes( page, other ) );
+            page.CurrentGrid.Rows[0].Cells["CodeEvent"].Value = "";
+        }
+
+        [Fact]
+        public void Delete_AsksUntilToldNotTo_AndAnUnansweredQuestionDeletesNothing()
+        {
+            var item = Log( "D1" );
+            EaiPreferences.ConfirmDeleteRecord = true;
+            var page = Open( item );
+            page.SelectAllElements();
+            Answering( page.DeleteSelectedItems, ("EaiSuppressionDialog", f => f.Close()) );
+            Assert.Equal( new[] { "D1" }, Codes( page, item ) );
+            Assert.True( EaiPreferences.ConfirmDeleteRecord );
+
+            Answering( page.DeleteSelectedItems, ("EaiSuppressionDialog", f =>
+            {
+                Get<CheckBox>( f, "_checkBoxDiplay" ).Checked = true;
+                Get<Button>( f, "_buttonOK" ).PerformClick();
+            }), Ok );
+            Assert.Empty( Codes( page, item ) );
+            Assert.False( EaiPreferences.ConfirmDeleteRecord );
+
+            item = Log( "D2" );
+            page = Open( item );
+            page.SelectAllElements();
+            Answering( page.DeleteSelectedItems, Ok );
+            Assert.Empty( ShellData.Shared.GetEventLogs( "ItemIdentification = " + UbiString.Quote( item ), "", "" ) );
+            EaiPreferences.ConfirmDeleteRecord = true;
+        }
+
+        [Fact]
+        public void ArchivedEvents_AreHidden_UntilRestored()
+        {
+            var item = Log( "A1", "A2" );
+            var page = Open( item );
+            var manager = EaiCacheContainer.MainManager.SharedManagerObject;
+            manager.EventLogToArchive( ShellData.Shared.GetEventLogs( "CodeEvent = 'A1' and ItemIdentification = " + UbiString.Quote( item ), "", "" ) );
+            Assert.True( DesktopApp.Form.ItemActualiserList );
+            page.RefreshList();
+            Assert.Equal( new[] { "A2" }, Codes( page, item ) );
+
+            manager.ArchiveToEventLog( ShellData.Shared.GetEventLogs( "IsArchive = true and ItemIdentification = " + UbiString.Quote( item ), "", "" ) );
+            page.RefreshList();
+            Assert.Equal( new[] { "A1", "A2" }, Codes( page, item ) );
+        }
+
+        [Fact]
+        public void Preferences_AreSavedInEventLogXmlWhenThePageIsLeft_AndReadByTheNextPage()
+        {
+            var page = DesktopApp.Open<EaiEventLogPage>( StandardPageEnum.EventLogPage );
+            Answering( page.CustomizePage, ("EaiApparenceDialog", f =>
+            {
+                var columns = Get<CheckedListBox>( f, "_checkedListBoxcColumns" );
+                columns.SetItemChecked( columns.Items.IndexOf( "Service" ), false );
+                Get<ComboBox>( f, "_comboBoxFirstSortKey" ).SelectedValue = "CodeEvent";
+                Get<RadioButton>( f, "_radioButtonFirstDescending" ).Checked = true;
+                Get<Button>( f, "_buttonOK" ).PerformClick();
+            }) );
+            DesktopApp.Form.activatePage( "dROITS" );
+
+            using( var next = new EaiEventLogPage( EaiDesktopManager.MainManager, DesktopApp.Shell ) )
+            {
+                Assert.False( next.CurrentGrid.RootTable.Columns["Service"].Visible );
+                var sort = next.CurrentGrid.RootTable.SortKeys.Single();
+                Assert.Equal( ("CodeEvent", Janus.Windows.GridEX.SortOrder.Descending), (sort.Column.Key, sort.SortOrder) );
+            }
+            page = DesktopApp.Open<EaiEventLogPage>( StandardPageEnum.EventLogPage );
+            page.RestoreDefaultView();
+            Assert.True( page.CurrentGrid.RootTable.Columns["Service"].Visible );
+            Assert.Empty( page.CurrentGrid.RootTable.SortKeys );
+            DesktopApp.Form.activatePage( "dROITS" );
+        }
+    }
+}
