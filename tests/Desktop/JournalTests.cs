@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Eai.Shell.Bizlog.Main;
 using Eai.Shell.Desktop;
@@ -9,6 +8,7 @@ using Eai.Shell.Desktop.Services;
 using Eai.Shell.Model.Shared;
 using Ubiquis.Kernel.Core;
 using Xunit;
+using static Eai.Tests.Desktop.DesktopApp;
 
 namespace Eai.Tests.Desktop
 {
@@ -31,41 +31,6 @@ namespace Eai.Tests.Desktop
             DesktopApp.Form.activatePage( "dROITS" );
             DesktopApp.Manager.SelectGroupPageWithCondition( null, "dROITS", null, StandardPageEnum.EventLogPage, item );
             return (EaiEventLogPage)DesktopApp.Form.CurrentPage;
-        }
-
-        static T Get<T>( object owner, string field ) => (T)owner.GetType().GetField( field, BindingFlags.NonPublic | BindingFlags.Instance ).GetValue( owner );
-
-        static readonly (string, Action<Form>) Ok = ("MessageBoxForm", f => f.DialogResult = DialogResult.OK);
-
-        /// <summary>
-        /// Runs the action while a timer answers, in order, the windows it opens (by type name); a window no step
-        /// expects is closed after 10 s, and fails the test.
-        /// </summary>
-        static void Answering( Action action, params (string window, Action<Form> answer)[] steps )
-        {
-            int next = 0, idle = 0;
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += delegate
-            {
-                var top = Application.OpenForms.Cast<Form>().LastOrDefault( f => f.Visible );
-                if( top != null && next < steps.Length && top.GetType().Name == steps[next].window )
-                {
-                    idle = 0;
-                    steps[next++].answer( top );
-                }
-                else if( top != null && ++idle > 200 )
-                    top.DialogResult = DialogResult.Cancel;
-            };
-            timer.Start();
-            try
-            {
-                action();
-            }
-            finally
-            {
-                timer.Dispose();
-            }
-            Assert.Equal( steps.Length, next );
         }
 
         /// <summary>The codes of the item's events listed by the page.</summary>
@@ -97,22 +62,22 @@ namespace Eai.Tests.Desktop
             EaiPreferences.ConfirmDeleteRecord = true;
             var page = Open( item );
             page.SelectAllElements();
-            Answering( page.DeleteSelectedItems, ("EaiSuppressionDialog", f => f.Close()) );
+            Play( page.DeleteSelectedItems, (Named( "EaiSuppressionDialog" ), f => f.Close()) );
             Assert.Equal( new[] { "D1" }, Codes( page, item ) );
             Assert.True( EaiPreferences.ConfirmDeleteRecord );
 
-            Answering( page.DeleteSelectedItems, ("EaiSuppressionDialog", f =>
+            Play( page.DeleteSelectedItems, (Named( "EaiSuppressionDialog" ), f =>
             {
                 Get<CheckBox>( f, "_checkBoxDiplay" ).Checked = true;
-                Get<Button>( f, "_buttonOK" ).PerformClick();
-            }), Ok );
+                Click( f, "_buttonOK" );
+            }), Answer() );
             Assert.Empty( Codes( page, item ) );
             Assert.False( EaiPreferences.ConfirmDeleteRecord );
 
             item = Log( "D2" );
             page = Open( item );
             page.SelectAllElements();
-            Answering( page.DeleteSelectedItems, Ok );
+            Play( page.DeleteSelectedItems, Answer() );
             Assert.Empty( ShellData.Shared.GetEventLogs( "ItemIdentification = " + UbiString.Quote( item ), "", "" ) );
             EaiPreferences.ConfirmDeleteRecord = true;
         }
@@ -137,13 +102,13 @@ namespace Eai.Tests.Desktop
         public void Preferences_AreSavedInEventLogXmlWhenThePageIsLeft_AndReadByTheNextPage()
         {
             var page = DesktopApp.Open<EaiEventLogPage>( StandardPageEnum.EventLogPage );
-            Answering( page.CustomizePage, ("EaiApparenceDialog", f =>
+            Play( page.CustomizePage, (Named( "EaiApparenceDialog" ), f =>
             {
                 var columns = Get<CheckedListBox>( f, "_checkedListBoxcColumns" );
                 columns.SetItemChecked( columns.Items.IndexOf( "Service" ), false );
                 Get<ComboBox>( f, "_comboBoxFirstSortKey" ).SelectedValue = "CodeEvent";
                 Get<RadioButton>( f, "_radioButtonFirstDescending" ).Checked = true;
-                Get<Button>( f, "_buttonOK" ).PerformClick();
+                Click( f, "_buttonOK" );
             }) );
             DesktopApp.Form.activatePage( "dROITS" );
 

@@ -12,10 +12,11 @@ using Eai.Shell.Desktop.Main.Serialization;
 using Janus.Windows.UI.CommandBars;
 using Janus.Windows.UI.Dock;
 using Xunit;
+using static Eai.Tests.Desktop.DesktopApp;
 
 namespace Eai.Tests.Desktop
 {
-    /// <summary>The main window's navigation bar and quit commands, on the shared window (its dialogs answered from a timer).</summary>
+    /// <summary>The main window's navigation bar and quit commands, on the shared window (its dialogs answered by DesktopApp.Play).</summary>
     [Collection( "shell" )]
     public class MainWindowTests
     {
@@ -40,26 +41,6 @@ namespace Eai.Tests.Desktop
 
         static void Call( Type type, string method, params object[] args ) => type.GetMethod( method, BindingFlags.NonPublic | BindingFlags.Instance ).Invoke( DesktopApp.Form, args );
 
-        /// <summary>Answers the next dialog of that type once it shows; after 10 s closes any other, so that the test fails rather than hangs.</summary>
-        static void Answer<T>( Action<T> answer ) where T : Form
-        {
-            int ticks = 0;
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += ( s, e ) =>
-            {
-                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault();
-                if( dialog == null && ++ticks < 200 )
-                    return;
-                timer.Dispose();
-                if( dialog != null )
-                    answer( dialog );
-                else
-                    foreach( Form other in Application.OpenForms.Cast<Form>().Where( f => f.Modal ).ToList() )
-                        other.Close();
-            };
-            timer.Start();
-        }
-
         [Fact]
         public void FolderMenu_AddsRenamesAndDeletesAFolder()
         {
@@ -72,8 +53,7 @@ namespace Eai.Tests.Desktop
                 link.Tag = folders; // as a right click on the folder tree sets it
             Action<string> click = key => menu.CommandManager.Commands[key].PerformClick();
 
-            Answer<EaiNewFolderDialog>( d => { d.Controls.OfType<TextBox>().Single().Text = "Impôts"; d.AcceptButton.PerformClick(); } );
-            click( "AddFolder" );
+            Play( () => click( "AddFolder" ), (Named( "EaiNewFolderDialog" ), d => { d.Controls.OfType<TextBox>().Single().Text = "Impôts"; d.AcceptButton.PerformClick(); }) );
             TreeNode folder = folders.Nodes[0].Nodes.Cast<TreeNode>().Single();
             Assert.Equal( "Impôts", folder.Text );
 
@@ -118,18 +98,15 @@ namespace Eai.Tests.Desktop
             FolderPage busy = page.Value;
             EaiPreferences.QuestionOnLeaveApplication = true;
             busy.Busy = true;
-            EaiQuitDialog asked = null;
-            Answer<EaiQuitDialog>( d => { asked = d; d.DialogResult = DialogResult.No; } );
             var closing = new FormClosingEventArgs( CloseReason.UserClosing, false );
             try
             {
-                Call( typeof( Form ), "OnFormClosing", closing );
+                Play( () => Call( typeof( Form ), "OnFormClosing", closing ), (Named( "EaiQuitDialog" ), d => d.DialogResult = DialogResult.No) );
             }
             finally
             {
                 busy.Busy = false;
             }
-            Assert.NotNull( asked );
             Assert.True( closing.Cancel );
         }
     }

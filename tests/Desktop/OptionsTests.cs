@@ -15,6 +15,7 @@ using Janus.Windows.GridEX;
 using Janus.Windows.UI.CommandBars;
 using Ubiquis.Desktop.Wizard;
 using Xunit;
+using static Eai.Tests.Desktop.DesktopApp;
 
 namespace Eai.Tests.Desktop
 {
@@ -34,87 +35,8 @@ namespace Eai.Tests.Desktop
 
         static string Text( string name ) => EaiShellDesktopBaseStrings.ResourceManager.GetString( name );
 
-        /// <summary>A private field of a window (one of its controls), read as the window's own code reads it.</summary>
-        static T Get<T>( object owner, string field )
-        {
-            for( var type = owner.GetType(); ; type = type.BaseType )
-            {
-                var info = type.GetField( field, BindingFlags.NonPublic | BindingFlags.Instance );
-                if( info != null )
-                    return (T)info.GetValue( owner );
-            }
-        }
-
-        static void Click( object owner, string button ) => Get<Button>( owner, button ).PerformClick();
-
-        static void Type( object owner, string textBox, string text ) => Get<TextBoxBase>( owner, textBox ).Text = text;
-
-        static Func<Form, bool> Named( string type ) => f => f.GetType().Name == type;
-
-        static readonly Func<Form, bool> MessageBox = Named( "MessageBoxForm" );
-
         /// <summary>The wizard showing the page T.</summary>
         static Func<Form, bool> Page<T>() => f => f is UbiWizardDialog && Get<Panel>( f, "_pagePanel" ).Controls.OfType<T>().Any();
-
-        static (Func<Form, bool>, Action<Form>) Answer( DialogResult answer = DialogResult.OK ) => (MessageBox, f => f.DialogResult = answer);
-
-        /// <summary>
-        /// Runs the action while a timer plays the steps, in order, on the windows it opens: each step waits for the
-        /// top visible window it is for, then acts on it. Returns the texts of the message boxes; a window that no
-        /// step expects is closed after 10 s, and a step that fails closes its window: both fail the test.
-        /// </summary>
-        static List<string> Play( Action action, params (Func<Form, bool> window, Action<Form> act)[] steps )
-        {
-            var texts = new List<string>();
-            int next = 0, idle = 0;
-            var pending = false;
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += delegate
-            {
-                var top = Application.OpenForms.Cast<Form>().LastOrDefault( f => f.Visible && !f.IsDisposed );
-                if( top == null || pending )
-                    return;
-                if( next < steps.Length && steps[next].window( top ) )
-                {
-                    var act = steps[next++].act;
-                    pending = true;
-                    idle = 0;
-                    top.BeginInvoke( (Action)delegate
-                    {
-                        pending = false;
-                        if( MessageBox( top ) )
-                            texts.Add( Get<string>( top, "msgbox_text" ) );
-                        try
-                        {
-                            act( top );
-                        }
-                        catch( Exception e )
-                        {
-                            texts.Add( "unexpected " + e );
-                            top.DialogResult = DialogResult.Cancel;
-                        }
-                    } );
-                }
-                else if( ++idle > 200 )
-                {
-                    texts.Add( "unexpected " + top.GetType().Name + ( MessageBox( top ) ? ": " + Get<string>( top, "msgbox_text" ) : "" ) );
-                    top.DialogResult = DialogResult.Cancel;
-                    idle = 0;
-                }
-            };
-            timer.Start();
-            try
-            {
-                action();
-            }
-            finally
-            {
-                timer.Dispose();
-            }
-            Assert.DoesNotContain( texts, t => t.StartsWith( "unexpected" ) );
-            Assert.Equal( steps.Length, next );
-            return texts;
-        }
 
         /// <summary>
         /// Opens Options… from the main window's command, and plays the steps on it. Its OK also stores the EDI
@@ -394,26 +316,37 @@ namespace Eai.Tests.Desktop
         }
 
         [Fact]
-        public void ConnectionTestAtStart_ReportsAnUnreachablePortal()
+        public void ConnectionTestAtStart_SucceedsOnThePortal_AndReportsItUnreachableOnceStopped()
         {
+            var server = new PortalServer( 0 );
+            server.Start();
+            server.AddAccount( "client7", "pw7", null );
             Shared.CreatePortalLogin( null, "client7", "pw7", true );
             var configuration = Shared.LoadConnexionConfiguration();
             var (portalUrl, connectionTest, updateOnBegin) = (configuration.DeclarationSageUrl, configuration.ConnectionTest, EaiPreferences.UpdateDeclarationOnBegin);
-            configuration.DeclarationSageUrl = "http://127.0.0.1:9/portal";
+            configuration.DeclarationSageUrl = server.PortalUrl;
             configuration.ConnectionTest = true;
             EaiPreferences.UpdateDeclarationOnBegin = false;
-            EaiPreferences.ShowTestConnection = true;
-            EaiShellDesktopService.ConnectionTested = false;
+            Func<string> testAtStart = () =>
+            {
+                EaiPreferences.ShowTestConnection = true;
+                EaiShellDesktopService.ConnectionTested = false;
+                return Play( () => DesktopApp.Shell.ConfigurationWindow(),
+                    (Named( "EdiConnectionTestDialog" ), f => Click( f, "_buttonOK" )),
+                    Answer() ).Single();
+            };
             try
             {
-                var texts = Play( () => DesktopApp.Shell.ConfigurationWindow(),
-                    (Named( "EdiConnectionTestDialog" ), f => Click( f, "_buttonOK" )),
-                    Answer() );
-                Assert.Contains( Text( "ConnectionTestSystemNetWebException" ), texts.Single() );
+                Assert.Equal( string.Format( Text( "ConnectionTestSuccessful" ), ServiceCapabilities.Instance.CompanyName ), testAtStart() );
+                Assert.Equal( server.EdiUrl, Shared.LoadConnexionConfiguration().DeclarationEdiUrl );
+                server.Stop();
+                Assert.Contains( Text( "ConnectionTestSystemNetWebException" ), testAtStart() );
             }
             finally
             {
+                server.Stop();
                 (configuration.DeclarationSageUrl, configuration.ConnectionTest, EaiPreferences.UpdateDeclarationOnBegin) = (portalUrl, connectionTest, updateOnBegin);
+                Shared.SaveConnexionConfiguration( configuration );
                 Shared.DeleteLogin( PortalName );
             }
         }
