@@ -5,13 +5,16 @@ using System.Net;
 using System.Text;
 using System.Threading;
 using System.Web.Services.Protocols;
+using System.Windows.Forms;
 using System.Xml;
 using Eai.PortalStandIn;
 using Eai.Shell.Bizlog.Main;
+using Eai.Shell.Desktop;
 using Eai.Shell.Model.SagePortal;
 using Eai.Shell.Model.Services;
 using Eai.Shell.Model.Shared;
 using Xunit;
+using static Eai.Tests.Desktop.DesktopApp;
 
 namespace Eai.Tests.Shell
 {
@@ -58,13 +61,33 @@ namespace Eai.Tests.Shell
         }
 
         [Fact]
-        public void PasswordRecovery_IsSentForAKnownLogin_AndReportsAnUnknownOne()
+        public void PasswordRecovery_FromTheAccountDialog_IsSentForAKnownLogin_AndReportsAnUnknownOne()
         {
             EaiPreferences.UrlSagePortalMembershipInternal = _server.MembershipUrl;
-            Assert.True( Shared.RecoverPassword( "client42", "SN-1", "compta@client42.fr" ) );
+            Func<string, string, (Func<Form, bool>, Action<Form>)[]> recover = ( code, email ) => new (Func<Form, bool>, Action<Form>)[]
+            {
+                (Named( "EaiConnexionDialog" ), f =>
+                {
+                    Get<CheckBox>( f, "_checkBoxForgetPassWord" ).Checked = true;
+                    Click( f, "_buttonOK" );
+                }),
+                (Named( "EaiPortalAccessRight" ), f =>
+                {
+                    Type( f, "_textBoxCode", code );
+                    Type( f, "_textBoxEMail", email );
+                    Click( f, "_buttonOK" );
+                }),
+                Answer()
+            };
+            using( var dialog = new EaiConnexionDialog( null, null, "SN-1", false, false, false ) )
+            {
+                var texts = Play( () => dialog.ShowDialog(), recover( "nobody", "x@y.fr" ).Concat( recover( "client42", "compta@client42.fr" ) )
+                                                                  .Append( (Named( "EaiConnexionDialog" ), f => Click( f, "_buttonCancel" )) ).ToArray() );
+                Assert.Contains( "Identifiant inconnu", texts[0] );
+                Assert.Equal( EaiShellDesktopBaseStrings.ResourceManager.GetString( "InfoRequestCustomerPassword" ), texts[1] );
+                Assert.Equal( "client42", Get<TextBox>( dialog, "_textBoxSagePortalLogin" ).Text );
+            }
             Assert.Contains( _server.Requests, r => r.EndsWith( "recovery mail sent to compta@client42.fr" ) );
-
-            Assert.Contains( "Identifiant inconnu", Assert.ThrowsAny<SoapException>( () => Shared.RecoverPassword( "nobody", "SN-1", "x@y.fr" ) ).Message );
         }
 
         [Fact]
