@@ -308,6 +308,8 @@ namespace Eai.PortalStandIn
                     return new TransformationInfo { ExpirationDate = DateTime.Today.AddDays( 30 ), StyleSheet = _xml( args[0] + ".xsl" ) };
                 case "GetPortalXmlData":
                     return new XmlDataInfo { XmlFile = _xml( args[0] + ".xml" ) };
+                case "GetDeclarationAuthorization":
+                    throw new PortalException( "Le compte " + user.Login + " n'est pas abonné à la télétransmission" );
                 case "GetEbicsBankingRight":
                 case "CountEbicsBankingRight":
                     return new EbicsBankingRightInfo
