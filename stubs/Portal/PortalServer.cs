@@ -123,14 +123,14 @@ namespace Eai.PortalStandIn
                     var body = new byte[headers.TryGetValue( "Content-Length", out var length ) ? int.Parse( length ) : 0];
                     for( var read = 0; read < body.Length; )
                         read += stream.Read( body, read, body.Length - read );
-                    var path = new Uri( new Uri( Url ), head[1] ).AbsolutePath;
+                    var uri = new Uri( new Uri( Url ), head[1] );
                     var status = 200;
                     byte[] answer;
                     var type = "text/xml; charset=utf-8";
-                    if( head[0] == "POST" && !path.StartsWith( "/admin/" ) )
+                    if( head[0] == "POST" && !uri.AbsolutePath.StartsWith( "/admin/" ) )
                         answer = _soap( body, out status );
                     else
-                        answer = _plain( head[0], path, new Uri( new Uri( Url ), head[1] ).Query, body, out status, out type );
+                        answer = _plain( head[0], uri.AbsolutePath, uri.Query, body, out status, out type );
                     _write( stream, Encoding.ASCII.GetBytes( "HTTP/1.1 " + status + " " + ( status == 200 ? "OK" : "Error" ) + "\r\nContent-Type: " + type
                                                              + "\r\nContent-Length: " + answer.Length + "\r\nConnection: close\r\n\r\n" ) );
                     _write( stream, answer );
@@ -228,12 +228,10 @@ namespace Eai.PortalStandIn
             {
                 _record( "refused: " + e.Message );
                 status = 500;
-                result = "<s:Fault><faultcode>s:Client</faultcode><faultstring>" + SecurityElement( e.Message ) + "</faultstring></s:Fault>";
+                result = "<s:Fault><faultcode>s:Client</faultcode><faultstring>" + System.Security.SecurityElement.Escape( e.Message ) + "</faultstring></s:Fault>";
             }
             return Encoding.UTF8.GetBytes( "<?xml version=\"1.0\" encoding=\"utf-8\"?><s:Envelope xmlns:s=\"" + SoapNs + "\"><s:Body>" + result + "</s:Body></s:Envelope>" );
         }
-
-        static string SecurityElement( string text ) { return System.Security.SecurityElement.Escape( text ); }
 
         static string _signature( string content ) { return Convert.ToBase64String( MD5.Create().ComputeHash( Encoding.UTF8.GetBytes( content ) ) ); }
 

@@ -43,6 +43,9 @@ namespace Eai.Tests.Desktop
             return (T)Form.CurrentPage;
         }
 
+        /// <summary>A text of the shell's desktop resources, as the windows show it.</summary>
+        public static string Text( string name ) => EaiShellDesktopBaseStrings.ResourceManager.GetString( name );
+
         /// <summary>A private field of a window (one of its controls), read as the window's own code reads it.</summary>
         public static T Get<T>( object owner, string field )
         {

@@ -37,8 +37,6 @@ namespace Eai.Tests.Desktop
             return p;
         } );
 
-        static T Field<T>( string name ) => (T)typeof( EaiMainForm ).GetField( name, BindingFlags.NonPublic | BindingFlags.Instance ).GetValue( DesktopApp.Form );
-
         static void Call( Type type, string method, params object[] args ) => type.GetMethod( method, BindingFlags.NonPublic | BindingFlags.Instance ).Invoke( DesktopApp.Form, args );
 
         [Fact]
@@ -48,7 +46,7 @@ namespace Eai.Tests.Desktop
             DesktopApp.Form.activatePage( "cLASSEUR" );
             folders.Nodes.Clear();
             folders.SelectedNode = folders.Nodes.Add( "Dossiers" );
-            var menu = Field<UIContextMenu>( "_ctxMenuFolder" );
+            var menu = Get<UIContextMenu>( DesktopApp.Form, "_ctxMenuFolder" );
             foreach( UICommand link in menu.Commands )
                 link.Tag = folders; // as a right click on the folder tree sets it
             Action<string> click = key => menu.CommandManager.Commands[key].PerformClick();
@@ -80,7 +78,7 @@ namespace Eai.Tests.Desktop
             EaiSerializationTools.SerializeGroupBar( bar );
 
             Call( typeof( EaiMainForm ), "_deserializeGroupBar" ); // as the window's Load does
-            var group = Field<UIPanelGroup>( "_uiPanelGroupAllPanel" ).Panels.OfType<UIPanelGroup>().Single( g => g.Text == EaiMainForm.GROUPPANEL_DECLARATION_NAME );
+            var group = Get<UIPanelGroup>( DesktopApp.Form, "_uiPanelGroupAllPanel" ).Panels.OfType<UIPanelGroup>().Single( g => g.Text == EaiMainForm.GROUPPANEL_DECLARATION_NAME );
             var tree = (TreeView)((UIPanel)group.Panels[0]).InnerContainer.Controls[0];
             TreeNode shortcut = tree.Nodes.Cast<TreeNode>().Single( n => n.Text == "Notes" );
             Assert.Equal( "notes.txt", ((EaiTagObject)shortcut.Tag).Value );

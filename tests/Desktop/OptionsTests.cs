@@ -33,8 +33,6 @@ namespace Eai.Tests.Desktop
 
         static string PortalName => ServiceCapabilities.Instance.AuthorizationPortalName;
 
-        static string Text( string name ) => EaiShellDesktopBaseStrings.ResourceManager.GetString( name );
-
         /// <summary>The wizard showing the page T.</summary>
         static Func<Form, bool> Page<T>() => f => f is UbiWizardDialog && Get<Panel>( f, "_pagePanel" ).Controls.OfType<T>().Any();
 

@@ -84,7 +84,7 @@ namespace Eai.Tests.Shell
                 var texts = Play( () => dialog.ShowDialog(), recover( "nobody", "x@y.fr" ).Concat( recover( "client42", "compta@client42.fr" ) )
                                                                   .Append( (Named( "EaiConnexionDialog" ), f => Click( f, "_buttonCancel" )) ).ToArray() );
                 Assert.Contains( "Identifiant inconnu", texts[0] );
-                Assert.Equal( EaiShellDesktopBaseStrings.ResourceManager.GetString( "InfoRequestCustomerPassword" ), texts[1] );
+                Assert.Equal( Text( "InfoRequestCustomerPassword" ), texts[1] );
                 Assert.Equal( "client42", Get<TextBox>( dialog, "_textBoxSagePortalLogin" ).Text );
             }
             Assert.Contains( _server.Requests, r => r.EndsWith( "recovery mail sent to compta@client42.fr" ) );
