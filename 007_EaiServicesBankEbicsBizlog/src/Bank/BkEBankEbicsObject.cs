@@ -6,7 +6,6 @@ using Ubiquis.Kernel.DateTime;
 using Ubiquis.Kernel.Collections;
 using Ubiquis.Kernel.Core;
 using Ubiquis.Kernel.Meta;
-using Ubiquis.Kernel.Notification;
 
 
 using Eai.Services.BankEbics.Model.Bank;
@@ -15,7 +14,6 @@ using Eai.Services.BankEbics.Bizlog.Main;
 using Eai.Services.BankEbics.Model.Main;
 
 
-using Ubiquis.Kernel.Meta.MetaProperty;
 
 
 namespace Eai.Services.BankEbics.Bizlog.Bank {

@@ -3,9 +3,9 @@ namespace Eai.Services.BankEbics.Bizlog.Bank
     #region class BkEBankEbicsToSignataireLinkObject *** USER CODE PROTECTED AREA 
 	using System;	using System.Data;	using System.Data.SqlClient;	using Ubiquis.Kernel;
 	using Ubiquis.Kernel.Core;	using Ubiquis.Kernel.Meta;	using Ubiquis.Kernel.Collections;
-	using Ubiquis.Kernel.Backup;	using Ubiquis.Kernel.Script;	using Ubiquis.Kernel.Binding;
 	using Ubiquis.Kernel.IO;	
 	using Model = Eai.Services.BankEbics.Model.Bank;
+	using Eai.Services.BankEbics.Bizlog.Main;
 
 	using DateTime = System.DateTime;
 
@@ -21,7 +21,7 @@ namespace Eai.Services.BankEbics.Bizlog.Bank
 		[Serializable]
 		public sealed new class Factory: Model.BkEBankEbicsToSignataireLinkModel, IUbiExtendedIndirectionFactory
 		{
-			internal Factory(Model.BkEModel model) : base(model, typeof(BkEBankEbicsToSignataireLinkObject), "BkEBankEbicsToSignataireLink") 
+			internal Factory(Eai.Services.BankEbics.Model.Main.BkEModel model) : base(model, typeof(BkEBankEbicsToSignataireLinkObject), "BkEBankEbicsToSignataireLink") 
 			{	
 				Context = new FactoryContext(this);
 			}

@@ -7,8 +7,8 @@ namespace Eai.Services.BankEbics.Bizlog.Bank{
 	using Ubiquis.Kernel.Meta;
 	using Sage.Common.Tools;
 	using Eai.Services.BankEbics.Model.Bank;
+	using Eai.Services.BankEbics.Model.Main;
 	using Eai.Services.BankEbics.Bizlog.Main;
-	using Ubiquis.Kernel.DesignPatterns.Singleton;
 	using System.IO;
 	using System.Text;
 	using System.Xml;
@@ -2375,7 +2375,7 @@ namespace Eai.Services.BankEbics.Bizlog.Bank{
             SagePortalService sageService = MainManager.EaiMainManager.SharedManager.GetSageService(declUrl);
 
             sageService.EnvironmentHeaderValue.NotificationEMail = "";
-            sageService.AuthenticationHeaderValue = MainManager.EaiMainManager.SharedManager.GetSageAuthenticationHeader("GetDeclarationAuthorization");
+            sageService.AuthenticationHeaderValue = MainManager.EaiMainManager.SharedManager.GetSageAuthenticationHeader("GetDeclarationAuthorization", null);
             return sageService;
         }
         private BkEBankEbics CreateBankEbicsImplementation(string codeBank, string contactBank, string hostID, string nom, string partnerID, string url, string userID, BkECertificatX509 CertifE002, BkECertificatX509 CertifX002, BkECertificatX509 CertifA005, BkEBankState status, string countryCode)
@@ -2713,7 +2713,7 @@ namespace Eai.Services.BankEbics.Bizlog.Bank{
                 // PersistKeySet keeps the private key after this object is released, and
                 // Exportable lets the key be exported later. If the import fails, the message goes
                 // into erreur and the method goes on with an empty certificate object.
-                cServ.Import(serviceCertificat.Result, password, System.Security.Cryptography.X509Certificates.X509KeyStorageFlags.Exportable | System.Security.Cryptography.X509Certificates.X509KeyStorageFlags.PersistKeySet);
+                cServ = new System.Security.Cryptography.X509Certificates.X509Certificate2(serviceCertificat.Result, password, System.Security.Cryptography.X509Certificates.X509KeyStorageFlags.Exportable | System.Security.Cryptography.X509Certificates.X509KeyStorageFlags.PersistKeySet);
             }
             catch (Exception eQ)
             {

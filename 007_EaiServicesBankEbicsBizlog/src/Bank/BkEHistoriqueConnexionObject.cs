@@ -815,8 +815,8 @@ namespace Eai.Services.BankEbics.Bizlog.Bank
                                 {
                                     // FromDate and ToDate are passed as bounds only when they are
                                     // set. Otherwise null is passed.
-                                    if (FromDate != default(DateTime?)) fromTime = FromDate.ToString();
-                                    if (ToDate != default(DateTime?)) toTime = ToDate.ToString();
+                                    if (FromDate != null) fromTime = FromDate.ToString();
+                                    if (ToDate != null) toTime = ToDate.ToString();
 
                                     ImplementObjectEbics.InstanceEbicsProtocol.GetFile(typeOrder, inFile,
                                         fromTime, toTime, param);

@@ -1,11 +1,9 @@
 using System;
 using Ubiquis.Kernel.Meta;
-using Ubiquis.Kernel.List;
 using Ubiquis.Kernel.Core;
 using Ubiquis.Kernel.Collections;
 using Ubiquis.Kernel.DateTime;
 using Eai.Services.BankEbics.Bizlog.Main;
-using Eai.Services.BankEbics.Model.Min;
 using Eai.Services.BankEbics.Model.Bank;
 using Eai.Services.BankEbics.Model.Main;
 

@@ -7,9 +7,6 @@ using Ubiquis.Kernel.Core;
 using Eai.Services.BankEbics.Bizlog.Main;
 using Eai.Services.BankEbics.Model.Bank;
 using Eai.Services.BankEbics.Model.Main;
-using Eai.Services.BankEbics.Model.Net;
-using Eai.Services.BankEbics.Model.Users;
-using Eai.Services.BankEbics.Model.Voucher;
 #endregion
 
 namespace Eai.Services.BankEbics.Bizlog.Bank

@@ -1,7 +1,7 @@
 namespace Eai.Services.BankEbics.Bizlog.Bank
 {
 	using System;	using Ubiquis.Kernel;	using Ubiquis.Kernel.Meta;	using Ubiquis.Kernel.Core;	using Ubiquis.Kernel.Collections;
-	using Ubiquis.Kernel.Script;	using Ubiquis.Kernel.Binding;	using Ubiquis.Kernel.IO;
+	using Ubiquis.Kernel.IO;
 	
 	using Model = Eai.Services.BankEbics.Model.Bank;
 
@@ -9,7 +9,6 @@ namespace Eai.Services.BankEbics.Bizlog.Bank
 	using Eai.Services.BankEbics.Model.Main;
 	using Eai.Services.BankEbics.Model.Bank;
 	using Sage.Ebics;
-	using Ubiquis.Kernel.Meta.Queries;
     
     #region class BkETransmissionObject 
     public enum RoleEbics
@@ -20,7 +19,11 @@ namespace Eai.Services.BankEbics.Bizlog.Bank
         TransfertEmission = 3,
         TransfertReception = 4,
         ChangementClef = 5,
-        DonneeAutoSignature = 6
+        DonneeAutoSignature = 6,
+        // Other spellings of the same roles: an initialisation that exports no signature key, a sending, a reception.
+        Standard = InitialisationSignature,
+        User = TransfertEmission,
+        Hpb = TransfertReception
     }
     
     public class BkETransmissionObject : Model.IBkETransmission

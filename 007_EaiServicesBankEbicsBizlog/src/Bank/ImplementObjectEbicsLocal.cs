@@ -581,6 +581,13 @@ namespace Eai.Services.BankEbics.Bizlog.Bank
                 }
             return signatureByte;
             }
+        /// <summary>
+        /// Signe les données d'un service avec le certificat de la banque, sous un nouvel identifiant de fichiers
+        /// </summary>
+        public static byte[] ImplementEbicsSigneData(BkEServiceBank service, string fileName, string securityUse, ref string fileTemp, ref string fileListTemp, ref string checksum)
+            {
+            return ImplementEbicsSigneData(service, fileName, securityUse, null, Guid.NewGuid().ToString(), ref fileTemp, ref fileListTemp, ref checksum, false);
+            }
         public static byte[] ImplementEbicsSigneData(BkEServiceBank service, string fileName, string securityUse, string identifiant, ref string fileTemp, ref string fileListTemp, ref string checksum, bool dataIsHash)
             {
             return ImplementEbicsSigneData(service, fileName, securityUse, null, identifiant, ref fileTemp, ref fileListTemp, ref checksum, dataIsHash);

@@ -181,7 +181,7 @@ namespace Eai.Services.BankEbics.Bizlog.Bank
             X509Certificate2 cert = new X509Certificate2();
             string sraw= System.Text.Encoding.ASCII.GetString(raw);
             raw = System.Convert.FromBase64String(System.Text.Encoding.ASCII.GetString(raw));
-            cert.Import(raw,"", X509KeyStorageFlags.Exportable);
+            cert = new X509Certificate2(raw, "", X509KeyStorageFlags.Exportable);
             if (cert != null)
             {
                 X509Store store1 = new X509Store(store);

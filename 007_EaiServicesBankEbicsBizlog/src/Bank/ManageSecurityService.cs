@@ -5,8 +5,6 @@ using Ubiquis.Kernel.Collections;
 using Ubiquis.Kernel.Meta;
 using Ubiquis.Kernel.Reflection;
 using Eai.Services.BankEbics.Bizlog.Main;
-using Ubiquis.Kernel.Meta.Factory;
-using Ubiquis.Kernel.Reflection.Instrumentation;
 using Ubiquis.Kernel.DateTime;
 using Ubiquis.Kernel.Sql;
 using System.Reflection;

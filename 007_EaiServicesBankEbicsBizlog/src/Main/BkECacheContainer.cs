@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Ubiquis.Kernel.Core;
 using Ubiquis.Kernel.Meta;
-using Ubiquis.Kernel.Services;
 
 namespace Eai.Services.BankEbics.Bizlog.Main
 {
@@ -87,7 +86,7 @@ namespace Eai.Services.BankEbics.Bizlog.Main
                 proxyRelay.Connect();
 
                 //Assign the proxy main manager that is used to cache the objects
-                BaseMainManager = proxyRelay.MainManager;
+                BaseMainManager = (SbfBaseMainManager)proxyRelay.MainManager;
             }
             catch (Exception maze)
             {

@@ -4,19 +4,11 @@ using System.Linq;
 using Eai.Services.BankEbics.Bizlog.Bank;
 using Eai.Services.BankEbics.Model.Bank;
 using Eai.Services.BankEbics.Model.Main;
-using Eai.Services.BankEbics.Model.Models;
 
-using Ubiquis.Core;
-using Ubiquis.Database;
 using Ubiquis.Kernel.Core;
 using Ubiquis.Kernel.Meta;
-using Ubiquis.Kernel.Meta.Sets;
-using Ubiquis.Kernel.Meta.Sql;
 using Ubiquis.Kernel.Remoting;
-using Ubiquis.Kernel.Services;
 using Ubiquis.Kernel.Sql;
-using Ubiquis.Meta;
-using Ubiquis.Meta.Builders;
 
 namespace Eai.Services.BankEbics.Bizlog.Main
 {

@@ -2,16 +2,9 @@ using System;
 using Eai.Services.BankEbics.Bizlog.Bank;
 using Eai.Services.BankEbics.Model.Bank;
 using Eai.Services.BankEbics.Model.Main;
-using Eai.Services.BankEbics.Model.Models;
-using Ubiquis.Core;
-using Ubiquis.Database;
 using Ubiquis.Kernel.Core;
 using Ubiquis.Kernel.Meta;
-using Ubiquis.Kernel.Services;
 using Ubiquis.Kernel.Sql;
-using Ubiquis.Meta;
-using Ubiquis.Meta.Builders;
-using Ubiquis.Util;
 
 namespace Eai.Services.BankEbics.Bizlog.Main
 {

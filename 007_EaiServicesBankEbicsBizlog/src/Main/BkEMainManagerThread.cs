@@ -1,6 +1,5 @@
 using Ubiquis.Kernel.Core;
 using Ubiquis.Kernel.Meta;
-using Ubiquis.Kernel.Services;
 
 namespace Eai.Services.BankEbics.Bizlog.Main
 {

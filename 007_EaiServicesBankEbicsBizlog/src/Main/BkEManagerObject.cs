@@ -1,10 +1,8 @@
 using System;
 using Eai.Services.BankEbics.Model.Main;
-using Eai.Services.BankEbics.Model.Models;
 using Ubiquis.Kernel.Core;
 using Ubiquis.Kernel.Meta;
 using Ubiquis.Kernel.Remoting;
-using Ubiquis.Kernel.Services;
 
 namespace Eai.Services.BankEbics.Bizlog.Main
 {

@@ -26,7 +26,7 @@ namespace Eai.Services.BankEbics.Bizlog.Main
 		private readonly Eai.Shell.Bizlog.Main.EaiRelay _importedEaiRelay;
 
 		public BkERelay()
-			: base(Eai.Services.BankEbics.Model.Main.BkEWorld.Instance, "Eai.Services.BankEbics")
+			: base(BkEWorld.Instance, "Eai.Services.BankEbics")
 		{
 			// The sub-relay is registered before this relay's own main manager exists. The check
 			// below can therefore only fill in the sub-relay's manager after the next line has
@@ -36,7 +36,7 @@ namespace Eai.Services.BankEbics.Bizlog.Main
 			// model interface lets the model's untyped NewInstance result be stored as the kernel
 			// UbiMainManager. The cast throws InvalidCastException if the model ever returns
 			// another type.
-			UbiMainManager = (Ubiquis.Kernel.Meta.UbiMainManager)(Eai.Services.BankEbics.Model.Main.IBkEMainManager)(object)(Eai.Services.BankEbics.Model.Main.BkEWorld.Instance.MainManagerModel.NewInstance(this, (UbiRemoteKey)null));
+			UbiMainManager = (Ubiquis.Kernel.Meta.UbiMainManager)(Eai.Services.BankEbics.Model.Main.IBkEMainManager)(object)(BkEWorld.Instance.MainManagerModel.NewInstance(this, (UbiRemoteKey)null));
 
 			// Only fill the shared relay's manager when it has none, so a manager already set on
 			// the sub-relay is never replaced. This step reads UbiMainManager, so it must stay

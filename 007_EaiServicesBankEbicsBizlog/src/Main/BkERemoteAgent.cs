@@ -8,7 +8,6 @@ using Eai.Services.BankEbics.Model.Main;
 
 using Ubiquis.Kernel.Remoting;
 using Ubiquis.Kernel.Core;
-using Ubiquis.Kernel.Configuration;
 using Ubiquis.Kernel.DateTime;
 
 
@@ -51,7 +50,7 @@ namespace Eai.Services.BankEbics.Bizlog.Main
             // the registration call. Every constructor chains here, so the imported Eai agent is
             // always registered as a sub-agent, and it is built from the cached main manager even
             // when a different manager is passed in afterwards.
-            this.RegisterSubRemoteAgent(_importedEaiRemoteAgent = new Eai.Shell.Bizlog.Main.EaiRemoteAgent(BkECacheContainer.MainManager.EaiMainManager));
+            this.RegisterSubRemoteAgent(_importedEaiRemoteAgent = new Eai.Shell.Bizlog.Main.EaiRemoteAgent((Eai.Shell.Bizlog.Main.EaiMainManagerObject)BkECacheContainer.MainManager.EaiMainManager));
         }
 
         /// <summary>

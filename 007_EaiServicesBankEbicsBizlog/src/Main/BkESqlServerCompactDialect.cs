@@ -42,5 +42,11 @@ namespace Eai.Services.BankEbics.Bizlog.Main
 				return _instance;
 			}
 		}
+
+		/// <summary>The banking database: Ebics.sdf in the data folder.</summary>
+		public override string Url
+		{
+			get { return "SqlCompact:Data Source=" + Eai.Shell.Bizlog.Main.EaiPreferences.CommonFolder + "\\Ebics.sdf"; }
+		}
 	}
 }

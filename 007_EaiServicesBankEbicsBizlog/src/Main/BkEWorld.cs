@@ -1,11 +1,7 @@
 using Eai.Services.BankEbics.Model.Bank;
 using Eai.Services.BankEbics.Model.Main;
-using Ubiquis.Core;
-using Ubiquis.Database;
 using Ubiquis.Kernel.Core;
 using Ubiquis.Kernel.Meta;
-using Ubiquis.Kernel.Services;
-using Ubiquis.Meta;
 
 namespace Eai.Services.BankEbics.Bizlog.Main
 {

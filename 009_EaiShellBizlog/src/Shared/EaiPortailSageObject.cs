@@ -17,6 +17,14 @@ namespace Eai.Shell.Bizlog.Shared
         }
 
         /// <summary>
+        /// The proxy password in clear, decrypted by the shell's shared manager (the banking service calls it statically).
+        /// </summary>
+        public static string DecryptedPassword(string str, string seed)
+        {
+            return EaiCacheContainer.MainManager.SharedManagerObject.DecryptedPassword(str, seed);
+        }
+
+        /// <summary>
         /// No proxy when the preferences say so, the configured proxy (with its credentials) when one is set, else null
         /// to keep the system's default.
         /// </summary>

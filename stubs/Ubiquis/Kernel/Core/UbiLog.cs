@@ -23,6 +23,8 @@ namespace Ubiquis.Kernel.Core
 
         public static void Error( string category, string message ) { Log( SeverityEnum.Error, category, message ); }
 
+        public static void Exception( string message, Exception e ) { Log( SeverityEnum.Error, e.GetType().Name, message + Environment.NewLine + UbiException.GetFullMessage( e ) ); }
+
         public static void Exception( Exception e ) { Log( SeverityEnum.Error, e.GetType().Name, UbiException.GetFullMessage( e ) + Environment.NewLine + e.StackTrace ); }
     }
 }

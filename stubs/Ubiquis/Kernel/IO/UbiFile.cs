@@ -13,6 +13,16 @@ namespace Ubiquis.Kernel.IO
 
         public static string LoadText( string path ) { return File.ReadAllText( path, Encoding.UTF8 ); }
 
+        public static void SaveBinary( string path, byte[] data ) { File.WriteAllBytes( path, data ); }
+
+        public static byte[] LoadBinary( string path ) { return File.ReadAllBytes( path ); }
+
+        /// <summary>The folder for temporary files.</summary>
+        public static string TempPath => Path.GetTempPath();
+
+        /// <summary>The folder name ending with a separator, so that a file name can be appended.</summary>
+        public static string MakeDirName( string folder ) { return folder.EndsWith( Path.DirectorySeparatorChar.ToString() ) ? folder : folder + Path.DirectorySeparatorChar; }
+
         public static void SaveXmlDocument( string path, XmlDocument document ) { document.Save( path ); }
 
         public static XmlDocument LoadXmlDocument( string path )

@@ -34,7 +34,7 @@ namespace Ubiquis.Kernel.Meta
     }
 
     [Serializable]
-    public abstract class UbiBaseObject : UbiTransactable, IUbiInstanceIdHolder, System.Runtime.Serialization.ISerializable
+    public abstract partial class UbiBaseObject : UbiTransactable, IUbiInstanceIdHolder, System.Runtime.Serialization.ISerializable
     {
         public enum LayerEnum { Step, Implementation, Bizlog = Implementation, Proxy, Server = Proxy }
 
@@ -102,15 +102,22 @@ namespace Ubiquis.Kernel.Meta
         {
             if( property.Path != null )
                 return _resolvePath( property );
-            return Values.TryGetValue( property, out var value ) ? value : property.Domain.DefaultValue;
+            lock( Values )
+                return Values.TryGetValue( property, out var value ) ? value : property.Domain.DefaultValue;
         }
 
         protected internal void SetPropertyValue( UbiProperty property, object value )
         {
+            if( property.Path != null )
+            {
+                _setReference( property, value as UbiBaseObject );
+                return;
+            }
             var old = GetPropertyValue( property );
             if( Equals( old, value ) )
                 return;
-            Values[property] = value;
+            lock( Values )
+                Values[property] = value;
             Store?.RecordChange( this, property, old );
         }
 
@@ -134,7 +141,7 @@ namespace Ubiquis.Kernel.Meta
         protected int IntPropertyValue( UbiProperty p ) { return GetPropertyValue( p ) is int i ? i : 0; }
         protected void SetIntPropertyValue( UbiProperty p, int value ) { SetPropertyValue( p, value ); }
         protected Guid GuidPropertyValue( UbiProperty p ) { return GetPropertyValue( p ) is Guid g ? g : Guid.Empty; }
-        protected void SetGuidPropertyValue( UbiProperty p, Guid value ) { SetPropertyValue( p, value ); }
+        protected void SetGuidPropertyValue( UbiProperty p, Guid? value ) { SetPropertyValue( p, value ); }
         protected Guid? NullableGuidPropertyValue( UbiProperty p ) { return GetPropertyValue( p ) as Guid?; }
         protected void SetNullableGuidPropertyValue( UbiProperty p, Guid? value ) { SetPropertyValue( p, value ); }
         protected UbiDate DatePropertyValue( UbiProperty p ) { return (UbiDate)GetPropertyValue( p ); }

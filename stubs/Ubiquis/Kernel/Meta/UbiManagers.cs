@@ -14,6 +14,9 @@ namespace Ubiquis.Kernel.Meta
     public interface UbiMainManager
     {
         T GetMainManager<T>() where T : class;
+
+        /// <summary>True while a transaction scope of this main manager is open.</summary>
+        bool IsInTransaction { get; }
     }
 
     /// <summary>A manager of business objects.</summary>
@@ -109,6 +112,8 @@ namespace Ubiquis.Kernel.Meta
 
         public override void ReleaseMemory() { _store?.Release(); }
 
+        public bool IsInTransaction => UbiObjectStore.Of( this )?.OpenScopes > 0;
+
         [Serializable]
         public new abstract class Factory : UbiBaseObject.Factory
         {
@@ -117,7 +122,7 @@ namespace Ubiquis.Kernel.Meta
     }
 
     [Serializable]
-    public abstract class UbiManagerObject : UbiBaseObject, UbiManager
+    public abstract partial class UbiManagerObject : UbiBaseObject, UbiManager
     {
         [NonSerialized] readonly List<object> _processes = new List<object>();
 
@@ -222,11 +227,14 @@ namespace Ubiquis.Kernel.Meta
         readonly UbiObjectStore _store;
         readonly int _start;
         bool _committed;
+        bool _disposed;
 
         public UbiTransactionScope( UbiMainManager mainManager )
         {
             _store = UbiObjectStore.Of( mainManager );
             _start = _store?.LogCount ?? 0;
+            if( _store != null )
+                _store.OpenScopes++;
         }
 
         public bool Commit() { return Commit( null, true ); }
@@ -246,6 +254,9 @@ namespace Ubiquis.Kernel.Meta
 
         public void Dispose()
         {
+            if( _store != null && !_disposed )
+                _store.OpenScopes--;
+            _disposed = true;
             if( !_committed && _store != null && _store.LogCount > _start )
                 _store.Revert( _start );
         }

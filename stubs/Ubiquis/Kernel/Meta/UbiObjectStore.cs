@@ -41,6 +41,9 @@ namespace Ubiquis.Kernel.Meta
 
         internal int LogCount => _log.Count;
 
+        /// <summary>The transaction scopes open on this store.</summary>
+        internal int OpenScopes;
+
         internal static UbiObjectStore Of( UbiMainManager mainManager )
         {
             return mainManager is SbfBaseMainManager mm && mm.Layer != UbiBaseObject.LayerEnum.Proxy ? mm.Store : null;
@@ -169,47 +172,53 @@ namespace Ubiquis.Kernel.Meta
         /// <summary>The live objects whose index properties hold the values (all of them when values is null).</summary>
         internal List<UbiBaseObject> Find( Factory factory, UbiIndex index, object[] values )
         {
-            _ensureTable( factory );
-            var sql = "SELECT * FROM [" + factory.TableName + "]";
-            var parameters = new List<object>();
-            if( values != null )
+            lock( this )
             {
-                var conditions = index.Properties.Select( ( p, i ) =>
+                _ensureTable( factory );
+                var sql = "SELECT * FROM [" + factory.TableName + "]";
+                var parameters = new List<object>();
+                if( values != null )
                 {
-                    var v = p.Domain.ToDb( values[i] );
-                    if( v == null )
-                        return "[" + p.Column + "] IS NULL";
-                    parameters.Add( v );
-                    return "[" + p.Column + "] = @p" + ( parameters.Count - 1 );
-                } ).ToList();
-                sql += " WHERE " + string.Join( " AND ", conditions );
+                    var conditions = index.Properties.Take( values.Length ).Select( ( p, i ) =>
+                    {
+                        var v = p.Domain.ToDb( values[i] );
+                        if( v == null )
+                            return "[" + p.Column + "] IS NULL";
+                        parameters.Add( v );
+                        return "[" + p.Column + "] = @p" + ( parameters.Count - 1 );
+                    } ).ToList();
+                    sql += " WHERE " + string.Join( " AND ", conditions );
+                }
+                var found = new List<UbiBaseObject>();
+                using( var command = _command( sql, parameters ) )
+                using( var reader = command.ExecuteReader() )
+                    while( reader.Read() )
+                        found.Add( _materialize( factory, reader ) );
+                found.AddRange( _log.Where( c => c.Kind == ChangeKind.Created && c.Object.GetFactory() == factory && c.Object.Store == this ).Select( c => c.Object ).Except( found ) );
+                return found.Where( o => !o.IsDeleted && ( values == null || index.Properties.Take( values.Length ).Select( ( p, i ) => _sameValue( p, o.GetPropertyValue( p ), values[i] ) ).All( ok => ok ) ) ).ToList();
             }
-            var found = new List<UbiBaseObject>();
-            using( var command = _command( sql, parameters ) )
-            using( var reader = command.ExecuteReader() )
-                while( reader.Read() )
-                    found.Add( _materialize( factory, reader ) );
-            found.AddRange( _log.Where( c => c.Kind == ChangeKind.Created && c.Object.GetFactory() == factory && c.Object.Store == this ).Select( c => c.Object ).Except( found ) );
-            return found.Where( o => !o.IsDeleted && ( values == null || index.Properties.Select( ( p, i ) => _sameValue( p, o.GetPropertyValue( p ), values[i] ) ).All( ok => ok ) ) ).ToList();
         }
 
         /// <summary>The objects of a model that meet a filter, distinct on some properties, sorted.</summary>
         internal List<UbiBaseObject> Query( Factory factory, string suchThat, string distinctOn, string sortedBy )
         {
-            IEnumerable<object> objects = Find( factory, null, null );
-            if( !string.IsNullOrWhiteSpace( suchThat ) )
+            lock( this )
             {
-                var filter = UbiFilter.Parse( suchThat );
-                objects = objects.Where( o => UbiFilter.IsTrue( filter.Evaluate( o ) ) );
+                IEnumerable<object> objects = Find( factory, null, null );
+                if( !string.IsNullOrWhiteSpace( suchThat ) )
+                {
+                    var filter = UbiFilter.Parse( suchThat );
+                    objects = objects.Where( o => UbiFilter.IsTrue( filter.Evaluate( o ) ) );
+                }
+                if( !string.IsNullOrWhiteSpace( distinctOn ) )
+                {
+                    var keys = distinctOn.Split( ',' ).Select( k => UbiFilter.Parse( k.Trim() ) ).ToList();
+                    objects = objects.GroupBy( o => string.Join( "\u0001", keys.Select( k => k.Evaluate( o ) ) ) ).Select( g => g.First() );
+                }
+                if( !string.IsNullOrWhiteSpace( sortedBy ) )
+                    objects = UbiFilter.Sort( objects, sortedBy );
+                return objects.Cast<UbiBaseObject>().ToList();
             }
-            if( !string.IsNullOrWhiteSpace( distinctOn ) )
-            {
-                var keys = distinctOn.Split( ',' ).Select( k => UbiFilter.Parse( k.Trim() ) ).ToList();
-                objects = objects.GroupBy( o => string.Join( "\u0001", keys.Select( k => k.Evaluate( o ) ) ) ).Select( g => g.First() );
-            }
-            if( !string.IsNullOrWhiteSpace( sortedBy ) )
-                objects = UbiFilter.Sort( objects, sortedBy );
-            return objects.Cast<UbiBaseObject>().ToList();
         }
 
         #endregion
@@ -218,45 +227,57 @@ namespace Ubiquis.Kernel.Meta
 
         internal void Attach( UbiBaseObject instance )
         {
-            instance.Store = this;
-            _map( instance.GetFactory() )[instance.Id] = instance;
-            _log.Add( new Change { Kind = ChangeKind.Created, Object = instance } );
+            lock( this )
+            {
+                instance.Store = this;
+                _map( instance.GetFactory() )[instance.Id] = instance;
+                _log.Add( new Change { Kind = ChangeKind.Created, Object = instance } );
+            }
         }
 
         internal void RecordChange( UbiBaseObject instance, UbiProperty property, object oldValue )
         {
-            _log.Add( new Change { Kind = ChangeKind.Modified, Object = instance, Property = property, OldValue = oldValue } );
+            lock( this )
+            {
+                _log.Add( new Change { Kind = ChangeKind.Modified, Object = instance, Property = property, OldValue = oldValue } );
+            }
         }
 
         internal void Delete( UbiBaseObject instance )
         {
-            if( instance.IsDeleted )
-                return;
-            instance.IsDeleted = true;
-            _log.Add( new Change { Kind = ChangeKind.Deleted, Object = instance } );
+            lock( this )
+            {
+                if( instance.IsDeleted )
+                    return;
+                instance.IsDeleted = true;
+                _log.Add( new Change { Kind = ChangeKind.Deleted, Object = instance } );
+            }
         }
 
         /// <summary>Undoes the changes logged from a position on, newest first.</summary>
         internal void Revert( int from )
         {
-            for( var i = _log.Count - 1; i >= from; i-- )
+            lock( this )
             {
-                var change = _log[i];
-                switch( change.Kind )
+                for( var i = _log.Count - 1; i >= from; i-- )
                 {
-                    case ChangeKind.Created:
-                        _map( change.Object.GetFactory() ).Remove( change.Object.Id );
-                        change.Object.Store = null;
-                        break;
-                    case ChangeKind.Modified:
-                        change.Object.Values[change.Property] = change.OldValue;
-                        break;
-                    default:
-                        change.Object.IsDeleted = false;
-                        break;
+                    var change = _log[i];
+                    switch( change.Kind )
+                    {
+                        case ChangeKind.Created:
+                            _map( change.Object.GetFactory() ).Remove( change.Object.Id );
+                            change.Object.Store = null;
+                            break;
+                        case ChangeKind.Modified:
+                            change.Object.Values[change.Property] = change.OldValue;
+                            break;
+                        default:
+                            change.Object.IsDeleted = false;
+                            break;
+                    }
                 }
+                _log.RemoveRange( from, _log.Count - from );
             }
-            _log.RemoveRange( from, _log.Count - from );
         }
 
         void _validate( UbiBaseObject instance, UbiErrorContainer errors )
@@ -283,82 +304,88 @@ namespace Ubiquis.Kernel.Meta
         /// <summary>Checks and writes every pending change in one database transaction; on any error all of them are undone.</summary>
         internal bool Commit( UbiErrorContainer errors )
         {
-            var created = _log.Where( c => c.Kind == ChangeKind.Created ).Select( c => c.Object ).Distinct().ToList();
-            var deleted = _log.Where( c => c.Kind == ChangeKind.Deleted ).Select( c => c.Object ).Distinct().Where( o => !created.Contains( o ) ).ToList();
-            var modified = _log.Where( c => c.Kind == ChangeKind.Modified ).Select( c => c.Object ).Distinct().Where( o => !created.Contains( o ) && !o.IsDeleted ).ToList();
-            created.RemoveAll( o => o.IsDeleted );
-            var before = errors.ErrorCount;
-            foreach( var instance in created.Concat( modified ) )
-                _validate( instance, errors );
-            if( errors.ErrorCount > before )
+            lock( this )
             {
-                Revert( 0 );
-                return false;
-            }
-            var now = new DateTime.UbiTimestamp();
-            foreach( var instance in created.Concat( modified ).Where( o => o.GetFactory().SupportsSystemTimestamps ) )
-            {
-                var factory = instance.GetFactory();
-                if( factory.CreationStampProperty != null && !instance.Values.ContainsKey( factory.CreationStampProperty ) )
-                    instance.Values[factory.CreationStampProperty] = now;
-                if( factory.ModificationStampProperty != null )
-                    instance.Values[factory.ModificationStampProperty] = now;
-            }
-            using( var transaction = Connection.BeginTransaction() )
-            {
-                try
+                var created = _log.Where( c => c.Kind == ChangeKind.Created ).Select( c => c.Object ).Distinct().ToList();
+                var deleted = _log.Where( c => c.Kind == ChangeKind.Deleted ).Select( c => c.Object ).Distinct().Where( o => !created.Contains( o ) ).ToList();
+                var modified = _log.Where( c => c.Kind == ChangeKind.Modified ).Select( c => c.Object ).Distinct().Where( o => !created.Contains( o ) && !o.IsDeleted ).ToList();
+                created.RemoveAll( o => o.IsDeleted );
+                var before = errors.ErrorCount;
+                foreach( var instance in created.Concat( modified ) )
+                    _validate( instance, errors );
+                if( errors.ErrorCount > before )
                 {
-                    foreach( var instance in created )
-                    {
-                        var factory = instance.GetFactory();
-                        _ensureTable( factory );
-                        var columns = _columns( factory ).ToList();
-                        _execute( "INSERT INTO [" + factory.TableName + "] (" + string.Join( ", ", columns.Select( p => "[" + p.Column + "]" ) ) + ") VALUES ("
-                                  + string.Join( ", ", columns.Select( ( p, i ) => "@p" + i ) ) + ")",
-                                  columns.Select( p => p.Domain.ToDb( instance.GetPropertyValue( p ) ) ).ToList() );
-                    }
-                    foreach( var instance in modified )
-                    {
-                        var factory = instance.GetFactory();
-                        _ensureTable( factory );
-                        var columns = _columns( factory ).ToList();
-                        var parameters = columns.Select( p => p.Domain.ToDb( instance.GetPropertyValue( p ) ) ).ToList();
-                        parameters.Add( instance.Id.ToString( "D" ) );
-                        _execute( "UPDATE [" + factory.TableName + "] SET " + string.Join( ", ", columns.Select( ( p, i ) => "[" + p.Column + "] = @p" + i ) )
-                                  + " WHERE [" + factory.PrimaryKey.Properties[0].Column + "] = @p" + columns.Count, parameters );
-                    }
-                    foreach( var instance in deleted )
-                    {
-                        var factory = instance.GetFactory();
-                        _ensureTable( factory );
-                        _execute( "DELETE FROM [" + factory.TableName + "] WHERE [" + factory.PrimaryKey.Properties[0].Column + "] = @p0", new object[] { instance.Id.ToString( "D" ) } );
-                    }
-                    transaction.Commit();
-                }
-                catch( Exception e )
-                {
-                    transaction.Rollback();
-                    errors.Add( new UbiError( null, UbiException.GetFullMessage( e ) ) );
                     Revert( 0 );
                     return false;
                 }
+                var now = new DateTime.UbiTimestamp();
+                foreach( var instance in created.Concat( modified ).Where( o => o.GetFactory().SupportsSystemTimestamps ) )
+                {
+                    var factory = instance.GetFactory();
+                    if( factory.CreationStampProperty != null && !instance.Values.ContainsKey( factory.CreationStampProperty ) )
+                        instance.Values[factory.CreationStampProperty] = now;
+                    if( factory.ModificationStampProperty != null )
+                        instance.Values[factory.ModificationStampProperty] = now;
+                }
+                using( var transaction = Connection.BeginTransaction() )
+                {
+                    try
+                    {
+                        foreach( var instance in created )
+                        {
+                            var factory = instance.GetFactory();
+                            _ensureTable( factory );
+                            var columns = _columns( factory ).ToList();
+                            _execute( "INSERT INTO [" + factory.TableName + "] (" + string.Join( ", ", columns.Select( p => "[" + p.Column + "]" ) ) + ") VALUES ("
+                                      + string.Join( ", ", columns.Select( ( p, i ) => "@p" + i ) ) + ")",
+                                      columns.Select( p => p.Domain.ToDb( instance.GetPropertyValue( p ) ) ).ToList() );
+                        }
+                        foreach( var instance in modified )
+                        {
+                            var factory = instance.GetFactory();
+                            _ensureTable( factory );
+                            var columns = _columns( factory ).ToList();
+                            var parameters = columns.Select( p => p.Domain.ToDb( instance.GetPropertyValue( p ) ) ).ToList();
+                            parameters.Add( instance.Id.ToString( "D" ) );
+                            _execute( "UPDATE [" + factory.TableName + "] SET " + string.Join( ", ", columns.Select( ( p, i ) => "[" + p.Column + "] = @p" + i ) )
+                                      + " WHERE [" + factory.PrimaryKey.Properties[0].Column + "] = @p" + columns.Count, parameters );
+                        }
+                        foreach( var instance in deleted )
+                        {
+                            var factory = instance.GetFactory();
+                            _ensureTable( factory );
+                            _execute( "DELETE FROM [" + factory.TableName + "] WHERE [" + factory.PrimaryKey.Properties[0].Column + "] = @p0", new object[] { instance.Id.ToString( "D" ) } );
+                        }
+                        transaction.Commit();
+                    }
+                    catch( Exception e )
+                    {
+                        transaction.Rollback();
+                        errors.Add( new UbiError( null, UbiException.GetFullMessage( e ) ) );
+                        Revert( 0 );
+                        return false;
+                    }
+                }
+                foreach( var instance in deleted )
+                {
+                    _map( instance.GetFactory() ).Remove( instance.Id );
+                    instance.Store = null;
+                }
+                _log.Clear();
+                return true;
             }
-            foreach( var instance in deleted )
-            {
-                _map( instance.GetFactory() ).Remove( instance.Id );
-                instance.Store = null;
-            }
-            _log.Clear();
-            return true;
         }
 
         /// <summary>Forgets the unchanged objects read so far; they are read again on next use.</summary>
         internal void Release()
         {
-            var pending = new HashSet<UbiBaseObject>( _log.Select( c => c.Object ) );
-            foreach( var map in _objects.Values )
-                foreach( var id in map.Where( e => !pending.Contains( e.Value ) ).Select( e => e.Key ).ToList() )
-                    map.Remove( id );
+            lock( this )
+            {
+                var pending = new HashSet<UbiBaseObject>( _log.Select( c => c.Object ) );
+                foreach( var map in _objects.Values )
+                    foreach( var id in map.Where( e => !pending.Contains( e.Value ) ).Select( e => e.Key ).ToList() )
+                        map.Remove( id );
+            }
         }
 
         #endregion

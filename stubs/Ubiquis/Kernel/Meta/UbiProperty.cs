@@ -53,7 +53,7 @@ namespace Ubiquis.Kernel.Meta
 
     /// <summary>A named set of properties whose values identify objects; a unique one allows a single object per value set.</summary>
     [Serializable]
-    public class UbiIndex
+    public partial class UbiIndex
     {
         public UbiIndex( UbiBaseObject.Factory factory, string name, UbiProperty[] properties, bool unique, bool clustered, string filter, bool descending )
         {
