@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Text;
 using Eai.Services.BankEbics.Bizlog.Bank;
 using Eai.Services.BankEbics.Bizlog.Main;
 using Eai.Services.BankEbics.Model.Bank;
@@ -16,6 +18,16 @@ namespace Eai.Tests.Banking
     static class BankData
     {
         static IBkCertificatValue[] _certificates;
+
+        /// <summary>The standard file types that the page loads at its start: a sending (XML) and a receiving one.</summary>
+        const string StandardTypes = "<BkETypeServiceStandards xmlns=\"http://sage.com/SagePortal/V3.0/\"><ListType>"
+                                     + "<BkETypeServiceStandard><TypeEbics>pain.001.001.03</TypeEbics><CodeBic>ZZZZZZZZ</CodeBic><TypeMDP>VIRSEPA</TypeMDP><NommageMDP>REVIRE</NommageMDP>"
+                                     + "<TypeFichier>XML</TypeFichier><TypeLibelle>Remise de virements SEPA</TypeLibelle><Sens>Aller</Sens><TypeNorme>Xml</TypeNorme></BkETypeServiceStandard>"
+                                     + "<BkETypeServiceStandard><TypeEbics>camt.053</TypeEbics><CodeBic>ZZZZZZZZ</CodeBic><TypeMDP>RELEVE</TypeMDP><NommageMDP>RELEVE</NommageMDP>"
+                                     + "<TypeFichier>TXT</TypeFichier><TypeLibelle>Relevé de compte</TypeLibelle><Sens>Retour</Sens><TypeNorme>EBICS</TypeNorme></BkETypeServiceStandard>"
+                                     + "</ListType></BkETypeServiceStandards>";
+
+        public static BkETypeFichier TypeFichier( string labelEbics ) { return Manager.GetTypeFichierByLabelEbics( labelEbics ).Single(); }
 
         public static BkEMainManagerObject MainManager
         {
@@ -45,8 +57,9 @@ namespace Eai.Tests.Banking
             {
                 if( _certificates == null )
                 {
-                    foreach( var name in new[] { "SaveEbicsFile", "Traces", "Temp", "Rapport", "Certificat", "Signatures" } )
+                    foreach( var name in new[] { "SaveEbicsFile", "Traces", "temp", "Rapport", "Certificat", "Signatures" } )
                         Folder( name );
+                    Manager.LoadTypeFichierFromXml( Encoding.UTF8.GetBytes( StandardTypes ) );
                     var error = "";
                     _certificates = new[]
                                     {
@@ -78,14 +91,30 @@ namespace Eai.Tests.Banking
         /// <summary>The signature certificate's bytes, as the banking page hands them to the initialisation.</summary>
         public static byte[] SignatureCertificate => ManageCertificat.GetX509Certificat( Certificates[0].SerialNumber, Certificates[0].Store ).GetRawCertData();
 
-        /// <summary>A bank whose keys are exchanged with the bank stand-in.</summary>
-        public static BkEBankEbics CreateReadyBank( string hostId )
+        static BkEBankEbics _readyBank;
+
+        /// <summary>A bank whose keys are exchanged with the bank stand-in, made once for the run.</summary>
+        public static BkEBankEbics ReadyBank
         {
-            var bank = CreateBank( hostId );
-            bool chain = false;
-            var label = "";
-            Manager.ImplementEbicsContextInitialisation( bank, new[] { "A001", "A002", "A003" }, SignatureCertificate, ref chain, ref label );
-            return bank;
+            get
+            {
+                if( _readyBank == null )
+                {
+                    _readyBank = CreateBank( "HOSTREADY" );
+                    bool chain = false;
+                    var label = "";
+                    Manager.ImplementEbicsContextInitialisation( _readyBank, new[] { "A001", "A002", "A003" }, SignatureCertificate, ref chain, ref label );
+                }
+                return _readyBank;
+            }
+        }
+
+        /// <summary>Waits until the communication thread has finished the transfer.</summary>
+        public static BkEHistoriqueConnexion Wait( BkEHistoriqueConnexion historique )
+        {
+            for( var i = 0; i < 600 && !historique.IsFinal; i++ )
+                System.Threading.Thread.Sleep( 100 );
+            return historique;
         }
     }
 }

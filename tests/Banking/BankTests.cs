@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Text;
 using Eai.Services.BankEbics.Bizlog.Bank;
 using Eai.Services.BankEbics.Model.Bank;
 using Sage.Ebics.Internal;
@@ -14,24 +13,16 @@ namespace Eai.Tests.Banking
     [Collection( "shell" )]
     public class BankTests
     {
-        const string TypeServices = "<BkETypeServiceStandards xmlns=\"http://sage.com/SagePortal/V3.0/\"><ListType>"
-                                    + "<BkETypeServiceStandard><TypeEbics>FUL</TypeEbics><CodeBic>ZZZZZZZZ</CodeBic><TypeMDP>VIRSEPA</TypeMDP><NommageMDP>REVIRE</NommageMDP>"
-                                    + "<TypeFichier>pain.001.001.03</TypeFichier><TypeLibelle>Remise de virements SEPA</TypeLibelle><Sens>Aller</Sens><TypeNorme>Xml</TypeNorme></BkETypeServiceStandard>"
-                                    + "<BkETypeServiceStandard><TypeEbics>FDL</TypeEbics><CodeBic>ZZZZZZZZ</CodeBic><TypeMDP>RELEVE</TypeMDP><NommageMDP>RELEVE</NommageMDP>"
-                                    + "<TypeFichier>camt.053</TypeFichier><TypeLibelle>Relevé de compte</TypeLibelle><Sens>Retour</Sens><TypeNorme>EBICS</TypeNorme></BkETypeServiceStandard>"
-                                    + "</ListType></BkETypeServiceStandards>";
-
         [Fact]
         public void Bank_IsCreatedWithItsServicesFileTypesSessionsSignatoriesAndRules_AndItsNameStaysUnique()
         {
-            Manager.LoadTypeFichierFromXml( Encoding.UTF8.GetBytes( TypeServices ) );
+            var bank = CreateBank( "HOSTCREA" );
             var virements = Manager.GetTypeFichierByLabelCFonb( "Remise de virements SEPA" ).Single();
             Assert.True( virements.Sens );
             Assert.Equal( BkENormeTypeFichierEnum.Xml, virements.TypeNorme );
-            var bank = CreateBank( "HOSTCREA" );
             var emission = bank.CreateServiceBank( "Virements", virements.Libelle, "/tmp/virements.xml", "pain.001.001.03", false, BkETypeSens.Emission, "REVIRE", false, virements, false, false, 1, false );
             var reception = bank.CreateServiceBank( "Relevés", "Relevé de compte", "/tmp/releve.txt", "camt.053", false, BkETypeSens.Reception, "RELEVE", false,
-                                                    Manager.GetTypeFichierByLabelEbics( "FDL" ).Single(), false, false, 0, false );
+                                                    TypeFichier( "camt.053" ), false, false, 0, false );
             var session = Manager.CreateSession( "Journée", 3, new UbiTime( DateTime.Today ), new UbiTime( DateTime.Today.AddHours( 23 ) ) );
             Manager.CreateSessionService( session, emission, 1 );
             Manager.CreateSessionService( session, reception, 2 );
@@ -88,6 +79,61 @@ namespace Eai.Tests.Banking
             Assert.Equal( bankFolder.Key( "E002" ).SerialNumber, bank.CertificatX509BankE002.SerialNumber );
             Assert.NotNull( ManageCertificat.GetX509Certificat( bank.CertificatX509BankX002.SerialNumber, "BankX002" ) );
             Assert.Equal( Certificates[2].Certificat, File.ReadAllBytes( Path.Combine( bankFolder.UserFolder( "PARTNER1", "USER1" ), "E002.cer" ) ) );
+
+            Directory.Delete( bankFolder.UserFolder( "PARTNER1", "USER1" ), true );
+            Assert.True( Manager.ImplementEbicsContextInitialisation( bank, new[] { "A004", "A005", "A006" }, SignatureCertificate, ref chain, ref label ) );
+            Assert.False( chain );
+            Assert.Contains( "091002", label );
+            Assert.Equal( BkEBankState.COMPLETE, bank.StatusBank );
+        }
+
+        [Fact]
+        public void SignatureKey_IsChangedAtTheBank_UnlessItsSmartCardIsMissing()
+        {
+            var bank = ReadyBank;
+            var label = "";
+            var signature = Manager.GetCertificat( Certificates[0].SerialNumber, "My" );
+            Assert.False( Manager.ImplementEbicsContextChangeKey( bank, signature, Certificates[2], null, ref label ) );
+            Assert.True( Manager.ImplementEbicsContextChangeKey( bank, signature, null, null, ref label ) );
+            bank.UpdateBankSignatureExterne( true, "" );
+            try
+            {
+                Assert.False( Manager.ImplementEbicsContextChangeKey( bank, signature, null, null, ref label ) );
+                Assert.Equal( "Echec de la signature externe", label );
+            }
+            finally
+            {
+                bank.UpdateBankSignatureExterne( false, "" );
+            }
+        }
+
+        [Fact]
+        public void Signatory_IsInitialisedAtTheBank_UnderItsOwnUserId()
+        {
+            var signataire = Manager.CreateSignataire( "mmartin", "CN=Marie Martin", Certificates[0].SerialNumber, DateTime.Now.AddYears( 1 ).ToString(), "CN=Autorité", "" );
+            var link = Manager.CreateBankSignataire( ReadyBank, signataire, "MMARTIN", BkEBankState.RIEN, "B001", "B002", "B003", "", null, null );
+            var label = "";
+            Assert.True( Manager.ImplementEbicsContextInitialisationSignataire( link, SignatureCertificate, ref label ) );
+            Reload();
+
+            Assert.Equal( BkEBankState.COMPLETE, Manager.GetBankEbicsToSignataireLink( link.InstanceId ).StatusSignataire );
+            Assert.Contains( " : 000000 [EBICS_OK]", label );
+            Assert.Equal( Certificates[0].Certificat, File.ReadAllBytes( Path.Combine( new EbicsBank( "HOSTREADY" ).UserFolder( "PARTNER1", "MMARTIN" ), "A005.cer" ) ) );
+        }
+
+        [Fact]
+        public void Certificate_IsCreatedAndRecordedInTheUsersStore()
+        {
+            var error = "";
+            var created = Manager.CreateAndRecordCertificat( "Test Magasin", "Client SA", Sage.X509.CertificateUsage.ecuEncryption, ref error );
+            Assert.Equal( "", error );
+            Assert.True( Manager.CheckCertificatName( "Test Magasin" ) );
+            Assert.False( Manager.CheckCertificatName( "Inconnu" ) );
+            var found = Manager.GetCertificat( created.SerialNumber, "My" );
+            Assert.Equal( created.Certificat, found.Certificat );
+            Assert.Contains( "CN=Test Magasin", found.Subject );
+            Assert.True( found.NotAfter > DateTime.Now.AddYears( 2 ) );
+            Assert.Equal( "1.2.840.113549.1.1.11", found.SignatureAlgorithm );
         }
     }
 }

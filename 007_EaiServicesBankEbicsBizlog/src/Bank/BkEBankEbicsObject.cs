@@ -505,7 +505,7 @@ namespace Eai.Services.BankEbics.Bizlog.Bank {
 
           c[4]='\0';
 
-          OrderID = new string(c);
+          OrderID = new string(c, 0, 4);
 
           
           // This returns the negation of ValidateTransactionScope, as UpdateBankState and

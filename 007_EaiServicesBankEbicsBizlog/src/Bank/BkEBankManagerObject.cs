@@ -2794,7 +2794,7 @@ namespace Eai.Services.BankEbics.Bizlog.Bank{
                 return false;
             }
 
-            BkEBankState etat = BkEBankState.RIEN;
+            BkEBankState etat = bank.StatusBank;
             BkCertificatValue Bank_E002 = null;
             BkCertificatValue Bank_X002 = null;
             BkECertificatX509 A005 = null;
@@ -2805,8 +2805,8 @@ namespace Eai.Services.BankEbics.Bizlog.Bank{
             // bank.
             labelError = ec.ResultCode + " " + ec.ResultLabel;
             // The state is read before the switch so that a bank already COMPLETE is not moved
-            // back by the Ini, Hia or Hpb branches. Note that etat itself still starts as RIEN,
-            // and that value is what gets written.
+            // back by the Ini, Hia or Hpb branches: etat starts as that state, which is written
+            // back unchanged.
             BkEBankState etat_origine=bank.StatusBank;
             switch (ec.Status)
             {
@@ -2974,7 +2974,7 @@ namespace Eai.Services.BankEbics.Bizlog.Bank{
                 return false;
             }
 
-            BkEBankState state = BkEBankState.RIEN;
+            BkEBankState state = bankSignataire.StatusSignataire;
             BkCertificatValue Bank_E002 = null;
             BkCertificatValue Bank_X002 = null;
             BkECertificatX509 A005 = null;
@@ -2985,8 +2985,8 @@ namespace Eai.Services.BankEbics.Bizlog.Bank{
             {
                 case EbicsStatusEnum.Ini:
                     // As for the bank, a link that is already COMPLETE is not moved back by an
-                    // earlier protocol step. Note that state still starts as RIEN, and that value
-                    // is what gets written.
+                    // earlier protocol step: state starts as the link's state, which is written
+                    // back unchanged.
                     if (bankSignataire.StatusSignataire != BkEBankState.COMPLETE)
                     {
                         state = BkEBankState.RIEN;

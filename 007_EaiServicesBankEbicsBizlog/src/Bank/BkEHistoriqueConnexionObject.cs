@@ -299,6 +299,14 @@ namespace Eai.Services.BankEbics.Bizlog.Bank
 		}
 
         /// <summary>
+        /// Update and save state, with the bank's current OrderID.
+        /// </summary>
+        public BkEHistoriqueConnexion UpdateHistoriqueConnexion(BkEServiceBank serviceEbics, BkEEtatTransfert etat, string libelle, string realName, bool isTest, string transactionId, string nonce, DateTime? dateProtocolaire = null)
+        {
+            return UpdateHistoriqueConnexionImplementation(serviceEbics, etat, libelle, realName, isTest, transactionId, nonce, dateProtocolaire);
+        }
+
+        /// <summary>
         /// Mémorise les fichiers temporaires du transfert dans l'objet HistoriqueConnexion
         /// </summary>
         /// <param name="fileNameTemp">nom du fichier de transfert</param>
@@ -452,8 +460,8 @@ namespace Eai.Services.BankEbics.Bizlog.Bank
         }
 
         /// <summary>
-        /// This overload takes no OrderId and copies the bank's OrderID. The public method always
-        /// calls the overload that takes an explicit OrderId.
+        /// This overload takes no OrderId and copies the bank's OrderID. The shorter public method
+        /// calls it; the other one calls the overload that takes an explicit OrderId.
         /// </summary>
         private BkEHistoriqueConnexion UpdateHistoriqueConnexionImplementation(BkEServiceBank serviceEbics, BkEEtatTransfert etat, string libelle, string realName, bool isTest, string transactionId, string nonce, DateTime? dateProtocolaire)
         {

@@ -45,6 +45,7 @@ namespace Eai.Services.BankEbics.Model.Bank
 		BkESignature GetFromSignature(Guid? identifiantTransfert);
 		BkESauvegarde Sauvegarde { get; set; }
 		BkEHistoriqueConnexion UpdateHistoriqueConnexion(BkEServiceBank serviceEbics, BkEEtatTransfert etat, string libelle, string realName, bool isTest, string transactionId, string nonce, DateTime? dateProtocolaire,string OrderId);
+		BkEHistoriqueConnexion UpdateHistoriqueConnexion(BkEServiceBank serviceEbics, BkEEtatTransfert etat, string libelle, string realName, bool isTest, string transactionId, string nonce, DateTime? dateProtocolaire = null);
 		void UpdateHistoriqueConnexionFileTemp(string fileNameTemp, string fileNameListTemp);
 		void SetState(BkEEtatTransfert newState);
 		bool IsFinal { get; }

@@ -272,7 +272,8 @@ namespace Sage.Ebics.Internal
 
         static string _escape( string text ) { return System.Security.SecurityElement.Escape( text ?? "" ); }
 
-        /// <summary>The private key of a certificate given as PKCS#12, or named by its common name in the user's store.</summary>
+        /// <summary>The private key of a certificate given as PKCS#12, or named by its common name in the user's store (Mono's
+        /// store does not always hand the key of a stored certificate back: it is then read where it is kept).</summary>
         static RSA _privateKey( byte[] certificate, string password )
         {
             var found = _certificate( certificate, password );
@@ -284,7 +285,7 @@ namespace Sage.Ebics.Internal
                 found = store.Certificates.Cast<X509Certificate2>().FirstOrDefault( c => c.HasPrivateKey && ( c.Subject + "," ).Contains( name ) );
                 store.Close();
             }
-            return found != null && found.HasPrivateKey ? (RSA)found.PrivateKey : null;
+            return found == null ? null : found.HasPrivateKey ? (RSA)found.PrivateKey : X509.KeyStore.Find( found.RawData );
         }
 
         /// <summary>Checks a signature document against the signer's recorded key (A005).</summary>

@@ -93,10 +93,27 @@ namespace Sage.X509
     /// <summary>The private keys of the certificates made here, where Mono's certificate store finds them.</summary>
     static class KeyStore
     {
+        static CspParameters _container( byte[] rawCertificate )
+        {
+            return new CspParameters { KeyContainerName = CryptoConvert.ToHex( new MonoX509.X509Certificate( rawCertificate ).Hash ) };
+        }
+
         internal static void Keep( byte[] rawCertificate, RSA key )
         {
-            var container = new CspParameters { KeyContainerName = CryptoConvert.ToHex( new MonoX509.X509Certificate( rawCertificate ).Hash ) };
-            new RSACryptoServiceProvider( container ) { PersistKeyInCsp = true }.ImportParameters( key.ExportParameters( true ) );
+            var container = new KeyPairPersistence( _container( rawCertificate ) );
+            container.KeyValue = key.ToXmlString( true );
+            container.Save();
+        }
+
+        /// <summary>The private key kept for a certificate, or null.</summary>
+        internal static RSA Find( byte[] rawCertificate )
+        {
+            var container = new KeyPairPersistence( _container( rawCertificate ) );
+            if( !container.Load() )
+                return null;
+            var key = new RSACryptoServiceProvider();
+            key.FromXmlString( container.KeyValue );
+            return key;
         }
     }
 }

@@ -295,7 +295,7 @@ namespace Ubiquis.Kernel.Meta
             foreach( var index in factory.Indexes.Where( i => i.IsUnique && i.Properties.All( p => p.IsStored ) ) )
             {
                 var values = index.Properties.Select( p => instance.GetPropertyValue( p ) ).ToArray();
-                if( Find( factory, index, values ).Any( o => o != instance ) )
+                if( Find( factory, index, values ).Any( o => o.Id != instance.Id ) )
                     errors.Add( new UbiError( index.Properties[0].Name, factory.Name + ": another object has the same " + string.Join( ", ", index.Properties.Select( p => p.Name ) )
                                                                       + " (" + string.Join( ", ", values ) + ")" ) );
             }

@@ -549,7 +549,7 @@ namespace Eai.Services.BankEbics.Desktop
 
                         if (iBck > 0)
                         {
-                            ImplementObjectEbicsLocal.PrintRapportEbics(lCptRd);
+                            Bizlog.Bank.ImplementObjectEbicsLocal.PrintRapportEbics(lCptRd);
                         }
                         _listCptRd = null;
 					}

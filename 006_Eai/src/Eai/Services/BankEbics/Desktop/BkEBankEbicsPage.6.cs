@@ -327,7 +327,7 @@ namespace Eai.Services.BankEbics.Desktop
                     case Eai.Services.BankEbics.Protocol.BkEBankEbicsOrderType.ExecuteSession:
                         isPlanner = true;
                         UbiList<Eai.Services.BankEbics.Model.Bank.BkESession> listSession =
-                            _bkEManager.GetSessions("NomSession = " + UbiString.Quote(order.Parameter), null, null, false);
+                            _bkEManager.GetSessions("NomSession = " + UbiString.Quote(order.Parameter), null, null);
 
 
                         if (listSession.Count > 0)
@@ -442,7 +442,7 @@ namespace Eai.Services.BankEbics.Desktop
             Guid indentifiant = Guid.NewGuid();
             try
             {
-                bkEServiceBanks = _bkEManager.GetServiceBanks("BankEbics.StatusBank.ToString() = \"HpbResponse\" AND NomMdp = " + UbiString.Quote(order.ServiceType) + " AND BankEbics.HostID.IndexOf(" + UbiString.Quote(order.CodeBic) + ").ToString() = \"0\"");
+                bkEServiceBanks = _bkEManager.GetServiceBanks("BankEbics.StatusBank.ToString() = \"HpbResponse\" AND NomMdp = " + UbiString.Quote(order.ServiceType) + " AND BankEbics.HostID.IndexOf(" + UbiString.Quote(order.CodeBic) + ").ToString() = \"0\""), null, null);
                 _findExistingFile(ref bkEServiceBanks);
             }
             catch (Exception exp)
@@ -475,7 +475,7 @@ namespace Eai.Services.BankEbics.Desktop
                 string codeBic = order.CodeBic.Substring(0, 8);
                 try
                 {
-                    bkEServiceBanks = _bkEManager.GetServiceBanks("BankEbics.StatusBank.ToString() = \"HpbResponse\" AND NomMdp = " + UbiString.Quote(order.ServiceType) + " AND BankEbics.HostID.IndexOf(" + UbiString.Quote(codeBic) + ").ToString() = \"0\"");
+                    bkEServiceBanks = _bkEManager.GetServiceBanks("BankEbics.StatusBank.ToString() = \"HpbResponse\" AND NomMdp = " + UbiString.Quote(order.ServiceType) + " AND BankEbics.HostID.IndexOf(" + UbiString.Quote(codeBic) + ").ToString() = \"0\""), null, null);
                 }
                 catch (Exception exp)
                 {

@@ -446,7 +446,7 @@ namespace Eai.Services.BankEbics.Desktop
 			// The signed request is saved under the common folder as "<history id>_<user
 			// id>_<order id>.Sig". That relative path is recorded on the signature so that it can
 			// be loaded again later for the proof.
-			byte[] _xmlrequest = ImplementObjectEbicsLocal.ImplementEbicsSigneData(service, his.FileName, null, ref filenameWithPath, ref localname, ref filenameExterne);
+			byte[] _xmlrequest = Bizlog.Bank.ImplementObjectEbicsLocal.ImplementEbicsSigneData(service, his.FileName, null, ref filenameWithPath, ref localname, ref filenameExterne);
 
 			string fileNameSign = "Banques\\Signatures\\" + his.InstanceId.ToString() + "_" + service.BankEbics.UserID + "_" + his.OrderId + ".Sig";
 			string newfilenameWithPath = UbiApplicationData.CommonFolder + "\\" + fileNameSign;

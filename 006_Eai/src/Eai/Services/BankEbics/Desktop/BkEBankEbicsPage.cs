@@ -267,7 +267,7 @@ namespace Eai.Services.BankEbics.Desktop
                 Directory.CreateDirectory(_strCheminrepertoire);
             }
 
-            _strCheminrepertoire = UbiApplicationData.CommonFolder + "\\Banques\\Temp";
+            _strCheminrepertoire = UbiApplicationData.CommonFolder + "\\Banques\\temp";
 
             if (!Directory.Exists(_strCheminrepertoire))
             {
@@ -389,7 +389,7 @@ namespace Eai.Services.BankEbics.Desktop
                     // A collapse is stored as the absence of a visual record, so every record with
                     // this label is deleted. Errors from each delete are collected into a
                     // throwaway container and never read.
-                    UbiList<BkEBankVisuel> lList = _bkEManager.GetBankVisuels("Label=" + UbiString.Quote(group), "", "", false);
+                    UbiList<BkEBankVisuel> lList = _bkEManager.GetBankVisuels("Label=" + UbiString.Quote(group), "", "");
                     for (int j = 0; j < lList.Count; j++)
                     {
                         UbiErrorContainer ubiErrors = new UbiErrorContainer();

@@ -395,7 +395,7 @@ namespace Eai.Services.BankEbics.Desktop.Wizard.GetDataTelbac
 				tnSession.Checked = true;
 
 				// Node displaying
-				UbiList<BkESession> bankTab = _manager.GetSessions("NomSession = " + UbiString.Quote(sessionName), null, null, false);
+				UbiList<BkESession> bankTab = _manager.GetSessions("NomSession = " + UbiString.Quote(sessionName), null, null);
 				BkESession session = null;
 				
 				if (bankTab.Count > 0)
@@ -411,7 +411,7 @@ namespace Eai.Services.BankEbics.Desktop.Wizard.GetDataTelbac
 					tnSession.NodeFont = _nodeFont;
 
 					// Check services session existed
-					lstSeSer = _manager.GetSessionServices("InstanceSession.ToString() = " + UbiString.Quote(session.InstanceId.ToString()), null, null, false);
+					lstSeSer = _manager.GetSessionServices("InstanceSession.ToString() = " + UbiString.Quote(session.InstanceId.ToString()), null, null);
 				}
 
 				// Tag
@@ -774,11 +774,11 @@ namespace Eai.Services.BankEbics.Desktop.Wizard.GetDataTelbac
 				// fills fields the user must complete later.
 				bankEbics = _manager.CreateBankEbics(row["MnemoniqueBanque"].ToString(), "",
 													refBank.Hosts[0].Id, row["NomBanque"].ToString(),
-													"AMODIFIER", refBank.ServiceUrl, "AMODIFIER");
+													"AMODIFIER", refBank.ServiceUrl, "AMODIFIER", null, null, null, BkEBankState.RIEN, null);
 			}
 			else
 			{
-				bankEbics = _manager.CreateBankEbics(row["MnemoniqueBanque"].ToString(), "", "AMODIFIER", row["NomBanque"].ToString(), "AMODIFIER", "http://a.modifier.fr", "AMODIFIER");
+				bankEbics = _manager.CreateBankEbics(row["MnemoniqueBanque"].ToString(), "", "AMODIFIER", row["NomBanque"].ToString(), "AMODIFIER", "http://a.modifier.fr", "AMODIFIER", null, null, null, BkEBankState.RIEN, null);
 			}
 
 			_tabBank.Add(bankEbics);
@@ -1038,7 +1038,7 @@ namespace Eai.Services.BankEbics.Desktop.Wizard.GetDataTelbac
 			// Search in database
 			if (service == null)
 			{
-				UbiList<BkEServiceBank> tabSvBk = _manager.GetServiceBanks("BankEbics.CodeBank = " + UbiString.Quote(bankLabel) + " and NomService = " + UbiString.Quote(serviceName), null, null, false);
+				UbiList<BkEServiceBank> tabSvBk = _manager.GetServiceBanks("BankEbics.CodeBank = " + UbiString.Quote(bankLabel) + " and NomService = " + UbiString.Quote(serviceName), null, null);
 
 				if (tabSvBk.Count > 0)
 				{
