@@ -88,6 +88,16 @@ namespace Eai.Tests.Banking
         }
 
         [Fact]
+        public void CustomerData_AreFetchedFromTheBank()
+        {
+            var bankFolder = new EbicsBank( "HOSTREADY" );
+            File.WriteAllText( bankFolder.CustomerFile, "<HKDResponseOrderData><PartnerInfo>PARTNER1</PartnerInfo></HKDResponseOrderData>" );
+            var fileName = Path.Combine( Folder( "Rapport" ), "HOSTREADY.HKD" );
+            Assert.True( Manager.FindCustomerDataFromBank( ReadyBank, "HKD", fileName ) );
+            Assert.Equal( File.ReadAllText( bankFolder.CustomerFile ), File.ReadAllText( fileName ) );
+        }
+
+        [Fact]
         public void SignatureKey_IsChangedAtTheBank_UnlessItsSmartCardIsMissing()
         {
             var bank = ReadyBank;
