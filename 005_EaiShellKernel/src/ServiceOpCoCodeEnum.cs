@@ -22,5 +22,23 @@ namespace Eai.Shell.Kernel
         GP,
         /// <remarks />
         Test,
+        /// <remarks>Filiales et sociétés nommées par les déclarations</remarks>
+        FR,
+        /// <remarks />
+        SP,
+        /// <remarks />
+        UK,
+        /// <remarks />
+        BE,
+        /// <remarks />
+        IT,
+        /// <remarks />
+        FRSFPaie,
+        /// <remarks />
+        FRAltoGE,
+        /// <remarks />
+        AOC_COMPANY,
+        /// <remarks />
+        LAW_COMPANY,
     }
 }

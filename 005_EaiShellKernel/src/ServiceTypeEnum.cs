@@ -45,6 +45,8 @@ namespace Eai.Shell.Kernel
         EdiDsn,
         /// <remarks>Accusé de réception</remarks>
         Accuse,
+        /// <remarks>Publication sur la plateforme fiscale</remarks>
+        TaxPlatformPublication,
 
         // Other spellings of the same services used by the desktop pages.
         None = Unknown, EAI_SHELL_SVC_UNKNOWN = Unknown,
@@ -62,5 +64,9 @@ namespace Eai.Shell.Kernel
         Aed = EdiAttestationEmployeur, AED = EdiAttestationEmployeur, EAI_SHELL_SVC_AED = EdiAttestationEmployeur,
         Requete = EdiRequete, EDI_REQUETE = EdiRequete, EAI_SHELL_SVC_EDI_REQUETE = EdiRequete,
         Dsn = EdiDsn, DSN = EdiDsn, EAI_SHELL_SVC_EDI_DSN = EdiDsn,
+        // Other spellings of the same services used by the declarations' file classes.
+        DeclarationToEdiVat = EdiTva, Declaration = EdiTdfc, WSSemaphore = EdiAffacturage, Dv_Dads = EdiDads, Dv_Dadsu_Assur = Dadsu_Assur,
+        IjssSend = EdiIjss, RibToIbanServiceName = EdiRibToIban, DeclarationToDadsInscription = EdiDadsInscription, stPaiement = EdiPaiement,
+        DeclarationToAttestationEmployeur = EdiAttestationEmployeur, EdiEdiRequete = EdiRequete, DsnServiceName = EdiDsn,
     }
 }

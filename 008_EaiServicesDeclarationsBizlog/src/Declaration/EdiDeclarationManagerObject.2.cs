@@ -4,14 +4,9 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Xml;
 using System.Xml.XPath;
-using Eai.Services.Declarations.Bizlog.Declaration.Edi.Tagreader;
-using Eai.Services.Declarations.Bizlog.Declaration.Exceptions;
 using Eai.Services.Declarations.Bizlog.Declaration.Files;
-using Eai.Services.Declarations.Common;
 using Eai.Services.Declarations.Model.Declaration;
-using Eai.Services.Declarations.Model.Dictionary;
 using Eai.Services.Declarations.Protocol;
-using Eai.Shell.Model.Dictionary;
 using Eai.Shell.Model.EdiPortal;
 using Eai.Shell.Model.Shared;
 using Ubiquis.Kernel;
@@ -19,12 +14,8 @@ using Ubiquis.Kernel.Collections;
 using Ubiquis.Kernel.Core;
 using Ubiquis.Kernel.DateTime;
 using Ubiquis.Kernel.Meta;
-using Eai.Shell.Bizlog.Eai.Shell.Adaptor;
-using Eai.Shell.Model.DocPreview;
 using Eai.Services.Declarations.Bizlog.Main;
-using Eai.Services.Declarations.Model.EdiPartner;
-using Eai.Services.Declarations.Bizlog.Handlers;
-using Eai.Services.Declarations.Protocol.Tagreader;
+using DocumentFormatEnum = Eai.Services.Declarations.Protocol.DocumentFormatEnum;
 
 namespace Eai.Services.Declarations.Bizlog.Declaration
 {
@@ -151,7 +142,7 @@ namespace Eai.Services.Declarations.Bizlog.Declaration
         /// </summary>
         private EdiResult _updateDeclarationStatus(DeclarationStatusInfo declarationStatusInfo,ref EdiModifyObject objectsModified)
         {
-            DeclarationBizlogStatusEnum status = this._convertStatusToProtocol(declarationStatusInfo.Status); 
+            DeclarationBizlogStatusEnum status = _convertStatusToProtocol(declarationStatusInfo.Status); 
 
             EdiResult result = new EdiResult(true, null, false, false);
             using (UbiTransactionScope transaction = new UbiTransactionScope(this.MainManager))
@@ -188,7 +179,7 @@ namespace Eai.Services.Declarations.Bizlog.Declaration
                     {
                         userMessage = EdiDeclarationBaseStrings.PortalEdiName.ToString() + " : " + declarationStatusInfo.UserMessage;
                     }
-                    SharedManager.LogEvent(EdiDeclarationBaseStrings.UpdateStatusCode, (long)ediDeclaration.ShownId, this._getDeclarationTypeName(ediDeclaration.Type), severity, userMessage, eventMessage, new UbiTimestamp());
+                    SharedManager.LogEvent(EdiDeclarationBaseStrings.UpdateStatusCode, ediDeclaration.ShownId, this._getDeclarationTypeName(ediDeclaration.Type), severity, userMessage, eventMessage, new UbiTimestamp());
                 }
 
                 // The portal stamp is converted to local time for the history rows, while
@@ -208,7 +199,7 @@ namespace Eai.Services.Declarations.Bizlog.Declaration
                     xmlDoc = new XmlDocument();
                     xmlDoc.LoadXml(documentQuittance.OuterXml);
                     // Compressed reports are unzipped before any node is read.
-                    xmlDoc = this._convertDocumentFormatEnumToProtocol(declarationStatusInfo.DocumentFormat) == DocumentFormatEnum.BitDepthXml ? (XmlDocument)this.SharedManager.UnZipXmlDocument(xmlDoc) : xmlDoc;
+                    xmlDoc = _convertDocumentFormatEnumToProtocol(declarationStatusInfo.DocumentFormat) == DocumentFormatEnum.BitDepthXml ? (XmlDocument)this.SharedManager.UnZipXmlDocument(xmlDoc) : xmlDoc;
                     XmlNode versionNode = xmlDoc.SelectSingleNode("StatusDetails/StatusDetail/Version");
                     if (versionNode != null)
                     {
@@ -230,7 +221,7 @@ namespace Eai.Services.Declarations.Bizlog.Declaration
                     // Without any status details only the declaration-level status is updated.
                     this._updateDeclaration(originInfo, destinationInfo, status, this.IsFinalStatus(status), ubiTimestamp, ediDeclaration, true);
                 }
-                base.ValidateTransactionScope(transaction);
+                ValidateTransactionScope(transaction);
             }
             return result;
         }
@@ -651,7 +642,7 @@ namespace Eai.Services.Declarations.Bizlog.Declaration
             Boolean isChangeStatusEnum = false;
             // Result discarded; presumably loads this declaration's status details before
             // GetStatusDetail and declaration.StatusDetails are read below.
-            base.GetStatusDetails("DeclarationId = " + UbiString.Quote(declarationId), null, null);
+            GetStatusDetails("DeclarationId = " + UbiString.Quote(declarationId), null, null);
             for (int i = 0; i < statusDetails.Length; i++)
             {
                 DeclarationBizlogStatusEnum status = statusDetails[i].Status;
@@ -718,7 +709,7 @@ namespace Eai.Services.Declarations.Bizlog.Declaration
                     {
                         // create new object
                         DeclarationBizlogStatusEnum statusIteration = _convertToStatusDetailStatus(current.Status);
-                        EdiDeclaration declarationToProcess = base.GetDeclaration(declarationId);
+                        EdiDeclaration declarationToProcess = GetDeclaration(declarationId);
                         EdiStatusDetail ediStatusDetail = null;
 
                         ediStatusDetail = this.CreateStatusDetail();
@@ -831,9 +822,9 @@ namespace Eai.Services.Declarations.Bizlog.Declaration
                             if (scopedEx.ErrorCount > 0)
                             {
                                 UbiLog.Debug("Erreur :" + scopedEx.ErrorCount);
-                                foreach (UbiErrorContainer ub in scopedEx.Errors)
+                                foreach (UbiError ub in scopedEx.Errors)
                                 {
-                                    UbiLog.Debug(ub.GlobalMessage);
+                                    UbiLog.Debug(ub.Message);
                                 }
 
                             }

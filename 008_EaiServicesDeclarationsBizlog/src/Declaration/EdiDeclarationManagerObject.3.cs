@@ -7,35 +7,23 @@ using Eai.Services.Declarations.Bizlog.Backup;
 using Eai.Services.Declarations.Bizlog.Main;
 using Ubiquis.Kernel.Core;
 using Ubiquis.Kernel.DateTime;
-using Ubiquis.Kernel.MetaInspection;
 using Ubiquis.Kernel.Meta;
-using Ubiquis.Kernel.PropertyPath;
-using Ubiquis.Kernel.Rules;
 using Ubiquis.Kernel.Collections;
-using Ubiquis.Kernel.SqlExpressions;
 using Ubiquis.Kernel.Expressions;
 using Eai.Services.Declarations.Model.Declaration;
-using Eai.Services.Declarations.Model.Backup;
-using Eai.Shell.Model.Object;
 using Eai.Shell.Model.Shared;
 using Eai.Shell.Model.SagePortal;
 using Eai.Services.Declarations.Bizlog.Declaration.Files;
 using System.IO;
 using Eai.Shell.Bizlog.Main;
 using Eai.Services.Declarations.Protocol;
-using Eai.Shell.Model.Import;
-using Eai.Shell.Model.Forfaits;
-using Eai.Shell.Model.Forfaits.Main;
-using Eai.Shell.Model.OAuthClient;
 using System.Collections.Concurrent;
-using DUCSPlugInInterface;
 using Eai.Shell.Model.Services;
-using SageEdiPostFront;
 using System.Security.Principal;
 using Eai.Shell.Model;
 using SageID.OAuthClientLibrary.Interfaces;
-using Sage.Paie.DUCSPlugInInterface.Model;
 using Eai.Shell.Adaptor;
+using AuthenticationMethod = Eai.Shell.Model.SagePortal.AuthenticationMethod;
 
 namespace Eai.Services.Declarations.Bizlog.Declaration
 {

@@ -17,7 +17,6 @@ using Ubiquis.Kernel.IO;
 using Ubiquis.Kernel.Meta;
 using Eai.Shell.Bizlog.Main;
 using Eai.Services.Declarations.Bizlog.Declaration.Files;
-using Sage.EdiPostFront.frontalis;
 using EaiDeclarationStatusInfo = Eai.Shell.Model.EdiPortal.DeclarationStatusInfo;
 using EaiDeclarationInfo = Eai.Shell.Model.EdiPortal.DeclarationInfo;
 using EaiAuthorizationInfo = Eai.Shell.Model.SagePortal.AuthorizationInfo;
@@ -151,7 +150,7 @@ namespace Eai.Services.Declarations.Bizlog.Declaration
 
 			// A login registered for this declaration's service name takes precedence over the
 			// default portal login.
-			EaiLogin login = _sharedManager.GetLoginByServiceName(DeclarationCapabilities.Instance.AuthorizationPortalName + declaration.SBMId);
+			EaiLogin login = SharedManager.GetLoginByServiceName(DeclarationCapabilities.Instance.AuthorizationPortalName + declaration.SBMId);
 			if (login == null)
 				{
 				login = SharedManager.GetAuthorizationPortalLogin();
@@ -200,7 +199,7 @@ namespace Eai.Services.Declarations.Bizlog.Declaration
 
 			try
 				{
-				EaiLogin login = _sharedManager.GetLoginByServiceName(DeclarationCapabilities.Instance.AuthorizationPortalName + declaration.SBMId);
+				EaiLogin login = SharedManager.GetLoginByServiceName(DeclarationCapabilities.Instance.AuthorizationPortalName + declaration.SBMId);
 				if (login == null)
 					{
 					login = SharedManager.GetAuthorizationPortalLogin();
@@ -447,7 +446,7 @@ namespace Eai.Services.Declarations.Bizlog.Declaration
 				//Otener les url de tracking
 				List<String> ListloginStatusP = new List<string>();
 
-				foreach (EaiLogin login in _sharedManager.GetAllLogins())
+				foreach (EaiLogin login in SharedManager.GetAllLogins())
 					{
 					// Logins are compared and stored in upper case so the same account is polled
 					// once whatever its casing. The "sbm" login is never polled.

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Xml;
 using Eai.Services.Declarations.Bizlog.Declaration.Files;
 using Eai.Services.Declarations.Bizlog.Main;
-using Eai.Services.Declarations.Bizlog.Resource.Main;
 using Eai.Services.Declarations.Model.Declaration;
 using Eai.Services.Declarations.Protocol;
 using Eai.Shell.Bizlog.Main;
@@ -18,6 +17,7 @@ using Ubiquis.Kernel.Core;
 using Ubiquis.Kernel.Meta;
 using EdiPortal = Eai.Shell.Model.EdiPortal;
 using SagePortal = Eai.Shell.Model.SagePortal;
+using ServiceOpCoCodeEnum = Eai.Shell.Kernel.ServiceOpCoCodeEnum;
 
 namespace Eai.Services.Declarations.Bizlog.Declaration
 {  
@@ -195,7 +195,7 @@ namespace Eai.Services.Declarations.Bizlog.Declaration
       var declarationStatuts = (DeclarationStatusInfo)null;
       var result = (EdiResult)null;
 
-      if (declarationAction == ActionDeclarationFile.Create)
+      if (declarationAction == ActionDeclarationFile.adSend)
       {
         XmlDocument packageDonnee = new XmlDocument();
         try
@@ -260,9 +260,9 @@ namespace Eai.Services.Declarations.Bizlog.Declaration
         UbiLog.Info("UpdateDeclarationStatus sur ", string.Join(",", declarationIds));
         List<string> loginCodes = new List<string>();
         EdiPortalService service;
-        EaiConfigurationInfo config = _sharedManager.LoadConnexionConfiguration();
+        EaiConfigurationInfo config = SharedManager.LoadConnexionConfiguration();
         //fait une liste de connexion uniquement pour le status
-        foreach (EaiLogin login in _sharedManager.GetAllLogins())
+        foreach (EaiLogin login in SharedManager.GetAllLogins())
           if (!loginCodes.Contains(login.Login.ToUpper()) && !login.Login.ToLower().Equals(@"sbm"))
             loginCodes.Add(login.Login.ToUpper());
 
@@ -284,14 +284,14 @@ namespace Eai.Services.Declarations.Bizlog.Declaration
           }
 
           var sageUrl = config.DeclarationSageUrl;
-          service = _sharedManager.GetEdiService(trackingUrl);
+          service = SharedManager.GetEdiService(trackingUrl);
           // The status header is built with the portal name followed by the first id.
-          service.AuthenticationHeaderValue = _sharedManager.GetEdiStatusAuthenticationHeader(@"GetDeclarationStatuses", sageUrl, trackingUrl, ((EaiServiceCapabilities)DeclarationCapabilities.Instance).AuthorizationPortalName + declarationIds[0]);
+          service.AuthenticationHeaderValue = SharedManager.GetEdiStatusAuthenticationHeader(@"GetDeclarationStatuses", sageUrl, trackingUrl, ((EaiServiceCapabilities)DeclarationCapabilities.Instance).AuthorizationPortalName + declarationIds[0]);
 
         }
         else
         {
-          service = _sharedManager.GetEdiService(EdiHelper.UrlEdi);
+          service = SharedManager.GetEdiService(EdiHelper.UrlEdi);
         }
 
         DeclarationStatusInfo[] statuses = null;
@@ -410,7 +410,7 @@ namespace Eai.Services.Declarations.Bizlog.Declaration
     {
       // May return null. The login is then taken from the authorization portal login before it is
       // used.
-      var loginuser = _sharedManager.GetLoginByServiceName(((EaiServiceCapabilities)DeclarationCapabilities.Instance).AuthorizationPortalName + declaration);
+      var loginuser = SharedManager.GetLoginByServiceName(((EaiServiceCapabilities)DeclarationCapabilities.Instance).AuthorizationPortalName + declaration);
 
       var creationStamp = DateTime.Now;
       var content = new XmlDocument { InnerXml = document };
@@ -420,7 +420,7 @@ namespace Eai.Services.Declarations.Bizlog.Declaration
 
       var result = (EdiResult)null;
 
-      var config = _sharedManager.LoadConnexionConfiguration();
+      var config = SharedManager.LoadConnexionConfiguration();
 
       // The defaults are used as sent for any OpCo code the switch does not handle.
       var product = new ProductInfo
@@ -497,11 +497,11 @@ namespace Eai.Services.Declarations.Bizlog.Declaration
       {
         if (loginuser == null)
         {
-          loginuser = _sharedManager.GetAuthorizationPortalLogin();
+          loginuser = SharedManager.GetAuthorizationPortalLogin();
         }
           
         var sageService = _getSageService(EdiDeclarationDeclarationTypeEnum.AutorisationDadsu, url, declaration);
-        sageService.AuthenticationHeaderValue = _sharedManager.GetSageAuthenticationHeader(@"GetDeclarationAuthorization", ((EaiServiceCapabilities)DeclarationCapabilities.Instance).AuthorizationPortalName + declaration);
+        sageService.AuthenticationHeaderValue = SharedManager.GetSageAuthenticationHeader(@"GetDeclarationAuthorization", ((EaiServiceCapabilities)DeclarationCapabilities.Instance).AuthorizationPortalName + declaration);
         var declarationInfo = new SagePortal.DeclarationInfo
         {
           DeclarationId = declaration,
@@ -581,7 +581,7 @@ namespace Eai.Services.Declarations.Bizlog.Declaration
           tracking = status.DeclarationUrl;
 
         var ediService = (_getEdiService(EdiDeclarationDeclarationTypeEnum.Dadsu, tracking,declaration));
-        ediService.AuthenticationHeaderValue = _sharedManager.GetEdiSendAuthenticationHeader(status);
+        ediService.AuthenticationHeaderValue = SharedManager.GetEdiSendAuthenticationHeader(status);
 
 
         var declarationInfo = new EdiPortal.DeclarationInfo

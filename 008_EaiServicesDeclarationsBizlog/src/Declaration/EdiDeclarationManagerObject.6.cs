@@ -5,7 +5,6 @@ namespace Eai.Services.Declarations.Bizlog.Declaration
   using Ubiquis.Kernel.Core;
   using Ubiquis.Kernel.Collections;
   using Ubiquis.Kernel.Meta;
-  using Ubiquis.Kernel.Types;
   using Ubiquis.Kernel.DateTime;
   using Eai.Services.Declarations.Model.Declaration;
 
@@ -31,7 +30,7 @@ namespace Eai.Services.Declarations.Bizlog.Declaration
     /// </summary>
     public UbiList<EdiDeclaration> GetDeclarationByType(EdiDeclarationDeclarationTypeEnum type)
     {
-      return base.GetInstancesFromIndex(Model.DeclarationModel.IdxTypeIndex, new object[] { type });
+      return (UbiList<EdiDeclaration>)base.GetInstancesFromIndex(Model.DeclarationModel.IdxTypeIndex, new object[] { type });
     }
 
     /// <summary>
@@ -44,7 +43,7 @@ namespace Eai.Services.Declarations.Bizlog.Declaration
       // SetIndexToQuery has to name the index before SetValuesForIndex, because the values are
       // read against that index's key parts. The same chain is used in every query-context
       // overload below.
-      return base.GetInstancesFromIndex(queryContext
+      return (UbiList<EdiDeclaration>)base.GetInstancesFromIndex(queryContext
                       .SetIndexToQuery(Model.DeclarationModel.IdxTypeIndex)
                         .SetValuesForIndex(new object[] { type }));
     }
@@ -57,7 +56,7 @@ namespace Eai.Services.Declarations.Bizlog.Declaration
                                                    string distinctOn,
                                                    string sortedBy)
     {
-      return base.GetAllInstances(Model.ColDeclarationProperty,suchThat,distinctOn,sortedBy);
+      return (UbiList<EdiDeclaration>)base.GetAllInstances(Model.ColDeclarationProperty,suchThat,distinctOn,sortedBy);
     }
 
     public UbiList<EdiDeclaration> GetDeclarations(SbfQueryContext queryContext  , 
@@ -65,7 +64,7 @@ namespace Eai.Services.Declarations.Bizlog.Declaration
                                                    string distinctOn             ,
                                                    string sortedBy               )
     {
-      return base.GetAllInstances(queryContext,Model.ColDeclarationProperty,suchThat,distinctOn,sortedBy);
+      return (UbiList<EdiDeclaration>)base.GetAllInstances(queryContext,Model.ColDeclarationProperty,suchThat,distinctOn,sortedBy);
     }
 
     /// <summary>
@@ -74,26 +73,26 @@ namespace Eai.Services.Declarations.Bizlog.Declaration
     /// </summary>
     public UbiList<EdiDeclaration> GetByDecAuthorization(string authorizationSBMId)
     {
-      return base.GetInstancesFromIndex(Model.DeclarationModel.KeyDecAuthorizationIndex, new object[] { authorizationSBMId });
+      return (UbiList<EdiDeclaration>)base.GetInstancesFromIndex(Model.DeclarationModel.KeyDecAuthorizationIndex, new object[] { authorizationSBMId });
     }
 
     public UbiList<EdiDeclaration> GetByDecAuthorization(SbfQueryContext queryContext  , 
                                                          string         authorizationSBMId)
     {
-      return base.GetInstancesFromIndex(queryContext
+      return (UbiList<EdiDeclaration>)base.GetInstancesFromIndex(queryContext
                       .SetIndexToQuery(Model.DeclarationModel.KeyDecAuthorizationIndex)
                         .SetValuesForIndex(new object[] { authorizationSBMId }));
     }
 
     public UbiList<EdiDeclaration> GetDeclarationByIdxRefDossier(string refDossier)
     {
-      return base.GetInstancesFromIndex(Model.DeclarationModel.IdxRefDossierIndex, new object[] { refDossier });
+      return (UbiList<EdiDeclaration>)base.GetInstancesFromIndex(Model.DeclarationModel.IdxRefDossierIndex, new object[] { refDossier });
     }
 
     public UbiList<EdiDeclaration> GetDeclarationByIdxRefDossier(SbfQueryContext queryContext  ,
                                                                  string refDossier)
     {
-      return base.GetInstancesFromIndex(queryContext
+      return (UbiList<EdiDeclaration>)base.GetInstancesFromIndex(queryContext
                       .SetIndexToQuery(Model.DeclarationModel.IdxRefDossierIndex)
                         .SetValuesForIndex(new object[] { refDossier }));
     }
@@ -104,14 +103,14 @@ namespace Eai.Services.Declarations.Bizlog.Declaration
     /// </summary>
     public UbiList<EdiDeclaration> GetDeclarationByIdxRefDossierIsFinal(string refDossier, bool isFinalStatus)
     {
-      return base.GetInstancesFromIndex(Model.DeclarationModel.IdxRefDossierIsFinalIndex, new object[] { refDossier,isFinalStatus });
+      return (UbiList<EdiDeclaration>)base.GetInstancesFromIndex(Model.DeclarationModel.IdxRefDossierIsFinalIndex, new object[] { refDossier,isFinalStatus });
     }
 
     public UbiList<EdiDeclaration> GetDeclarationByIdxRefDossierIsFinal(SbfQueryContext queryContext  ,
                                                                         string refDossier             ,
                                                                         bool isFinalStatus)
     {
-      return base.GetInstancesFromIndex(queryContext
+      return (UbiList<EdiDeclaration>)base.GetInstancesFromIndex(queryContext
                       .SetIndexToQuery(Model.DeclarationModel.IdxRefDossierIsFinalIndex)
                         .SetValuesForIndex(new object[] { refDossier,isFinalStatus }));
     }
@@ -123,7 +122,7 @@ namespace Eai.Services.Declarations.Bizlog.Declaration
     public UbiList<EdiDeclaration> GetDeclarationByIdxRefDossierIsFinalIsSendBack(string refDossier, bool isFinalStatus, bool isSendBack)
     {
       // The array order must match the index key order: refDossier, isFinalStatus, isSendBack.
-      return base.GetInstancesFromIndex(Model.DeclarationModel.IdxRefDossierIsFinalIsSendBackIndex, new object[] { refDossier,isFinalStatus,isSendBack });
+      return (UbiList<EdiDeclaration>)base.GetInstancesFromIndex(Model.DeclarationModel.IdxRefDossierIsFinalIsSendBackIndex, new object[] { refDossier,isFinalStatus,isSendBack });
     }
 
     public UbiList<EdiDeclaration> GetDeclarationByIdxRefDossierIsFinalIsSendBack(SbfQueryContext queryContext  ,
@@ -131,7 +130,7 @@ namespace Eai.Services.Declarations.Bizlog.Declaration
                                                                                   bool isFinalStatus            ,
                                                                                   bool isSendBack)
     {
-      return base.GetInstancesFromIndex(queryContext
+      return (UbiList<EdiDeclaration>)base.GetInstancesFromIndex(queryContext
                       .SetIndexToQuery(Model.DeclarationModel.IdxRefDossierIsFinalIsSendBackIndex)
                         .SetValuesForIndex(new object[] { refDossier,isFinalStatus,isSendBack }));
     }
@@ -142,7 +141,7 @@ namespace Eai.Services.Declarations.Bizlog.Declaration
     /// </summary>
     public UbiList<EdiDeclaration> GetDeclarationByIdxRefDossierIsFinalIsArchive(string refDossier, bool isFinalStatus, bool isArchive)
     {
-      return base.GetInstancesFromIndex(Model.DeclarationModel.IdxRefDossierIsFinalIsArchiveIndex, new object[] { refDossier,isFinalStatus,isArchive });
+      return (UbiList<EdiDeclaration>)base.GetInstancesFromIndex(Model.DeclarationModel.IdxRefDossierIsFinalIsArchiveIndex, new object[] { refDossier,isFinalStatus,isArchive });
     }
 
     public UbiList<EdiDeclaration> GetDeclarationByIdxRefDossierIsFinalIsArchive(SbfQueryContext queryContext  ,
@@ -150,7 +149,7 @@ namespace Eai.Services.Declarations.Bizlog.Declaration
                                                                                  bool isFinalStatus            ,
                                                                                  bool isArchive)
     {
-      return base.GetInstancesFromIndex(queryContext
+      return (UbiList<EdiDeclaration>)base.GetInstancesFromIndex(queryContext
                       .SetIndexToQuery(Model.DeclarationModel.IdxRefDossierIsFinalIsArchiveIndex)
                         .SetValuesForIndex(new object[] { refDossier,isFinalStatus,isArchive }));
     }
@@ -162,7 +161,7 @@ namespace Eai.Services.Declarations.Bizlog.Declaration
     /// </summary>
     public UbiList<EdiDeclaration> GetDeclarationByIdxRefDossierIsFinalIsSendBackIsArchive(string refDossier, bool isFinalStatus, bool isSendBack, bool isArchive)
     {
-      return base.GetInstancesFromIndex(Model.DeclarationModel.IdxRefDossierIsFinalIsSendBackIsArchiveIndex, new object[] { refDossier,isFinalStatus,isSendBack,isArchive });
+      return (UbiList<EdiDeclaration>)base.GetInstancesFromIndex(Model.DeclarationModel.IdxRefDossierIsFinalIsSendBackIsArchiveIndex, new object[] { refDossier,isFinalStatus,isSendBack,isArchive });
     }
 
     public UbiList<EdiDeclaration> GetDeclarationByIdxRefDossierIsFinalIsSendBackIsArchive(SbfQueryContext queryContext  ,
@@ -171,7 +170,7 @@ namespace Eai.Services.Declarations.Bizlog.Declaration
                                                                                            bool isSendBack               ,
                                                                                            bool isArchive)
     {
-      return base.GetInstancesFromIndex(queryContext
+      return (UbiList<EdiDeclaration>)base.GetInstancesFromIndex(queryContext
                       .SetIndexToQuery(Model.DeclarationModel.IdxRefDossierIsFinalIsSendBackIsArchiveIndex)
                         .SetValuesForIndex(new object[] { refDossier,isFinalStatus,isSendBack,isArchive }));
     }
@@ -182,14 +181,14 @@ namespace Eai.Services.Declarations.Bizlog.Declaration
     /// </summary>
     public UbiList<EdiDeclaration> GetDeclarationByIdxRefDossierIsArchive(string refDossier, bool isArchive)
     {
-      return base.GetInstancesFromIndex(Model.DeclarationModel.IdxRefDossierIsArchiveIndex, new object[] { refDossier,isArchive });
+      return (UbiList<EdiDeclaration>)base.GetInstancesFromIndex(Model.DeclarationModel.IdxRefDossierIsArchiveIndex, new object[] { refDossier,isArchive });
     }
 
     public UbiList<EdiDeclaration> GetDeclarationByIdxRefDossierIsArchive(SbfQueryContext queryContext  ,
                                                                           string refDossier             ,
                                                                           bool isArchive)
     {
-      return base.GetInstancesFromIndex(queryContext
+      return (UbiList<EdiDeclaration>)base.GetInstancesFromIndex(queryContext
                       .SetIndexToQuery(Model.DeclarationModel.IdxRefDossierIsArchiveIndex)
                         .SetValuesForIndex(new object[] { refDossier,isArchive }));
     }
@@ -216,12 +215,12 @@ namespace Eai.Services.Declarations.Bizlog.Declaration
     #region EdiStatusDetail
     public UbiList<EdiStatusDetail> GetAllStatusDetails()
     {
-      return base.GetAllInstances(Model.ColStatusDetailProperty);
+      return (UbiList<EdiStatusDetail>)base.GetAllInstances(Model.ColStatusDetailProperty);
     }
 
     public UbiList<EdiStatusDetail> GetAllStatusDetails(SbfQueryContext queryContext)
     {
-      return base.GetAllInstances(queryContext,Model.ColStatusDetailProperty);
+      return (UbiList<EdiStatusDetail>)base.GetAllInstances(queryContext,Model.ColStatusDetailProperty);
     }
 
     /// <summary>
@@ -254,7 +253,7 @@ namespace Eai.Services.Declarations.Bizlog.Declaration
                                                    string distinctOn,
                                                    string sortedBy)
     {
-      return base.GetAllInstances(Model.ColStatusDetailProperty,suchThat,distinctOn,sortedBy);
+      return (UbiList<EdiStatusDetail>)base.GetAllInstances(Model.ColStatusDetailProperty,suchThat,distinctOn,sortedBy);
     }
 
     public UbiList<EdiStatusDetail> GetStatusDetails(SbfQueryContext queryContext  , 
@@ -262,19 +261,19 @@ namespace Eai.Services.Declarations.Bizlog.Declaration
                                                    string distinctOn             ,
                                                    string sortedBy               )
     {
-      return base.GetAllInstances(queryContext,Model.ColStatusDetailProperty,suchThat,distinctOn,sortedBy);
+      return (UbiList<EdiStatusDetail>)base.GetAllInstances(queryContext,Model.ColStatusDetailProperty,suchThat,distinctOn,sortedBy);
     }
 
     public UbiList<EdiStatusDetail> GetStatusDetailByIdxStatus(string declarationId, string statusId)
     {
-      return base.GetInstancesFromIndex(Model.StatusDetailModel.IdxStatusIndex, new object[] { declarationId, statusId });
+      return (UbiList<EdiStatusDetail>)base.GetInstancesFromIndex(Model.StatusDetailModel.IdxStatusIndex, new object[] { declarationId, statusId });
     }
 
     public UbiList<EdiStatusDetail> GetStatusDetailByIdxStatus(SbfQueryContext queryContext  , 
                                                                      string          declarationId     , 
                                                                      string          statusId)
     {
-      return base.GetInstancesFromIndex(queryContext
+      return (UbiList<EdiStatusDetail>)base.GetInstancesFromIndex(queryContext
                       .SetIndexToQuery(Model.StatusDetailModel.IdxStatusIndex)
                         .SetValuesForIndex(new object[] { declarationId, statusId }));
     }
@@ -292,12 +291,12 @@ namespace Eai.Services.Declarations.Bizlog.Declaration
     #region EdiAuthorization
     public UbiList<EdiAuthorization> GetAllAuthorizations()
     {
-      return base.GetAllInstances(Model.ColAuthorizationProperty);
+      return (UbiList<EdiAuthorization>)base.GetAllInstances(Model.ColAuthorizationProperty);
     }
 
     public UbiList<EdiAuthorization> GetAllAuthorizations(SbfQueryContext queryContext)
     {
-      return base.GetAllInstances(queryContext,Model.ColAuthorizationProperty);
+      return (UbiList<EdiAuthorization>)base.GetAllInstances(queryContext,Model.ColAuthorizationProperty);
     }
 
     public EdiAuthorization GetAuthorization(string sBMId)
@@ -320,7 +319,7 @@ namespace Eai.Services.Declarations.Bizlog.Declaration
                                                    string distinctOn,
                                                    string sortedBy)
     {
-      return base.GetAllInstances(Model.ColAuthorizationProperty,suchThat,distinctOn,sortedBy);
+      return (UbiList<EdiAuthorization>)base.GetAllInstances(Model.ColAuthorizationProperty,suchThat,distinctOn,sortedBy);
     }
 
     public UbiList<EdiAuthorization> GetAuthorizations(SbfQueryContext queryContext  , 
@@ -328,7 +327,7 @@ namespace Eai.Services.Declarations.Bizlog.Declaration
                                                    string distinctOn             ,
                                                    string sortedBy               )
     {
-      return base.GetAllInstances(queryContext,Model.ColAuthorizationProperty,suchThat,distinctOn,sortedBy);
+      return (UbiList<EdiAuthorization>)base.GetAllInstances(queryContext,Model.ColAuthorizationProperty,suchThat,distinctOn,sortedBy);
     }
 
     /// <summary>
@@ -350,12 +349,12 @@ namespace Eai.Services.Declarations.Bizlog.Declaration
     #region EdiDeclarationVisuel
     public UbiList<EdiDeclarationVisuel> GetAllDeclarationVisuels()
     {
-      return base.GetAllInstances(Model.ColDeclarationVisuelProperty);
+      return (UbiList<EdiDeclarationVisuel>)base.GetAllInstances(Model.ColDeclarationVisuelProperty);
     }
 
     public UbiList<EdiDeclarationVisuel> GetAllDeclarationVisuels(SbfQueryContext queryContext)
     {
-      return base.GetAllInstances(queryContext,Model.ColDeclarationVisuelProperty);
+      return (UbiList<EdiDeclarationVisuel>)base.GetAllInstances(queryContext,Model.ColDeclarationVisuelProperty);
     }
 
     public EdiDeclarationVisuel GetDeclarationVisuel(string sBMid)
@@ -367,7 +366,7 @@ namespace Eai.Services.Declarations.Bizlog.Declaration
                                                    string distinctOn,
                                                    string sortedBy)
     {
-      return base.GetAllInstances(Model.ColDeclarationVisuelProperty,suchThat,distinctOn,sortedBy);
+      return (UbiList<EdiDeclarationVisuel>)base.GetAllInstances(Model.ColDeclarationVisuelProperty,suchThat,distinctOn,sortedBy);
     }
 
     public UbiList<EdiDeclarationVisuel> GetDeclarationVisuels(SbfQueryContext queryContext  , 
@@ -375,7 +374,7 @@ namespace Eai.Services.Declarations.Bizlog.Declaration
                                                    string distinctOn             ,
                                                    string sortedBy               )
     {
-      return base.GetAllInstances(queryContext,Model.ColDeclarationVisuelProperty,suchThat,distinctOn,sortedBy);
+      return (UbiList<EdiDeclarationVisuel>)base.GetAllInstances(queryContext,Model.ColDeclarationVisuelProperty,suchThat,distinctOn,sortedBy);
     }
 
     /// <summary>
@@ -398,12 +397,12 @@ namespace Eai.Services.Declarations.Bizlog.Declaration
     #region EdiTvaOgaUsed
     public UbiList<EdiTvaOgaUsed> GetAllTvaOgaUseds()
     {
-      return base.GetAllInstances(Model.ColTvaOgaUsedProperty);
+      return (UbiList<EdiTvaOgaUsed>)base.GetAllInstances(Model.ColTvaOgaUsedProperty);
     }
 
     public UbiList<EdiTvaOgaUsed> GetAllTvaOgaUseds(SbfQueryContext queryContext)
     {
-      return base.GetAllInstances(queryContext,Model.ColTvaOgaUsedProperty);
+      return (UbiList<EdiTvaOgaUsed>)base.GetAllInstances(queryContext,Model.ColTvaOgaUsedProperty);
     }
 
     public EdiTvaOgaUsed GetTvaOgaUsed(string sBMId)
@@ -415,7 +414,7 @@ namespace Eai.Services.Declarations.Bizlog.Declaration
                                                    string distinctOn,
                                                    string sortedBy)
     {
-      return base.GetAllInstances(Model.ColTvaOgaUsedProperty,suchThat,distinctOn,sortedBy);
+      return (UbiList<EdiTvaOgaUsed>)base.GetAllInstances(Model.ColTvaOgaUsedProperty,suchThat,distinctOn,sortedBy);
     }
 
     public UbiList<EdiTvaOgaUsed> GetTvaOgaUseds(SbfQueryContext queryContext  , 
@@ -423,7 +422,7 @@ namespace Eai.Services.Declarations.Bizlog.Declaration
                                                    string distinctOn             ,
                                                    string sortedBy               )
     {
-      return base.GetAllInstances(queryContext,Model.ColTvaOgaUsedProperty,suchThat,distinctOn,sortedBy);
+      return (UbiList<EdiTvaOgaUsed>)base.GetAllInstances(queryContext,Model.ColTvaOgaUsedProperty,suchThat,distinctOn,sortedBy);
     }
 
     /// <summary>

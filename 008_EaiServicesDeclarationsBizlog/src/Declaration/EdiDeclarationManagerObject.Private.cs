@@ -34,6 +34,7 @@ using FileXml = Ubiquis.Kernel.IO.UbiFile;
 using EdiPortalSendDeclarationResult = Eai.Services.Declarations.Model.Declaration.EdiResult;
 using SagePortalModel = Eai.Shell.Model.SagePortal;
 using EdiPortalModel = Eai.Shell.Model.EdiPortal;
+using ServiceOpCoCodeEnum = Eai.Shell.Kernel.ServiceOpCoCodeEnum;
 
 namespace Eai.Services.Declarations.Bizlog.Declaration
 {
@@ -253,11 +254,11 @@ namespace Eai.Services.Declarations.Bizlog.Declaration
                     ((UbiTransactable)login).Delete();
 
                 // Supprimer les événements liés à cette delaration
-                ShellModelEaiEventLog[] logs = SharedManager.GetEventLogs("ItemIdentification = " + UbiString.Quote(declaration.SBMId), string.Empty, string.Empty);
+                ShellModelEaiEventLog[] logs = SharedManager.GetEventLogs("ItemIdentification = " + UbiString.Quote(declaration.SBMId), string.Empty, string.Empty).ToArray();
                 foreach (ShellModelEaiEventLog log in logs) ((UbiTransactable)log).Delete();
                 // supprimer les contacts liés à cette declaration
 
-                ShellModelEaiNotificationEmail[] EmailContactLinks = _sharedManager.GetAllNotificationEMails();
+                ShellModelEaiNotificationEmail[] EmailContactLinks = SharedManager.GetAllNotificationEMails().ToArray();
                 ShellModelEaiNotificationEmail emailContactLink = null;
 
                 for (int i = 0; i < EmailContactLinks.Length; i++)
@@ -355,7 +356,7 @@ namespace Eai.Services.Declarations.Bizlog.Declaration
         {
             // The login is fetched before the declaration is deleted, because its key is built
             // from the declaration id.
-            ShellModelEaiLogin login = _sharedManager.GetLoginByServiceName(DeclarationCapabilities.Instance.AuthorizationPortalName + declaration.SBMId);
+            ShellModelEaiLogin login = SharedManager.GetLoginByServiceName(DeclarationCapabilities.Instance.AuthorizationPortalName + declaration.SBMId);
             // Inside an existing transaction the caller owns commit and rollback; a new scope is
             // opened only when none is active.
             if (MainManager.IsInTransaction)
@@ -469,7 +470,7 @@ namespace Eai.Services.Declarations.Bizlog.Declaration
                 if (login == null)
                 {
                     // Obtenir les informations de login saisies pour demande l'autorisation par l'utilisateur
-                    login = _sharedManager.GetAuthorizationPortalLogin();
+                    login = SharedManager.GetAuthorizationPortalLogin();
                 }
                 SagePortalModel.SagePortalService service = _getSageService(ModelEdiDeclarationDeclarationTypeEnum.PostDadsInscription, sageUrl, declaration);
                 service.AuthenticationHeaderValue = SharedManager.GetSageAuthenticationHeader("GetDeclarationAuthorization", DeclarationCapabilities.Instance.AuthorizationPortalName + declaration);
@@ -480,7 +481,7 @@ namespace Eai.Services.Declarations.Bizlog.Declaration
                     Description = String.Empty,
                     // organisme d'ou provient la demande d'autorisation
                     UserCode = login.Login,
-                    OpCoCode = this._convertOpCoCodeToSagePortal(DeclarationCapabilities.Instance.OpCoCode),
+                    OpCoCode = _convertOpCoCodeToSagePortal(DeclarationCapabilities.Instance.OpCoCode),
                     CreationStamp = CreationStamp,
                     DocumentFormat = SagePortalModel.DocumentFormatEnum.Xml,
                     DocumentHash = documentHash
@@ -570,7 +571,7 @@ namespace Eai.Services.Declarations.Bizlog.Declaration
                     Description = String.Empty,
                     DocumentHash = documentHash,
                     DocumentFormat = EdiPortalModel.DocumentFormatEnum.Xml,
-                    OpCoCode = this._convertOpCoCodeToEdiPortal(DeclarationCapabilities.Instance.OpCoCode)
+                    OpCoCode = _convertOpCoCodeToEdiPortal(DeclarationCapabilities.Instance.OpCoCode)
                 };
                 XmlDocument zippedDocument = (XmlDocument)SharedManager.ZipXmlDocument(document);
                 EdiPortalModel.DeclarationStatusInfo ediDeclarationStatusInfo = ediPortalService.PostDadsuInscription(ediDeclarationInfo, zippedDocument);

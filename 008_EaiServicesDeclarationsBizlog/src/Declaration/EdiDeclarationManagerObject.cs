@@ -6,10 +6,6 @@ namespace Eai.Services.Declarations.Bizlog.Declaration {
     using Eai.Services.Declarations.Model.Declaration;
     using Eai.Services.Declarations.Protocol;
     using Eai.Shell.Bizlog;
-    using Eai.Shell.Bizlog.Basic;
-    using Eai.Shell.Bizlog.Basic.DataObject.Config;
-    using Eai.Shell.Bizlog.Basic.DataObject.Log;
-    using Eai.Shell.Bizlog.Basic.DataObject.Log.SubObject.Status;
     using Eai.Shell.Kernel;
     using Eai.Shell.Model;
     using Eai.Shell.Model.EdiPortal;
@@ -23,7 +19,6 @@ namespace Eai.Services.Declarations.Bizlog.Declaration {
     using System.Xml.XPath;
     using Ubiquis.Kernel.Core;
     using Ubiquis.Kernel.Meta;
-    using Ubiquis.Paie.Environment.Tools;
     using SageID.OAuthClientLibrary.Interfaces;
     using System.Globalization;
     using DocumentFormatEnum = Eai.Services.Declarations.Protocol.DocumentFormatEnum;

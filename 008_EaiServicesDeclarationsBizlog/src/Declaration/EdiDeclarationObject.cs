@@ -21,8 +21,6 @@ using Eai.Services.Declarations.Model.Declaration;
 using Eai.Services.Declarations.Bizlog.Declaration.Files;
 using Eai.Services.Declarations.Protocol;
 using Eai.Services.Declarations.Model.Main;
-using Eai.Services.Declarations.Shell.Bizlog;
-using Eai.Services.Declarations.Shell.Model;
 using Eai.Shell.Kernel;
 using Eai.Shell.Model.Shared;
 using Eai.Services.Declarations.Bizlog.Main;

@@ -2,8 +2,6 @@ using System;
 
 using Ubiquis.Kernel.Meta;
 
-using Sage.Common.Tools.Services;
-using Ubiquis.Kernel.Services;
 
 using Eai.Services.Declarations.Model.Main;
 

@@ -1,9 +1,6 @@
 using System;
 
 using Ubiquis.Kernel.Meta;
-using Ubiquis.Kernel.Business;
-using Ubiquis.Kernel.Services;
-using Sage.Common.Tools.Services;
 using Eai.Services.Declarations.Model.Main;
 
 namespace Eai.Services.Declarations.Bizlog.Main

@@ -2,21 +2,18 @@ using System;
 using System.Web;
 using System.Xml.XPath;
 using System.Xml.Xsl;
-using Ubiquis.Kernel.General;
 using Ubiquis.Kernel.Meta;
 using Ubiquis.Kernel.Remoting;
-using Ubiquis.Kernel.Tools.General;
 using Ubiquis.Proxy.Main;
 using Eai.Services.Declarations.Model.Declaration;
 using Eai.Services.Declarations.Model.Main;
 using Eai.Services.Declarations.Protocol;
 using System.Collections.Generic;
 using Eai.Shell.Kernel;
-using Ubiquis.Kernel.Constraint;
 using Eai.Shell.Model.SagePortal;
 using System.IO;
-using Ubiquis.Kernel.Query;
 using Eai.Shell.Bizlog.Main;
+using ServiceTypeEnum = Eai.Shell.Kernel.ServiceTypeEnum;
 
 
 namespace Eai.Services.Declarations.Bizlog.Main

@@ -1,19 +1,18 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using Eai.Services.Declarations.Data.Main;
 using Eai.Services.Declarations.Model.Declaration;
 using Eai.Services.Declarations.Model.Main;
 using Eai.Services.Declarations.Protocol;
 using Eai.Shell.Bizlog.Main;
 using Eai.Shell.Kernel;
 using Eai.Shell.Model.SagePortal;
-using Sage.Eai.Shell.Util;
 using Ubiquis.Kernel;
 using Ubiquis.Kernel.Core;
 using Ubiquis.Kernel.Meta;
 using Ubiquis.Kernel.Remoting;
 using Ubiquis.Kernel.Xml;
+using ServiceTypeEnum = Eai.Shell.Kernel.ServiceTypeEnum;
 
 namespace Eai.Services.Declarations.Bizlog.Main
 {
@@ -35,7 +34,7 @@ namespace Eai.Services.Declarations.Bizlog.Main
         /// </summary>
         public EdiRemoteAgent()
         {
-            RegisterSubRemoteAgent(_importedEaiRemoteAgent = new EaiRemoteAgent(EdiCacheContainer.MainManager.EaiMainManager));
+            RegisterSubRemoteAgent(_importedEaiRemoteAgent = new EaiRemoteAgent((EaiMainManagerObject)EdiCacheContainer.MainManager.EaiMainManager));
         }
 
         public EdiRemoteAgent(EdiMainManagerObject mainManager)

@@ -19,6 +19,18 @@ namespace Eai.Shell.Bizlog.Main
             get { return SctConfiguration.GetBooleanValue("Edi.IsTest", false); }
         }
 
+        /// <summary>Address of the EDI portal's status service when declarations go through the posting front end.</summary>
+        public static string UrlEdi
+        {
+            get { return SctConfiguration.GetStringValue("Edi.UrlEdi", ""); }
+        }
+
+        /// <summary>The user is signed in to the posting front end (it holds an access token).</summary>
+        public static bool IsAuthenticated
+        {
+            get { return !string.IsNullOrEmpty(EaiCacheContainer.MainManager.SharedManager.PostFrontManager().OAuthHelper.AccessToken); }
+        }
+
         public static string OAuthScope
         {
             get { return SctConfiguration.GetStringValue("Edi.OAuthScope", ""); }

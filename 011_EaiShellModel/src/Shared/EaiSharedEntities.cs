@@ -25,6 +25,8 @@ namespace Eai.Shell.Model.Shared
 		Archive, Dadsu, Ducs, Tdfc, Tva, Dads, Due, DadsuInscription, Ijss, IjssInscription, DadsuAssur, Rib, Ebics, Aed, Paiement,
 		EdiRequete, Dsn, Desaise, EaiXslOut_DADSU, EaiXslOut_DADSU_ASSUR, EdiDsnToEai, EdiEdiRequeteToEai, GenericToAttestationEmployeur,
 		GenericToDadsInscription, GenericToEdiVat, NeutralOrAlter, Portail, RibToIban, ijss_via_bv_individu_sage2, ttPaiement,
+		ijss_inscription_bv_individu_sage_to_htmlcomplet_portail_internet,
+		ijss_via_bv_individu_sage = ijss_via_bv_individu_sage2,
 	}
 
 	/// <summary>Login de connexion sur le portail ou sur un service.</summary>

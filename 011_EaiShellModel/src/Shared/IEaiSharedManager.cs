@@ -20,6 +20,7 @@ namespace Eai.Shell.Model.Shared
 {
     public interface IEaiSharedManager : UbiManager
     {
+        Eai.Shell.Model.Main.IEaiMainManager MainManager { get; }
         void RemoveVolatileLogins();
         string GetNotificationEMails(ServiceTypeEnum type, string reference);
         bool VerifyLogin();

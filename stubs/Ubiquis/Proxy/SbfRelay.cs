@@ -75,7 +75,7 @@ namespace Ubiquis.Proxy.Main
 
         public UbiRemoteKey GetRemoteKey( UbiTransactable instance ) { return instance?.RemoteKey; }
 
-        public SbfRelay RegisterSubRelay( Func<SbfRelay> create )
+        public T RegisterSubRelay<T>( Func<T> create ) where T : SbfRelay
         {
             var relay = create();
             _subRelays.Add( relay );

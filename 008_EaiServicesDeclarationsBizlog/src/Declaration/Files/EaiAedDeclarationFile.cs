@@ -113,7 +113,7 @@ namespace Eai.Services.Declarations.Bizlog.Declaration.Files
 			DeclarationStatusInfo sts = service.PostAEDeclaration(ediDeclarationInfo, postedDocument);
 			if (sts == null)
 			{
-				throw new UbiException(EaiCacheContainer.MainManager.SharedManager.GetProductName() + " : " + EdiDeclarationBaseStrings.PostDnaDeclarationResponseMissing.ToString());
+				throw new UbiException(EaiCacheContainer.MainManager.SharedManager.GetProductName() + " : " + EdiDeclarationBaseStrings.PostAedDeclarationResponseMissing.ToString());
 			}
 
 			return sts;

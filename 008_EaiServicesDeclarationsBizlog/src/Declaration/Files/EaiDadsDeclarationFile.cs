@@ -9,7 +9,6 @@ namespace Eai.Services.Declarations.Bizlog.Declaration.Files
     using Eai.Shell.Kernel;
     using Eai.Shell.Model.EdiPortal;
     using Eai.Shell.Model.Shared;
-    using Eai.Shell.Model.Shared.Options;
     using Eai.Shell.Plugins;
     using Sage.Edi.Declarations.Data;
     using Sage.Edi.Declarations.Data.Common;
@@ -82,7 +81,7 @@ namespace Eai.Services.Declarations.Bizlog.Declaration.Files
             // null status.
             if (response == null)
             {
-                throw new Ubiquis.Kernel.Core.UbiException(EaiCacheContainer.MainManager.SharedManager.GetProductName() + " : " + Main.EdiDeclarationBaseStrings.PostDadsDeclarationResponseMissing.ToString());
+                throw new Ubiquis.Kernel.Core.UbiException(EaiCacheContainer.MainManager.SharedManager.GetProductName() + " : " + EdiDeclarationBaseStrings.PostDadsDeclarationResponseMissing.ToString());
             }
 
             return response;
@@ -129,7 +128,7 @@ namespace Eai.Services.Declarations.Bizlog.Declaration.Files
 
         public override Sage.Edi.Declarations.Data.Common.TypeFlux TypeFlux
         {
-            get { return TypeFlux.AED; }
+            get { return TypeFlux.DADSU; }
         }
 
         public override string TypeDisplayName

@@ -22,7 +22,7 @@ namespace Eai.Services.Declarations.Bizlog.Declaration.Files
             DeclarationStatusInfo response = null;
             if (response == null)
             {
-                throw new UbiException(EaiCacheContainer.MainManager.SharedManager.GetProductName() + " : " + Main.EdiDeclarationBaseStrings.PostDadsu_AssurDeclarationResponseMissing.ToString());
+                throw new UbiException(EaiCacheContainer.MainManager.SharedManager.GetProductName() + " : " + EdiDeclarationBaseStrings.PostDadsu_AssurDeclarationResponseMissing.ToString());
             }
 
             return response;
@@ -86,7 +86,7 @@ namespace Eai.Services.Declarations.Bizlog.Declaration.Files
 
         public override Sage.Edi.Declarations.Data.Common.TypeFlux TypeFlux
         {
-            get { return Sage.Edi.Declarations.Data.Common.TypeFlux.AED; }
+            get { return Sage.Edi.Declarations.Data.Common.TypeFlux.DADSU; }
         }
 
         public override string TypeDisplayName

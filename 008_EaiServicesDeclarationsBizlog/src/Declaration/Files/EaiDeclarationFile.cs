@@ -17,12 +17,12 @@ namespace Eai.Services.Declarations.Bizlog.Declaration.Files {
   using Ubiquis.Kernel.IO;
   using Ubiquis.Kernel.DateTime;
   using Ubiquis.Kernel.Cryptography;
-  using Ubiquis.Kernel.Application;
 
   using Sage.Edi.Declarations.Data;
   using Sage.Edi.Declarations.Data.Interface;
   using Sage.Edi.Declarations.Data.Common;
   using System.Xml.XPath;
+  using ServiceOpCoCodeEnum = Eai.Shell.Model.EdiPortal.ServiceOpCoCodeEnum;
 
 
   public abstract partial class EaiDeclarationFile {
@@ -120,7 +120,9 @@ namespace Eai.Services.Declarations.Bizlog.Declaration.Files {
 
     public abstract ServiceTypeEnum ServiceType { get; }
 
-    public abstract TypeFlux TypeFlux { get; }
+    public virtual TypeFlux TypeFlux {
+      get { throw new UbiException(EdiDeclarationStrings.UnexpectedDeclarationType(_type)); }
+    }
 
     public abstract string TypeDisplayName { get; }
 
@@ -132,7 +134,9 @@ namespace Eai.Services.Declarations.Bizlog.Declaration.Files {
 
     public abstract bool HasSubDirectory { get; }
 
-    internal abstract string GetFluxData(XmlDocument declDocument);
+    internal virtual string GetFluxData(XmlDocument declDocument) {
+      throw new UbiException(EdiDeclarationStrings.UnexpectedDeclarationType(_type));
+    }
 
     protected abstract void CreateRootNodeAttribute(XmlWriter writer);
 

@@ -5,7 +5,6 @@ using Eai.Shell.Bizlog.Main;
 using Eai.Shell.Model.EdiPortal;
 using Sage.Edi.Declarations.Data.Common;
 using Eai.Services.Declarations.Protocol;
-using Eai.Shell.EdiAPI;
 using Sage.Edi.Declarations.Data;
 using System;
 using Sage.Edi.Declarations.Data.Interface;

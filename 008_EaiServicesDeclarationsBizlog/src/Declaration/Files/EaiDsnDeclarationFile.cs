@@ -14,6 +14,7 @@ using Sage.Edi.Declarations.Data.Social;
 using Ubiquis.Kernel.Core;
 using Ubiquis.Kernel.Cryptography;
 using Ubiquis.Kernel.IO;
+using DeclarationInfo = Eai.Shell.Model.EdiPortal.DeclarationInfo;
 
 namespace Eai.Services.Declarations.Bizlog.Declaration.Files
 {

@@ -13,7 +13,6 @@ using Sage.Edi.Declarations.Data;
 using Sage.Edi.Declarations.Data.Common;
 using Sage.Edi.Declarations.Data.Social;
 using Eai.Services.Declarations.Protocol;
-using Eai.Shell.EdiAPI;
 using Sage.Edi.Declarations.Data.Interface;
 using Sage.Paie.GenerationCOPLAT;
 using Ubiquis.Kernel.Core;

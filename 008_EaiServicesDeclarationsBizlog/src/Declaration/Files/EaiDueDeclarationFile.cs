@@ -1,13 +1,9 @@
 using System;
 using System.IO;
 using System.Xml;
-using Eai.Services.Declarations.Bizlog.Declaration.Handlers;
-using Eai.Services.Declarations.Bizlog.Declaration.Manager;
 using Eai.Services.Declarations.Bizlog.Main;
 using Eai.Services.Declarations.Protocol;
 using Eai.Services.Declarations.Model.Declaration;
-using Eai.Services.Declarations.Model.Shared;
-using Eai.Services.Declarations.Resources;
 using Eai.Shell.Kernel;
 using Eai.Shell.Model.Services;
 using Eai.Shell.Bizlog;
@@ -18,10 +14,10 @@ using Sage.Edi.Declarations.Data.Common;
 using Sage.Edi.Declarations.Data.Interface;
 using Sage.Edi.Declarations.Data.Social;
 using Ubiquis.Kernel.Core;
-using Ubiquis.Kernel.Core.Loggers;
 using Ubiquis.Kernel.DateTime;
 using Ubiquis.Kernel.IO;
 using Sage.Edi.Declarations.Data;
+using DeclarationInfo = Eai.Shell.Model.EdiPortal.DeclarationInfo;
 namespace Eai.Services.Declarations.Bizlog.Declaration.Files;
 
 /// <summary>

@@ -15,6 +15,7 @@ using Sage.Edi.Declarations.Data.Common;
 using Ubiquis.Kernel.Collections;
 using Ubiquis.Kernel.Core;
 using Ubiquis.Kernel.IO;
+using DeclarationInfo = Eai.Shell.Model.EdiPortal.DeclarationInfo;
 
 namespace Eai.Services.Declarations.Bizlog.Declaration.Files
 {

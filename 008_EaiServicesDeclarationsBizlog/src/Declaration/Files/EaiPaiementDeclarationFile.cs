@@ -15,8 +15,6 @@ using DeclarationStatusInfo = Eai.Shell.Model.EdiPortal.DeclarationStatusInfo;
 
 using Ubiquis.Kernel.Core;
 
-using SageEdiTdfcProcessLib = global::SageEdiTdfcProcessLib;
-using SageEdiTdfcLib = global::SageEdiTdfcLib;
 
 using System;
 using System.IO;
@@ -35,7 +33,7 @@ namespace Eai.Services.Declarations.Bizlog.Declaration.Files {
 		public override DeclarationStatusInfo SendDeclarationToPortal(EdiPortalService service, DeclarationInfo ediDeclarationInfo, System.Xml.XmlDocument postedDocument) {
 			DeclarationStatusInfo statusInfo = service.PostEdiPaiementDeclaration(ediDeclarationInfo, postedDocument);
 			if (statusInfo == null) {
-				throw new UbiException(EaiCacheContainer.MainManager.SharedManager.GetProductName() + " : " + EdiDeclarationBaseStrings.PostTdfcDeclarationResponseMissing.ToString());
+				throw new UbiException(EaiCacheContainer.MainManager.SharedManager.GetProductName() + " : " + EdiDeclarationBaseStrings.PostPaiementDeclarationResponseMissing.ToString());
 			}
 			return statusInfo;
 		}

@@ -4,11 +4,8 @@ using System.IO;
 using System.Text;
 using System.Xml;
 using System.Xml.Serialization;
-using Eai.Services.Declarations.Bizlog.Declaration.Handlers;
-using Eai.Services.Declarations.Bizlog.Declaration.Manager;
 using Eai.Services.Declarations.Bizlog.Main;
 using Eai.Services.Declarations.Model.Declaration;
-using Eai.Services.Declarations.Model.Shared;
 using Eai.Shell.Kernel;
 using Eai.Shell.Bizlog;
 using Eai.Shell.Bizlog.Main;
@@ -17,12 +14,11 @@ using Eai.Shell.Model.Services;
 using Eai.Shell.Model.Shared;
 using Sage.Edi.Declarations.Data.Common;
 using Ubiquis.Kernel.Core;
-using Eai.Services.Declarations.Resources;
 using Eai.Services.Declarations.Protocol;
-using Ubiquis.Kernel.Core.Loggers;
 using Ubiquis.Kernel.DateTime;
 using Ubiquis.Kernel.IO;
 using Ubiquis.Kernel.Collections;
+using DeclarationInfo = Eai.Shell.Model.EdiPortal.DeclarationInfo;
 namespace Eai.Services.Declarations.Bizlog.Declaration.Files;
 
 /// <summary>

@@ -146,6 +146,9 @@ namespace Ubiquis.Kernel.Collections
 
             static object _call( object target, string name, object[] arguments )
             {
+                // An enumeration value reads as the first name declared for it; its other spellings are aliases.
+                if( target is Enum && name == "ToString" && arguments.Length == 0 )
+                    return target.GetType().GetFields( BindingFlags.Public | BindingFlags.Static ).First( f => Equals( f.GetValue( null ), target ) ).Name;
                 var method = target.GetType().GetMethods( BindingFlags.Public | BindingFlags.Instance )
                                    .FirstOrDefault( m => m.Name == name && m.GetParameters().Length == arguments.Length
                                                          && m.GetParameters().Zip( arguments, ( p, a ) => a == null || p.ParameterType.IsInstanceOfType( a ) ).All( ok => ok ) );

@@ -6,6 +6,17 @@ namespace Ubiquis.Kernel.Core
     /// <summary>Base of the objects that the framework's scripts may reach.</summary>
     public abstract class UbiScriptable {}
 
+    /// <summary>Base of the framework's value types (dates, times).</summary>
+    [Serializable]
+    public abstract class UbiValue {}
+
+    /// <summary>Base of the framework's date and time values.</summary>
+    [Serializable]
+    public abstract class UbiDateTime : UbiValue
+    {
+        public abstract string ToString( string format );
+    }
+
     /// <summary>A lock object that a collection can share as its SyncRoot.</summary>
     public sealed class UbiLock {}
 

@@ -5,11 +5,19 @@ namespace Ubiquis.Kernel.Core
 {
     public static class UbiInteger
     {
+        public static readonly Meta.UbiDomain DefaultDomain = new Meta.UbiValueDomain( typeof( int ), false );
+
         public static int Parse( string s ) { return int.Parse( s.Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture ); }
 
         public static string ToHexString( int value ) { return value.ToString( "X", CultureInfo.InvariantCulture ); }
 
         public static int ParseHex( string s ) { return int.Parse( s, NumberStyles.HexNumber, CultureInfo.InvariantCulture ); }
+    }
+
+    public static class UbiDecimal
+    {
+        /// <summary>A number written with '.' as the decimal separator.</summary>
+        public static decimal ParseCanonical( string s ) { return decimal.Parse( s.Trim(), NumberStyles.Number, CultureInfo.InvariantCulture ); }
     }
 
     public static class UbiDouble

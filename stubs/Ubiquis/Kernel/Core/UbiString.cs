@@ -14,7 +14,20 @@ namespace Ubiquis.Kernel.Core
     public static partial class UbiString
     {
         /// <summary>The text as a quoted literal of the filter language ('' for a quote inside).</summary>
-        public static string Quote( string s ) { return "'" + ( s ?? "" ).Replace( "'", "''" ) + "'"; }
+        public static string Quote( this string s ) { return "'" + ( s ?? "" ).Replace( "'", "''" ) + "'"; }
+
+        /// <summary>The text with the characters that a file name may not hold replaced by '_'.</summary>
+        public static string MakeValidFileName( this string s )
+        {
+            var invalid = System.IO.Path.GetInvalidFileNameChars().Concat( new[] { '\\', '/', ':', '*', '?', '"', '<', '>', '|' } ).ToArray();
+            return new string( ( s ?? "" ).Select( c => invalid.Contains( c ) ? '_' : c ).ToArray() );
+        }
+
+        /// <summary>An address of the form name@domain.tld.</summary>
+        public static bool IsValidEmail( this string s )
+        {
+            return !string.IsNullOrEmpty( s ) && System.Text.RegularExpressions.Regex.IsMatch( s.Trim(), @"^[^@\s;]+@[^@\s;]+\.[^@\s;]+$" );
+        }
 
         public static bool IsValidUrl( string url )
         {

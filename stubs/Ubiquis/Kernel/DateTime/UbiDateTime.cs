@@ -7,7 +7,7 @@ namespace Ubiquis.Kernel.DateTime
 {
     /// <summary>A calendar date (no time of day).</summary>
     [Serializable]
-    public sealed class UbiDate : IComparable
+    public sealed class UbiDate : Core.UbiDateTime, IComparable
     {
         public static readonly UbiDomain DefaultDomain = new UbiValueDomain( typeof( UbiDate ), true );
 
@@ -17,11 +17,18 @@ namespace Ubiquis.Kernel.DateTime
 
         public UbiDate( System.DateTime date ) { _date = date.Date; }
 
+        /// <summary>A date in the canonical form (yyyy-MM-dd) or the current culture's.</summary>
+        public UbiDate( string date ) : this( System.DateTime.TryParseExact( date, "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out var d ) ? d : System.DateTime.Parse( date, CultureInfo.CurrentCulture ) ) {}
+
         public int Day => _date.Day;
         public int Month => _date.Month;
         public int Year => _date.Year;
 
         public System.DateTime ToDateTime() { return _date; }
+
+        public System.DateTime ToDateTime( IFormatProvider provider ) { return _date; }
+
+        public override string ToString( string format ) { return _date.ToString( format, CultureInfo.CurrentCulture ); }
 
         public string ToCanonicalString() { return _date.ToString( "yyyy-MM-dd", CultureInfo.InvariantCulture ); }
 
@@ -36,7 +43,7 @@ namespace Ubiquis.Kernel.DateTime
 
     /// <summary>A time of day.</summary>
     [Serializable]
-    public sealed class UbiTime : IComparable
+    public sealed class UbiTime : Core.UbiDateTime, IComparable
     {
         public static readonly UbiDomain DefaultDomain = new UbiValueDomain( typeof( UbiTime ), true );
 
@@ -57,11 +64,13 @@ namespace Ubiquis.Kernel.DateTime
         public override int GetHashCode() { return _time.GetHashCode(); }
 
         public override string ToString() { return _time.ToString( @"hh\:mm\:ss" ); }
+
+        public override string ToString( string format ) { return System.DateTime.Today.Add( _time ).ToString( format, CultureInfo.CurrentCulture ); }
     }
 
     /// <summary>A point in time, kept in local time.</summary>
     [Serializable]
-    public sealed class UbiTimestamp : IComparable
+    public sealed class UbiTimestamp : Core.UbiDateTime, IComparable
     {
         public static readonly UbiDomain DefaultDomain = new UbiValueDomain( typeof( UbiTimestamp ), true );
         public static readonly UbiDomain NotNullableDomain = new UbiValueDomain( typeof( UbiTimestamp ), false );
@@ -77,6 +86,12 @@ namespace Ubiquis.Kernel.DateTime
         public UbiTime GmtTime => new UbiTime( _stamp.ToUniversalTime() );
 
         public System.DateTime ToDateTime() { return _stamp; }
+
+        public System.DateTime ToDateTime( IFormatProvider provider ) { return _stamp; }
+
+        public override string ToString( string format ) { return _stamp.ToString( format, CultureInfo.CurrentCulture ); }
+
+        public string Format( string format, IFormatProvider provider ) { return Format( format, provider, false ); }
 
         public string Format( string format, IFormatProvider provider, bool universal )
         {

@@ -11,9 +11,23 @@ namespace Ubiquis.Kernel.IO
     {
         public static void SaveText( string path, string text ) { File.WriteAllText( path, text, Encoding.UTF8 ); }
 
+        public static void SaveText( string path, string text, Encoding encoding ) { File.WriteAllText( path, text, encoding ); }
+
         public static string LoadText( string path ) { return File.ReadAllText( path, Encoding.UTF8 ); }
 
+        public static string LoadText( string path, Encoding encoding ) { return File.ReadAllText( path, encoding ); }
+
+        public static byte[] LoadBinary( string path ) { return File.ReadAllBytes( path ); }
+
+        public static void SaveBinary( string path, byte[] data ) { File.WriteAllBytes( path, data ); }
+
         public static void SaveXmlDocument( string path, XmlDocument document ) { document.Save( path ); }
+
+        public static void SaveXmlDocument( string path, XmlDocument document, Encoding encoding )
+        {
+            using( var writer = new XmlTextWriter( path, encoding ) { Formatting = Formatting.Indented } )
+                document.Save( writer );
+        }
 
         public static XmlDocument LoadXmlDocument( string path )
         {
@@ -35,6 +49,28 @@ namespace Ubiquis.Kernel.IO
                     entry.Write( data, 0, data.Length );
                 return output.ToArray();
             }
+        }
+
+        /// <summary>Writes a zip archive of the named files of a folder.</summary>
+        public static void CreateZipFile( string folder, System.Collections.IEnumerable fileNames, string zipPath )
+        {
+            using( var archive = ZipFile.Open( zipPath, File.Exists( zipPath ) && new FileInfo( zipPath ).Length > 0 ? ZipArchiveMode.Update : ZipArchiveMode.Create ) )
+                foreach( string name in fileNames )
+                    archive.CreateEntryFromFile( Path.Combine( folder, name ), name );
+        }
+
+        /// <summary>Writes every file of a zip archive into a folder, replacing those already there.</summary>
+        public static void ExtractZipFile( string zipPath, string folder )
+        {
+            using( var archive = ZipFile.OpenRead( zipPath ) )
+                foreach( var entry in archive.Entries )
+                {
+                    var target = Path.GetFullPath( Path.Combine( folder, entry.FullName ) );
+                    if( !target.StartsWith( Path.GetFullPath( folder ) ) )
+                        continue;
+                    Directory.CreateDirectory( Path.GetDirectoryName( target ) );
+                    entry.ExtractToFile( target, true );
+                }
         }
 
         public static byte[] UnzipBytes( byte[] zipped )

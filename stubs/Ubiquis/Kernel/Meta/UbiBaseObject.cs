@@ -110,6 +110,7 @@ namespace Ubiquis.Kernel.Meta
             var old = GetPropertyValue( property );
             if( Equals( old, value ) )
                 return;
+            property.RaiseBeforeSet( this, value );
             Values[property] = value;
             Store?.RecordChange( this, property, old );
         }
@@ -222,6 +223,9 @@ namespace Ubiquis.Kernel.Meta
                 ( instance as SbfBaseMainManager )?.InitMainManager();
                 return instance;
             }
+
+            /// <summary>A client-side main manager (or object) reached through the relay.</summary>
+            public T NewInstance<T>( SbfRelay relay ) where T : class { return (T)(object)NewInstance( relay, null ); }
 
             protected virtual string GetDefaultRegistrationKey() { return ObjectType.FullName; }
 

@@ -113,6 +113,9 @@ namespace Ubiquis.Kernel.Domains
     /// <summary>C# enumerations used as property domains; values are stored as their number.</summary>
     public static class UbiCSharpEnum
     {
+        /// <summary>The label of an enumeration value: its name (no labels are registered for the enumerations here).</summary>
+        public static string GetLocalizedLabel( object value ) { return value?.ToString() ?? ""; }
+
         [Serializable]
         public sealed class Domain : Meta.UbiDomain
         {
@@ -182,6 +185,9 @@ namespace Ubiquis.Kernel.Core
     public static class UbiBoolean
     {
         public static readonly Meta.UbiDomain DefaultDomain = new Meta.UbiValueDomain( typeof( bool ), false );
+
+        /// <summary>"true"/"false" (any case) or "1"/"0".</summary>
+        public static bool Parse( string s ) { return s.Trim() == "1" || ( s.Trim() != "0" && bool.Parse( s.Trim() ) ); }
     }
 
     public static class UbiGuid

@@ -85,6 +85,9 @@ namespace Ubiquis.Kernel.Meta
 
         public virtual void InitMainManager() {}
 
+        /// <summary>True while a transaction scope of this main manager is open on this thread.</summary>
+        public bool IsInTransaction => UbiTransactionScope.IsOpen( this );
+
         /// <summary>The main manager of type T already in the process, or a new one made, initialised and registered.</summary>
         protected T RegisterSubMainManager<T>( Func<T> create ) where T : SbfBaseMainManager
         {
@@ -219,15 +222,21 @@ namespace Ubiquis.Kernel.Meta
     /// without a commit undoes those made inside the scope.</summary>
     public sealed class UbiTransactionScope : IDisposable
     {
+        [ThreadStatic] static List<UbiTransactionScope> _open;
+        readonly UbiMainManager _mainManager;
         readonly UbiObjectStore _store;
         readonly int _start;
         bool _committed;
 
         public UbiTransactionScope( UbiMainManager mainManager )
         {
+            _mainManager = mainManager;
             _store = UbiObjectStore.Of( mainManager );
             _start = _store?.LogCount ?? 0;
+            ( _open ?? ( _open = new List<UbiTransactionScope>() ) ).Add( this );
         }
+
+        internal static bool IsOpen( UbiMainManager mainManager ) { return _open != null && _open.Any( s => s._mainManager == mainManager ); }
 
         public bool Commit() { return Commit( null, true ); }
 
@@ -246,6 +255,7 @@ namespace Ubiquis.Kernel.Meta
 
         public void Dispose()
         {
+            _open?.Remove( this );
             if( !_committed && _store != null && _store.LogCount > _start )
                 _store.Revert( _start );
         }

@@ -46,10 +46,18 @@ namespace Ubiquis.Kernel.Meta
 
         public UbiPropertyThunk[] PropertyReferences { get; set; }
 
+        /// <summary>Raised before an object's value of this property changes, with the new value.</summary>
+        [field: NonSerialized]
+        public event UbiPropertyBeforeSetHandler OnBeforeSet;
+
+        internal void RaiseBeforeSet( UbiTransactable instance, object newValue ) { OnBeforeSet?.Invoke( instance, newValue ); }
+
         internal bool IsStored => Path == null && Domain.IsStored;
 
         public override string ToString() { return Factory.Name + "." + Name; }
     }
+
+    public delegate void UbiPropertyBeforeSetHandler( UbiTransactable instance, object newValue );
 
     /// <summary>A named set of properties whose values identify objects; a unique one allows a single object per value set.</summary>
     [Serializable]
@@ -68,6 +76,13 @@ namespace Ubiquis.Kernel.Meta
         public string Name { get; }
         public UbiProperty[] Properties { get; }
         public bool IsUnique { get; }
+
+        /// <summary>The first object of a main manager whose index properties hold the values, or null.</summary>
+        public object GetFirstThat( UbiMainManager mainManager, object[] values )
+        {
+            var store = UbiObjectStore.Of( mainManager ) ?? throw new Core.UbiException( Name + " needs a local main manager" );
+            return store.Find( Factory, this, values ).FirstOrDefault();
+        }
     }
 
     /// <summary>Names a property of a type that may not be built yet.</summary>

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using Eai.Mp.DataAccess.Interface;
 using Eai.Shell.Model.SagePortal;
-using Ubiquis.Desktop.Forms;
 using Ubiquis.Kernel;
 using Ubiquis.Kernel.Collections;
 using Ubiquis.Kernel.Meta;
@@ -42,5 +40,13 @@ namespace Eai.Services.Declarations.Model.Declaration
     AuthorizationInfo AskPortalAutorization(EdiDeclaration declaration, ref EdiResult Error);
     EdiResult SendToEdiPortal(EdiDeclaration declaration, AuthorizationInfo authorization, ref EdiModifyObject declarationsModified);
     Eai.Shell.Kernel.ServiceTypeEnum ConvertServiceTypeFromAdaptor(EdiDeclarationDeclarationTypeEnum declarationType);
+    EdiDeclaration CreateDeclaration();
+    UbiList<EdiDeclaration> GetDeclarationByIdxRefDossierIsFinalIsArchive(string refDossier, bool isFinalStatus, bool isArchive);
+    UbiList<EdiDeclaration> GetDeclarationByIdxRefDossierIsFinalIsSendBackIsArchive(string refDossier, bool isFinalStatus, bool isSendBack, bool isArchive);
+    EdiDeclaration GetDeclarationByIdxShownId(string shownId);
+    /// <summary>
+    /// The DUCS splitting plug-in, or null when none is installed.
+    /// </summary>
+    object DUCSPlugIn { get; }
   }
 }

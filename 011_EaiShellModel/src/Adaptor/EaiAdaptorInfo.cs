@@ -1,0 +1,29 @@
+using System;
+
+namespace Eai.Shell.Adaptor
+{
+	/// <summary>
+	/// The program that hands a document to a service.
+	/// </summary>
+	[Serializable]
+	public class EaiApplicationInfo
+	{
+		public string ProductId { get; set; }
+		public string Name { get; set; }
+		public string Version { get; set; }
+		public string SerialNumber { get; set; }
+	}
+
+	/// <summary>
+	/// The portal account and notification addresses given with a document.
+	/// </summary>
+	[Serializable]
+	public class EaiPortalInfo
+	{
+		public string PortalName { get; set; }
+		/// <summary>Notification addresses separated by ';'.</summary>
+		public string EMail { get; set; }
+		public string Login { get; set; }
+		public string Password { get; set; }
+	}
+}
