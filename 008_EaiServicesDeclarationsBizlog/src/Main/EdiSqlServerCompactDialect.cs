@@ -17,6 +17,14 @@ namespace Eai.Services.Declarations.Bizlog.Main
 		{}
 
 		/// <summary>
+		/// La base edi2go.sdf du dossier de données.
+		/// </summary>
+		public override string Url
+		{
+			get { return "SqlCompact:Data Source=" + Eai.Shell.Bizlog.Main.EaiPreferences.CommonFolder + "\\edi2go.sdf"; }
+		}
+
+		/// <summary>
 		/// Retourne le singleton
 		/// </summary>
 		public static EdiSqlServerCompactDialect Instance

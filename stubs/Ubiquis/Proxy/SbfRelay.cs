@@ -40,6 +40,8 @@ namespace Ubiquis.Proxy.Main
             _host = host;
             _port = port;
             _serviceName = serviceName;
+            foreach( var relay in _subRelays )
+                relay.SetConnectionInfo( host );
         }
 
         /// <summary>Checks that the agent's port answers.</summary>
@@ -67,11 +69,18 @@ namespace Ubiquis.Proxy.Main
             return Activator.GetObject( RemoteInterface, "tcp://" + _host + ":" + _port + "/" + _serviceName );
         }
 
+        /// <summary>The agent's data service (queries and commits of the proxy main managers).</summary>
+        internal object AllocStoreService()
+        {
+            AllocService();
+            return Activator.GetObject( typeof( UbiRemoteStoreService ), "tcp://" + _host + ":" + _port + "/" + _serviceName );
+        }
+
         public void FreeService( UbiRemoteService service ) {}
 
         public UbiRemotingContext GetContext() { return new UbiRemotingContext(); }
 
-        public object GetProxy( UbiRemoteKey key ) { return key?.MakeProxy( this ); }
+        public object GetProxy( UbiRemoteKey key ) { return UbiProxyStore.Of( UbiMainManager )?.Materialize( key ) ?? key?.MakeProxy( this ); }
 
         public UbiRemoteKey GetRemoteKey( UbiTransactable instance ) { return instance?.RemoteKey; }
 

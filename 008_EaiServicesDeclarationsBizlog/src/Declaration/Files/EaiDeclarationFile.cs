@@ -44,6 +44,7 @@ namespace Eai.Services.Declarations.Bizlog.Declaration.Files {
           f = typeof(EaiAffacturageDeclarationFile);
           break;
         case EdiDeclarationDeclarationTypeEnum.Dads:
+        case EdiDeclarationDeclarationTypeEnum.Dadsu:
           f = typeof(EaiDadsDeclarationFile);
           break;
         case EdiDeclarationDeclarationTypeEnum.Dna:
@@ -56,6 +57,7 @@ namespace Eai.Services.Declarations.Bizlog.Declaration.Files {
           f = typeof(EaiDueDeclarationFile);
           break;
         case EdiDeclarationDeclarationTypeEnum.InscriptionDads:
+        case EdiDeclarationDeclarationTypeEnum.AutorisationDadsu:
           f = typeof(EaiDadsInscriptionDeclarationFile);
           break;
         case EdiDeclarationDeclarationTypeEnum.Tdfc:
@@ -68,6 +70,8 @@ namespace Eai.Services.Declarations.Bizlog.Declaration.Files {
           f = typeof(EaiTvaDeclarationFile);
           break;
         case EdiDeclarationDeclarationTypeEnum.RibToIban:
+        case EdiDeclarationDeclarationTypeEnum.RIB:
+        case EdiDeclarationDeclarationTypeEnum.Cac40SellingPricing:
           f = typeof(EaiRibToIbanDeclarationFile);
           break;
         case EdiDeclarationDeclarationTypeEnum.Paiement:

@@ -43,6 +43,7 @@ namespace Ubiquis.Kernel.Meta
         [NonSerialized] readonly Factory _factory;
         [NonSerialized] readonly UbiMainManager _mainManager;
         [NonSerialized] internal UbiObjectStore Store;
+        [NonSerialized] internal Proxy.Main.UbiProxyStore ProxyStore;
         internal readonly Dictionary<UbiProperty, object> Values = new Dictionary<UbiProperty, object>();
         internal bool IsDeleted;
         UbiRemoteKey _remoteKey;
@@ -91,7 +92,9 @@ namespace Ubiquis.Kernel.Meta
 
         void UbiTransactable.Delete()
         {
-            if( Store == null )
+            if( ProxyStore != null )
+                ProxyStore.Delete( this );
+            else if( Store == null )
                 throw new UbiException( "Only a stored object can be deleted: " + _factory.Name );
             Store.Delete( this );
         }
@@ -113,6 +116,7 @@ namespace Ubiquis.Kernel.Meta
             property.RaiseBeforeSet( this, value );
             Values[property] = value;
             Store?.RecordChange( this, property, old );
+            ProxyStore?.RecordChange( this, property );
         }
 
         object _resolvePath( UbiProperty property )
@@ -121,8 +125,7 @@ namespace Ubiquis.Kernel.Meta
             var target = _factory.WorldObject.FindFactory( path.TypeName ) ?? throw new UbiException( "Unknown type in path " + property.Path );
             var index = target.FindIndex( path.IndexName );
             var values = path.Arguments?.Select( a => GetPropertyValue( _factory.Properties.First( p => p.Name == a ) ) ).ToArray();
-            var store = Store ?? throw new UbiException( "Path " + property.Path + " needs a stored object" );
-            var found = store.Find( target, index, values );
+            var found = ProxyStore?.Find( target, index, values ) ?? ( Store ?? throw new UbiException( "Path " + property.Path + " needs a stored object" ) ).Find( target, index, values );
             if( property.Domain is UbiCollectionDomain )
                 return target.NewCollection( found.Cast<object>().ToArray(), null, 0, values, false );
             return found.FirstOrDefault();

@@ -40,6 +40,12 @@ namespace Ubiquis.Kernel.Meta
                 return _mainManagers.OfType<T>().FirstOrDefault();
         }
 
+        internal UbiObjectStore LocalStoreFor( UbiBaseWorld world )
+        {
+            lock( _mainManagers )
+                return _mainManagers.Where( m => m.Layer != UbiBaseObject.LayerEnum.Proxy ).Select( m => m.StoreFor( world ) ).FirstOrDefault( s => s != null );
+        }
+
         public bool IsRegistered<T>() where T : class
         {
             lock( _mainManagers )
@@ -68,6 +74,12 @@ namespace Ubiquis.Kernel.Meta
         public static SbfServiceContainer Instance { get; } = new SbfServiceContainer();
 
         public T GetService<T>() where T : class { return _services.TryGetValue( typeof( T ), out var service ) ? (T)service : null; }
+
+        /// <summary>The store of a world in this process's local main managers, if any holds it.</summary>
+        internal static UbiObjectStore LocalStoreFor( UbiBaseWorld world )
+        {
+            return ( (SbfMainManagerProviderService)Instance.GetService<ISbfMainManagerProviderService>() ).LocalStoreFor( world );
+        }
     }
 
     [Serializable]
@@ -82,6 +94,17 @@ namespace Ubiquis.Kernel.Meta
 
         /// <summary>The store of this main manager's objects, in the database of its world's cache container.</summary>
         internal UbiObjectStore Store => _store ?? ( _store = new UbiObjectStore( this, SbfCacheContainer.For( World ).GetDialect() ) );
+
+        /// <summary>The objects of a proxy main manager, read and changed through its relay.</summary>
+        [NonSerialized] internal Proxy.Main.UbiProxyStore ProxyStore;
+
+        /// <summary>The store of this main manager's world or, for an imported world, of the sub main manager that holds it.</summary>
+        internal UbiObjectStore StoreFor( UbiBaseWorld world )
+        {
+            if( world == World )
+                return Store;
+            return _subMainManagers.Select( m => m.Layer == LayerEnum.Proxy ? null : m.StoreFor( world ) ).FirstOrDefault( s => s != null );
+        }
 
         public virtual void InitMainManager() {}
 
@@ -126,7 +149,7 @@ namespace Ubiquis.Kernel.Meta
 
         protected UbiManagerObject( UbiBaseObject.Factory model, UbiMainManager mainManager ) : base( model, mainManager ) {}
 
-        UbiObjectStore _store => UbiObjectStore.Of( ProtectedMainManager ) ?? throw new UbiException( GetFactory().Name + " has no local main manager" );
+        UbiStoreAccess _store => UbiStoreAccess.For( ProtectedMainManager ) ?? throw new UbiException( GetFactory().Name + " has no main manager" );
 
         static UbiCollection _collection( UbiBaseObject.Factory factory, IEnumerable<UbiBaseObject> objects )
         {
@@ -225,6 +248,7 @@ namespace Ubiquis.Kernel.Meta
         [ThreadStatic] static List<UbiTransactionScope> _open;
         readonly UbiMainManager _mainManager;
         readonly UbiObjectStore _store;
+        readonly Proxy.Main.UbiProxyStore _proxy;
         readonly int _start;
         bool _committed;
 
@@ -232,6 +256,7 @@ namespace Ubiquis.Kernel.Meta
         {
             _mainManager = mainManager;
             _store = UbiObjectStore.Of( mainManager );
+            _proxy = Proxy.Main.UbiProxyStore.Of( mainManager );
             _start = _store?.LogCount ?? 0;
             ( _open ?? ( _open = new List<UbiTransactionScope>() ) ).Add( this );
         }
@@ -246,7 +271,7 @@ namespace Ubiquis.Kernel.Meta
         {
             _committed = true;
             var container = errors ?? new UbiErrorContainer();
-            if( _store == null || _store.Commit( container ) )
+            if( _proxy != null ? _proxy.Commit( container ) : _store == null || _store.Commit( container ) )
                 return true;
             if( throwOnError )
                 throw new UbiException( string.Join( "\n", container.Errors.Select( e => e.Message ) ) );

@@ -41,6 +41,8 @@ namespace Ubiquis.Kernel.Meta
 
         internal int LogCount => _log.Count;
 
+        internal SbfBaseMainManager MainManager => _mainManager;
+
         internal static UbiObjectStore Of( UbiMainManager mainManager )
         {
             return mainManager is SbfBaseMainManager mm && mm.Layer != UbiBaseObject.LayerEnum.Proxy ? mm.Store : null;

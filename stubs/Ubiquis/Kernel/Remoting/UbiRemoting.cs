@@ -62,14 +62,20 @@ namespace Ubiquis.Kernel.Remoting
     {
         public UbiRemoteKey Key;
 
-        public object GetRealObject( StreamingContext context ) { return Key.MakeProxy( null ); }
+        /// <summary>The stored object itself in a process that holds its world's data, else a copy.</summary>
+        public object GetRealObject( StreamingContext context )
+        {
+            var factory = UbiBaseWorld.FindFactoryInAnyWorld( Key.FactoryName );
+            var store = factory == null ? null : SbfServiceContainer.LocalStoreFor( factory.WorldObject );
+            return store?.Find( factory, factory.PrimaryKey, new object[] { Key.InstanceId } ).FirstOrDefault() ?? Key.MakeProxy( null );
+        }
     }
 
     /// <summary>Base of the server side of a service: each call runs inside a RemoteCall on the local main manager.</summary>
-    public abstract class SbfRemoteAgent : MarshalByRefObject, UbiRemoteService
+    public abstract partial class SbfRemoteAgent : MarshalByRefObject, UbiRemoteService
     {
         static readonly object _lock = new object();
-        static int _port = -1;
+        static readonly HashSet<int> _ports = new HashSet<int>();
         readonly List<SbfRemoteAgent> _subAgents = new List<SbfRemoteAgent>();
 
         public enum RemoteOperationEnum { Protected, NotProtected }
@@ -78,7 +84,8 @@ namespace Ubiquis.Kernel.Remoting
 
         public override object InitializeLifetimeService() { return null; }
 
-        /// <summary>Publishes the agent type under a name on the process's TCP channel (opened on the first free port of the range).</summary>
+        /// <summary>Publishes the agent type under a name on a TCP channel of the process: the first port of the range that
+        /// the process already listens on or that is free.</summary>
         public static void Register( Type agentType, string portRange, string name )
         {
             var bounds = portRange.Split( '-' );
@@ -91,20 +98,25 @@ namespace Ubiquis.Kernel.Remoting
         {
             lock( _lock )
             {
-                for( var port = first; _port < 0 && port <= last; port++ )
+                var listening = -1;
+                for( var port = first; listening < 0 && port <= last; port++ )
                     try
                     {
-                        var properties = new Hashtable { { "port", port }, { "name", "ubi-" + port }, { "bindTo", "127.0.0.1" } };
-                        var formatter = new BinaryServerFormatterSinkProvider { TypeFilterLevel = TypeFilterLevel.Full };
-                        ChannelServices.RegisterChannel( new TcpChannel( properties, new BinaryClientFormatterSinkProvider(), formatter ), false );
-                        _port = port;
+                        if( !_ports.Contains( port ) )
+                        {
+                            var properties = new Hashtable { { "port", port }, { "name", "ubi-" + port }, { "bindTo", "127.0.0.1" } };
+                            var formatter = new BinaryServerFormatterSinkProvider { TypeFilterLevel = TypeFilterLevel.Full };
+                            ChannelServices.RegisterChannel( new TcpChannel( properties, new BinaryClientFormatterSinkProvider(), formatter ), false );
+                            _ports.Add( port );
+                        }
+                        listening = port;
                     }
                     catch( SocketException ) {}
                     catch( RemotingException ) {}
-                if( _port < 0 )
+                if( listening < 0 )
                     throw new UbiException( "No free port in " + first + "-" + last + " for " + name );
                 RemotingConfiguration.RegisterWellKnownServiceType( agentType, name, WellKnownObjectMode.Singleton );
-                UbiLog.Info( "REMOTING", agentType.Name + " published as " + name + " on port " + _port );
+                UbiLog.Info( "REMOTING", agentType.Name + " published as " + name + " on port " + listening );
             }
         }
 
@@ -123,7 +135,7 @@ namespace Ubiquis.Kernel.Remoting
                 return null;
             var mainManager = (SbfBaseMainManager)MainManager;
             var factory = mainManager.World.FindFactory( key.FactoryName ) ?? UbiBaseWorld.FindFactoryInAnyWorld( key.FactoryName );
-            return mainManager.Store.Find( factory, factory.PrimaryKey, new object[] { key.InstanceId } ).FirstOrDefault();
+            return mainManager.StoreFor( factory.WorldObject ).Find( factory, factory.PrimaryKey, new object[] { key.InstanceId } ).FirstOrDefault();
         }
 
         protected UbiRemoteKey GetRemoteKey( object instance ) { return ( instance as UbiBaseObject )?.RemoteKey; }
