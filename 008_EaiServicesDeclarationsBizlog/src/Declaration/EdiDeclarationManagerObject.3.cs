@@ -534,10 +534,10 @@ namespace Eai.Services.Declarations.Bizlog.Declaration
                 Eai.Services.Declarations.Protocol.DocumentFormatEnum sageFormat = (decl.IsXmlFormat) ? Eai.Services.Declarations.Protocol.DocumentFormatEnum.Xml : Eai.Services.Declarations.Protocol.DocumentFormatEnum.Edi;
                 declarationInfo.DocumentFormat = _convertDocumentFormatEnumToSagePortal(sageFormat);
 
-                // XML declarations are stored zipped through ZipXmlDocument, and EDI declarations
-                // as loaded. A null zip result ends the method silently: no file is written and
-                // the status is unchanged.
-                XmlDocument fdDoc = sageFormat.Equals(Eai.Services.Declarations.Protocol.DocumentFormatEnum.Xml) ? (XmlDocument)SharedManager.ZipXmlDocument(declarationDocument) : declarationDocument;
+                // The stored document is zipped through ZipXmlDocument whatever its format, as
+                // ImportBackupDeclaration reads it back. A null zip result ends the method
+                // silently: no file is written and the status is unchanged.
+                XmlDocument fdDoc = (XmlDocument)SharedManager.ZipXmlDocument(declarationDocument);
 
                 if (fdDoc == null)
                 {

@@ -2322,6 +2322,7 @@ namespace Eai.Shell.Bizlog.Shared
             string path = folder + "\\configuration.xml";
             XmlDocument document = configuration.ToXmlDocument();
             UbiFile.SaveXmlDocument(path, document);
+            _configuration = configuration;
         }
 
         private EaiConfigurationInfo LoadConnexionConfigurationImplementation()
