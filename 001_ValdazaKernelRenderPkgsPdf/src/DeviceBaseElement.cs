@@ -8,11 +8,9 @@ using Valdaza.Kernel.Core.CoreEnums;
 using Valdaza.Kernel.Tags.Style;
 using Valdaza.Kernel.Tools.Image;
 using Ubiquis.Kernel.Core;
-using Valdaza.Kernel.Core.CoreInterface;
 using Valdaza.Kernel.Core.Server;
 using Valdaza.Kernel.Core.Compiler;
 using Valdaza.Kernel.Tags.Render;
-using Valdaza.Kernel.Tags.Render.Helpers;
 
 namespace Valdaza.Kernel.RenderPkgs.Pdf
 {
@@ -115,9 +113,9 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
 			return UbiInteger.Parse(size, 10);
 		}
 
-        public static Color toColor(string color)
+        public static BaseColor toColor(string color)
 		{
-            return new Color(ImageHelper.GetColor(color));
+            return new BaseColor(ImageHelper.GetColor(color));
 		}
 
         /// <summary>

@@ -7,7 +7,6 @@ using iTextSharp.text.pdf;
 using iTextSharp.text;
 
 using Valdaza.Kernel.Tags.Render;
-using Valdaza.Kernel.Tags.Render.Helpers;
 using Valdaza.Kernel.Tags.List;
 using Valdaza.Kernel.RenderPkgs.Pdf.Helpers;
 using Valdaza.Kernel.Tags.Style;
@@ -167,10 +166,7 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
 			if (data.Columns != null)
 			{
 				int columnIndex = 0;
-				ValdazaColumn aColumn;
-				// aColumn is assigned once and never read; the test reads Children[columnIndex]
-				// directly.
-				for (aColumn = (ValdazaColumn)data.Columns.Children[columnIndex]; (columnIndex < data.Columns.ChildrenCount) && (columnIndex < cellData.columnIndex); columnIndex++)
+				for (; (columnIndex < data.Columns.ChildrenCount) && (columnIndex < cellData.columnIndex); columnIndex++)
 				{
 					if (!((ValdazaColumn)data.Columns.Children[columnIndex]).GetConditionResult(ctx))
 						shiftedDown++;

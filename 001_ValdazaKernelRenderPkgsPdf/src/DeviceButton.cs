@@ -89,7 +89,7 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
 			PdfAcroForm acroForm = canvas.CurrentForm;
 
 			Font font = canvas.CurrentFont;
-			field.SetWidget(pos, PdfAnnotation.HIGHLIGHT_INVERT);
+			field.SetWidget(pos, PdfAnnotation.HighlightInvert);
 			acroForm.DrawButton(field, defaultVal, font.BaseFont, font.Size,
 					pos.Left, pos.Bottom, pos.Right, pos.Top);
 	  }

@@ -9,16 +9,13 @@ using Valdaza.Kernel.Core.CoreElements;
 using Valdaza.Kernel.Core.Server;
 using Valdaza.Kernel.Core.Render;
 using Valdaza.Kernel.RenderPkgs.Pdf.Showers;
-using Valdaza.Kernel.Tags.Dao;
 using Valdaza.Kernel.Tags.Enum;
-using Valdaza.Kernel.Tags.SqlDao;
 using Valdaza.Kernel.Tags.Style;
 using Valdaza.Kernel.Tags.Style.Helpers;
-using Valdaza.Kernel.RenderPkgs.Pdf.SimpleControls;
 using Ubiquis.Kernel.Collections;
 using Ubiquis.Kernel.Core;
 using Ubiquis.Kernel.Meta;
-using Color = iTextSharp.text.Color;
+using Color = iTextSharp.text.BaseColor;
 using Font = iTextSharp.text.Font;
 using Image = iTextSharp.text.Image;
 using Rectangle = iTextSharp.text.Rectangle;
@@ -193,13 +190,14 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
 
         public void Reformat()
         {
+            // The document starts anew in the format, over an emptied stream, so what the first
+            // document wrote (its header) is dropped with it.
+            _mStream.SetLength(0);
             _startDocument();
         }
 
         private void _startDocument()
         {
-            // Each call opens a new document and writer over the same memory stream, so a Reformat
-            // after content has been written adds a second document's bytes to the stream.
             // Exceptions are only logged, leaving _document possibly unopened.
             _document = new Document(_documentFormat);
 
@@ -217,7 +215,7 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
 
         public void StartNewPage()
         {
-            AddChild(Chunk.NEXTPAGE);
+            AddChild(Chunk.Nextpage);
         }
 
         public void StartNewLine()
@@ -281,7 +279,7 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
             if (anchor != null)
             {
                 Font localFont = new Font(CurrentFont);
-                localFont.Color = Color.BLUE;
+                localFont.Color = Color.Blue;
                 localFont.SetStyle(Font.UNDERLINE);
                 PushFont(localFont);
             }
@@ -580,7 +578,7 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
             PdfDictionary pdfDictionary;
             // An existing additional-actions dictionary is reused, so other triggers already on
             // the field are kept; only the format and keystroke entries are replaced.
-            PdfObject existing = field.Get(PdfName.AA);
+            PdfObject existing = field.Get(PdfName.Aa);
             if (existing != null && existing.IsDictionary())
             {
                 pdfDictionary = (PdfDictionary)existing;
@@ -592,10 +590,10 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
 
             PdfAction actionKS = PdfAction.JavaScript(ks, PdfWriter, true);
 
-            pdfDictionary.Put(PdfAnnotation.AA_JS_FORMAT, actionFormat);
-            pdfDictionary.Put(PdfAnnotation.AA_JS_KEY, actionKS);
+            pdfDictionary.Put(PdfAnnotation.AaJsFormat, actionFormat);
+            pdfDictionary.Put(PdfAnnotation.AaJsKey, actionKS);
 
-            field.Put(PdfName.AA, pdfDictionary);
+            field.Put(PdfName.Aa, pdfDictionary);
         }
 
         /// <summary>
@@ -605,7 +603,7 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
         /// </summary>
         internal static string GetFieldFormat(AcroFields.Item item)
         {
-            var aa = (PdfDictionary)PdfReader.GetPdfObject(((PdfDictionary)item.merged[0]).Get(PdfName.AA));
+            var aa = (PdfDictionary)PdfReader.GetPdfObject(((PdfDictionary)item.GetMerged(0)).Get(PdfName.Aa));
 
             if (aa != null)
             {
@@ -613,7 +611,7 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
 
                 if (f != null)
                 {
-                    var js = (PdfString)PdfReader.GetPdfObject(f.Get(PdfName.JS));
+                    var js = (PdfString)PdfReader.GetPdfObject(f.Get(PdfName.Js));
 
                     if (js != null)
                     {
@@ -676,8 +674,8 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
                 _paperFormat["B3"] = PageSize.B3;
                 _paperFormat["B4"] = PageSize.B4;
                 _paperFormat["B5"] = PageSize.B5;
-                _paperFormat["LETTER"] = PageSize.LETTER;
-                _paperFormat["LEGAL"] = PageSize.LEGAL;
+                _paperFormat["LETTER"] = PageSize.Letter;
+                _paperFormat["LEGAL"] = PageSize.Legal;
             }
         }
 
@@ -926,9 +924,6 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
                 directContent.ShowText(text);
                 directContent.EndText();
                 directContent.AddTemplate(pageTemplate, x + len, bottom);
-                // This SaveState/RestoreState pair leaves the SaveState from the start of the
-                // method unmatched, so each page ends with one more saved graphics state.
-                directContent.SaveState();
                 directContent.RestoreState();
             }
         }

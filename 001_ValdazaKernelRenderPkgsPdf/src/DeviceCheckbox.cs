@@ -4,7 +4,6 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
     using Valdaza.Kernel.Core.Compiler;
     using Valdaza.Kernel.Core.CoreElements;
     using Valdaza.Kernel.Core.Render;
-    using Valdaza.Kernel.Tags.Domain;
     using iTextSharp.text;
     using iTextSharp.text.pdf;
     using Ubiquis.Kernel.Core;
@@ -13,7 +12,6 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
     using Valdaza.Kernel.Tags.Style.Helpers;
     using Valdaza.Kernel.Tags.List;
     using Ubiquis.Kernel.Meta;
-    using Ubiquis.Kernel.Variables;
     using Valdaza.Kernel.Tags.Enum;
 
     public sealed class DeviceCheckbox : DeviceFormElement
@@ -125,7 +123,7 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
             Valdaza.Kernel.Tags.Render.valdaza_checkbox formElem = (Valdaza.Kernel.Tags.Render.valdaza_checkbox)elm;
 
             ValdazaRenderElement renderElem = (ValdazaRenderElement)(object)elm;
-            field.SetWidget(pos, PdfAnnotation.HIGHLIGHT_INVERT);
+            field.SetWidget(pos, PdfAnnotation.HighlightInvert);
             bool drawWidget = false;
             // The element's own DrawWidget setting wins; only when it is unset does the form's
             // setting apply.
@@ -153,10 +151,10 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
                 // appearance string, so regenerated appearances use the same font.
                 PdfAppearance da = (PdfAppearance)app.Duplicate;
                 da.SetFontAndSize(tf, 12);
-                da.ResetRGBColorFill();
+                da.ResetRgbColorFill();
                 field.DefaultAppearanceString = da;
                 app.SaveState();
-                app.ResetRGBColorFill();
+                app.ResetRgbColorFill();
                 app.BeginText();
                 app.SetFontAndSize(tf, 12);
                 string ok = "4";
@@ -170,14 +168,14 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
                 pos.Left) / 2, (pos.Top - pos.Bottom) / 2 - 3.6f, 0);
                 app.EndText();
                 app.RestoreState();
-                field.SetAppearance(PdfAnnotation.APPEARANCE_NORMAL, "true", app);
+                field.SetAppearance(PdfAnnotation.AppearanceNormal, "true", app);
 
                 // The off state is an empty appearance of the same size, so an unchecked box shows
                 // nothing.
                 PdfAppearance offApp = cb.CreateAppearance(pos.Right - pos.Left, pos.Top
 
                 - pos.Bottom);
-                field.SetAppearance(PdfAnnotation.APPEARANCE_NORMAL, "Off", offApp);
+                field.SetAppearance(PdfAnnotation.AppearanceNormal, "Off", offApp);
             }
         }
 

@@ -7,7 +7,6 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
     using Valdaza.Kernel.Core.CoreElements;
     using Valdaza.Kernel.Core.CoreEnums;
     using Valdaza.Kernel.Core.Render;
-    using Valdaza.Kernel.Tags.Domain;
     using Valdaza.Kernel.Tags.List;
     using Valdaza.Kernel.Tags.Render;
     using Valdaza.Kernel.Tags.Style.Helpers;
@@ -17,7 +16,6 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
     using Ubiquis.Kernel.Core;
     using Ubiquis.Kernel.Domains;
     using Ubiquis.Kernel.Meta;
-    using Ubiquis.Kernel.Comparisons;
     using Ubiquis.Kernel.Expressions;
     using Valdaza.Kernel.Tags.Enum;
 
@@ -201,9 +199,9 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
                         return "";
                     }
                 }
-                iter = ds.GetEnumerator();
                 if (ds != null)
                 {
+                    iter = ds.GetEnumerator();
                     lastIndex = ds.Count;
                     // The enumerator is advanced once here and then after each record, so Current
                     // is always the record being read.
@@ -365,7 +363,7 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
                 highlightMode = ValdazaHighlightMode.Shade;
             }
 
-            field.SetWidget(pos, PdfAnnotation.HIGHLIGHT_INVERT);
+            field.SetWidget(pos, PdfAnnotation.HighlightInvert);
             if (!drawWidget)
             {
                 int size = UbiInteger.Parse(combobox.GetSize(), -1);
@@ -375,7 +373,7 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
                 
                 PdfAppearance da = (PdfAppearance)app.Duplicate;
                 da.SetFontAndSize(currentFont.BaseFont, fontSize);
-                da.SetColorFill(Color.BLACK);
+                da.SetColorFill(BaseColor.Black);
                 field.DefaultAppearanceString = da;
 
                 // Comb spacing spreads size characters across the width; a 100-point field with
@@ -388,7 +386,7 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
                 if (highlightMode == ValdazaHighlightMode.Outline)
                 {
                     app.SaveState();
-                    app.SetColorStroke(Color.RED);
+                    app.SetColorStroke(BaseColor.Red);
                     app.SetLineDash(5, 5, 1);
                     app.MoveTo(1, 1);
                     app.LineTo(pos.Right - pos.Left, 1);
@@ -400,7 +398,7 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
                     if (highlightMode == ValdazaHighlightMode.Shade)
                     {
                         app.SaveState();
-                        app.SetColorFill(new CMYKColor(1, 0, 20, 0));
+                        app.SetColorFill(new CmykColor(1, 0, 20, 0));
                         app.Rectangle(0, 0, pos.Right - pos.Left, pos.Top
 
                         - pos.Bottom);
@@ -424,13 +422,13 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
                     app.SetCharacterSpacing(charSpacing);
                 }
                 app.SetFontAndSize(currentFont.BaseFont, fontSize);
-                app.SetColorFill(Color.BLACK);
+                app.SetColorFill(BaseColor.Black);
                 app.SetTextMatrix(1.5f, (pos.Top - pos.Bottom) / 2 - fontSize * 0.3f - 0.5f);
                 app.ShowText(defaultVal);
                 app.EndText();
                 app.RestoreState();
                 app.EndVariableText();
-                field.SetAppearance(PdfAnnotation.APPEARANCE_NORMAL, app);
+                field.SetAppearance(PdfAnnotation.AppearanceNormal, app);
                 field.Flags = PdfAnnotation.FLAGS_PRINT;
             }
             else

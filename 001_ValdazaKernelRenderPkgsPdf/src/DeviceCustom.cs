@@ -6,7 +6,6 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
     using Valdaza.Kernel.Tags.Render;
     using Ubiquis.Kernel;
     using Ubiquis.Kernel.Collections;
-    using Ubiquis.Kernel.Comparisons;
     using Ubiquis.Kernel.Core;
     using Ubiquis.Kernel.Domains;
 

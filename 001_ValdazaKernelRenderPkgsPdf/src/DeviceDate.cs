@@ -4,21 +4,14 @@ using iTextSharp.text;
 using iTextSharp.text.pdf;
 using Ubiquis.Kernel.Core;
 using Ubiquis.Kernel.Expressions;
-using Valdaza.Kernel.Core.ClientExtensions;
 using Valdaza.Kernel.Core.CoreElements;
 using Valdaza.Kernel.Core.CoreEnums;
-using Valdaza.Kernel.Core.CoreModel;
 using Valdaza.Kernel.Core.Compiler;
 using Valdaza.Kernel.Core.Render;
 using Valdaza.Kernel.RenderPkgs.Common;
 using Valdaza.Kernel.Tags;
-using Valdaza.Kernel.Tags.Helpers;
-using Valdaza.Kernel.Tags.Reporting;
 using Valdaza.Kernel.Tags.Render;
-using Valdaza.Kernel.Tags.Render.Helpers;
-using Valdaza.Kernel.Tags.Security;
 using Valdaza.Kernel.Tags.Style.Helpers;
-using Valdaza.Kernel.Tags.Submit;
 using Valdaza.Kernel.Tools.Error;
 using Ubiquis.Kernel.Domains;
 
@@ -184,7 +177,7 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
                 hlmode = ValdazaHighlightMode.Bold;
             }
                 
-            field.SetWidget(pos, PdfAnnotation.HIGHLIGHT_INVERT);
+            field.SetWidget(pos, PdfAnnotation.HighlightInvert);
             if (!drawWidget) {
                 // Here an unparsable size gives -1, unlike the 1 used in BeginRender, and -1 turns
                 // off character spacing.
@@ -194,7 +187,7 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
                 pos.Top - pos.Bottom);
                 PdfAppearance tpform = (PdfAppearance)tp.Duplicate;
                 tpform.SetFontAndSize(font.BaseFont, fsize);
-                tpform.SetColorFill(iTextSharp.text.Color.BLACK);
+                tpform.SetColorFill(iTextSharp.text.BaseColor.Black);
 
                 field.DefaultAppearanceString = tpform;
 
@@ -209,7 +202,7 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
                 // whole box before the text is drawn, so the text stays on top.
                 if (hlmode == ValdazaHighlightMode.Over) {
                     tp.SaveState();
-                    tp.SetColorStroke(iTextSharp.text.Color.RED);
+                    tp.SetColorStroke(iTextSharp.text.BaseColor.Red);
                     tp.SetLineDash(5f, 5, 1f);
                     tp.MoveTo(1f, 1f);
                     tp.LineTo(pos.Right-pos.Left, 1f);
@@ -218,7 +211,7 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
                 }
                 else if (hlmode == ValdazaHighlightMode.Bold) {
                     tp.SaveState();
-                    tp.SetColorFill(new CMYKColor(1, 0, 20, 0));
+                    tp.SetColorFill(new CmykColor(1, 0, 20, 0));
                     tp.Rectangle(0, 0, pos.Right - pos.Left,
                     pos.Top - pos.Bottom);
                     tp.Fill();
@@ -237,7 +230,7 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
                     tp.SetCharacterSpacing(feed);
                 }
                 tp.SetFontAndSize(font.BaseFont, fsize);
-                tp.SetColorFill(iTextSharp.text.Color.BLACK);
+                tp.SetColorFill(iTextSharp.text.BaseColor.Black);
                 // Starts the text 1.5pt from the left and centres the baseline roughly in the
                 // height. For example, a height of 20 and a font size of 10 give 10 - 3 - 0.5 =
                 // 6.5.
@@ -248,7 +241,7 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
                 tp.RestoreState();
                 tp.EndVariableText();
 
-                field.SetAppearance(PdfAnnotation.APPEARANCE_NORMAL, tp);
+                field.SetAppearance(PdfAnnotation.AppearanceNormal, tp);
             }
             else {
                 acroForm.DrawSingleLineOfText(field, defaultVal, font.BaseFont,

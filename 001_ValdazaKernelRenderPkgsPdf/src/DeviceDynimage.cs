@@ -3,18 +3,11 @@ using System.Xml.Serialization;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
 using Ubiquis.Kernel.Core;
-using Valdaza.Kernel.Core.ClientExtensions;
 using Valdaza.Kernel.Core.CoreElements;
-using Valdaza.Kernel.Core.CoreModel;
 using Valdaza.Kernel.Core.Compiler;
 using Valdaza.Kernel.Core.Render;
 using Valdaza.Kernel.Tags;
-using Valdaza.Kernel.Tags.Helpers;
-using Valdaza.Kernel.Tags.Reporting;
 using Valdaza.Kernel.Tags.Render;
-using Valdaza.Kernel.Tags.Render.Helpers;
-using Valdaza.Kernel.Tags.Security;
-using Valdaza.Kernel.Tags.Submit;
 using Valdaza.Kernel.Tools.Error;
 using Valdaza.Kernel.RenderPkgs.Common;
 

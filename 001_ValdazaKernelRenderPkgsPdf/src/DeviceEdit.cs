@@ -147,7 +147,7 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
             }
 
             // The field is registered for submission whichever way it was placed.
-            ctx.SubmitFormElement(name, edit.BindingExpression, Valdera.Kernel.Domains.UbiValidateElement.FieldTypeEnum.Text);
+            ctx.SubmitFormElement(name, edit.BindingExpression, Ubiquis.Kernel.Domains.UbiValidateElement.FieldTypeEnum.Text);
 
             // Positionnement
             if (elm.HasAbsolutePosition())
@@ -213,7 +213,7 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
                 drawWidget = form.GetDrawWidget();
             }
 
-            CMYKColor highlightColor = new CMYKColor(1, 0, 20, 0);
+            CmykColor highlightColor = new CmykColor(1, 0, 20, 0);
 
             // The element's own highlight mode wins over the form's.
             if (ree.HighlightMode != null)
@@ -231,11 +231,11 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
             if (ctx.GetFormElementError(name, bindingFormula) != null)
             {
                 shm = ValdazaHighlightMode.ERROR;
-                highlightColor = new CMYKColor(0, 255, 255, 0);
+                highlightColor = new CmykColor(0, 255, 255, 0);
             }
 
 
-            field.SetWidget(pos, PdfAnnotation.HIGHLIGHT_INVERT);
+            field.SetWidget(pos, PdfAnnotation.HighlightInvert);
 
             if (!drawWidget)
             {
@@ -248,7 +248,7 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
                 PdfAppearance da = (PdfAppearance)tp.Duplicate;
 
                 da.SetFontAndSize(currentFont.BaseFont, fontSize);
-                da.SetColorFill(Color.BLACK);
+                da.SetColorFill(BaseColor.Black);
                 field.DefaultAppearanceString = da;
 
                 // charSpacing is the width of one comb cell: a 200-point box with size 10 gives 20
@@ -263,7 +263,7 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
                 if (shm == ValdazaHighlightMode.SPLITTED)
                 {
                     tp.SaveState();
-                    tp.SetColorStroke(Color.RED);
+                    tp.SetColorStroke(BaseColor.Red);
                     tp.SetLineDash(5, 5, 1);
                     tp.MoveTo(1, 1);
                     tp.LineTo(pos.Right - pos.Left, 1);
@@ -287,7 +287,7 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
                 {
                     // Multi-lignes
                     da.SetFontAndSize(currentFont.BaseFont, fontSize);
-                    da.ResetRGBColorFill();
+                    da.ResetRgbColorFill();
                     field.DefaultAppearanceString = da;
                     tp.BeginVariableText();
                     tp.SaveState();
@@ -295,7 +295,7 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
                     tp.NewPath();
                     tp.BeginText();
                     tp.SetFontAndSize(currentFont.BaseFont, fontSize);
-                    tp.ResetRGBColorFill();
+                    tp.ResetRgbColorFill();
                     tp.SetTextMatrix(4, 5);
 
                     System.util.StringTokenizer st = new System.util.StringTokenizer(defaultVal, "\n");
@@ -310,7 +310,7 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
                     tp.EndText();
                     tp.RestoreState();
                     tp.EndVariableText();
-                    field.SetAppearance(PdfAnnotation.APPEARANCE_NORMAL, tp);
+                    field.SetAppearance(PdfAnnotation.AppearanceNormal, tp);
                 }
                 else
                 {
@@ -328,7 +328,7 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
                         tp.SetCharacterSpacing(charSpacing - charWidth);
                     }
                     tp.SetFontAndSize(currentFont.BaseFont, fontSize);
-                    tp.SetColorFill(Color.BLACK);
+                    tp.SetColorFill(BaseColor.Black);
                     // The baseline is set slightly below the vertical middle of the box, offset by
                     // 0.3 of the font size.
                     tp.SetTextMatrix(1.5f, (pos.Top - pos.Bottom) / 2 - fontSize * 0.3f - 0.5f);
@@ -337,7 +337,7 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
                     tp.RestoreState();
                     tp.EndVariableText();
                 }
-                field.SetAppearance(PdfAnnotation.APPEARANCE_NORMAL, tp);
+                field.SetAppearance(PdfAnnotation.AppearanceNormal, tp);
                 return;
             }
             else

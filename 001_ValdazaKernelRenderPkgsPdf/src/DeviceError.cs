@@ -150,8 +150,8 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
                         // Create square
 
                         cb.SaveState();
-                        cb.SetRGBColorFill(255, 0, 0);
-                        cb.SetRGBColorStroke(0, 0, 255);
+                        cb.SetRgbColorFill(255, 0, 0);
+                        cb.SetRgbColorStroke(0, 0, 255);
                         cb.Rectangle(left, top, 60, 10);
                         cb.FillStroke();
                         cb.RestoreState();
@@ -161,7 +161,7 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
                         cb.SaveState();
                         BaseFont bf = BaseFont.CreateFont(BaseFont.HELVETICA, BaseFont.CP1252, false);
                         cb.BeginText();
-                        cb.SetRGBColorStroke(255, 255, 255);
+                        cb.SetRgbColorStroke(255, 255, 255);
                         cb.SetFontAndSize(bf, 8);
                         cb.ShowTextAligned(Element.ALIGN_CENTER, "Erreur(s)", left + 30, top, 0);
                         cb.EndText();

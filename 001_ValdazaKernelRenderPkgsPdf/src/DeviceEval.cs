@@ -1,12 +1,9 @@
 using Valdaza.Kernel.Tags.Render;
-using Valdaza.Kernel.Core.Resource;
-using Valdaza.Kernel.Core.Localization;
 using Valdaza.Kernel.Core.Render;
 
 using iTextSharp.text.pdf;
 using iTextSharp.text;
 
-using Valdera.Kernel.Exceptions;
 
 namespace Valdaza.Kernel.RenderPkgs.Pdf
 {

@@ -1,16 +1,12 @@
 using System;
 
 using Valdaza.Kernel.Tags.Render;
-using Valdaza.Kernel.Core.Resource;
-using Valdaza.Kernel.Core.Localization;
 using Valdaza.Kernel.Core.Render;
 
 using iTextSharp.text.pdf;
 using iTextSharp.text;
 
 using Valdera.Kernel.Core;
-using Valdera.Kernel.Filter;
-using Valdera.Kernel.Compiler;
 
 namespace Valdaza.Kernel.RenderPkgs.Pdf
 {

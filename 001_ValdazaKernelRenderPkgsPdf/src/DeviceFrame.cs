@@ -1,6 +1,4 @@
 using Valdaza.Kernel.Tags.Render;
-using Valdaza.Kernel.Core.Resource;
-using Valdaza.Kernel.Core.Localization;
 using Valdaza.Kernel.Core.Render;
 
 using iTextSharp.text.pdf;

@@ -1,6 +1,4 @@
-using Valdaza.Kernel.Core.Resource;
 using Valdaza.Kernel.Core.Render;
-using Valdaza.Kernel.Core.Localization;
 
 using iTextSharp.text.pdf;
 using iTextSharp.text;

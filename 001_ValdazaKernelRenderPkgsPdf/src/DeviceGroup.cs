@@ -1,7 +1,5 @@
 using Valdaza.Kernel.Tags.Render;
 
-using Valdaza.Kernel.Core.Resource;
-using Valdaza.Kernel.Core.Localization;
 using Valdaza.Kernel.Core.Render;
 
 using iTextSharp.text.pdf;

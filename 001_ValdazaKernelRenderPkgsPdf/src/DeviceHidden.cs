@@ -5,15 +5,12 @@ using Valdaza.Kernel.Core;
 using Valdaza.Kernel.Core.Compiler;
 using Valdaza.Kernel.Core.CoreElements;
 using Valdaza.Kernel.Core.CoreEnums;
-using Valdaza.Kernel.Core.CoreUtils;
-using Valdaza.Kernel.Core.Exceptions;
 using Valdaza.Kernel.Core.FileManager;
 using Valdaza.Kernel.Core.Render;
 using Valdaza.Kernel.Tags.Render;
 using Valdera.Kernel.Core;
 using Valdera.Kernel.Expressions;
 using Valdaza.Kernel.Tags;
-using Valdaza.Kernel.Tools.AutoUpdate;
 using Valdaza.Kernel.Tools.Error;
 using Valdaza.Kernel.Tools.Log;
 using Valdaza.Kernel.Tags.Style.Helpers;
@@ -43,7 +40,7 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
         /// </summary>
         public override void DrawField(RenderingContext ctx, PdfFormField field, ValdazaElement elm, Rectangle pos, String defaultVal)
         {
-            field.SetWidget(pos, PdfAnnotation.HIGHLIGHT_NONE);
+            field.SetWidget(pos, PdfAnnotation.HighlightNone);
         }
 
         #region IElementHandler Members

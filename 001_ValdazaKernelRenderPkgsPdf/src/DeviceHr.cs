@@ -2,19 +2,15 @@ using Valdaza.Kernel.Core;
 using Valdaza.Kernel.Core.Compiler;
 using Valdaza.Kernel.Core.CoreElements;
 using Valdaza.Kernel.Core.CoreEnums;
-using Valdaza.Kernel.Core.CoreUtils;
-using Valdaza.Kernel.Core.Exceptions;
 using Valdaza.Kernel.Core.FileManager;
 using Valdaza.Kernel.Core.Render;
 using Valdaza.Kernel.Tags.Render;
 using Valdera.Kernel.Core;
 using Valdera.Kernel.Expressions;
 using Valdaza.Kernel.Tags;
-using Valdaza.Kernel.Tags.Style.Context;
 using Valdaza.Kernel.Tags.Style.Helpers;
 using Valdaza.Kernel.Tools.Error;
 using Valdaza.Kernel.Tools.Log;
-using Valdaza.Kernel.Tags.Style.Base;
 
 #pragma warning disable 1573,1591
 namespace Valdaza.Kernel.RenderPkgs.Pdf

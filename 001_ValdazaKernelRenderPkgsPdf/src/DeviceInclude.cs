@@ -2,8 +2,6 @@ using Valdaza.Kernel.Core;
 using Valdaza.Kernel.Core.Compiler;
 using Valdaza.Kernel.Core.CoreElements;
 using Valdaza.Kernel.Core.CoreEnums;
-using Valdaza.Kernel.Core.CoreUtils;
-using Valdaza.Kernel.Core.Exceptions;
 using Valdaza.Kernel.Core.FileManager;
 using Valdaza.Kernel.Core.Render;
 using Valdaza.Kernel.Tags.Render;
@@ -12,7 +10,6 @@ using Valdera.Kernel.Expressions;
 using Valdaza.Kernel.Tags;
 using Valdaza.Kernel.Tools.Error;
 using Valdaza.Kernel.Tools.Log;
-using Valdaza.Kernel.Tags.Style.Base;
 using Valdaza.Kernel.Tags.Style.Helpers;
 
 #pragma warning disable 1591

@@ -5,8 +5,6 @@ using Valdaza.Kernel.Core;
 using Valdaza.Kernel.Core.Compiler;
 using Valdaza.Kernel.Core.CoreElements;
 using Valdaza.Kernel.Core.CoreEnums;
-using Valdaza.Kernel.Core.CoreUtils;
-using Valdaza.Kernel.Core.Exceptions;
 using Valdaza.Kernel.Core.FileManager;
 using Valdaza.Kernel.Core.Render;
 using Valdaza.Kernel.Tags.Render;
@@ -15,9 +13,7 @@ using Valdera.Kernel.Expressions;
 using Valdaza.Kernel.Tags;
 using Valdaza.Kernel.Tools.Error;
 using Valdaza.Kernel.Tools.Log;
-using Valdaza.Kernel.Tags.Style.Context;
 using Valdaza.Kernel.Tags.Style.Helpers;
-using Valdaza.Kernel.Tags.Style.Base;
 using Valdera.Kernel.Domains;
 
 #pragma warning disable 1591
@@ -228,7 +224,7 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
             if (ctx.GetFormElementError(sid, bex) != null)
                 highlightMode = ValdazaHighlightMode.HIGHLIGHT_INVERT;
 
-            field.SetWidget(pos, PdfAnnotation.HIGHLIGHT_INVERT);
+            field.SetWidget(pos, PdfAnnotation.HighlightInvert);
 
             if (!useWidgetBorder)
             {
@@ -238,7 +234,7 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
                 PdfAppearance template = pcb.CreateAppearance(pos.Right - pos.Left, pos.Top - pos.Bottom);
                 PdfAppearance tpcb = (PdfAppearance)((PdfContentByte)template).Duplicate;
                 tpcb.SetFontAndSize(font.BaseFont, fsize);
-                tpcb.SetColorFill(Color.BLACK);
+                tpcb.SetColorFill(BaseColor.Black);
                 field.DefaultAppearanceString = tpcb;
 
                 // Each comb cell gets an equal share of the width, and the gap is the cell width
@@ -253,7 +249,7 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
                     case ValdazaHighlightMode.HIGHLIGHT_PUSH:
                         {
                             ((PdfContentByte)template).SaveState();
-                            ((PdfContentByte)template).SetColorStroke(iTextSharp.text.Color.RED);
+                            ((PdfContentByte)template).SetColorStroke(iTextSharp.text.BaseColor.Red);
                             ((PdfContentByte)template).SetLineDash(5, 5, 1);
                             ((PdfContentByte)template).MoveTo(1,1);
                             ((PdfContentByte)template).LineTo(pos.Right - pos.Left, 1);
@@ -266,7 +262,7 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
                     case ValdazaHighlightMode.HIGHLIGHT_INVERT:
                         {
                             ((PdfContentByte)template).SaveState();
-                            ((PdfContentByte)template).SetColorFill(new CMYKColor(0x01, 0x00, 0x14, 0x00));
+                            ((PdfContentByte)template).SetColorFill(new CmykColor(0x01, 0x00, 0x14, 0x00));
                             ((PdfContentByte)template).Rectangle(0, 0, pos.Right - pos.Left, pos.Top - pos.Bottom);
                             ((PdfContentByte)template).Fill();
                             ((PdfContentByte)template).RestoreState();
@@ -292,7 +288,7 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
                     ((PdfContentByte)template).SetCharacterSpacing(pd);
 
                 ((PdfContentByte)template).SetFontAndSize(font.BaseFont, fsize);
-                ((PdfContentByte)template).SetColorFill(Color.BLACK);
+                ((PdfContentByte)template).SetColorFill(BaseColor.Black);
                 ((PdfContentByte)template).SetTextMatrix(1.5f, ((pos.Top - pos.Bottom) / 2 - fsize * 0.3f - 0.5f));
                 ((PdfContentByte)template).ShowText(defaultVal);
                 ((PdfContentByte)template).EndText();
@@ -302,7 +298,7 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
 
                 // The drawn template becomes the normal appearance, so it is what viewers and
                 // printers show.
-                field.SetAppearance(PdfAnnotation.APPEARANCE_NORMAL, template);
+                field.SetAppearance(PdfAnnotation.AppearanceNormal, template);
             }
             else
                 form.DrawSingleLineOfText(field, defaultVal, font.BaseFont, font.Size, pos.Left, pos.Bottom, pos.Right, pos.Top);

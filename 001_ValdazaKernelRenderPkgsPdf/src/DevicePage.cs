@@ -5,18 +5,13 @@ using Valdaza.Kernel.Core.CoreElements;
 using Valdaza.Kernel.Core.CoreEnums;
 using Valdaza.Kernel.Core.FileManager;
 using Valdaza.Kernel.Core.Render;
-using Valdaza.Kernel.Properties;
-using Valdaza.Kernel.RenderPkgs.Common.Devices.Base;
-using Valdaza.Kernel.Tags.Components;
 using Valdaza.Kernel.Tags.Enum;
-using Valdaza.Kernel.Tags.Events;
 using Valdaza.Kernel.Tags.Render;
 using Valdaza.Kernel.Tags.Style;
 using Valdaza.Kernel.Tags.Style.Helpers;
 using System;
 using Ubiquis.Kernel.Core;
 using Ubiquis.Kernel.Expressions;
-using Ubiquis.Kernel.Tools;
 
 namespace Valdaza.Kernel.RenderPkgs.Pdf
 {

@@ -1,10 +1,7 @@
 using Valdaza.Kernel.Core.CoreElements;
 using Valdaza.Kernel.Core.CoreEnums;
 using Valdaza.Kernel.Core.Render;
-using Valdaza.Kernel.RenderPkgs.Common.Devices.Base;
-using Valdaza.Kernel.Tags.Components;
 using Valdaza.Kernel.Tags.Enum;
-using Valdaza.Kernel.Tags.Events;
 using Valdaza.Kernel.Tags.Render;
 using Valdaza.Kernel.Tags.Style;
 using Valdaza.Kernel.Tags.Style.Helpers;
@@ -12,7 +9,6 @@ using Valdaza.Kernel.Core.Compiler;
 using iTextSharp.text.pdf;
 using iTextSharp.text;
 using System.Windows.Forms;
-using Valdaza.Kernel.RenderPkgs.Pdf.EventSupport;
 using Ubiquis.Kernel.Expressions;
 
 namespace Valdaza.Kernel.RenderPkgs.Pdf

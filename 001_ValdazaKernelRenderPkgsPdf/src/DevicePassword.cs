@@ -1,10 +1,7 @@
 using Valdaza.Kernel.Core.CoreElements;
 using Valdaza.Kernel.Core.CoreEnums;
 using Valdaza.Kernel.Core.Render;
-using Valdaza.Kernel.RenderPkgs.Common.Devices.Base;
-using Valdaza.Kernel.Tags.Components;
 using Valdaza.Kernel.Tags.Enum;
-using Valdaza.Kernel.Tags.Events;
 using Valdaza.Kernel.Tags.Render;
 using Valdaza.Kernel.Tags.Style;
 using Valdaza.Kernel.Tags.Style.Helpers;
@@ -13,11 +10,8 @@ using Valdaza.Kernel.Core.Compiler;
 using iTextSharp.text.pdf;
 using iTextSharp.text;
 using System.Windows.Forms;
-using Valdaza.Kernel.RenderPkgs.Pdf.EventSupport;
 using Ubiquis.Kernel.Expressions;
-using Ubiquis.Kernel.Tools;
 using Ubiquis.Kernel.Core;
-using Valdaza.Kernel.Properties;
 using Ubiquis.Kernel.Domains;
 
 namespace Valdaza.Kernel.RenderPkgs.Pdf
@@ -208,7 +202,7 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
 
             // bug iText, il faut sette la position avant le mode de highlight
             // sinon celui ci ne fonctionne pas
-            field.SetWidget(pos, PdfAnnotation.HIGHLIGHT_INVERT);
+            field.SetWidget(pos, PdfAnnotation.HighlightInvert);
 
             if (!drawWidget)
             {
@@ -223,7 +217,7 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
                 // appearance string.
                 PdfAppearance freeTextSize = (PdfAppearance)appearance.Duplicate;
                 freeTextSize.SetFontAndSize(font.BaseFont, fontsize);
-                freeTextSize.SetColorFill(Color.BLACK);
+                freeTextSize.SetColorFill(BaseColor.Black);
                 field.DefaultAppearanceString = freeTextSize;
 
                 // calculate character spacing
@@ -236,7 +230,7 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
                 {
                     // Query mode draws a dashed red underline 1 pt above the bottom edge.
                     appearance.SaveState();
-                    appearance.SetColorStroke(Color.RED);
+                    appearance.SetColorStroke(BaseColor.Red);
                     appearance.SetLineDash(5.0f, 5.0f, 1f);
                     appearance.MoveTo(1, 1);
                     appearance.LineTo(pos.Right - pos.Left, 1);
@@ -248,7 +242,7 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
                     // Error mode fills the whole widget area before the text is drawn, so the text
                     // stays on top.
                     appearance.SaveState();
-                    appearance.SetColorFill(new CMYKColor(0x01, 0x00, 0x14, 0x00));
+                    appearance.SetColorFill(new CmykColor(0x01, 0x00, 0x14, 0x00));
                     appearance.Rectangle(
                             0,
                             0,
@@ -269,7 +263,7 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
                     appearance.SetCharacterSpacing(spacing);
 
                 appearance.SetFontAndSize(font.BaseFont, fontsize);
-                appearance.SetColorFill(Color.BLACK);
+                appearance.SetColorFill(BaseColor.Black);
 
                 // The baseline sits near the vertical middle. For example, a height of 20 and a
                 // font size of 10 give 10 - 3 - 0.5 = 6.5 pt.
@@ -280,7 +274,7 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
 
                 appearance.EndVariableText();
 
-                field.SetAppearance(PdfAnnotation.APPEARANCE_NORMAL, appearance);
+                field.SetAppearance(PdfAnnotation.AppearanceNormal, appearance);
             }
             else
                 form.DrawSingleLineOfText(field, defaultVal, font.BaseFont,

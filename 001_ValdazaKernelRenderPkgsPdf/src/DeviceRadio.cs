@@ -6,17 +6,12 @@ using Valdaza.Kernel.Core.Compiler;
 using Valdaza.Kernel.Core.CoreElements;
 using Valdaza.Kernel.Core.CoreEnums;
 using Valdaza.Kernel.Core.Render;
-using Valdaza.Kernel.RenderPkgs.Common.Devices.Base;
-using Valdaza.Kernel.RenderPkgs.Pdf.EventSupport;
-using Valdaza.Kernel.Tags.Components;
 using Valdaza.Kernel.Tags.Enum;
-using Valdaza.Kernel.Tags.Events;
 using Valdaza.Kernel.Tags.Render;
 using Valdaza.Kernel.Tags.Style;
 using Valdaza.Kernel.Tags.Style.Helpers;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
-using Valdaza.Kernel.Properties;
 
 namespace Valdaza.Kernel.RenderPkgs.Pdf
 {
@@ -152,7 +147,7 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
             valdaza_radio formEl = (valdaza_radio)elm;
             ValdazaCheckRadioAppearanceEnum? radioType = formEl.GetAppearance();
 
-            field.SetWidget(pos, PdfAnnotation.HIGHLIGHT_INVERT);
+            field.SetWidget(pos, PdfAnnotation.HighlightInvert);
 
             // Unlike passwords, this reads DrawWidget from the element only, with no fallback to
             // the form.
@@ -186,10 +181,10 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
                 PdfAppearance tpl = cb.CreateAppearance(pos.Right - pos.Left, pos.Top - pos.Bottom);
                 PdfAppearance tpl2 = (PdfAppearance)tpl.Duplicate;
                 tpl2.SetFontAndSize(p_Check, 12);
-                tpl2.ResetRGBColorFill();
+                tpl2.ResetRgbColorFill();
                 field.DefaultAppearanceString = tpl2;
                 tpl.SaveState();
-                tpl.ResetRGBColorFill();
+                tpl.ResetRgbColorFill();
                 tpl.BeginText();
                 tpl.SetFontAndSize(p_Check, 12);
                 // Glyph code in ZapfDingbats. LOZANGE selects a different glyph.
@@ -204,9 +199,9 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
                 string checkVal = formEl.GetValue(eval);
                 // The "on" appearance is keyed by the element value, so it matches the
                 // AppearanceState set in BeginRender. The "Off" appearance is empty.
-                field.SetAppearance(PdfAnnotation.APPEARANCE_NORMAL, checkVal, tpl);
+                field.SetAppearance(PdfAnnotation.AppearanceNormal, checkVal, tpl);
                 PdfAppearance off2 = cb.CreateAppearance(pos.Right - pos.Left, pos.Top - pos.Bottom);
-                field.SetAppearance(PdfAnnotation.APPEARANCE_NORMAL, "Off", off2);
+                field.SetAppearance(PdfAnnotation.AppearanceNormal, "Off", off2);
             }
         }
 

@@ -1,7 +1,6 @@
 using Valdaza.Kernel.Core.Render;
 using Valdaza.Kernel.Tags.Style.Helpers;
 using System;
-using Valdaza.Kernel.Core.Base;
 using Valdaza.Kernel.Core.Binding;
 using System.Xml;
 

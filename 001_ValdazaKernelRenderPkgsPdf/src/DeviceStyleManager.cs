@@ -1,6 +1,5 @@
 using Valdaza.Kernel.Core.Server;
 using Valdaza.Kernel.Tags.Style.Helpers;
-using Valdaza.Kernel.Core.Base;
 
 namespace Valdaza.Kernel.RenderPkgs.Pdf {
 	/// <summary>

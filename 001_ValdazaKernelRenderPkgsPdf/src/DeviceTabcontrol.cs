@@ -1,7 +1,4 @@
-using po = Valdaza.Kernel.Tags.Tabcontrol;
 using Valdaza.Kernel.Core.Render;
-using Valdaza.Kernel.Core.Base;
-using Valdaza.Kernel.Tools.Extensions;
 using Valdaza.Kernel.Core.CoreElements;
 
 namespace Valdaza.Kernel.RenderPkgs.Pdf {

@@ -1,10 +1,6 @@
-using po = Valdaza.Kernel.Tags.Table;
 using Valdaza.Kernel.Core;
 using Valdaza.Kernel.Core.Render;
-using Valdaza.Kernel.Tags.Table;
-using Valdaza.Kernel.Tags.Event;
 using Valdaza.Kernel.Tags.LayoutV2.Helpers;
-using Valdaza.Kernel.Core.Base;
 using Valdaza.Kernel.Core.CoreElements;
 
 namespace Valdaza.Kernel.RenderPkgs.Pdf {

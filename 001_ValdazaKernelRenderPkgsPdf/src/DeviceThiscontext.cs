@@ -1,5 +1,4 @@
 using Valdaza.Kernel.Core.Render;
-using Valdaza.Kernel.Core.Base;
 
 namespace Valdaza.Kernel.RenderPkgs.Pdf {
 	/// <summary>

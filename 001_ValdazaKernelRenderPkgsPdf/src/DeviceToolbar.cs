@@ -1,15 +1,11 @@
-using po = Valdaza.Kernel.Tags.Toolbar;
 using Valdaza.Kernel.Core.Render;
-using Valdaza.Kernel.Core.Base;
 using Valdaza.Kernel.Core.Binding;
 using Valdaza.Kernel.Tools;
 using Valdaza.Kernel.Core.Server;
-using Valdaza.Kernel.Tags.Event;
 using Valdaza.Kernel.Tags.List;
 using Valdaza.Kernel.Tags.LayoutV2;
 using Valdaza.Kernel.Tags.LayoutV2.Helpers;
 using Valdaza.Kernel.Core.CoreElements;
-using Valdaza.Kernel.Tools.Extensions;
 
 namespace Valdaza.Kernel.RenderPkgs.Pdf {
 	/// <summary>

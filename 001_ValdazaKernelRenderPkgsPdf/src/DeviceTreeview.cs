@@ -1,17 +1,11 @@
-using po = Valdaza.Kernel.Tags.Treeview;
 using Valdaza.Kernel.Core.CoreElements;
 using Valdaza.Kernel.Core.Render;
 using Valdaza.Kernel.Core.Binding;
 using Valdaza.Kernel.Tools;
 using Valdaza.Kernel.Core.Server;
-using Valdaza.Kernel.Tags.Event;
 using Valdaza.Kernel.Tags.List;
 using Valdaza.Kernel.Tags.LayoutV2;
 using Valdaza.Kernel.Tags.LayoutV2.Helpers;
-using Valdaza.Kernel.Tools.Extensions;
-using Valdaza.Kernel.Tags.Treeview;
-using Valdaza.Kernel.Tags.LayoutV3.Helpers;
-using Valdaza.Kernel.Core.Base;
 
 namespace Valdaza.Kernel.RenderPkgs.Pdf {
 	/// <summary>

@@ -1,6 +1,4 @@
-using po = Valdaza.Kernel.Tags.Validate;
 using Valdaza.Kernel.Core.Render;
-using Valdaza.Kernel.Core.Base;
 
 namespace Valdaza.Kernel.RenderPkgs.Pdf {
 	/// <summary>

@@ -1,8 +1,5 @@
-using po = Valdaza.Kernel.Tags.Xml;
 using Valdaza.Kernel.Core.Render;
-using Valdaza.Kernel.Core.Base;
 using Valdaza.Kernel.Core.CoreElements;
-using Valdaza.Kernel.Tools.Extensions;
 
 namespace Valdaza.Kernel.RenderPkgs.Pdf {
 	/// <summary>

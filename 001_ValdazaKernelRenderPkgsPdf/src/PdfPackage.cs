@@ -1,5 +1,4 @@
 using Valdaza.Kernel.Core.Server;
-using Valdaza.Kernel.Tools.Context;
 using System;
 using Valdaza.Kernel.Core.Render;
 using Valdaza.Kernel.Core.Output;

@@ -109,8 +109,8 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf.Helpers
         // Bordure
         public int Border { get; set; }                         // Bordure à appliquer selon le mode de définition (SOLID, DASH ...)
         public int BorderWidth { get; set; }                    // Largeur de la bordure
-        public Color BorderColor { get; set; }                  // Couleur de la bordure
-        public Color BgColor { get; set; }                      // Couleur de fond
+        public BaseColor BorderColor { get; set; }                  // Couleur de la bordure
+        public BaseColor BgColor { get; set; }                      // Couleur de fond
         public long RowCount { get; private set; }
         public int ColumnCount { get; set; }
 
@@ -189,10 +189,10 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf.Helpers
                     {
                         // Only the first cell of each row gets the minimum height, which is enough
                         // to stretch the row.
-                        PdfPCell cell = row.Cells[0];
+                        PdfPCell cell = row.GetCells()[0];
                         if (cell != null)
                         {
-                            string height = (string)_rowHeight[rowIdx];
+                            string height = (string)_rowHeight[(long)rowIdx];
                             if (height == null)
                                 cell.MinimumHeight = targetHeight / currentTable.Rows.Count;
                             else if (DeviceBaseElement.isDimensionPercent(height))

@@ -5,3 +5,5 @@ namespace Valdera.Kernel.Collections { internal static class NamespacePlaceholde
 namespace Valdera.Kernel.Xml { internal static class NamespacePlaceholder {} }
 namespace Valdera.Kernel.Cryptography { internal static class NamespacePlaceholder {} }
 namespace Valdera.Kernel.DateTime { internal static class NamespacePlaceholder {} }
+namespace Valdera.Kernel.Expressions { internal static class NamespacePlaceholder {} }
+namespace Valdera.Kernel.Domains { internal static class NamespacePlaceholder {} }

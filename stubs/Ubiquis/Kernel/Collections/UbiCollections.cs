@@ -27,6 +27,16 @@ namespace Ubiquis.Kernel.Collections
         public override object this[ int index ] { get => base[index]; set { _check(); base[index] = value; } }
     }
 
+    public class UbiStack : Stack {}
+
+    /// <summary>The records handed to a bound control, with the domain of one record.</summary>
+    public class UbiDatasource : ArrayList
+    {
+        public UbiDatasource( Meta.UbiDomain elementDomain, ICollection records ) : base( records ) { ElementDomain = elementDomain; }
+
+        public Meta.UbiDomain ElementDomain { get; }
+    }
+
     public class UbiHashtable : Hashtable
     {
         readonly UbiLock _lock;

@@ -22,12 +22,20 @@ namespace Ubiquis.Kernel.Core
     {
         protected UbiEnum( int value ) { Value = value; }
 
+        protected UbiEnum( int value, string sqlValue ) : this( value ) { SqlValue = sqlValue; }
+
+        /// <summary>The text under which the value is stored.</summary>
+        public string SqlValue { get; }
+
         public int Value { get; }
 
         /// <summary>The domain (value type) of an enumeration class.</summary>
         public class Domain
         {
             public Domain( Type type ) { Type = type; }
+
+            /// <summary>A domain whose values are stored as the text of the given domain.</summary>
+            public Domain( Type type, bool nullable, object storageDomain ) : this( type ) {}
 
             public Type Type { get; }
         }

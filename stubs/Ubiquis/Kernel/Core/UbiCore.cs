@@ -18,6 +18,8 @@ namespace Ubiquis.Kernel.Core
 
         public static readonly System.Text.Encoding EncodingIso88591 = System.Text.Encoding.GetEncoding( "iso-8859-1" );
 
+        public static bool AreEqual( object a, object b ) { return Equals( a, b ); }
+
         public static void Assert( bool condition )
         {
             if( !condition )

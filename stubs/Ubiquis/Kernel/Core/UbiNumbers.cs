@@ -7,9 +7,20 @@ namespace Ubiquis.Kernel.Core
     {
         public static int Parse( string s ) { return int.Parse( s.Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture ); }
 
+        /// <summary>The number, or the default for a missing or unparsable text.</summary>
+        public static int Parse( string s, int defaultValue ) { return int.TryParse( s?.Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out var v ) ? v : defaultValue; }
+
+        public static object Box( int value ) { return value; }
+
         public static string ToHexString( int value ) { return value.ToString( "X", CultureInfo.InvariantCulture ); }
 
         public static int ParseHex( string s ) { return int.Parse( s, NumberStyles.HexNumber, CultureInfo.InvariantCulture ); }
+    }
+
+    public static class UbiSingle
+    {
+        /// <summary>The number, or the default for a missing or unparsable text.</summary>
+        public static float Parse( string s, float defaultValue ) { return float.TryParse( s?.Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out var v ) ? v : defaultValue; }
     }
 
     public static class UbiDouble

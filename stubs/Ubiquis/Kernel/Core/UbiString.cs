@@ -25,6 +25,8 @@ namespace Ubiquis.Kernel.Core
 
         public static bool IsDigitsOnly( string s ) { return !string.IsNullOrEmpty( s ) && s.All( char.IsDigit ); }
 
+        public static string Format( string format, params object[] args ) { return string.Format( System.Globalization.CultureInfo.InvariantCulture, format, args ); }
+
         public static string NullIfEmpty( string s ) { return string.IsNullOrEmpty( s ) ? null : s; }
 
         /// <summary>Replaces every occurrence (ordinal); a null text stays null.</summary>

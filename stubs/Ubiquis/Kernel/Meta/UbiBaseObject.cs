@@ -276,6 +276,8 @@ namespace Ubiquis.Kernel.Expressions
         public UbiExpression( string text ) { Text = text; }
 
         public string Text { get; }
+
+        public string ExpressionFormula => Text;
     }
 }
 
