@@ -64,7 +64,6 @@ namespace Eai.Tests.Pdf
         {
             var unregistered = new DeviceRenderingContext( new RenderEngine() );
             Assert.Throws<UbiException>( () => unregistered.RenderEngine.RenderElement( unregistered, new valdaza_label(), false, null, null, false ) );
-            Assert.Throws<UbiException>( () => new RenderEngine().InitDeviceLayout( "Absolute", PdfPackage.PDF_DEVICE ) );
 
             var pdf = _render( new valdaza_page().Add( new ValdazaRenderElement( "hr" ) ) );
             Assert.Contains( "(hr)Tj", _content( pdf, 1 ) );

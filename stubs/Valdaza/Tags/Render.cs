@@ -1,6 +1,5 @@
 // Plain stand-in for the Valdaza engine's tag classes (Valdaza.Kernel.Tags.Render): each reads the attributes that
 // the PDF devices ask for. A form element's value is its binding read on the context's object, else its "value".
-using Ubiquis.Kernel.Core;
 using Ubiquis.Kernel.Expressions;
 using Ubiquis.Kernel.Meta;
 using Valdaza.Kernel.Core.Compiler;
