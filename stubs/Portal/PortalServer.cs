@@ -30,6 +30,8 @@ namespace Eai.PortalStandIn
         public string EMail;
         public string TrackingPassword = Guid.NewGuid().ToString( "N" );
         public EbicsRightState EbicsRight = EbicsRightState.SubscriberRequired;
+        /// <summary>Whether the account subscribed to the archiving (its authorizations are refused until then).</summary>
+        public bool ArchiveRight;
     }
 
     public class PortalServer
@@ -69,6 +71,8 @@ namespace Eai.PortalStandIn
         }
 
         public void SetEbicsRight( string login, EbicsRightState state ) { _account( login ).EbicsRight = state; }
+
+        public void SetArchiveRight( string login, bool subscribed ) { _account( login ).ArchiveRight = subscribed; }
 
         /// <summary>A file served by name: a stylesheet ("Tva.xsl" for the TVA transformation), XML data ("FormTva.xml") or a download.</summary>
         public void AddFile( string name, byte[] content ) { lock( _files ) _files[name] = content; }
@@ -259,6 +263,21 @@ namespace Eai.PortalStandIn
             }
         }
 
+        /// <summary>The authorization to seal an archive: its identifier and fingerprint signed (MD5) with a new seed, the stamp and the account's password.</summary>
+        AuthorizationInfo _archiveAuthorization( PortalAccount user, DeclarationInfo archive )
+        {
+            if( !user.ArchiveRight )
+                throw new PortalException( "Le compte " + user.Login + " n'est pas abonné à l'archivage" );
+            var seed = Guid.NewGuid().ToString();
+            var stamp = DateTime.Now;
+            return new AuthorizationInfo
+                   {
+                       DeclarationId = archive.DeclarationId, Status = StatusEnum.Authorized, AuthenticationMethod = AuthenticationMethod.SageBasicMD5, Login = user.Login,
+                       PortalLogin = user.Login, PortalName = "Archives", CustomerCode = user.Login, OperationKey = Guid.NewGuid().ToString( "N" ), Seed = seed, AuthorizationStamp = stamp,
+                       Signature = _signature( archive.DeclarationId + "/" + archive.DocumentHash + "/" + seed + "/" + stamp.ToString( "s", CultureInfo.InvariantCulture ) + "/" + user.Password )
+                   };
+        }
+
         object _operation( Type service, string name, object[] args, Dictionary<Type, object> headers )
         {
             if( service == typeof( Membership.SagePortalMembershipInternal ) )
@@ -307,6 +326,8 @@ namespace Eai.PortalStandIn
                 case "GetPortalXmlData":
                     return new XmlDataInfo { XmlFile = _xml( args[0] + ".xml" ) };
                 case "GetDeclarationAuthorization":
+                    if( (ServiceTypeEnum)args[0] == ServiceTypeEnum.Archive )
+                        return _archiveAuthorization( user, (DeclarationInfo)args[1] );
                     throw new PortalException( "Le compte " + user.Login + " n'est pas abonné à la télétransmission" );
                 case "GetEbicsBankingRight":
                 case "CountEbicsBankingRight":

@@ -4,15 +4,12 @@ namespace Eai.Services.Archives.Model.Archive
   using System.Collections.Generic;
   using System.Resources;
   using System.Collections;
-  using System.Transactions;
   using Ubiquis.Kernel.Collections;
   using Ubiquis.Kernel.Core;
   using Ubiquis.Kernel.Expressions;
   using Ubiquis.Kernel.Meta;
   using Ubiquis.Kernel.Meta.Information;
   using Ubiquis.Kernel.Sql;
-  using Ubiquis.Kernel.Threading;
-  using Sage.Common.Tools.Native.Patterns;
 
   /// <summary>
   /// Table definition for launchable applications. Each row is keyed by Identifiant, and both

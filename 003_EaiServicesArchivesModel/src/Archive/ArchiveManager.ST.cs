@@ -7,8 +7,8 @@ namespace Eai.Services.Archives.Model.Archive
 {
 	using System.Resources;
 
-	using Ubiquis.Kernel.Core.UbiString;
-	using Ubiquis.Kernel.Domains.UbiCSharpEnum;
+	using Ubiquis.Kernel.Core;
+	using Ubiquis.Kernel.Domains;
 	using Ubiquis.Kernel.Collections;
 	using Ubiquis.Kernel.Meta;
 

@@ -5,7 +5,6 @@ using Ubiquis.Kernel.Meta;
 using Ubiquis.Kernel.Core;
 using Ubiquis.Kernel.DateTime;
 using Ubiquis.Kernel.Expressions;
-using Ubiquis.Kernel.Domains.UbiCSharpEnum;
 using Eai.Services.Archives.Model.Main;
 using UbiCSharpEnumDomain = Ubiquis.Kernel.Domains.UbiCSharpEnum.Domain;
 

@@ -2,16 +2,13 @@ namespace Eai.Services.Archives.Model.Archive
 {
   using System;
   using System.Resources;
-  using System.Transactions;
   using Ubiquis.Kernel.Collections;
   using Ubiquis.Kernel.Core;
   using Ubiquis.Kernel.Expressions;
   using Ubiquis.Kernel.Meta;
   using Ubiquis.Kernel.Meta.Information;
   using Ubiquis.Kernel.Sql;
-  using Ubiquis.Kernel.Threading;
   using Ubiquis.Kernel.Domains;
-  using Sage.Common.Tools.Native.Patterns;
 
   /// <summary>
   /// Table definition for summary items of an archive. Each item links one file of an archive to a

@@ -81,8 +81,9 @@ namespace Eai.Services.Archives.Model.Archive
 
 
         /// <summary>
-        /// Writes the archives in the list to the given file. The flag decides whether file
-        /// contents are included, and the ask argument is used for portal passwords.
+        /// Reads back the archives that a transfer wrote to the given file, adds them to the list
+        /// and returns them. The flag decides whether the file contents carried are written to the
+        /// folder, and the ask argument is used for portal passwords.
         /// </summary>
         object[] FileToArchiveBase(ArrayList ar, string fileName, bool filesContents, string folder, AskPasswordPortal ask);
 
@@ -101,6 +102,10 @@ namespace Eai.Services.Archives.Model.Archive
 		/// </summary>
 		UbiList<IArchive> GetArchives(string suchThat, string distinctOn, string sortedBy);
 		UbiList<IArchive> GetArchives(SbfQueryContext queryContext, string suchThat, string distinctOn, string sortedBy);
+		/// <summary>
+		/// Same query; the list comes back read-only when asked.
+		/// </summary>
+		UbiList<IArchive> GetArchives(string suchThat, string distinctOn, string sortedBy, bool readOnly);
 		/// <summary>
 		/// Reports failure through the error container and returns false, unlike the void
 		/// DeleteArchive above.
@@ -151,6 +156,7 @@ namespace Eai.Services.Archives.Model.Archive
 		IApplicationLaunch GetApplicationLaunch(string identifiant);
 		UbiList<IApplicationLaunch> GetApplicationLaunchs(string suchThat, string distinctOn, string sortedBy);
 		UbiList<IApplicationLaunch> GetApplicationLaunchs(SbfQueryContext queryContext, string suchThat, string distinctOn, string sortedBy);
+		UbiList<IApplicationLaunch> GetApplicationLaunchs(string suchThat, string distinctOn, string sortedBy, bool readOnly);
 		bool DeleteApplicationLaunch(IApplicationLaunch applicationLaunch, UbiErrorContainer errorContainer);
 		/// <summary>
 		/// Looked up by a unique index, so a single launch is returned rather than a list.

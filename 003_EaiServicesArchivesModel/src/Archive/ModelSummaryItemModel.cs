@@ -2,15 +2,12 @@ namespace Eai.Services.Archives.Model.Archive
 {
   using System;
   using System.Resources;
-  using System.Transactions;
   using Ubiquis.Kernel.Collections;
   using Ubiquis.Kernel.Core;
   using Ubiquis.Kernel.Expressions;
   using Ubiquis.Kernel.Meta;
   using Ubiquis.Kernel.Meta.Information;
   using Ubiquis.Kernel.Sql;
-  using Ubiquis.Kernel.Threading;
-  using Sage.Common.Tools.Native.Patterns;
 
   /// <summary>
   /// Table definition for summary items of a model. Each item belongs to a header through

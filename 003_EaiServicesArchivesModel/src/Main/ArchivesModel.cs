@@ -2,7 +2,6 @@ using Ubiquis.Kernel;
 using Ubiquis.Kernel.Collections;
 using Ubiquis.Kernel.Meta;
 using Ubiquis.Kernel.Core;
-using Ubiquis.Kernel.Domains.UbiCSharpEnum;
 using Eai.Shell.Model.Main;
 using UbiCSharpEnumDomain = Ubiquis.Kernel.Domains.UbiCSharpEnum.Domain;
 

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Collections;
 using System.Xml;
 using Ubiquis.Kernel.Collections;
-using Ubiquis.Kernel.Connectivity.Meta;
 using Ubiquis.Kernel.Remoting;
 using Eai.Services.Archives.Model.Archive;
 

@@ -1,5 +1,5 @@
 // Client proxy for the vendor portal SOAP service (authorizations, tracking credentials, stylesheets,
-// connection URLs, EBICS banking rights). No WSDL survives: it is written from its callers in 009, 008,
+// connection URLs, EBICS banking rights). No WSDL survives: it is written from its callers in 009, 012, 008,
 // 007 and 006, in the style of 009's generated SageRecoverPassword/Reference.cs.
 namespace Eai.Shell.Model.SagePortal {
     using System;
@@ -514,10 +514,13 @@ namespace Eai.Shell.Model.SagePortal {
         Rijndael,
     }
 
+    /// <remarks>Data the portal keeps: the VAT form (009) and, for the archives (012), the applications known and the standard tables of contents.</remarks>
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace=SagePortalService.XmlNamespace)]
     public enum XmlDataId {
         FormTva,
+        ArchiveApplicationNames,
+        ArchiveStandardModelTOC,
     }
 
     /// <remarks>

@@ -1,6 +1,7 @@
 // Stand-in for the Ubiquis framework's value domains: the type, nullability, default, storage and checks of a property.
 using System;
 using System.Globalization;
+using System.Linq;
 using Ubiquis.Kernel.Core;
 
 namespace Ubiquis.Kernel.Meta
@@ -119,6 +120,15 @@ namespace Ubiquis.Kernel.Domains
             Domain( Type enumType, bool nullable ) : base( enumType, nullable ) {}
 
             public static Domain MakeDomain( Type enumType, bool nullable ) { return new Domain( enumType, nullable ); }
+
+            /// <summary>The value an enum member is stored as, from the "EnumMemberSqlValue" attribute of its name (or an alias); else its name.</summary>
+            public static object GetSqlValue( object value )
+            {
+                var attribute = value.GetType().GetFields( System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static )
+                                     .Where( f => Equals( f.GetValue( null ), value ) ).SelectMany( f => f.GetCustomAttributes( false ) )
+                                     .FirstOrDefault( a => a.GetType().Name == "EnumMemberSqlValueAttribute" );
+                return attribute?.GetType().GetProperty( "Value" )?.GetValue( attribute, null ) ?? value.ToString();
+            }
 
             internal override object DefaultValue => Nullable ? null : Enum.ToObject( ValueType, 0 );
 

@@ -287,14 +287,7 @@ namespace Ubiquis.Kernel.Meta
             var deleted = _log.Where( c => c.Kind == ChangeKind.Deleted ).Select( c => c.Object ).Distinct().Where( o => !created.Contains( o ) ).ToList();
             var modified = _log.Where( c => c.Kind == ChangeKind.Modified ).Select( c => c.Object ).Distinct().Where( o => !created.Contains( o ) && !o.IsDeleted ).ToList();
             created.RemoveAll( o => o.IsDeleted );
-            var before = errors.ErrorCount;
-            foreach( var instance in created.Concat( modified ) )
-                _validate( instance, errors );
-            if( errors.ErrorCount > before )
-            {
-                Revert( 0 );
-                return false;
-            }
+            // The system timestamps are set first: a model may declare them mandatory.
             var now = new DateTime.UbiTimestamp();
             foreach( var instance in created.Concat( modified ).Where( o => o.GetFactory().SupportsSystemTimestamps ) )
             {
@@ -303,6 +296,14 @@ namespace Ubiquis.Kernel.Meta
                     instance.Values[factory.CreationStampProperty] = now;
                 if( factory.ModificationStampProperty != null )
                     instance.Values[factory.ModificationStampProperty] = now;
+            }
+            var before = errors.ErrorCount;
+            foreach( var instance in created.Concat( modified ) )
+                _validate( instance, errors );
+            if( errors.ErrorCount > before )
+            {
+                Revert( 0 );
+                return false;
             }
             using( var transaction = Connection.BeginTransaction() )
             {
