@@ -129,8 +129,8 @@ namespace Eai.Services.Archives.Bizlog.Archive
         }
 
         /// <summary>
-        /// Takes the item from an element that BuildItemArchiveInXmlDoc wrote, for the archive of that identifier; the
-        /// file it carries is written to the folder when one is given.
+        /// Takes the item from an element that BuildItemArchiveInXmlDoc wrote, for the archive of that identifier, waiting
+        /// to be recorded unless absent; the file it carries is written to the folder when one is given.
         /// </summary>
         internal void FromXml(XmlElement element, string identifiantArchive, string folder)
         {
@@ -140,7 +140,7 @@ namespace Eai.Services.Archives.Bizlog.Archive
             {
                 SetStringPropertyValue(property, element.GetAttribute(property.Name));
             }
-            ItemState = (ArchiveItem)Enum.Parse(typeof(ArchiveItem), element.GetAttribute(Model.ItemStateProperty.Name));
+            ItemState = (ArchiveItem)Enum.Parse(typeof(ArchiveItem), element.GetAttribute(Model.ItemStateProperty.Name)) == ArchiveItem.Absent ? ArchiveItem.Absent : ArchiveItem.EnAttente;
             if (folder != null && element.InnerText.Length > 0)
             {
                 Directory.CreateDirectory(folder);
