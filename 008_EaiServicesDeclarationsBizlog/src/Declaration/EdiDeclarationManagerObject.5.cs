@@ -182,7 +182,7 @@ namespace Eai.Services.Declarations.Bizlog.Declaration
 
     /// <summary>
     /// Sends a declaration file, or translates its pending action, and then applies the resulting
-    /// status. Only the Create action builds and posts a document. Any other action is turned
+    /// status. Only the send action builds and posts a document. Any other action is turned
     /// straight into a status by the declaration file.
     /// </summary>
     private EdiResult SendToEdiPortalImplementation(EdiDeclaration declaration, AuthorizationInfo authorization, ref EdiModifyObject declarationsModified)
