@@ -96,7 +96,8 @@ namespace Ubiquis.Kernel.Meta
                 ProxyStore.Delete( this );
             else if( Store == null )
                 throw new UbiException( "Only a stored object can be deleted: " + _factory.Name );
-            Store.Delete( this );
+            else
+                Store.Delete( this );
         }
 
         #region property values
