@@ -112,8 +112,8 @@ namespace Sage.Edi.Declarations.Data.Common
 
 namespace Sage.Edi.Declarations.Data.Social
 {
-    /// <summary>Real or test declaration ("01" is a test in the N4DS and DSN standards).</summary>
-    public enum Mode { Reele = 0, Normal = 0, Test = 1 }
+    /// <summary>Real declaration; the documents' codes ("01": test) are read as numbers.</summary>
+    public enum Mode { Reele = 0, Normal = 0 }
 
     public enum Format { Coplat, Copaym }
 
