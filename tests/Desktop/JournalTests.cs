@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Eai.Shell.Bizlog.Main;
@@ -6,6 +7,7 @@ using Eai.Shell.Desktop;
 using Eai.Shell.Desktop.Main;
 using Eai.Shell.Desktop.Services;
 using Eai.Shell.Model.Shared;
+using Mono.Data.Sqlite;
 using Ubiquis.Kernel.Core;
 using Xunit;
 using static Eai.Tests.Desktop.DesktopApp;
@@ -36,6 +38,18 @@ namespace Eai.Tests.Desktop
         /// <summary>The codes of the item's events listed by the page.</summary>
         static string[] Codes( EaiEventLogPage page, string item ) => page.CurrentGrid.GetDataRows()
             .Where( r => (string)r.Cells["ItemIdentification"].Value == item ).Select( r => (string)r.Cells["CodeEvent"].Value ).OrderBy( c => c ).ToArray();
+
+        /// <summary>The rows of the item's events in the database file, read beside the program.</summary>
+        static long StoredRows( string item )
+        {
+            using( var connection = new SqliteConnection( "Data Source=" + Path.Combine( ShellData.DataFolder, "Shell.sdf" ) ) )
+            using( var command = new SqliteCommand( "SELECT COUNT(*) FROM [EaiEventLog] WHERE [ItemIdentification] = @item", connection ) )
+            {
+                connection.Open();
+                command.Parameters.AddWithValue( "@item", item );
+                return (long)command.ExecuteScalar();
+            }
+        }
 
         [Fact]
         public void Journal_ShowsTheItemAPageAsksFor_AllOnRefresh_AndWhatTheFilterRowAsks()
@@ -72,6 +86,7 @@ namespace Eai.Tests.Desktop
                 Click( f, "_buttonOK" );
             }), Answer() );
             Assert.Empty( Codes( page, item ) );
+            Assert.Equal( 0, StoredRows( item ) );
             Assert.False( EaiPreferences.ConfirmDeleteRecord );
 
             item = Log( "D2" );

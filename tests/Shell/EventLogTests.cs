@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Threading.Tasks;
 using Eai.Shell.Bizlog.Main;
 using Eai.Shell.Model.Shared;
 using Ubiquis.Kernel.Core;
@@ -46,6 +47,23 @@ namespace Eai.Tests.Shell
             var other = NewItem();
             Shared.LogEvent( "E2", other, "Déclarations", EaiEventLogSeverityEnum.Error, new string( 'x', 300 ) );
             Assert.Empty( Shared.GetEventLogs( "ItemIdentification = " + UbiString.Quote( other ), "", "" ) );
+        }
+
+        [Fact]
+        public void EventsLoggedFromSeveralThreadsAtOnce_AreAllStored_WhileFailingOnesUndoOnlyThemselves()
+        {
+            var item = NewItem();
+            var writers = Enumerable.Range( 0, 4 ).Select( t => Task.Run( () =>
+            {
+                for( var i = 0; i < 20; i++ )
+                {
+                    Shared.LogEvent( t + "-" + i, item, "Déclarations", EaiEventLogSeverityEnum.Warning, "message " + t + "-" + i );
+                    Shared.LogEvent( "E", item, "Déclarations", EaiEventLogSeverityEnum.Error, new string( 'x', 300 ) );
+                }
+            } ) ).ToArray();
+            Task.WaitAll( writers );
+            EaiCacheContainer.MainManager.ReleaseMemory();
+            Assert.Equal( 80, Shared.GetEventLogs( "ItemIdentification = " + UbiString.Quote( item ), "", "" ).Count );
         }
 
         [Fact]

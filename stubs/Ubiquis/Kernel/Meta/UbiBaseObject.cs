@@ -98,20 +98,25 @@ namespace Ubiquis.Kernel.Meta
 
         #region property values
 
+        // The values of a stored object are read and changed under its store's lock.
         protected internal object GetPropertyValue( UbiProperty property )
         {
             if( property.Path != null )
                 return _resolvePath( property );
-            return Values.TryGetValue( property, out var value ) ? value : property.Domain.DefaultValue;
+            lock( (object)Store ?? Values )
+                return Values.TryGetValue( property, out var value ) ? value : property.Domain.DefaultValue;
         }
 
         protected internal void SetPropertyValue( UbiProperty property, object value )
         {
-            var old = GetPropertyValue( property );
-            if( Equals( old, value ) )
-                return;
-            Values[property] = value;
-            Store?.RecordChange( this, property, old );
+            lock( (object)Store ?? Values )
+            {
+                var old = GetPropertyValue( property );
+                if( Equals( old, value ) )
+                    return;
+                Values[property] = value;
+                Store?.RecordChange( this, property, old );
+            }
         }
 
         object _resolvePath( UbiProperty property )

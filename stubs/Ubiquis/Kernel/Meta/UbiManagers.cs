@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Linq;
+using System.Threading;
 using Ubiquis.Kernel.Collections;
 using Ubiquis.Kernel.Core;
 using Ubiquis.Kernel.Sql;
@@ -81,7 +82,7 @@ namespace Ubiquis.Kernel.Meta
         public UbiBaseWorld World => GetFactory().WorldObject;
 
         /// <summary>The store of this main manager's objects, in the database of its world's cache container.</summary>
-        internal UbiObjectStore Store => _store ?? ( _store = new UbiObjectStore( this, SbfCacheContainer.For( World ).GetDialect() ) );
+        internal UbiObjectStore Store => LazyInitializer.EnsureInitialized( ref _store, () => new UbiObjectStore( this, SbfCacheContainer.For( World ).GetDialect() ) );
 
         public virtual void InitMainManager() {}
 
@@ -215,19 +216,21 @@ namespace Ubiquis.Kernel.Meta
         }
     }
 
-    /// <summary>Buffers the creations, changes and deletions of a main manager's objects; Commit writes them, disposing
-    /// without a commit undoes those made inside the scope.</summary>
+    /// <summary>Buffers the creations, changes and deletions of a main manager's objects made on its thread while it is the
+    /// innermost open scope; Commit writes them, disposing undoes those not committed.</summary>
     public sealed class UbiTransactionScope : IDisposable
     {
+        [ThreadStatic] static List<UbiTransactionScope> _open;
         readonly UbiObjectStore _store;
-        readonly int _start;
-        bool _committed;
 
         public UbiTransactionScope( UbiMainManager mainManager )
         {
             _store = UbiObjectStore.Of( mainManager );
-            _start = _store?.LogCount ?? 0;
+            ( _open ?? ( _open = new List<UbiTransactionScope>() ) ).Add( this );
         }
+
+        /// <summary>The innermost scope of the store open on this thread, or null.</summary>
+        internal static UbiTransactionScope Current( UbiObjectStore store ) { return _open?.LastOrDefault( s => s._store == store ); }
 
         public bool Commit() { return Commit( null, true ); }
 
@@ -235,9 +238,8 @@ namespace Ubiquis.Kernel.Meta
 
         public bool Commit( UbiErrorContainer errors, bool throwOnError )
         {
-            _committed = true;
             var container = errors ?? new UbiErrorContainer();
-            if( _store == null || _store.Commit( container ) )
+            if( _store == null || _store.Commit( this, container ) )
                 return true;
             if( throwOnError )
                 throw new UbiException( string.Join( "\n", container.Errors.Select( e => e.Message ) ) );
@@ -246,8 +248,8 @@ namespace Ubiquis.Kernel.Meta
 
         public void Dispose()
         {
-            if( !_committed && _store != null && _store.LogCount > _start )
-                _store.Revert( _start );
+            _open?.Remove( this );
+            _store?.Revert( this );
         }
     }
 

@@ -1,10 +1,12 @@
 // Stand-in for the Ubiquis framework's persistence: the objects of a main manager kept in the SQLite database that its
 // SQL dialect names (identity map, tables built from the models, schema version and patches, buffered changes flushed
-// in one database transaction after validation).
+// in one database transaction after validation; a change made outside a transaction scope is written at once).
+// One lock, the store itself, guards its objects, its log and its connection: remoting agents and worker threads share it.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using Mono.Data.Sqlite;
 using Ubiquis.Kernel.Collections;
 using Ubiquis.Kernel.Core;
@@ -24,6 +26,7 @@ namespace Ubiquis.Kernel.Meta
             public UbiProperty Property;
             public object OldValue;
             public bool HadValue;
+            public UbiTransactionScope Scope;
         }
 
         readonly SbfBaseMainManager _mainManager;
@@ -38,8 +41,6 @@ namespace Ubiquis.Kernel.Meta
             _mainManager = mainManager;
             _dialect = dialect;
         }
-
-        internal int LogCount => _log.Count;
 
         internal static UbiObjectStore Of( UbiMainManager mainManager )
         {
@@ -167,6 +168,7 @@ namespace Ubiquis.Kernel.Meta
         static bool _sameValue( UbiProperty p, object a, object b ) { return Equals( p.Domain.ToDb( a ), p.Domain.ToDb( b ) ); }
 
         /// <summary>The live objects whose index properties hold the values (all of them when values is null).</summary>
+        [MethodImpl( MethodImplOptions.Synchronized )]
         internal List<UbiBaseObject> Find( Factory factory, UbiIndex index, object[] values )
         {
             _ensureTable( factory );
@@ -194,6 +196,7 @@ namespace Ubiquis.Kernel.Meta
         }
 
         /// <summary>The objects of a model that meet a filter, distinct on some properties, sorted.</summary>
+        [MethodImpl( MethodImplOptions.Synchronized )]
         internal List<UbiBaseObject> Query( Factory factory, string suchThat, string distinctOn, string sortedBy )
         {
             IEnumerable<object> objects = Find( factory, null, null );
@@ -216,32 +219,48 @@ namespace Ubiquis.Kernel.Meta
 
         #region changes
 
+        /// <summary>Logs a change in the scope open on this thread, or writes it at once when there is none.</summary>
+        void _record( Change change )
+        {
+            change.Scope = UbiTransactionScope.Current( this );
+            _log.Add( change );
+            var errors = new UbiErrorContainer();
+            if( change.Scope == null && !Commit( null, errors ) )
+                throw new UbiException( string.Join( "\n", errors.Errors.Select( e => e.Message ) ) );
+        }
+
+        [MethodImpl( MethodImplOptions.Synchronized )]
         internal void Attach( UbiBaseObject instance )
         {
             instance.Store = this;
             _map( instance.GetFactory() )[instance.Id] = instance;
-            _log.Add( new Change { Kind = ChangeKind.Created, Object = instance } );
+            _record( new Change { Kind = ChangeKind.Created, Object = instance } );
         }
 
+        [MethodImpl( MethodImplOptions.Synchronized )]
         internal void RecordChange( UbiBaseObject instance, UbiProperty property, object oldValue )
         {
-            _log.Add( new Change { Kind = ChangeKind.Modified, Object = instance, Property = property, OldValue = oldValue } );
+            _record( new Change { Kind = ChangeKind.Modified, Object = instance, Property = property, OldValue = oldValue } );
         }
 
+        [MethodImpl( MethodImplOptions.Synchronized )]
         internal void Delete( UbiBaseObject instance )
         {
             if( instance.IsDeleted )
                 return;
             instance.IsDeleted = true;
-            _log.Add( new Change { Kind = ChangeKind.Deleted, Object = instance } );
+            _record( new Change { Kind = ChangeKind.Deleted, Object = instance } );
         }
 
-        /// <summary>Undoes the changes logged from a position on, newest first.</summary>
-        internal void Revert( int from )
+        /// <summary>Undoes the changes logged in a scope (outside any scope when null), newest first.</summary>
+        [MethodImpl( MethodImplOptions.Synchronized )]
+        internal void Revert( UbiTransactionScope scope )
         {
-            for( var i = _log.Count - 1; i >= from; i-- )
+            for( var i = _log.Count - 1; i >= 0; i-- )
             {
                 var change = _log[i];
+                if( change.Scope != scope )
+                    continue;
                 switch( change.Kind )
                 {
                     case ChangeKind.Created:
@@ -256,7 +275,7 @@ namespace Ubiquis.Kernel.Meta
                         break;
                 }
             }
-            _log.RemoveRange( from, _log.Count - from );
+            _log.RemoveAll( c => c.Scope == scope );
         }
 
         void _validate( UbiBaseObject instance, UbiErrorContainer errors )
@@ -280,19 +299,22 @@ namespace Ubiquis.Kernel.Meta
             }
         }
 
-        /// <summary>Checks and writes every pending change in one database transaction; on any error all of them are undone.</summary>
-        internal bool Commit( UbiErrorContainer errors )
+        /// <summary>Checks and writes the pending changes of a scope (outside any scope when null) in one database transaction;
+        /// on any error all of them are undone.</summary>
+        [MethodImpl( MethodImplOptions.Synchronized )]
+        internal bool Commit( UbiTransactionScope scope, UbiErrorContainer errors )
         {
-            var created = _log.Where( c => c.Kind == ChangeKind.Created ).Select( c => c.Object ).Distinct().ToList();
-            var deleted = _log.Where( c => c.Kind == ChangeKind.Deleted ).Select( c => c.Object ).Distinct().Where( o => !created.Contains( o ) ).ToList();
-            var modified = _log.Where( c => c.Kind == ChangeKind.Modified ).Select( c => c.Object ).Distinct().Where( o => !created.Contains( o ) && !o.IsDeleted ).ToList();
+            var changes = _log.Where( c => c.Scope == scope ).ToList();
+            var created = changes.Where( c => c.Kind == ChangeKind.Created ).Select( c => c.Object ).Distinct().ToList();
+            var deleted = changes.Where( c => c.Kind == ChangeKind.Deleted ).Select( c => c.Object ).Distinct().Where( o => !created.Contains( o ) ).ToList();
+            var modified = changes.Where( c => c.Kind == ChangeKind.Modified ).Select( c => c.Object ).Distinct().Where( o => !created.Contains( o ) && !o.IsDeleted ).ToList();
             created.RemoveAll( o => o.IsDeleted );
             var before = errors.ErrorCount;
             foreach( var instance in created.Concat( modified ) )
                 _validate( instance, errors );
             if( errors.ErrorCount > before )
             {
-                Revert( 0 );
+                Revert( scope );
                 return false;
             }
             var now = new DateTime.UbiTimestamp();
@@ -321,7 +343,11 @@ namespace Ubiquis.Kernel.Meta
                     {
                         var factory = instance.GetFactory();
                         _ensureTable( factory );
-                        var columns = _columns( factory ).ToList();
+                        // Only the columns this scope changed: another scope's pending changes of the object stay its own.
+                        var columns = _columns( factory ).Where( p => p == factory.ModificationStampProperty
+                                                                      || changes.Any( c => c.Object == instance && c.Property == p ) ).ToList();
+                        if( columns.Count == 0 )
+                            continue;
                         var parameters = columns.Select( p => p.Domain.ToDb( instance.GetPropertyValue( p ) ) ).ToList();
                         parameters.Add( instance.Id.ToString( "D" ) );
                         _execute( "UPDATE [" + factory.TableName + "] SET " + string.Join( ", ", columns.Select( ( p, i ) => "[" + p.Column + "] = @p" + i ) )
@@ -339,7 +365,7 @@ namespace Ubiquis.Kernel.Meta
                 {
                     transaction.Rollback();
                     errors.Add( new UbiError( null, UbiException.GetFullMessage( e ) ) );
-                    Revert( 0 );
+                    Revert( scope );
                     return false;
                 }
             }
@@ -348,11 +374,12 @@ namespace Ubiquis.Kernel.Meta
                 _map( instance.GetFactory() ).Remove( instance.Id );
                 instance.Store = null;
             }
-            _log.Clear();
+            _log.RemoveAll( c => c.Scope == scope );
             return true;
         }
 
         /// <summary>Forgets the unchanged objects read so far; they are read again on next use.</summary>
+        [MethodImpl( MethodImplOptions.Synchronized )]
         internal void Release()
         {
             var pending = new HashSet<UbiBaseObject>( _log.Select( c => c.Object ) );
