@@ -36,10 +36,10 @@ namespace Eai.Shell.Desktop
         }
 
         /// <summary>
-        /// Stays false unless a button is clicked with the box ticked: closing any other way does not
-        /// stop the question.
+        /// Stays true unless a button is clicked. Closing any other way keeps it true and saves no
+        /// preference.
         /// </summary>
-        private bool _keepConnectionTest = false;
+        private bool _keepConnectionTest = true;
 		public EaiSuppressionDialog()
 		{
 			InitializeComponent();

@@ -136,15 +136,27 @@ namespace Eai.Shell.Desktop
         /// </summary>
         public bool IsValid()
         {
-            // The forgotten-password path always accepts the page, whether the dialog was
-            // confirmed or cancelled and the request made or not, and leaves _permanent unchanged.
+            // The forgotten-password path accepts the page whether the dialog was confirmed or
+            // cancelled, and leaves _permanent unchanged; a request that fails shows its error, as
+            // the account dialog does, and the page stays.
             if (_checkBoxForgetPassWord.Checked)
             {
                 // perte du mot de passe
                 // affichage de la boite de dialogue demandé le nouveau mot de passe
                 EaiPortalAccessRight dialog = new EaiPortalAccessRight(_textBoxSagePortalLogin.Text);
-                if (dialog.ShowDialog() == DialogResult.OK
-                    && EaiCacheContainer.MainManager.SharedManager.RecoverPassword(dialog.Code, null, dialog.EMail))
+                bool requested = false;
+                try
+                {
+                    requested = dialog.ShowDialog() == DialogResult.OK
+                        && EaiCacheContainer.MainManager.SharedManager.RecoverPassword(dialog.Code, null, dialog.EMail);
+                }
+                catch (Exception ex)
+                {
+                    UbiAlert.Error(ex.Message);
+                    _pageRenseigne = false;
+                    return false;
+                }
+                if (requested)
                 {
                     // message indiquant la demande de mot de passe
                     UbiAlert.Ok(EaiShellDesktopBaseStrings.InfoRequestCustomerPasswordTitle, EaiShellDesktopBaseStrings.InfoRequestCustomerPassword);

@@ -83,11 +83,6 @@ namespace Janus.Windows.UI.CommandBars
         private InheritableBoolean enabled, visible, isChecked;
         private string toolTip;
 
-        public UICommand()
-            : this( "", "" )
-        {
-        }
-
         public UICommand( string key )
             : this( key, key )
         {

@@ -53,10 +53,6 @@ namespace Janus.Windows.Common
 
     public class VisualStyleManager : Component
     {
-        public VisualStyleManager()
-        {
-        }
-
         public VisualStyleManager( IContainer container )
         {
             container?.Add( this );
@@ -191,10 +187,6 @@ namespace Janus.Windows.Ribbon
 
     public class OfficeFormAdorner : Component, ISupportInitialize
     {
-        public OfficeFormAdorner()
-        {
-        }
-
         public OfficeFormAdorner( IContainer container )
         {
             container?.Add( this );

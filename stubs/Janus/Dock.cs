@@ -355,7 +355,6 @@ namespace Janus.Windows.UI.Dock
         }
 
         public event PanelActionCancelEventHandler SelectedPanelChanging;
-        public event EventHandler SelectedPanelChanged;
 
         public UIPanelCollection Panels { get; }
         public PanelGroupStyle GroupStyle { get; set; }
@@ -374,7 +373,6 @@ namespace Janus.Windows.UI.Dock
                     selected = value;
                     PerformLayout();
                     Invalidate();
-                    SelectedPanelChanged?.Invoke( this, EventArgs.Empty );
                 }
             }
         }
@@ -537,10 +535,6 @@ namespace Janus.Windows.UI.Dock
         private readonly Dictionary<Guid, Tuple<PanelDockStyle, Size>> docks = new Dictionary<Guid, Tuple<PanelDockStyle, Size>>();
         private readonly Dictionary<Guid, bool> visibility = new Dictionary<Guid, bool>();
         private readonly Dictionary<Guid, int> weights = new Dictionary<Guid, int>();
-
-        public UIPanelManager()
-        {
-        }
 
         public UIPanelManager( IContainer container )
         {

@@ -47,10 +47,6 @@ namespace Janus.Windows.EditControls
 
     public class UIComboBoxItem
     {
-        public UIComboBoxItem()
-        {
-        }
-
         public UIComboBoxItem( string text, object value )
         {
             Text = text;

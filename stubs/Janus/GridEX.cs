@@ -48,7 +48,6 @@ namespace Janus.Windows.GridEX
 
         public event RowLoadEventHandler LoadingRow;
         public event RowLoadEventHandler FormattingRow;
-        public event RowActionEventHandler RowDoubleClick;
         public event RowActionEventHandler RowExpanded;
         public event RowActionEventHandler RowCollapsed;
         public event RowActionCancelEventHandler ExpandingRow;
@@ -60,20 +59,17 @@ namespace Janus.Windows.GridEX
         public event ColumnActionEventHandler ClearFilterButtonClick;
         public event ColumnActionEventHandler ColumnMoved;
         public event ColumnActionEventHandler ColumnButtonClick;
-        public event ColumnActionEventHandler ColumnHeaderClick;
         public event ColumnActionEventHandler CellUpdated;
         public event UpdatingCellEventHandler UpdatingCell;
         public event EditingCellEventHandler EditingCell;
         public event ColumnActionCancelEventHandler CancelingCellEdit;
         public event GroupsChangedEventHandler GroupsChanged;
-        public event EventHandler SortKeysChanged;
 
         public View View { get; set; }
         public GridLineStyle GridLineStyle { get; set; }
         public GridEXFormatStyle HeaderFormatStyle { get; } = new GridEXFormatStyle();
         public GridEXFormatStyle RowFormatStyle { get; } = new GridEXFormatStyle();
         public GridEXFormatStyle FilterRowFormatStyle { get; } = new GridEXFormatStyle();
-        public GridEXFormatStyle SelectedFormatStyle { get; } = new GridEXFormatStyle();
         public GridEXControlStyle ControlStyle { get; } = new GridEXControlStyle();
         public FilterRowButtonStyle FilterRowButtonStyle { get; set; }
         public FilterRowUpdateMode FilterRowUpdateMode { get; set; }
@@ -334,7 +330,7 @@ namespace Janus.Windows.GridEX
         }
 
         /// <summary>Creates the root table's columns (and child tables) from the bound properties.</summary>
-        public void RetrieveStructure()
+        private void RetrieveStructure()
         {
             if (properties == null)
             {
@@ -427,11 +423,6 @@ namespace Janus.Windows.GridEX
             RefreshView();
         }
 
-        public void ReBind()
-        {
-            SetDataBinding( dataSource, dataMember );
-        }
-
         /// <summary>Filters and sorts the bound items into the rows shown, keeping the current and selected items.</summary>
         internal void RefreshView()
         {
@@ -453,7 +444,7 @@ namespace Janus.Windows.GridEX
                 foreach (var f in filterValues.Where( f => !string.IsNullOrEmpty( Convert.ToString( f.Value ) ) ).ToList())
                 {
                     ConditionOperator op = f.Value is string ? ConditionOperator.Contains : ConditionOperator.Equal;
-                    items = items.Where( i => GridEXFilterCondition.Test( f.Key, i, op, f.Value, null ) );
+                    items = items.Where( i => GridEXFilterCondition.Test( f.Key, i, op, f.Value ) );
                 }
             }
             var keys = rootTable.Groups.Select( g => Tuple.Create( g.Column, g.SortOrder ) )
@@ -625,7 +616,6 @@ namespace Janus.Windows.GridEX
             {
                 return;
             }
-            ColumnHeaderClick?.Invoke( this, new ColumnActionEventArgs( c ) );
             if (c.AllowSort)
             {
                 GridEXSortKey k = rootTable.SortKeys.FirstOrDefault( s => s.Column == c );
@@ -634,7 +624,6 @@ namespace Janus.Windows.GridEX
                 rootTable.SortKeys.Clear();
                 syncing = false;
                 rootTable.SortKeys.Add( new GridEXSortKey( c, order ) );
-                SortKeysChanged?.Invoke( this, EventArgs.Empty );
             }
         }
 
@@ -707,8 +696,7 @@ namespace Janus.Windows.GridEX
                 InvalidateRow( 0 );
                 return;
             }
-            object initial = c.GetValue( row.DataRow );
-            UpdatingCellEventArgs args = new UpdatingCellEventArgs( c, initial, value );
+            UpdatingCellEventArgs args = new UpdatingCellEventArgs( c, value );
             UpdatingCell?.Invoke( this, args );
             PropertyDescriptor p = c.Property ?? TypeDescriptor.GetProperties( row.DataRow )[c.DataMember ?? c.Key ?? ""];
             if (args.Cancel || p == null || p.IsReadOnly)
@@ -759,7 +747,7 @@ namespace Janus.Windows.GridEX
             else
             {
                 e.Cancel = AllowEdit == InheritableBoolean.False || rootTable.AllowEdit == InheritableBoolean.False
-                    || c.EditType == FilterEditType.NoEdit || c.Property == null || c.Property.IsReadOnly;
+                    || c.Property == null || c.Property.IsReadOnly;
                 if (!e.Cancel)
                 {
                     EditingCellEventArgs args = new EditingCellEventArgs( c, c.GetValue( view[p] ) );
@@ -805,7 +793,7 @@ namespace Janus.Windows.GridEX
             }
             foreach (GridEXFormatCondition fc in rootTable.FormatConditions)
             {
-                if ((fc.TargetColumn == null || fc.TargetColumn == c) && fc.Matches( view[p] ))
+                if (fc.Matches( view[p] ))
                 {
                     ApplyStyle( fc.FormatStyle, e.CellStyle );
                 }
@@ -838,12 +826,20 @@ namespace Janus.Windows.GridEX
             }
         }
 
-        /// <summary>Lets DrawGridArea handlers paint data cells.</summary>
+        /// <summary>Lets DrawGridArea handlers paint data cells; a filter cell that filters shows a clear-filter button.</summary>
         protected override void OnCellPainting( DataGridViewCellPaintingEventArgs e )
         {
             base.OnCellPainting( e );
             int p = e.RowIndex - Offset;
             GridEXColumn c = ColumnAt( e.ColumnIndex );
+            if (p < 0 && e.RowIndex >= 0 && c != null && Filters( c ))
+            {
+                e.Paint( e.ClipBounds, DataGridViewPaintParts.All );
+                Rectangle button = new Rectangle( e.CellBounds.Right - e.CellBounds.Height, e.CellBounds.Top, e.CellBounds.Height, e.CellBounds.Height );
+                TextRenderer.DrawText( e.Graphics, "×", Font, button, ForeColor );
+                e.Handled = true;
+                return;
+            }
             if (DrawGridArea == null || p < 0 || p >= view.Count || c == null
                 || OwnerDrawnAreas == GridEXOwnerDrawnArea.None && c.OwnerDrawnMode != ColumnOwnerDrawnMode.All && c.OwnerDrawnMode != ColumnOwnerDrawnMode.Cells)
             {
@@ -854,13 +850,31 @@ namespace Janus.Windows.GridEX
             e.Handled = args.Handled;
         }
 
-        protected override void OnCellDoubleClick( DataGridViewCellEventArgs e )
+        private bool Filters( GridEXColumn c )
         {
-            base.OnCellDoubleClick( e );
-            int p = e.RowIndex - Offset;
-            if (p >= 0 && p < view.Count)
+            return !string.IsNullOrEmpty( Convert.ToString( GetFilterValue( c ) ) );
+        }
+
+        /// <summary>A click on a filter cell's clear-filter button raises ClearFilterButtonClick, whose handlers clear the filter.</summary>
+        protected override void OnCellMouseClick( DataGridViewCellMouseEventArgs e )
+        {
+            base.OnCellMouseClick( e );
+            GridEXColumn c = ColumnAt( e.ColumnIndex );
+            if (ShowsFilterRow && e.RowIndex == 0 && c != null && Filters( c ) && e.X >= base.Columns[e.ColumnIndex].Width - Rows[0].Height)
             {
-                RowDoubleClick?.Invoke( this, new RowActionEventArgs( GetRow( p ) ) );
+                ClearFilterButtonClick?.Invoke( this, new ColumnActionEventArgs( c ) );
+            }
+        }
+
+        /// <summary>A row expands or collapses unless an ExpandingRow or CollapsingRow handler cancels; RowExpanded or RowCollapsed follows.</summary>
+        internal void ExpandRow( GridEXRow row, bool expand )
+        {
+            RowActionCancelEventArgs args = new RowActionCancelEventArgs( row );
+            (expand ? ExpandingRow : CollapsingRow)?.Invoke( this, args );
+            if (!args.Cancel)
+            {
+                row.expanded = expand;
+                (expand ? RowExpanded : RowCollapsed)?.Invoke( this, new RowActionEventArgs( row ) );
             }
         }
 
@@ -942,24 +956,9 @@ namespace Janus.Windows.GridEX
             return Enumerable.Range( 0, view.Count ).Select( GetRow ).ToArray();
         }
 
-        public GridEXRow[] GetDataRows()
-        {
-            return GetRows();
-        }
-
         public void MoveFirst()
         {
             Row = 0;
-        }
-
-        public void MoveLast()
-        {
-            Row = view.Count - 1;
-        }
-
-        public void MoveTo( GridEXRow row )
-        {
-            Row = row.Position;
         }
 
         public GridEXSelectedItemCollection SelectedItems
@@ -1041,18 +1040,6 @@ namespace Janus.Windows.GridEX
         {
             Point pt = PointToClient( Cursor.Position );
             return ColumnFromPoint( pt.X, pt.Y );
-        }
-
-        public int RowPositionFromPoint( int x, int y )
-        {
-            int r = base.HitTest( x, y ).RowIndex - Offset;
-            return r >= 0 && r < view.Count ? r : -1;
-        }
-
-        public int RowPositionFromPoint()
-        {
-            Point pt = PointToClient( Cursor.Position );
-            return RowPositionFromPoint( pt.X, pt.Y );
         }
 
         // ---- field chooser

@@ -64,11 +64,6 @@ namespace Janus.Windows.GridEX
         EndsWith, Between, NotBetween, IsEmpty, NotIsEmpty, IsNull, NotIsNull
     }
 
-    public enum LogicalOperator
-    {
-        And, Or
-    }
-
     public enum GridArea
     {
         Nothing, Cell, ColumnHeader, RowHeader, TableHeader, GroupByBox, Records, CardHeader, RecordNavigator, GroupRow
@@ -157,11 +152,8 @@ namespace Janus.Windows.GridEX
         public Font Font { get; set; }
         public TriState FontBold { get; set; }
         public TriState FontItalic { get; set; }
-        public TriState FontStrikeout { get; set; }
-        public TriState FontUnderline { get; set; }
         public Appearance Appearance { get; set; }
         public ImageHorizontalAlignment ImageHorizontalAlignment { get; set; }
-        public TextAlignment TextAlignment { get; set; }
 
         public GridEXFormatStyle Clone()
         {
@@ -176,10 +168,6 @@ namespace Janus.Windows.GridEX
 
     public class GridEXValueListItem
     {
-        public GridEXValueListItem()
-        {
-        }
-
         public GridEXValueListItem( object value, string text )
         {
             Value = value;
@@ -205,17 +193,6 @@ namespace Janus.Windows.GridEX
             foreach (GridEXValueListItem i in items)
             {
                 Add( i );
-            }
-        }
-
-        /// <summary>Fills the list from a data source's value and text members.</summary>
-        public void PopulateValueList( IEnumerable source, string valueMember, string textMember )
-        {
-            Clear();
-            foreach (object o in source)
-            {
-                PropertyDescriptorCollection props = TypeDescriptor.GetProperties( o );
-                Add( props[valueMember]?.GetValue( o ), Convert.ToString( props[textMember]?.GetValue( o ), CultureInfo.CurrentCulture ) );
             }
         }
 
@@ -254,25 +231,19 @@ namespace Janus.Windows.GridEX
         public GridEXTable Table { get; internal set; }
         public GridEXValueListItemCollection ValueList { get; } = new GridEXValueListItemCollection();
         public GridEXFormatStyle CellStyle { get; } = new GridEXFormatStyle();
-        public GridEXFormatStyle HeaderStyle { get; } = new GridEXFormatStyle();
         public FilterEditType FilterEditType { get; set; }
-        public FilterEditType EditType { get; set; }
         public FilterRowButtonStyle FilterRowButtonStyle { get; set; }
         public ColumnOwnerDrawnMode OwnerDrawnMode { get; set; }
         public ColumnButtonStyle ButtonStyle { get; set; }
-        public TextAlignment TextAlignment { get; set; }
-        public TextAlignment HeaderAlignment { get; set; }
         public InheritableBoolean AllowRemove { get; set; }
         public bool AllowSort { get; set; } = true;
         public bool AllowDrag { get; set; } = true;
         public bool AllowGroup { get; set; } = true;
         public bool ShowInFieldChooser { get; set; } = true;
-        public bool Selectable { get; set; } = true;
         public bool WordWrap { get; set; }
         public bool CardIcon { get; set; }
         public bool CardCaption { get; set; }
         public bool CardViewCaptionVisible { get; set; }
-        public string FormatString { get; set; }
         public object Tag { get; set; }
         internal PropertyDescriptor Property;
         internal int position;
@@ -332,10 +303,6 @@ namespace Janus.Windows.GridEX
             if (vi != null)
             {
                 return vi.Text;
-            }
-            if (value is IFormattable f && !string.IsNullOrEmpty( FormatString ))
-            {
-                return f.ToString( FormatString, CultureInfo.CurrentCulture );
             }
             return Convert.ToString( value, CultureInfo.CurrentCulture );
         }
@@ -528,15 +495,13 @@ namespace Janus.Windows.GridEX
         public GridEXGroupCollection Groups { get; } = new GridEXGroupCollection();
         public GridEXFormatConditionCollection FormatConditions { get; } = new GridEXFormatConditionCollection();
         public GridEXTableCollection ChildTables { get; } = new GridEXTableCollection();
-        public GridEXTable ParentTable { get; internal set; }
+        internal GridEXTable ParentTable;
         public GridEXFilterCondition FilterApplied { get; private set; }
-        public GridEXFilterCondition FilterCondition { get; set; }
         public bool AllowGroup { get; set; } = true;
         public InheritableBoolean AllowChildTableGroups { get; set; }
         public InheritableBoolean HideColumnsWhenGrouped { get; set; }
         public InheritableBoolean DynamicFiltering { get; set; }
         public InheritableBoolean AllowEdit { get; set; }
-        public string CaptionFormatString { get; set; }
         public object Tag { get; set; }
 
         public GridEX GridEX
@@ -582,17 +547,9 @@ namespace Janus.Windows.GridEX
             Value1 = value1;
         }
 
-        public GridEXFilterCondition( GridEXColumn column, ConditionOperator conditionOperator, object value1, object value2 )
-            : this( column, conditionOperator, value1 )
-        {
-            Value2 = value2;
-        }
-
         public GridEXColumn Column { get; set; }
         public ConditionOperator ConditionOperator { get; set; }
         public object Value1 { get; set; }
-        public object Value2 { get; set; }
-        public LogicalOperator LogicalOperator { get; set; }
         public List<GridEXFilterCondition> Conditions { get; } = new List<GridEXFilterCondition>();
 
         public void AddCondition( GridEXFilterCondition condition )
@@ -600,29 +557,17 @@ namespace Janus.Windows.GridEX
             Conditions.Add( condition );
         }
 
-        public void AddCondition( LogicalOperator logicalOperator, GridEXFilterCondition condition )
-        {
-            condition.LogicalOperator = logicalOperator;
-            Conditions.Add( condition );
-        }
-
         public void Clear()
         {
             Column = null;
-            Value1 = Value2 = null;
+            Value1 = null;
             Conditions.Clear();
         }
 
-        /// <summary>Whether a bound item meets the condition and its child conditions.</summary>
+        /// <summary>Whether a bound item meets the condition and all its child conditions.</summary>
         public bool Evaluate( object item )
         {
-            bool? result = Column != null ? Test( Column, item, ConditionOperator, Value1, Value2 ) : (bool?)null;
-            foreach (GridEXFilterCondition c in Conditions)
-            {
-                bool r = c.Evaluate( item );
-                result = result == null ? r : c.LogicalOperator == LogicalOperator.Or ? result.Value || r : result.Value && r;
-            }
-            return result ?? true;
+            return (Column == null || Test( Column, item, ConditionOperator, Value1 )) && Conditions.All( c => c.Evaluate( item ) );
         }
 
         public bool Evaluate( GridEXRow row )
@@ -630,7 +575,7 @@ namespace Janus.Windows.GridEX
             return Evaluate( row.DataRow );
         }
 
-        internal static bool Test( GridEXColumn column, object item, ConditionOperator op, object v1, object v2 )
+        internal static bool Test( GridEXColumn column, object item, ConditionOperator op, object v1 )
         {
             object value = column.GetValue( item );
             string text = Convert.ToString( value, CultureInfo.CurrentCulture ) ?? "";
@@ -658,10 +603,6 @@ namespace Janus.Windows.GridEX
                     return text.StartsWith( t1, ic ) || column.GetText( value ).StartsWith( t1, ic );
                 case ConditionOperator.EndsWith:
                     return text.EndsWith( t1, ic );
-                case ConditionOperator.Between:
-                    return Compare( value, v1 ) >= 0 && Compare( value, v2 ) <= 0;
-                case ConditionOperator.NotBetween:
-                    return Compare( value, v1 ) < 0 || Compare( value, v2 ) > 0;
                 case ConditionOperator.IsEmpty:
                     return text.Length == 0;
                 case ConditionOperator.NotIsEmpty:
@@ -719,19 +660,10 @@ namespace Janus.Windows.GridEX
         {
         }
 
-        public GridEXFormatCondition( GridEXColumn column, ConditionOperator conditionOperator, object value1 )
-        {
-            Column = column;
-            ConditionOperator = conditionOperator;
-            Value1 = value1;
-        }
-
         public string Key { get; set; }
         public GridEXColumn Column { get; set; }
-        public GridEXColumn TargetColumn { get; set; }
         public ConditionOperator ConditionOperator { get; set; }
         public object Value1 { get; set; }
-        public object Value2 { get; set; }
         public bool Enabled { get; set; } = true;
         public GridEXFormatStyle FormatStyle { get; private set; } = new GridEXFormatStyle();
 
@@ -744,7 +676,7 @@ namespace Janus.Windows.GridEX
 
         internal bool Matches( object item )
         {
-            return Enabled && Column != null && GridEXFilterCondition.Test( Column, item, ConditionOperator, Value1, Value2 );
+            return Enabled && Column != null && GridEXFilterCondition.Test( Column, item, ConditionOperator, Value1 );
         }
     }
 
@@ -860,10 +792,22 @@ namespace Janus.Windows.GridEX
         public RowType RowType { get; }
         public GridEXCellCollection Cells { get; }
         public GridEXFormatStyle RowStyle { get; set; }
-        public bool Expanded { get; set; }
+        internal bool expanded;
+
+        public bool Expanded
+        {
+            get => expanded;
+            set
+            {
+                if (value != expanded)
+                {
+                    GridEX.ExpandRow( this, value );
+                }
+            }
+        }
+
         public string GroupCaption => "";
         public bool IsVisible => true;
-        public int Level => Table?.ParentTable == null ? 0 : 1;
 
         public bool Selected
         {
@@ -974,8 +918,6 @@ namespace Janus.Windows.GridEX
             get => Row.RowType == RowType.FilterRow ? Convert.ToString( Value, CultureInfo.CurrentCulture ) ?? "" : Column.GetText( Value );
             set => Value = value;
         }
-
-        public bool DataChanged => false;
     }
 
     public class GridEXSelectedItem
@@ -1084,14 +1026,12 @@ namespace Janus.Windows.GridEX
 
     public class UpdatingCellEventArgs : ColumnActionCancelEventArgs
     {
-        public UpdatingCellEventArgs( GridEXColumn column, object initialValue, object value )
+        public UpdatingCellEventArgs( GridEXColumn column, object value )
             : base( column )
         {
-            InitialValue = initialValue;
             Value = value;
         }
 
-        public object InitialValue { get; }
         public object Value { get; set; }
     }
 
@@ -1138,11 +1078,6 @@ namespace Janus.Windows.GridEX
         public void PaintBackground()
         {
             cell.PaintBackground( cell.ClipBounds, (cell.State & DataGridViewElementStates.Selected) != 0 );
-        }
-
-        public void DrawText()
-        {
-            cell.Paint( cell.ClipBounds, DataGridViewPaintParts.ContentForeground );
         }
     }
 

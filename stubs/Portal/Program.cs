@@ -1,5 +1,6 @@
 // Stand-in server's command line: serves the portals on 127.0.0.1 until stopped.
 //   PortalStandIn.exe [--port N] [--account login:password:email]... [--files folder] [--configure]
+// --files serves the files of a folder (made empty when it does not exist yet).
 // --configure points the program (its data folder under the user's settings) at this server: the portal addresses
 // of Configuration\configuration.xml, the membership service address and the proxy (for the download host).
 using System;
@@ -29,7 +30,7 @@ namespace Eai.PortalStandIn
                     server.AddAccount( parts[0], parts[1], parts.Length > 2 ? parts[2] : null );
                 }
                 else if( args[i] == "--files" )
-                    foreach( var file in Directory.GetFiles( args[++i] ) )
+                    foreach( var file in Directory.GetFiles( Directory.CreateDirectory( args[++i] ).FullName ) )
                         server.AddFile( Path.GetFileName( file ), File.ReadAllBytes( file ) );
             server.Start();
             if( Array.IndexOf( args, "--configure" ) >= 0 )

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Eai.Shell.Bizlog.Main;
 using Eai.Shell.Desktop;
@@ -36,7 +37,7 @@ namespace Eai.Tests.Desktop
         }
 
         /// <summary>The codes of the item's events listed by the page.</summary>
-        static string[] Codes( EaiEventLogPage page, string item ) => page.CurrentGrid.GetDataRows()
+        static string[] Codes( EaiEventLogPage page, string item ) => page.CurrentGrid.GetRows()
             .Where( r => (string)r.Cells["ItemIdentification"].Value == item ).Select( r => (string)r.Cells["CodeEvent"].Value ).OrderBy( c => c ).ToArray();
 
         /// <summary>The rows of the item's events in the database file, read beside the program.</summary>
@@ -66,11 +67,16 @@ namespace Eai.Tests.Desktop
             page.CurrentGrid.Rows[0].Cells["CodeEvent"].Value = "F2";
             Assert.Equal( new[] { "F2" }, Codes( page, item ) );
             Assert.Empty( Codes( page, other ) );
-            page.CurrentGrid.Rows[0].Cells["CodeEvent"].Value = "";
+
+            // A click on the filter cell's clear-filter button, handled by the page.
+            DataGridViewColumn filtered = ( (DataGridView)page.CurrentGrid ).Columns["CodeEvent"];
+            typeof( DataGridView ).GetMethod( "OnCellMouseClick", BindingFlags.NonPublic | BindingFlags.Instance ).Invoke( page.CurrentGrid, new object[]
+                { new DataGridViewCellMouseEventArgs( filtered.Index, 0, filtered.Width - 2, 2, new MouseEventArgs( MouseButtons.Left, 1, 0, 0, 0 ) ) } );
+            Assert.Equal( new[] { "F1", "F2" }, Codes( page, item ) );
         }
 
         [Fact]
-        public void Delete_AsksUntilToldNotTo_AndAnUnansweredQuestionDeletesNothing()
+        public void Delete_AsksUntilToldNotTo_AndAQuestionClosedUnansweredDeletesNothing_AndIsNotAskedAgain()
         {
             var item = Log( "D1" );
             EaiPreferences.ConfirmDeleteRecord = true;
@@ -78,7 +84,9 @@ namespace Eai.Tests.Desktop
             page.SelectAllElements();
             Play( page.DeleteSelectedItems, (Named( "EaiSuppressionDialog" ), f => f.Close()) );
             Assert.Equal( new[] { "D1" }, Codes( page, item ) );
-            Assert.True( EaiPreferences.ConfirmDeleteRecord );
+            Assert.False( EaiPreferences.ConfirmDeleteRecord );
+
+            EaiPreferences.ConfirmDeleteRecord = true;
 
             Play( page.DeleteSelectedItems, (Named( "EaiSuppressionDialog" ), f =>
             {

@@ -20,8 +20,8 @@ using static Eai.Tests.Desktop.DesktopApp;
 namespace Eai.Tests.Desktop
 {
     /// <summary>
-    /// The options dialog, the application password, the portal account dialogs, the first-run wizard and the
-    /// connection test at start, driven through their own controls while a timer answers the windows they open.
+    /// The options dialog, the application password, the portal account dialogs and the first-run wizard, driven
+    /// through their own controls while a timer answers the windows they open.
     /// </summary>
     [Collection( "shell" )]
     public class OptionsTests
@@ -263,7 +263,7 @@ namespace Eai.Tests.Desktop
         }
 
         [Fact]
-        public void Wizard_TestsTheLoginOnThePortal_ThenWritesItAndTheNotificationAddresses()
+        public void Wizard_ShowsAFailedPasswordRecovery_TestsTheLoginOnThePortal_ThenWritesItAndTheNotificationAddresses()
         {
             Shared.DeleteLogin( PortalName );
             var server = new PortalServer( 0 );
@@ -272,6 +272,7 @@ namespace Eai.Tests.Desktop
             var configuration = Shared.LoadConnexionConfiguration();
             var portalUrl = configuration.DeclarationSageUrl;
             configuration.DeclarationSageUrl = server.PortalUrl;
+            EaiPreferences.UrlSagePortalMembershipInternal = server.MembershipUrl;
             Action<Form> next = f => Click( f, "_buttonNext" );
             try
             {
@@ -279,7 +280,20 @@ namespace Eai.Tests.Desktop
                     (Page<EdiLaunchConfIntroduction>(), next),
                     (Page<EdiLaunchConfIdentConnexion>(), f =>
                     {
+                        Get<CheckBox>( Get<Panel>( f, "_pagePanel" ).Controls[0], "_checkBoxForgetPassWord" ).Checked = true;
+                        next( f );
+                    }),
+                    (Named( "EaiPortalAccessRight" ), f =>
+                    {
+                        Type( f, "_textBoxCode", "nobody" );
+                        Type( f, "_textBoxEMail", "x@y.fr" );
+                        Click( f, "_buttonOK" );
+                    }),
+                    Answer(),
+                    (Page<EdiLaunchConfIdentConnexion>(), f =>
+                    {
                         var page = Get<Panel>( f, "_pagePanel" ).Controls[0];
+                        Get<CheckBox>( page, "_checkBoxForgetPassWord" ).Checked = false;
                         Type( page, "_textBoxSagePortalLogin", "client42" );
                         Type( page, "_textBoxSagePortalPassword", "s3cret" );
                         Type( page, "_textBoxSagePortalConfirmPwd", "s3cret" );
@@ -295,7 +309,8 @@ namespace Eai.Tests.Desktop
                     (Page<EdiLaunchConfAdresseEMail>(), next),
                     (Page<EdiLaunchConfServiceCGU>(), next),
                     (Page<EdiLaunchConfEndWizard>(), f => Click( f, "_buttonFinish" )) );
-                Assert.Single( texts );
+                Assert.Contains( "Identifiant inconnu", texts[0] );
+                Assert.Equal( 2, texts.Count );
                 var login = Shared.GetAuthorizationPortalLogin();
                 Assert.Equal( new[] { "client42", "s3cret" }, new[] { login.Login, login.DecryptPassword } );
                 var addresses = Shared.GetAllNotificationEMails().Where( e => e.EMail == "paie@client42.fr" ).ToList();
@@ -308,42 +323,6 @@ namespace Eai.Tests.Desktop
             {
                 server.Stop();
                 configuration.DeclarationSageUrl = portalUrl;
-                Shared.SaveConnexionConfiguration( configuration );
-                Shared.DeleteLogin( PortalName );
-            }
-        }
-
-        [Fact]
-        public void ConnectionTestAtStart_SucceedsOnThePortal_AndReportsItUnreachableOnceStopped()
-        {
-            var server = new PortalServer( 0 );
-            server.Start();
-            server.AddAccount( "client7", "pw7", null );
-            Shared.CreatePortalLogin( null, "client7", "pw7", true );
-            var configuration = Shared.LoadConnexionConfiguration();
-            var (portalUrl, connectionTest, updateOnBegin) = (configuration.DeclarationSageUrl, configuration.ConnectionTest, EaiPreferences.UpdateDeclarationOnBegin);
-            configuration.DeclarationSageUrl = server.PortalUrl;
-            configuration.ConnectionTest = true;
-            EaiPreferences.UpdateDeclarationOnBegin = false;
-            Func<string> testAtStart = () =>
-            {
-                EaiPreferences.ShowTestConnection = true;
-                EaiShellDesktopService.ConnectionTested = false;
-                return Play( () => DesktopApp.Shell.ConfigurationWindow(),
-                    (Named( "EdiConnectionTestDialog" ), f => Click( f, "_buttonOK" )),
-                    Answer() ).Single();
-            };
-            try
-            {
-                Assert.Equal( string.Format( Text( "ConnectionTestSuccessful" ), ServiceCapabilities.Instance.CompanyName ), testAtStart() );
-                Assert.Equal( server.EdiUrl, Shared.LoadConnexionConfiguration().DeclarationEdiUrl );
-                server.Stop();
-                Assert.Contains( Text( "ConnectionTestSystemNetWebException" ), testAtStart() );
-            }
-            finally
-            {
-                server.Stop();
-                (configuration.DeclarationSageUrl, configuration.ConnectionTest, EaiPreferences.UpdateDeclarationOnBegin) = (portalUrl, connectionTest, updateOnBegin);
                 Shared.SaveConnexionConfiguration( configuration );
                 Shared.DeleteLogin( PortalName );
             }

@@ -66,7 +66,7 @@ namespace Eai.Tests.Desktop
                 form.activatePage( "dROITS" );
                 form.activatePage( StandardPageEnum.EventLogPage );
                 var journal = Assert.IsType<EaiEventLogPage>( form.CurrentPage );
-                var codes = journal.CurrentGrid.GetDataRows().Select( r => (string)r.Cells["CodeEvent"].Value ).ToList();
+                var codes = journal.CurrentGrid.GetRows().Select( r => (string)r.Cells["CodeEvent"].Value ).ToList();
                 Assert.Contains( "DECL", codes );
                 Assert.DoesNotContain( "CLOT", codes );
             }

@@ -24,7 +24,7 @@ namespace Eai.Tests.Shell
             Assert.Equal( "client42", login.Login );
             Assert.Equal( "s3cret", login.DecryptPassword );
             Assert.NotEqual( "s3cret", login.Password );
-            Assert.DoesNotContain( "s3cret", Convert.FromBase64String( login.Password ).ToString() );
+            Assert.DoesNotContain( "s3cret", System.Text.Encoding.UTF8.GetString( Convert.FromBase64String( login.Password ) ) );
             Assert.True( Shared.VerifyLogin() );
 
             login.ModifyPortalLogin( "client43", "n3w", true );

@@ -138,9 +138,7 @@ namespace Eai.Tests.Shell
         {
             _server.AddFile( "FormTva.xml", Encoding.UTF8.GetBytes( "<formulaire code=\"3310CA3\"/>" ) );
             Assert.True( Shared.RetrieveFormTvaConfig( _server.PortalUrl ) );
-            var saved = Environment.GetFolderPath( Environment.SpecialFolder.CommonApplicationData ) + "\\Sage\\FormTvaAx\\F3310CA3.xml";
-            Assert.Contains( "3310CA3", File.ReadAllText( saved ) );
-            File.Delete( saved );
+            Assert.Contains( "3310CA3", File.ReadAllText( Path.Combine( ShellData.Root, "Sage", "FormTvaAx", "F3310CA3.xml" ) ) );
         }
 
         [Fact]

@@ -1463,7 +1463,7 @@ namespace Eai.Shell.Bizlog.Shared
             }
             XmlDocument document = new XmlDocument();
             document.LoadXml(xmlFile.OuterXml);
-            string path = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\Sage\\FormTvaAx\\F3310CA3.xml";
+            string path = UbiApplicationData.CommonApplicationData + "\\Sage\\FormTvaAx\\F3310CA3.xml";
             if (File.Exists(path))
             {
                 File.Delete(path);

@@ -8,11 +8,12 @@ using Ubiquis.Desktop.Forms;
 namespace Eai.Shell.Desktop
 {
     /// <summary>
-    /// Asks the name of a new folder of the folder tree ("Nouveau dossier ..."). OK is accepted only
-    /// for a name usable as a file name; the name is then in FolderName.
+    /// Asks the name of a new folder of the folder tree ("Nouveau dossier ...") and, on OK, has the
+    /// main form add it under the selected folder. OK is accepted only for a name usable as a file name.
     /// </summary>
     public class EaiNewFolderDialog : Form
     {
+        private readonly EaiMainForm _mainForm;
         private Label _labelName;
         private TextBox _textBoxName;
         private Button _buttonOK;
@@ -22,6 +23,7 @@ namespace Eai.Shell.Desktop
         {
             InitializeComponent();
             Owner = mainForm;
+            _mainForm = mainForm;
         }
 
         /// <summary>
@@ -39,6 +41,7 @@ namespace Eai.Shell.Desktop
                 UbiAlert.Warning(EaiShellDesktopBaseStrings.InvalidNameTitle, EaiShellDesktopBaseStrings.InvalidName);
                 return;
             }
+            _mainForm.AddFolder(FolderName);
             DialogResult = DialogResult.OK;
         }
 

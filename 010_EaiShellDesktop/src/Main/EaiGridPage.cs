@@ -11,6 +11,7 @@ using Eai.Shell.Bizlog.Main;
 using Eai.Shell.Desktop.Main.Serialization;
 using Eai.Shell.Desktop.Services;
 using Janus.Windows.GridEX;
+using Ubiquis.Desktop.Forms;
 using Janus.Windows.UI.CommandBars;
 using UIBoolean = Janus.Windows.UI.InheritableBoolean;
 using View = Janus.Windows.GridEX.View;
@@ -725,11 +726,20 @@ namespace Eai.Shell.Desktop.Main
 			}
 		}
 
+		/// <summary>
+		/// Shows the rows of the grid as they would print. With no valid printer the error is shown
+		/// instead: Mono's preview would leave its window disabled after it.
+		/// </summary>
 		public virtual void PrintPreview()
 		{
 			PrintDocument document = _getPrintDocument();
 			if (document == null)
 				return;
+			if (!document.PrinterSettings.IsValid)
+			{
+				UbiAlert.Error(new InvalidPrinterException(document.PrinterSettings).Message);
+				return;
+			}
 			using (PrintPreviewDialog dialog = new PrintPreviewDialog { Document = document })
 			{
 				dialog.ShowDialog(this);

@@ -308,13 +308,28 @@ namespace Eai.Shell.Desktop.Main
 		}
 
 		/// <summary>
-		/// Choosing another group of the navigation bar shows its selected (or first) page.
+		/// Choosing another group of the navigation bar shows its selected (or first) page. The group is
+		/// selected first: the page reads it (CurrentPanelName) when it refreshes.
 		/// </summary>
 		private void _uiPanelGroupAllPanel_SelectedPanelChanging(object sender, PanelActionCancelEventArgs e)
 		{
 			if (e.Panel is UIPanelGroup group)
 			{
+				_uiPanelGroupAllPanel.SelectedPanel = group;
 				_activateGroupPage(group);
+			}
+		}
+
+		/// <summary>
+		/// Adds a folder under the folder selected in the tree that the folder menu was opened on.
+		/// </summary>
+		internal void AddFolder(string name)
+		{
+			TreeNode parent = (_ctxMenuFolder.Commands["AddFolder"].Tag as TreeView)?.SelectedNode;
+			if (parent != null)
+			{
+				parent.Nodes.Add(name);
+				parent.Expand();
 			}
 		}
 

@@ -99,18 +99,14 @@ namespace Eai.Shell.Desktop.Main
 
         private void _cmdAddFolder_Click(Object sender, CommandEventArgs e)
         {
-            // The dialog opens only when the folder menu is attached to a tree view; the folder it
-            // names is added under the folder the menu was opened on.
+            // The dialog opens only when the folder menu is attached to a tree view. The tree
+            // itself is not passed to the dialog.
             TreeView treeView = _ctxMenuFolder.Commands[e.Command.Key].Tag as TreeView;
 
             if (treeView != null)
             {
                 EaiNewFolderDialog ndlg = new EaiNewFolderDialog(this);
-                if (ndlg.ShowDialog() == DialogResult.OK)
-                {
-                    treeView.SelectedNode.Nodes.Add(ndlg.FolderName);
-                    treeView.SelectedNode.Expand();
-                }
+                ndlg.ShowDialog();
             }
         }
 

@@ -11,6 +11,9 @@ namespace Ubiquis.Kernel.Core
         /// <summary>The user's own folder: AppData\Sage\Direct.</summary>
         public static string UserFolder => Path.Combine( AppData, "Sage", "Direct" );
 
+        /// <summary>The folder of the data shared by all users: %ProgramData% (Windows sets it to that folder), else the system's.</summary>
+        public static string CommonApplicationData => Environment.GetEnvironmentVariable( "ProgramData" ) ?? Environment.GetFolderPath( Environment.SpecialFolder.CommonApplicationData );
+
         /// <summary>The folder of the program's files.</summary>
         public static string InstallationFolder => AppDomain.CurrentDomain.BaseDirectory.TrimEnd( Path.DirectorySeparatorChar );
 

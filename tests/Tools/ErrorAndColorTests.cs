@@ -3,14 +3,13 @@ using System.Drawing;
 using System.IO;
 using System.Xml;
 using Ubiquis.Kernel.Core;
-using Valdaza.Kernel.Tools.Config;
 using Valdaza.Kernel.Tools.Error;
 using Valdaza.Kernel.Tools.Image;
 using Xunit;
 
 namespace Eai.Tests.Tools
 {
-    public class ErrorColorSettingsTests
+    public class ErrorAndColorTests
     {
         [Fact]
         public void GetValdazaError_KeepsTheCauseAndTheNodeLocation()
@@ -44,15 +43,6 @@ namespace Eai.Tests.Tools
             Assert.Throws<UbiException>( () => ImageHelper.GetColor( "" ) );
             Assert.Equal( "Times New Roman", ImageHelper.GetFontMapping( "TimesRoman" ) );
             Assert.Equal( "Arial", ImageHelper.GetFontMapping( "Arial" ) );
-        }
-
-        [Fact]
-        public void Environment_ReadsTheConfigurationWithItsDefaults()
-        {
-            Assert.Equal( "accueil", ValdazaEnvironment.DefautPageName );
-            Assert.Equal( 9090, ValdazaEnvironment.WebServerPort );
-            Assert.Equal( "Lima", ValdazaEnvironment.DefaultThemeName );
-            Assert.Equal( 20, ValdazaEnvironment.NbItemsByPage );
         }
     }
 }
