@@ -1,5 +1,8 @@
+using Eai.Server;
 using Eai.Shell.Bizlog.Main;
 using Eai.Shell.Model.Services;
+using Eai.Shell.Model.Shared;
+using Ubiquis.Kernel.Core;
 using Xunit;
 
 namespace Eai.Tests.Shell
@@ -8,10 +11,10 @@ namespace Eai.Tests.Shell
     public class RemotingTests
     {
         [Fact]
-        public void Relay_CallsTheSharedManagerThroughTheAgent_OverTcp()
+        public void Relay_CallsTheSharedManagerThroughTheServersAgent_OverTcp()
         {
             var local = ShellData.Shared;
-            EaiRemoteAgent.Initialize();
+            EaiServer.Start();
             var relay = new EaiRelay();
             relay.SetConnectionInfo( "127.0.0.1" );
             relay.Connect();
@@ -24,6 +27,13 @@ namespace Eai.Tests.Shell
             Assert.Equal( "remote", local.GetLoginByServiceName( "RemoteService" ).Login );
             remote.DeleteLogin( login );
             Assert.Null( local.GetLoginByServiceName( "RemoteService" ) );
+
+            // Queries and deletions of the proxy manager's objects are made by the server.
+            remote.LogEvent( "R1", "REMOTE-1", "Déclarations", EaiEventLogSeverityEnum.Warning, "par le serveur" );
+            var logged = remote.GetEventLogs( "ItemIdentification = 'REMOTE-1'", "", "" );
+            Assert.Equal( "R1", Assert.Single( logged ).CodeEvent );
+            Assert.True( remote.DeleteEventLog( logged[0], new UbiErrorContainer() ) );
+            Assert.Empty( local.GetEventLogs( "ItemIdentification = 'REMOTE-1'", "", "" ) );
         }
     }
 }

@@ -835,7 +835,13 @@ namespace Eai.Shell.Bizlog.Shared
         /// </summary>
         public void CreateEdiLogin(string customerCode)
         {
-            CreateEdiLoginImplementation(customerCode);
+            if (Layer == LayerEnum.Implementation)
+            {
+                CreateEdiLoginImplementation(customerCode);
+                return;
+            }
+
+            ProxyContext.Relay.GetSubRelay<EaiRelay>().SharedManagerCreateEdiLogin(customerCode);
         }
 
         /// <summary>

@@ -1,5 +1,6 @@
 // Stand-in for the Ubiquis framework's relay: the client side of a remote service, reaching its agent over a .NET
-// Remoting TCP channel and turning returned remote keys into client-side objects.
+// Remoting TCP channel and turning returned remote keys into client-side objects; the queries and deletions of the
+// proxy objects' managers go to the agent's generic part.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -56,7 +57,9 @@ namespace Ubiquis.Proxy.Main
             }
         }
 
-        public object AllocService()
+        public object AllocService() { return _service( RemoteInterface ); }
+
+        object _service( Type type )
         {
             lock( _lock )
                 if( !_channel )
@@ -64,12 +67,28 @@ namespace Ubiquis.Proxy.Main
                     ChannelServices.RegisterChannel( new TcpClientChannel(), false );
                     _channel = true;
                 }
-            return Activator.GetObject( RemoteInterface, "tcp://" + _host + ":" + _port + "/" + _serviceName );
+            return Activator.GetObject( type, "tcp://" + _host + ":" + _port + "/" + _serviceName );
         }
+
+        /// <summary>The objects of a model found on the server, by an index's values or else by a filter.</summary>
+        internal List<UbiBaseObject> Query( UbiBaseObject.Factory factory, UbiIndex index, object[] values, string suchThat, string distinctOn, string sortedBy )
+        {
+            var agent = (SbfRemoteAgent)_service( typeof( SbfRemoteAgent ) );
+            return agent.Query( GetContext(), factory.Name, index?.Name, values, suchThat, distinctOn, sortedBy ).Select( k => (UbiBaseObject)GetProxy( k ) ).ToList();
+        }
+
+        internal void Delete( UbiBaseObject instance ) { ( (SbfRemoteAgent)_service( typeof( SbfRemoteAgent ) ) ).Delete( GetContext(), instance.RemoteKey ); }
 
         public void FreeService( UbiRemoteService service ) {}
 
-        public UbiRemotingContext GetContext() { return new UbiRemotingContext(); }
+        /// <summary>The relay whose call runs on this thread: every call takes its context first.</summary>
+        [ThreadStatic] internal static SbfRelay Calling;
+
+        public UbiRemotingContext GetContext()
+        {
+            Calling = this;
+            return new UbiRemotingContext();
+        }
 
         public object GetProxy( UbiRemoteKey key ) { return key?.MakeProxy( this ); }
 

@@ -91,6 +91,11 @@ namespace Ubiquis.Kernel.Meta
 
         void UbiTransactable.Delete()
         {
+            if( Layer == LayerEnum.Proxy && ProxyContext?.Relay != null )
+            {
+                ProxyContext.Relay.Delete( this );
+                return;
+            }
             if( Store == null )
                 throw new UbiException( "Only a stored object can be deleted: " + _factory.Name );
             Store.Delete( this );

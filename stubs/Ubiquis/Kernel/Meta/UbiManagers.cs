@@ -126,6 +126,17 @@ namespace Ubiquis.Kernel.Meta
 
         UbiObjectStore _store => UbiObjectStore.Of( ProtectedMainManager ) ?? throw new UbiException( GetFactory().Name + " has no local main manager" );
 
+        // A local manager reads its store; a proxy one asks the server through its relay.
+        List<UbiBaseObject> _query( UbiBaseObject.Factory factory, string suchThat, string distinctOn, string sortedBy )
+        {
+            return Layer == LayerEnum.Proxy ? ProxyContext.Relay.Query( factory, null, null, suchThat, distinctOn, sortedBy ) : _store.Query( factory, suchThat, distinctOn, sortedBy );
+        }
+
+        List<UbiBaseObject> _find( UbiBaseObject.Factory factory, UbiIndex index, object[] values )
+        {
+            return Layer == LayerEnum.Proxy ? ProxyContext.Relay.Query( factory, index, values, null, null, null ) : _store.Find( factory, index, values );
+        }
+
         static UbiCollection _collection( UbiBaseObject.Factory factory, IEnumerable<UbiBaseObject> objects )
         {
             return factory.NewCollection( objects.Cast<object>().ToArray(), null, 0, null, false );
@@ -144,7 +155,7 @@ namespace Ubiquis.Kernel.Meta
         public UbiCollection GetAllInstances( UbiProperty collectionProperty, string suchThat, string distinctOn, string sortedBy )
         {
             var factory = _elementFactory( collectionProperty );
-            return _collection( factory, _store.Query( factory, suchThat, distinctOn, sortedBy ) );
+            return _collection( factory, _query( factory, suchThat, distinctOn, sortedBy ) );
         }
 
         public UbiCollection GetAllInstances( SbfQueryContext queryContext, UbiProperty collectionProperty, string suchThat, string distinctOn, string sortedBy )
@@ -155,16 +166,16 @@ namespace Ubiquis.Kernel.Meta
         public UbiCollection GetAllInstancesSortedByIndex( UbiIndex index )
         {
             var factory = index.Factory;
-            return _collection( factory, _store.Query( factory, null, null, string.Join( ",", index.Properties.Select( p => p.Name ) ) ) );
+            return _collection( factory, _query( factory, null, null, string.Join( ",", index.Properties.Select( p => p.Name ) ) ) );
         }
 
         public UbiCollection GetAllInstancesSortedByIndex( SbfQueryContext queryContext ) { return GetAllInstancesSortedByIndex( queryContext.Index ); }
 
-        public UbiBaseObject GetInstanceFromPK( UbiBaseObject.Factory model, params object[] key ) { return _store.Find( model, model.PrimaryKey, key ).FirstOrDefault(); }
+        public UbiBaseObject GetInstanceFromPK( UbiBaseObject.Factory model, params object[] key ) { return _find( model, model.PrimaryKey, key ).FirstOrDefault(); }
 
-        public UbiBaseObject GetInstanceFromIndex( UbiIndex index, params object[] values ) { return _store.Find( index.Factory, index, values ).FirstOrDefault(); }
+        public UbiBaseObject GetInstanceFromIndex( UbiIndex index, params object[] values ) { return _find( index.Factory, index, values ).FirstOrDefault(); }
 
-        public UbiCollection GetInstancesFromIndex( UbiIndex index, params object[] values ) { return _collection( index.Factory, _store.Find( index.Factory, index, values ) ); }
+        public UbiCollection GetInstancesFromIndex( UbiIndex index, params object[] values ) { return _collection( index.Factory, _find( index.Factory, index, values ) ); }
 
         public UbiCollection GetInstancesFromIndex( SbfQueryContext queryContext ) { return GetInstancesFromIndex( queryContext.Index, queryContext.Values ); }
 

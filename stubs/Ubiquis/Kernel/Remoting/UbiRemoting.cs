@@ -38,20 +38,24 @@ namespace Ubiquis.Kernel.Remoting
             FactoryName = factory.Name;
             if( factory.PrimaryKey != null )
                 InstanceId = instance.Id;
-            Values = factory.Properties.Where( p => p.IsStored ).ToDictionary( p => p.Name, p => instance.GetPropertyValue( p ) );
+            var stored = factory.Properties.Where( p => p.IsStored ).ToList();
+            Names = stored.Select( p => p.Name ).ToArray();
+            Values = stored.Select( p => instance.GetPropertyValue( p ) ).ToArray();
         }
 
         public string FactoryName { get; }
         public Guid InstanceId { get; }
-        public Dictionary<string, object> Values { get; }
+        // Arrays, not a dictionary: a dictionary is filled only after the object that holds the key has been rebuilt.
+        public string[] Names { get; }
+        public object[] Values { get; }
 
         /// <summary>A client-side copy of the object, reached through the relay when one is given.</summary>
         internal UbiBaseObject MakeProxy( Proxy.Main.SbfRelay relay )
         {
             var factory = UbiBaseWorld.FindFactoryInAnyWorld( FactoryName ) ?? throw new UbiException( "Unknown type " + FactoryName );
             var instance = factory.NewInstance( relay, this );
-            foreach( var p in factory.Properties.Where( p => Values.ContainsKey( p.Name ) ) )
-                instance.Values[p] = Values[p.Name];
+            foreach( var p in factory.Properties.Where( p => Array.IndexOf( Names, p.Name ) >= 0 ) )
+                instance.Values[p] = Values[Array.IndexOf( Names, p.Name )];
             return instance;
         }
     }
@@ -62,7 +66,8 @@ namespace Ubiquis.Kernel.Remoting
     {
         public UbiRemoteKey Key;
 
-        public object GetRealObject( StreamingContext context ) { return Key.MakeProxy( null ); }
+        /// <summary>An object a relay's call brings back is reached through that relay.</summary>
+        public object GetRealObject( StreamingContext context ) { return Key.MakeProxy( Proxy.Main.SbfRelay.Calling ); }
     }
 
     /// <summary>Base of the server side of a service: each call runs inside a RemoteCall on the local main manager.</summary>
@@ -127,6 +132,42 @@ namespace Ubiquis.Kernel.Remoting
         }
 
         protected UbiRemoteKey GetRemoteKey( object instance ) { return ( instance as UbiBaseObject )?.RemoteKey; }
+
+        /// <summary>The keys of the objects of a model, found by an index's values or else by a filter, in the store of the
+        /// model's world: the queries of a client's proxy managers.</summary>
+        public UbiRemoteKey[] Query( UbiRemotingContext context, string factoryName, string indexName, object[] values, string suchThat, string distinctOn, string sortedBy )
+        {
+            using( var call = new RemoteCall( this, context ) )
+                try
+                {
+                    var factory = UbiBaseWorld.FindFactoryInAnyWorld( factoryName ) ?? throw new UbiException( "Unknown type " + factoryName );
+                    var store = SbfCacheContainer.For( factory.WorldObject ).BaseMainManager.Store;
+                    var found = indexName == null ? store.Query( factory, suchThat, distinctOn, sortedBy ) : store.Find( factory, factory.FindIndex( indexName ), values );
+                    return found.Select( o => o.RemoteKey ).ToArray();
+                }
+                catch( Exception e )
+                {
+                    call.Exception = e;
+                    throw RemotingException( context, e );
+                }
+        }
+
+        /// <summary>Deletes the object a client's proxy names.</summary>
+        public void Delete( UbiRemotingContext context, UbiRemoteKey key )
+        {
+            using( var call = new RemoteCall( this, context ) )
+                try
+                {
+                    var factory = UbiBaseWorld.FindFactoryInAnyWorld( key.FactoryName ) ?? throw new UbiException( "Unknown type " + key.FactoryName );
+                    var found = SbfCacheContainer.For( factory.WorldObject ).BaseMainManager.Store.Find( factory, factory.PrimaryKey, new object[] { key.InstanceId } );
+                    ( (UbiTransactable)found.Single() ).Delete();
+                }
+                catch( Exception e )
+                {
+                    call.Exception = e;
+                    throw RemotingException( context, e );
+                }
+        }
 
         /// <summary>The exception sent back to the client: serializable, with the full message of the failure.</summary>
         protected Exception RemotingException( UbiRemotingContext context, Exception exception )
