@@ -11,9 +11,8 @@ using Eai.Shell.Model.Shared;
 namespace Eai.Tests.Declarations
 {
     /// <summary>
-    /// The declarations as another program reaches them: the agents are started the way the application server starts
-    /// them (declarations world, data layer and main manager, then the remote agents), and the declarations manager is
-    /// the one of an EdiRelay connected to them on 127.0.0.1.
+    /// The declarations as another program reaches them: the application server's agents are started as the server starts
+    /// them, and the declarations manager is the one of an EdiRelay connected to them on 127.0.0.1.
     /// </summary>
     static class DeclarationsServer
     {
@@ -26,9 +25,7 @@ namespace Eai.Tests.Declarations
                 if( _relay == null )
                 {
                     var shared = ShellData.Shared;
-                    var local = EdiCacheContainer.MainManager;
-                    EaiRemoteAgent.Initialize();
-                    EdiRemoteAgent.Initialize();
+                    Eai.Server.EaiServer.Start();
                     var relay = new EdiRelay();
                     relay.SetConnectionInfo( "127.0.0.1" );
                     relay.Connect();

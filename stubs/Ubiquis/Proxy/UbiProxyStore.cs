@@ -1,6 +1,6 @@
 // Stand-in for the Ubiquis framework's proxy data layer: the objects of a client-side (proxy) main manager are read
-// from the remote agent's main manager, and their creations, changes and deletions are buffered on the client and
-// committed by the agent in one transaction.
+// through the remote agent, kept once each on the client, and their creations and changes are buffered on the client
+// and committed by the agent in one transaction.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,79 +12,55 @@ using Ubiquis.Proxy.Main;
 
 namespace Ubiquis.Kernel.Remoting
 {
-    /// <summary>What a relay asks of the data of its agent's main manager.</summary>
-    public interface UbiRemoteStoreService
-    {
-        UbiRemoteKey[] Find( UbiRemotingContext context, string factoryName, string indexName, object[] values );
-        UbiRemoteKey[] Query( UbiRemotingContext context, string factoryName, string suchThat, string distinctOn, string sortedBy );
-        /// <summary>Applies the changes in one transaction; the keys of the created and changed objects as stored.</summary>
-        UbiRemoteKey[] Commit( UbiRemotingContext context, UbiRemoteChange[] changes );
-    }
-
-    /// <summary>A creation, change or deletion made on a client-side object.</summary>
+    /// <summary>A creation or change made on a client-side object.</summary>
     [Serializable]
     public sealed class UbiRemoteChange
     {
         public string FactoryName;
         public Guid InstanceId;
         public bool Created;
-        public bool Deleted;
-        public Dictionary<string, object> Values = new Dictionary<string, object>();
+        public string[] Names;
+        public object[] Values;
     }
 
-    public abstract partial class SbfRemoteAgent : UbiRemoteStoreService
+    public abstract partial class SbfRemoteAgent
     {
-        UbiObjectStore _storeFor( UbiRemotingContext context, string factoryName, out UbiBaseObject.Factory factory )
+        /// <summary>Applies a client's changes, in one transaction per store; the keys of the objects as stored.</summary>
+        public UbiRemoteKey[] Commit( UbiRemotingContext context, UbiRemoteChange[] changes )
         {
-            SetContext( context );
-            var mainManager = (SbfBaseMainManager)MainManager;
-            factory = mainManager.World.FindFactory( factoryName ) ?? UbiBaseWorld.FindFactoryInAnyWorld( factoryName ) ?? throw new UbiException( "Unknown type " + factoryName );
-            return mainManager.StoreFor( factory.WorldObject );
-        }
-
-        UbiRemoteKey[] UbiRemoteStoreService.Find( UbiRemotingContext context, string factoryName, string indexName, object[] values )
-        {
-            var store = _storeFor( context, factoryName, out var factory );
-            return store.Find( factory, factory.FindIndex( indexName ), values ).Select( o => o.RemoteKey ).ToArray();
-        }
-
-        UbiRemoteKey[] UbiRemoteStoreService.Query( UbiRemotingContext context, string factoryName, string suchThat, string distinctOn, string sortedBy )
-        {
-            var store = _storeFor( context, factoryName, out var factory );
-            return store.Query( factory, suchThat, distinctOn, sortedBy ).Select( o => o.RemoteKey ).ToArray();
-        }
-
-        UbiRemoteKey[] UbiRemoteStoreService.Commit( UbiRemotingContext context, UbiRemoteChange[] changes )
-        {
-            var applied = new List<UbiBaseObject>();
-            foreach( var group in changes.GroupBy( c => _storeFor( context, c.FactoryName, out _ ) ) )
-                using( var scope = new UbiTransactionScope( group.Key.MainManager ) )
+            using( var call = new RemoteCall( this, context ) )
+                try
                 {
-                    foreach( var change in group )
-                    {
-                        _storeFor( context, change.FactoryName, out var factory );
-                        var instance = change.Created ? factory.NewInstance( group.Key.MainManager )
-                                       : group.Key.Find( factory, factory.PrimaryKey, new object[] { change.InstanceId } ).FirstOrDefault()
-                                         ?? throw new UbiException( factory.Name + " " + change.InstanceId + " no longer exists" );
-                        if( change.Deleted )
+                    var applied = new List<UbiBaseObject>();
+                    var factories = changes.Select( c => UbiBaseWorld.FindFactoryInAnyWorld( c.FactoryName ) ?? throw new UbiException( "Unknown type " + c.FactoryName ) ).ToList();
+                    foreach( var group in changes.Select( ( c, i ) => new { Change = c, Factory = factories[i] } ).GroupBy( c => SbfCacheContainer.For( c.Factory.WorldObject ).BaseMainManager ) )
+                        using( var scope = new UbiTransactionScope( group.Key ) )
                         {
-                            ( (UbiTransactable)instance ).Delete();
-                            continue;
+                            foreach( var item in group )
+                            {
+                                var instance = item.Change.Created ? item.Factory.NewInstance( group.Key )
+                                               : group.Key.Store.Find( item.Factory, item.Factory.PrimaryKey, new object[] { item.Change.InstanceId } ).FirstOrDefault()
+                                                 ?? throw new UbiException( item.Factory.Name + " " + item.Change.InstanceId + " no longer exists" );
+                                foreach( var p in item.Factory.Properties.Where( p => Array.IndexOf( item.Change.Names, p.Name ) >= 0 ) )
+                                    if( item.Change.Created )
+                                        instance.Values[p] = item.Change.Values[Array.IndexOf( item.Change.Names, p.Name )];
+                                    else
+                                        instance.SetPropertyValue( p, item.Change.Values[Array.IndexOf( item.Change.Names, p.Name )] );
+                                if( item.Change.Created )
+                                    group.Key.Store.Attach( instance );
+                                applied.Add( instance );
+                            }
+                            var errors = new UbiErrorContainer();
+                            if( !scope.Commit( errors, false ) )
+                                throw new UbiException( string.Join( "\n", errors.Errors.Select( e => e.Message ) ) );
                         }
-                        foreach( var p in factory.Properties.Where( p => change.Values.ContainsKey( p.Name ) ) )
-                            if( change.Created )
-                                instance.Values[p] = change.Values[p.Name];
-                            else
-                                instance.SetPropertyValue( p, change.Values[p.Name] );
-                        if( change.Created )
-                            group.Key.Attach( instance );
-                        applied.Add( instance );
-                    }
-                    var errors = new UbiErrorContainer();
-                    if( !scope.Commit( errors, false ) )
-                        throw new UbiException( string.Join( "\n", errors.Errors.Select( e => e.Message ) ) );
+                    return applied.Select( o => o.RemoteKey ).ToArray();
                 }
-            return applied.Select( o => o.RemoteKey ).ToArray();
+                catch( Exception e )
+                {
+                    call.Exception = e;
+                    throw RemotingException( context, e );
+                }
         }
     }
 }
@@ -98,7 +74,6 @@ namespace Ubiquis.Proxy.Main
         readonly Dictionary<Guid, UbiBaseObject> _objects = new Dictionary<Guid, UbiBaseObject>();
         readonly List<UbiBaseObject> _created = new List<UbiBaseObject>();
         readonly Dictionary<UbiBaseObject, HashSet<UbiProperty>> _modified = new Dictionary<UbiBaseObject, HashSet<UbiProperty>>();
-        readonly List<UbiBaseObject> _deleted = new List<UbiBaseObject>();
 
         UbiProxyStore( SbfRelay relay ) { _relay = relay; }
 
@@ -108,8 +83,6 @@ namespace Ubiquis.Proxy.Main
                        ? mm.ProxyStore ?? ( mm.ProxyStore = new UbiProxyStore( mm.ProxyContext.Relay ) )
                        : null;
         }
-
-        UbiRemoteStoreService Service => (UbiRemoteStoreService)_relay.AllocStoreService();
 
         /// <summary>The client-side object of a key: the one already known (refreshed unless it has pending changes) or a new one.</summary>
         internal UbiBaseObject Materialize( UbiRemoteKey key )
@@ -121,9 +94,8 @@ namespace Ubiquis.Proxy.Main
                 if( _objects.TryGetValue( key.InstanceId, out var known ) && known.GetFactory().Name == key.FactoryName )
                 {
                     if( !_modified.ContainsKey( known ) )
-                        foreach( var p in known.GetFactory().Properties.Where( p => key.Values.ContainsKey( p.Name ) ) )
-                            known.Values[p] = key.Values[p.Name];
-                    known.IsDeleted = false;
+                        foreach( var p in known.GetFactory().Properties.Where( p => Array.IndexOf( key.Names, p.Name ) >= 0 ) )
+                            known.Values[p] = key.Values[Array.IndexOf( key.Names, p.Name )];
                     return known;
                 }
                 var instance = key.MakeProxy( _relay );
@@ -135,18 +107,18 @@ namespace Ubiquis.Proxy.Main
 
         IEnumerable<UbiBaseObject> _withPending( UbiBaseObject.Factory factory, IEnumerable<UbiBaseObject> remote, Func<UbiBaseObject, bool> keep )
         {
-            return remote.Concat( _created.Where( o => o.GetFactory() == factory && keep( o ) ).Except( remote ) ).Where( o => !_deleted.Contains( o ) );
+            return remote.Concat( _created.Where( o => o.GetFactory() == factory && keep( o ) ).Except( remote ) ).Where( o => !o.IsDeleted );
         }
 
         internal List<UbiBaseObject> Find( UbiBaseObject.Factory factory, UbiIndex index, object[] values )
         {
-            var remote = Service.Find( _relay.GetContext(), factory.Name, index.Name, values ).Select( Materialize ).ToList();
+            var remote = _relay.Agent().Query( _relay.GetContext(), factory.Name, index.Name, values, null, null, null ).Select( Materialize ).ToList();
             return _withPending( factory, remote, o => values == null || index.Properties.Select( ( p, i ) => Equals( p.Domain.ToDb( o.GetPropertyValue( p ) ), p.Domain.ToDb( values[i] ) ) ).All( ok => ok ) ).ToList();
         }
 
         internal List<UbiBaseObject> Query( UbiBaseObject.Factory factory, string suchThat, string distinctOn, string sortedBy )
         {
-            var remote = Service.Query( _relay.GetContext(), factory.Name, suchThat, distinctOn, sortedBy ).Select( Materialize ).ToList();
+            var remote = _relay.Agent().Query( _relay.GetContext(), factory.Name, null, null, suchThat, distinctOn, sortedBy ).Select( Materialize ).ToList();
             var filter = string.IsNullOrWhiteSpace( suchThat ) ? null : UbiFilter.Parse( suchThat );
             var all = _withPending( factory, remote, o => filter == null || UbiFilter.IsTrue( filter.Evaluate( o ) ) ).ToList();
             return all.Count == remote.Count || string.IsNullOrWhiteSpace( sortedBy ) ? all : UbiFilter.Sort( all, sortedBy ).Cast<UbiBaseObject>().ToList();
@@ -173,34 +145,23 @@ namespace Ubiquis.Proxy.Main
                 }
         }
 
-        internal void Delete( UbiBaseObject instance )
-        {
-            instance.IsDeleted = true;
-            lock( _objects )
-                _deleted.Add( instance );
-        }
-
-        internal bool HasChanges => _created.Count + _modified.Count + _deleted.Count > 0;
-
-        /// <summary>Sends the pending changes to the agent; on a refusal they are dropped and the errors collected.</summary>
+        /// <summary>Sends the pending creations and changes to the agent; on a refusal they are dropped and the errors collected.</summary>
         internal bool Commit( UbiErrorContainer errors )
         {
             UbiRemoteChange[] changes;
             lock( _objects )
             {
-                changes = _created.Where( o => !_deleted.Contains( o ) ).Select( o => _change( o, true, false, o.GetFactory().Properties.Where( p => p.IsStored ) ) )
-                                  .Concat( _modified.Where( e => !_deleted.Contains( e.Key ) ).Select( e => _change( e.Key, false, false, e.Value ) ) )
-                                  .Concat( _deleted.Where( o => !_created.Contains( o ) ).Select( o => _change( o, false, true, new UbiProperty[0] ) ) )
+                changes = _created.Select( o => _change( o, true, o.GetFactory().Properties.Where( p => p.IsStored ) ) )
+                                  .Concat( _modified.Select( e => _change( e.Key, false, e.Value ) ) )
                                   .ToArray();
                 _created.Clear();
                 _modified.Clear();
-                _deleted.Clear();
             }
             if( changes.Length == 0 )
                 return true;
             try
             {
-                foreach( var key in Service.Commit( _relay.GetContext(), changes ) )
+                foreach( var key in _relay.Agent().Commit( _relay.GetContext(), changes ) )
                     Materialize( key );
                 return true;
             }
@@ -211,12 +172,11 @@ namespace Ubiquis.Proxy.Main
             }
         }
 
-        static UbiRemoteChange _change( UbiBaseObject instance, bool created, bool deleted, IEnumerable<UbiProperty> properties )
+        static UbiRemoteChange _change( UbiBaseObject instance, bool created, IEnumerable<UbiProperty> properties )
         {
-            var change = new UbiRemoteChange { FactoryName = instance.GetFactory().Name, InstanceId = instance.Id, Created = created, Deleted = deleted };
-            foreach( var p in properties )
-                change.Values[p.Name] = instance.GetPropertyValue( p );
-            return change;
+            var list = properties.ToList();
+            return new UbiRemoteChange { FactoryName = instance.GetFactory().Name, InstanceId = instance.Id, Created = created,
+                                         Names = list.Select( p => p.Name ).ToArray(), Values = list.Select( p => instance.GetPropertyValue( p ) ).ToArray() };
         }
     }
 }

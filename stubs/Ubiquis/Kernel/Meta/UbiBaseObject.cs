@@ -92,9 +92,12 @@ namespace Ubiquis.Kernel.Meta
 
         void UbiTransactable.Delete()
         {
-            if( ProxyStore != null )
-                ProxyStore.Delete( this );
-            else if( Store == null )
+            if( Layer == LayerEnum.Proxy && ProxyContext?.Relay != null )
+            {
+                ProxyContext.Relay.Delete( this );
+                return;
+            }
+            if( Store == null )
                 throw new UbiException( "Only a stored object can be deleted: " + _factory.Name );
             else
                 Store.Delete( this );
@@ -102,22 +105,27 @@ namespace Ubiquis.Kernel.Meta
 
         #region property values
 
+        // The values of a stored object are read and changed under its store's lock.
         protected internal object GetPropertyValue( UbiProperty property )
         {
             if( property.Path != null )
                 return _resolvePath( property );
-            return Values.TryGetValue( property, out var value ) ? value : property.Domain.DefaultValue;
+            lock( (object)Store ?? Values )
+                return Values.TryGetValue( property, out var value ) ? value : property.Domain.DefaultValue;
         }
 
         protected internal void SetPropertyValue( UbiProperty property, object value )
         {
-            var old = GetPropertyValue( property );
-            if( Equals( old, value ) )
-                return;
-            property.RaiseBeforeSet( this, value );
-            Values[property] = value;
-            Store?.RecordChange( this, property, old );
-            ProxyStore?.RecordChange( this, property );
+            lock( (object)Store ?? Values )
+            {
+                var old = GetPropertyValue( property );
+                if( Equals( old, value ) )
+                    return;
+                property.RaiseBeforeSet( this, value );
+                Values[property] = value;
+                Store?.RecordChange( this, property, old );
+                ProxyStore?.RecordChange( this, property );
+            }
         }
 
         object _resolvePath( UbiProperty property )
