@@ -835,7 +835,13 @@ namespace Eai.Shell.Bizlog.Shared
         /// </summary>
         public void CreateEdiLogin(string customerCode)
         {
-            CreateEdiLoginImplementation(customerCode);
+            if (Layer == LayerEnum.Implementation)
+            {
+                CreateEdiLoginImplementation(customerCode);
+                return;
+            }
+
+            ProxyContext.Relay.GetSubRelay<EaiRelay>().SharedManagerCreateEdiLogin(customerCode);
         }
 
         /// <summary>
@@ -1463,7 +1469,7 @@ namespace Eai.Shell.Bizlog.Shared
             }
             XmlDocument document = new XmlDocument();
             document.LoadXml(xmlFile.OuterXml);
-            string path = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\Sage\\FormTvaAx\\F3310CA3.xml";
+            string path = UbiApplicationData.CommonApplicationData + "\\Sage\\FormTvaAx\\F3310CA3.xml";
             if (File.Exists(path))
             {
                 File.Delete(path);
@@ -2322,6 +2328,7 @@ namespace Eai.Shell.Bizlog.Shared
             string path = folder + "\\configuration.xml";
             XmlDocument document = configuration.ToXmlDocument();
             UbiFile.SaveXmlDocument(path, document);
+            _configuration = configuration;
         }
 
         private EaiConfigurationInfo LoadConnexionConfigurationImplementation()

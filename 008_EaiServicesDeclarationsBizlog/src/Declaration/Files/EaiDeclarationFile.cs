@@ -17,12 +17,12 @@ namespace Eai.Services.Declarations.Bizlog.Declaration.Files {
   using Ubiquis.Kernel.IO;
   using Ubiquis.Kernel.DateTime;
   using Ubiquis.Kernel.Cryptography;
-  using Ubiquis.Kernel.Application;
 
   using Sage.Edi.Declarations.Data;
   using Sage.Edi.Declarations.Data.Interface;
   using Sage.Edi.Declarations.Data.Common;
   using System.Xml.XPath;
+  using ServiceOpCoCodeEnum = Eai.Shell.Model.EdiPortal.ServiceOpCoCodeEnum;
 
 
   public abstract partial class EaiDeclarationFile {
@@ -44,6 +44,7 @@ namespace Eai.Services.Declarations.Bizlog.Declaration.Files {
           f = typeof(EaiAffacturageDeclarationFile);
           break;
         case EdiDeclarationDeclarationTypeEnum.Dads:
+        case EdiDeclarationDeclarationTypeEnum.Dadsu:
           f = typeof(EaiDadsDeclarationFile);
           break;
         case EdiDeclarationDeclarationTypeEnum.Dna:
@@ -56,6 +57,7 @@ namespace Eai.Services.Declarations.Bizlog.Declaration.Files {
           f = typeof(EaiDueDeclarationFile);
           break;
         case EdiDeclarationDeclarationTypeEnum.InscriptionDads:
+        case EdiDeclarationDeclarationTypeEnum.AutorisationDadsu:
           f = typeof(EaiDadsInscriptionDeclarationFile);
           break;
         case EdiDeclarationDeclarationTypeEnum.Tdfc:
@@ -68,6 +70,8 @@ namespace Eai.Services.Declarations.Bizlog.Declaration.Files {
           f = typeof(EaiTvaDeclarationFile);
           break;
         case EdiDeclarationDeclarationTypeEnum.RibToIban:
+        case EdiDeclarationDeclarationTypeEnum.RIB:
+        case EdiDeclarationDeclarationTypeEnum.Cac40SellingPricing:
           f = typeof(EaiRibToIbanDeclarationFile);
           break;
         case EdiDeclarationDeclarationTypeEnum.Paiement:
@@ -120,7 +124,9 @@ namespace Eai.Services.Declarations.Bizlog.Declaration.Files {
 
     public abstract ServiceTypeEnum ServiceType { get; }
 
-    public abstract TypeFlux TypeFlux { get; }
+    public virtual TypeFlux TypeFlux {
+      get { throw new UbiException(EdiDeclarationStrings.UnexpectedDeclarationType(_type)); }
+    }
 
     public abstract string TypeDisplayName { get; }
 
@@ -132,7 +138,9 @@ namespace Eai.Services.Declarations.Bizlog.Declaration.Files {
 
     public abstract bool HasSubDirectory { get; }
 
-    internal abstract string GetFluxData(XmlDocument declDocument);
+    internal virtual string GetFluxData(XmlDocument declDocument) {
+      throw new UbiException(EdiDeclarationStrings.UnexpectedDeclarationType(_type));
+    }
 
     protected abstract void CreateRootNodeAttribute(XmlWriter writer);
 

@@ -6,6 +6,17 @@ namespace Ubiquis.Kernel.Core
     /// <summary>Base of the objects that the framework's scripts may reach.</summary>
     public abstract class UbiScriptable {}
 
+    /// <summary>Base of the framework's value types (dates, times).</summary>
+    [Serializable]
+    public abstract class UbiValue {}
+
+    /// <summary>Base of the framework's date and time values.</summary>
+    [Serializable]
+    public abstract class UbiDateTime : UbiValue
+    {
+        public abstract string ToString( string format );
+    }
+
     /// <summary>A lock object that a collection can share as its SyncRoot.</summary>
     public sealed class UbiLock {}
 
@@ -22,12 +33,20 @@ namespace Ubiquis.Kernel.Core
     {
         protected UbiEnum( int value ) { Value = value; }
 
+        protected UbiEnum( int value, string sqlValue ) : this( value ) { SqlValue = sqlValue; }
+
+        /// <summary>The text under which the value is stored.</summary>
+        public string SqlValue { get; }
+
         public int Value { get; }
 
         /// <summary>The domain (value type) of an enumeration class.</summary>
         public class Domain
         {
             public Domain( Type type ) { Type = type; }
+
+            /// <summary>A domain whose values are stored as the text of the given domain.</summary>
+            public Domain( Type type, bool nullable, object storageDomain ) : this( type ) {}
 
             public Type Type { get; }
         }

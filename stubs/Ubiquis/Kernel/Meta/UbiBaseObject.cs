@@ -43,6 +43,7 @@ namespace Ubiquis.Kernel.Meta
         [NonSerialized] readonly Factory _factory;
         [NonSerialized] readonly UbiMainManager _mainManager;
         [NonSerialized] internal UbiObjectStore Store;
+        [NonSerialized] internal Proxy.Main.UbiProxyStore ProxyStore;
         internal readonly Dictionary<UbiProperty, object> Values = new Dictionary<UbiProperty, object>();
         internal bool IsDeleted;
         UbiRemoteKey _remoteKey;
@@ -91,18 +92,25 @@ namespace Ubiquis.Kernel.Meta
 
         void UbiTransactable.Delete()
         {
+            if( Layer == LayerEnum.Proxy && ProxyContext?.Relay != null )
+            {
+                ProxyContext.Relay.Delete( this );
+                return;
+            }
             if( Store == null )
                 throw new UbiException( "Only a stored object can be deleted: " + _factory.Name );
-            Store.Delete( this );
+            else
+                Store.Delete( this );
         }
 
         #region property values
 
+        // The values of a stored object are read and changed under its store's lock.
         protected internal object GetPropertyValue( UbiProperty property )
         {
             if( property.Path != null )
                 return _resolvePath( property );
-            lock( Values )
+            lock( (object)Store ?? Values )
                 return Values.TryGetValue( property, out var value ) ? value : property.Domain.DefaultValue;
         }
 
@@ -113,12 +121,16 @@ namespace Ubiquis.Kernel.Meta
                 _setReference( property, value as UbiBaseObject );
                 return;
             }
-            var old = GetPropertyValue( property );
-            if( Equals( old, value ) )
-                return;
-            lock( Values )
+            lock( (object)Store ?? Values )
+            {
+                var old = GetPropertyValue( property );
+                if( Equals( old, value ) )
+                    return;
+                property.RaiseBeforeSet( this, value );
                 Values[property] = value;
-            Store?.RecordChange( this, property, old );
+                Store?.RecordChange( this, property, old );
+                ProxyStore?.RecordChange( this, property );
+            }
         }
 
         object _resolvePath( UbiProperty property )
@@ -127,8 +139,7 @@ namespace Ubiquis.Kernel.Meta
             var target = _factory.WorldObject.FindFactory( path.TypeName ) ?? throw new UbiException( "Unknown type in path " + property.Path );
             var index = target.FindIndex( path.IndexName );
             var values = path.Arguments?.Select( a => GetPropertyValue( _factory.Properties.First( p => p.Name == a ) ) ).ToArray();
-            var store = Store ?? throw new UbiException( "Path " + property.Path + " needs a stored object" );
-            var found = store.Find( target, index, values );
+            var found = ProxyStore?.Find( target, index, values ) ?? ( Store ?? throw new UbiException( "Path " + property.Path + " needs a stored object" ) ).Find( target, index, values );
             if( property.Domain is UbiCollectionDomain )
                 return target.NewCollection( found.Cast<object>().ToArray(), null, 0, values, false );
             return found.FirstOrDefault();
@@ -230,6 +241,9 @@ namespace Ubiquis.Kernel.Meta
                 return instance;
             }
 
+            /// <summary>A client-side main manager (or object) reached through the relay.</summary>
+            public T NewInstance<T>( SbfRelay relay ) where T : class { return (T)(object)NewInstance( relay, null ); }
+
             protected virtual string GetDefaultRegistrationKey() { return ObjectType.FullName; }
 
             public virtual ResourceManager GetResourceManager() { return null; }
@@ -283,6 +297,8 @@ namespace Ubiquis.Kernel.Expressions
         public UbiExpression( string text ) { Text = text; }
 
         public string Text { get; }
+
+        public string ExpressionFormula => Text;
     }
 }
 

@@ -1,6 +1,7 @@
 // Stand-in for the Ubiquis framework's value domains: the type, nullability, default, storage and checks of a property.
 using System;
 using System.Globalization;
+using System.Linq;
 using Ubiquis.Kernel.Core;
 
 namespace Ubiquis.Kernel.Meta
@@ -113,12 +114,24 @@ namespace Ubiquis.Kernel.Domains
     /// <summary>C# enumerations used as property domains; values are stored as their number.</summary>
     public static class UbiCSharpEnum
     {
+        /// <summary>The label of an enumeration value: its name (no labels are registered for the enumerations here).</summary>
+        public static string GetLocalizedLabel( object value ) { return value?.ToString() ?? ""; }
+
         [Serializable]
         public sealed class Domain : Meta.UbiDomain
         {
             Domain( Type enumType, bool nullable ) : base( enumType, nullable ) {}
 
             public static Domain MakeDomain( Type enumType, bool nullable ) { return new Domain( enumType, nullable ); }
+
+            /// <summary>The value an enum member is stored as, from the "EnumMemberSqlValue" attribute of its name (or an alias); else its name.</summary>
+            public static object GetSqlValue( object value )
+            {
+                var attribute = value.GetType().GetFields( System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static )
+                                     .Where( f => Equals( f.GetValue( null ), value ) ).SelectMany( f => f.GetCustomAttributes( false ) )
+                                     .FirstOrDefault( a => a.GetType().Name == "EnumMemberSqlValueAttribute" );
+                return attribute?.GetType().GetProperty( "Value" )?.GetValue( attribute, null ) ?? value.ToString();
+            }
 
             internal override object DefaultValue => Nullable ? null : Enum.ToObject( ValueType, 0 );
 
@@ -182,6 +195,9 @@ namespace Ubiquis.Kernel.Core
     public static class UbiBoolean
     {
         public static readonly Meta.UbiDomain DefaultDomain = new Meta.UbiValueDomain( typeof( bool ), false );
+
+        /// <summary>"true"/"false" (any case) or "1"/"0".</summary>
+        public static bool Parse( string s ) { return s.Trim() == "1" || ( s.Trim() != "0" && bool.Parse( s.Trim() ) ); }
     }
 
     public static class UbiGuid

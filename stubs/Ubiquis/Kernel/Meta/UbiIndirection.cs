@@ -1,5 +1,5 @@
 // Stand-in for the Ubiquis framework's references between objects: setting a reference writes the key it goes
-// through, index lookups, singletons, and link models (a bank and a signatory, a service and a signatory) through which
+// through, singletons, and link models (a bank and a signatory, a service and a signatory) through which
 // an object reaches the other side as an indirect collection.
 using System.Linq;
 using Ubiquis.Kernel.Collections;
@@ -46,15 +46,6 @@ namespace Ubiquis.Kernel.Meta
                                                          && linkFactory.WorldObject.FindFactory( UbiPath.Parse( p.Path ).TypeName ) != _factory );
             var targets = CollectionPropertyValue( linksProperty ).Cast<UbiBaseObject>().Select( l => l.GetPropertyValue( end ) ).Where( t => t != null ).Distinct();
             return linkFactory.WorldObject.FindFactory( UbiPath.Parse( end.Path ).TypeName ).NewCollection( targets.ToArray(), null, 0, null, false );
-        }
-    }
-
-    public partial class UbiIndex
-    {
-        /// <summary>The first object of the main manager whose index values are these (or start with these).</summary>
-        public UbiBaseObject GetFirstThat( UbiMainManager mainManager, params object[] values )
-        {
-            return UbiObjectStore.Of( mainManager )?.Find( Factory, this, values ).FirstOrDefault();
         }
     }
 

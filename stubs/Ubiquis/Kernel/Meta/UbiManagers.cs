@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Linq;
+using System.Threading;
 using Ubiquis.Kernel.Collections;
 using Ubiquis.Kernel.Core;
 using Ubiquis.Kernel.Sql;
@@ -43,6 +44,12 @@ namespace Ubiquis.Kernel.Meta
                 return _mainManagers.OfType<T>().FirstOrDefault();
         }
 
+        internal UbiObjectStore LocalStoreFor( UbiBaseWorld world )
+        {
+            lock( _mainManagers )
+                return _mainManagers.Where( m => m.Layer != UbiBaseObject.LayerEnum.Proxy ).Select( m => m.StoreFor( world ) ).FirstOrDefault( s => s != null );
+        }
+
         public bool IsRegistered<T>() where T : class
         {
             lock( _mainManagers )
@@ -71,6 +78,12 @@ namespace Ubiquis.Kernel.Meta
         public static SbfServiceContainer Instance { get; } = new SbfServiceContainer();
 
         public T GetService<T>() where T : class { return _services.TryGetValue( typeof( T ), out var service ) ? (T)service : null; }
+
+        /// <summary>The store of a world in this process's local main managers, if any holds it.</summary>
+        internal static UbiObjectStore LocalStoreFor( UbiBaseWorld world )
+        {
+            return ( (SbfMainManagerProviderService)Instance.GetService<ISbfMainManagerProviderService>() ).LocalStoreFor( world );
+        }
     }
 
     [Serializable]
@@ -84,9 +97,23 @@ namespace Ubiquis.Kernel.Meta
         public UbiBaseWorld World => GetFactory().WorldObject;
 
         /// <summary>The store of this main manager's objects, in the database of its world's cache container.</summary>
-        internal UbiObjectStore Store => _store ?? ( _store = new UbiObjectStore( this, SbfCacheContainer.For( World ).GetDialect() ) );
+        internal UbiObjectStore Store => LazyInitializer.EnsureInitialized( ref _store, () => new UbiObjectStore( this, SbfCacheContainer.For( World ).GetDialect() ) );
+
+        /// <summary>The objects of a proxy main manager, read and changed through its relay.</summary>
+        [NonSerialized] internal Proxy.Main.UbiProxyStore ProxyStore;
+
+        /// <summary>The store of this main manager's world or, for an imported world, of the sub main manager that holds it.</summary>
+        internal UbiObjectStore StoreFor( UbiBaseWorld world )
+        {
+            if( world == World )
+                return Store;
+            return _subMainManagers.Select( m => m.Layer == LayerEnum.Proxy ? null : m.StoreFor( world ) ).FirstOrDefault( s => s != null );
+        }
 
         public virtual void InitMainManager() {}
+
+        /// <summary>True while a transaction scope of this main manager is open on this thread.</summary>
+        public bool IsInTransaction => UbiTransactionScope.IsOpen( this );
 
         /// <summary>The main manager of type T already in the process, or a new one made, initialised and registered.</summary>
         protected T RegisterSubMainManager<T>( Func<T> create ) where T : SbfBaseMainManager
@@ -112,8 +139,6 @@ namespace Ubiquis.Kernel.Meta
 
         public override void ReleaseMemory() { _store?.Release(); }
 
-        public bool IsInTransaction => UbiObjectStore.Of( this )?.OpenScopes > 0;
-
         [Serializable]
         public new abstract class Factory : UbiBaseObject.Factory
         {
@@ -128,7 +153,19 @@ namespace Ubiquis.Kernel.Meta
 
         protected UbiManagerObject( UbiBaseObject.Factory model, UbiMainManager mainManager ) : base( model, mainManager ) {}
 
-        UbiObjectStore _store => UbiObjectStore.Of( ProtectedMainManager ) ?? throw new UbiException( GetFactory().Name + " has no local main manager" );
+        UbiStoreAccess _store => UbiStoreAccess.For( ProtectedMainManager ) ?? throw new UbiException( GetFactory().Name + " has no main manager" );
+
+        // A local manager reads its store; a proxy one asks the server through its relay (and sees the objects it created
+        // and has not committed yet).
+        List<UbiBaseObject> _query( UbiBaseObject.Factory factory, string suchThat, string distinctOn, string sortedBy )
+        {
+            return _store.Query( factory, suchThat, distinctOn, sortedBy );
+        }
+
+        List<UbiBaseObject> _find( UbiBaseObject.Factory factory, UbiIndex index, object[] values )
+        {
+            return _store.Find( factory, index, values );
+        }
 
         static UbiCollection _collection( UbiBaseObject.Factory factory, IEnumerable<UbiBaseObject> objects )
         {
@@ -148,7 +185,7 @@ namespace Ubiquis.Kernel.Meta
         public UbiCollection GetAllInstances( UbiProperty collectionProperty, string suchThat, string distinctOn, string sortedBy )
         {
             var factory = _elementFactory( collectionProperty );
-            return _collection( factory, _store.Query( factory, suchThat, distinctOn, sortedBy ) );
+            return _collection( factory, _query( factory, suchThat, distinctOn, sortedBy ) );
         }
 
         public UbiCollection GetAllInstances( SbfQueryContext queryContext, UbiProperty collectionProperty, string suchThat, string distinctOn, string sortedBy )
@@ -159,16 +196,16 @@ namespace Ubiquis.Kernel.Meta
         public UbiCollection GetAllInstancesSortedByIndex( UbiIndex index )
         {
             var factory = index.Factory;
-            return _collection( factory, _store.Query( factory, null, null, string.Join( ",", index.Properties.Select( p => p.Name ) ) ) );
+            return _collection( factory, _query( factory, null, null, string.Join( ",", index.Properties.Select( p => p.Name ) ) ) );
         }
 
         public UbiCollection GetAllInstancesSortedByIndex( SbfQueryContext queryContext ) { return GetAllInstancesSortedByIndex( queryContext.Index ); }
 
-        public UbiBaseObject GetInstanceFromPK( UbiBaseObject.Factory model, params object[] key ) { return _store.Find( model, model.PrimaryKey, key ).FirstOrDefault(); }
+        public UbiBaseObject GetInstanceFromPK( UbiBaseObject.Factory model, params object[] key ) { return _find( model, model.PrimaryKey, key ).FirstOrDefault(); }
 
-        public UbiBaseObject GetInstanceFromIndex( UbiIndex index, params object[] values ) { return _store.Find( index.Factory, index, values ).FirstOrDefault(); }
+        public UbiBaseObject GetInstanceFromIndex( UbiIndex index, params object[] values ) { return _find( index.Factory, index, values ).FirstOrDefault(); }
 
-        public UbiCollection GetInstancesFromIndex( UbiIndex index, params object[] values ) { return _collection( index.Factory, _store.Find( index.Factory, index, values ) ); }
+        public UbiCollection GetInstancesFromIndex( UbiIndex index, params object[] values ) { return _collection( index.Factory, _find( index.Factory, index, values ) ); }
 
         public UbiCollection GetInstancesFromIndex( SbfQueryContext queryContext ) { return GetInstancesFromIndex( queryContext.Index, queryContext.Values ); }
 
@@ -220,22 +257,27 @@ namespace Ubiquis.Kernel.Meta
         }
     }
 
-    /// <summary>Buffers the creations, changes and deletions of a main manager's objects; Commit writes them, disposing
-    /// without a commit undoes those made inside the scope.</summary>
+    /// <summary>Buffers the creations, changes and deletions of a main manager's objects made on its thread while it is the
+    /// innermost open scope; Commit writes them, disposing undoes those not committed.</summary>
     public sealed class UbiTransactionScope : IDisposable
     {
+        [ThreadStatic] static List<UbiTransactionScope> _open;
+        readonly UbiMainManager _mainManager;
         readonly UbiObjectStore _store;
-        readonly int _start;
-        bool _committed;
-        bool _disposed;
+        readonly Proxy.Main.UbiProxyStore _proxy;
 
         public UbiTransactionScope( UbiMainManager mainManager )
         {
+            _mainManager = mainManager;
             _store = UbiObjectStore.Of( mainManager );
-            _start = _store?.LogCount ?? 0;
-            if( _store != null )
-                _store.OpenScopes++;
+            _proxy = Proxy.Main.UbiProxyStore.Of( mainManager );
+            ( _open ?? ( _open = new List<UbiTransactionScope>() ) ).Add( this );
         }
+
+        internal static bool IsOpen( UbiMainManager mainManager ) { return _open != null && _open.Any( s => s._mainManager == mainManager ); }
+
+        /// <summary>The innermost scope of the store open on this thread, or null.</summary>
+        internal static UbiTransactionScope Current( UbiObjectStore store ) { return _open?.LastOrDefault( s => s._store == store ); }
 
         public bool Commit() { return Commit( null, true ); }
 
@@ -243,9 +285,8 @@ namespace Ubiquis.Kernel.Meta
 
         public bool Commit( UbiErrorContainer errors, bool throwOnError )
         {
-            _committed = true;
             var container = errors ?? new UbiErrorContainer();
-            if( _store == null || _store.Commit( container ) )
+            if( _proxy != null ? _proxy.Commit( container ) : _store == null || _store.Commit( this, container ) )
                 return true;
             if( throwOnError )
                 throw new UbiException( string.Join( "\n", container.Errors.Select( e => e.Message ) ) );
@@ -254,11 +295,8 @@ namespace Ubiquis.Kernel.Meta
 
         public void Dispose()
         {
-            if( _store != null && !_disposed )
-                _store.OpenScopes--;
-            _disposed = true;
-            if( !_committed && _store != null && _store.LogCount > _start )
-                _store.Revert( _start );
+            _open?.Remove( this );
+            _store?.Revert( this );
         }
     }
 

@@ -1,10 +1,12 @@
 // Stand-in for the Ubiquis framework's persistence: the objects of a main manager kept in the SQLite database that its
 // SQL dialect names (identity map, tables built from the models, schema version and patches, buffered changes flushed
-// in one database transaction after validation).
+// in one database transaction after validation; a change made outside a transaction scope is written at once).
+// One lock, the store itself, guards its objects, its log and its connection: remoting agents and worker threads share it.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using Mono.Data.Sqlite;
 using Ubiquis.Kernel.Collections;
 using Ubiquis.Kernel.Core;
@@ -24,6 +26,7 @@ namespace Ubiquis.Kernel.Meta
             public UbiProperty Property;
             public object OldValue;
             public bool HadValue;
+            public UbiTransactionScope Scope;
         }
 
         readonly SbfBaseMainManager _mainManager;
@@ -39,10 +42,7 @@ namespace Ubiquis.Kernel.Meta
             _dialect = dialect;
         }
 
-        internal int LogCount => _log.Count;
-
-        /// <summary>The transaction scopes open on this store.</summary>
-        internal int OpenScopes;
+        internal SbfBaseMainManager MainManager => _mainManager;
 
         internal static UbiObjectStore Of( UbiMainManager mainManager )
         {
@@ -170,114 +170,114 @@ namespace Ubiquis.Kernel.Meta
         static bool _sameValue( UbiProperty p, object a, object b ) { return Equals( p.Domain.ToDb( a ), p.Domain.ToDb( b ) ); }
 
         /// <summary>The live objects whose index properties hold the values (all of them when values is null).</summary>
+        [MethodImpl( MethodImplOptions.Synchronized )]
         internal List<UbiBaseObject> Find( Factory factory, UbiIndex index, object[] values )
         {
-            lock( this )
+            _ensureTable( factory );
+            var sql = "SELECT * FROM [" + factory.TableName + "]";
+            var parameters = new List<object>();
+            if( values != null )
             {
-                _ensureTable( factory );
-                var sql = "SELECT * FROM [" + factory.TableName + "]";
-                var parameters = new List<object>();
-                if( values != null )
+                var conditions = index.Properties.Take( values.Length ).Select( ( p, i ) =>
                 {
-                    var conditions = index.Properties.Take( values.Length ).Select( ( p, i ) =>
-                    {
-                        var v = p.Domain.ToDb( values[i] );
-                        if( v == null )
-                            return "[" + p.Column + "] IS NULL";
-                        parameters.Add( v );
-                        return "[" + p.Column + "] = @p" + ( parameters.Count - 1 );
-                    } ).ToList();
-                    sql += " WHERE " + string.Join( " AND ", conditions );
-                }
-                var found = new List<UbiBaseObject>();
-                using( var command = _command( sql, parameters ) )
-                using( var reader = command.ExecuteReader() )
-                    while( reader.Read() )
-                        found.Add( _materialize( factory, reader ) );
-                found.AddRange( _log.Where( c => c.Kind == ChangeKind.Created && c.Object.GetFactory() == factory && c.Object.Store == this ).Select( c => c.Object ).Except( found ) );
-                return found.Where( o => !o.IsDeleted && ( values == null || index.Properties.Take( values.Length ).Select( ( p, i ) => _sameValue( p, o.GetPropertyValue( p ), values[i] ) ).All( ok => ok ) ) ).ToList();
+                    var v = p.Domain.ToDb( values[i] );
+                    if( v == null )
+                        return "[" + p.Column + "] IS NULL";
+                    parameters.Add( v );
+                    return "[" + p.Column + "] = @p" + ( parameters.Count - 1 );
+                } ).ToList();
+                sql += " WHERE " + string.Join( " AND ", conditions );
             }
+            var found = new List<UbiBaseObject>();
+            using( var command = _command( sql, parameters ) )
+            using( var reader = command.ExecuteReader() )
+                while( reader.Read() )
+                    found.Add( _materialize( factory, reader ) );
+            found.AddRange( _log.Where( c => c.Kind == ChangeKind.Created && c.Object.GetFactory() == factory && c.Object.Store == this ).Select( c => c.Object ).Except( found ) );
+            return found.Where( o => !o.IsDeleted && ( values == null || index.Properties.Take( values.Length ).Select( ( p, i ) => _sameValue( p, o.GetPropertyValue( p ), values[i] ) ).All( ok => ok ) ) ).ToList();
         }
 
         /// <summary>The objects of a model that meet a filter, distinct on some properties, sorted.</summary>
+        [MethodImpl( MethodImplOptions.Synchronized )]
         internal List<UbiBaseObject> Query( Factory factory, string suchThat, string distinctOn, string sortedBy )
         {
-            lock( this )
+            IEnumerable<object> objects = Find( factory, null, null );
+            if( !string.IsNullOrWhiteSpace( suchThat ) )
             {
-                IEnumerable<object> objects = Find( factory, null, null );
-                if( !string.IsNullOrWhiteSpace( suchThat ) )
-                {
-                    var filter = UbiFilter.Parse( suchThat );
-                    objects = objects.Where( o => UbiFilter.IsTrue( filter.Evaluate( o ) ) );
-                }
-                if( !string.IsNullOrWhiteSpace( distinctOn ) )
-                {
-                    var keys = distinctOn.Split( ',' ).Select( k => UbiFilter.Parse( k.Trim() ) ).ToList();
-                    objects = objects.GroupBy( o => string.Join( "\u0001", keys.Select( k => k.Evaluate( o ) ) ) ).Select( g => g.First() );
-                }
-                if( !string.IsNullOrWhiteSpace( sortedBy ) )
-                    objects = UbiFilter.Sort( objects, sortedBy );
-                return objects.Cast<UbiBaseObject>().ToList();
+                var filter = UbiFilter.Parse( suchThat );
+                objects = objects.Where( o => UbiFilter.IsTrue( filter.Evaluate( o ) ) );
             }
+            if( !string.IsNullOrWhiteSpace( distinctOn ) )
+            {
+                var keys = distinctOn.Split( ',' ).Select( k => UbiFilter.Parse( k.Trim() ) ).ToList();
+                objects = objects.GroupBy( o => string.Join( "\u0001", keys.Select( k => k.Evaluate( o ) ) ) ).Select( g => g.First() );
+            }
+            if( !string.IsNullOrWhiteSpace( sortedBy ) )
+                objects = UbiFilter.Sort( objects, sortedBy );
+            return objects.Cast<UbiBaseObject>().ToList();
         }
 
         #endregion
 
         #region changes
 
+        /// <summary>Logs a change in the scope open on this thread, or writes it at once when there is none.</summary>
+        void _record( Change change )
+        {
+            change.Scope = UbiTransactionScope.Current( this );
+            _log.Add( change );
+            var errors = new UbiErrorContainer();
+            if( change.Scope == null && !Commit( null, errors ) )
+                throw new UbiException( string.Join( "\n", errors.Errors.Select( e => e.Message ) ) );
+        }
+
+        [MethodImpl( MethodImplOptions.Synchronized )]
         internal void Attach( UbiBaseObject instance )
         {
-            lock( this )
-            {
-                instance.Store = this;
-                _map( instance.GetFactory() )[instance.Id] = instance;
-                _log.Add( new Change { Kind = ChangeKind.Created, Object = instance } );
-            }
+            instance.Store = this;
+            _map( instance.GetFactory() )[instance.Id] = instance;
+            _record( new Change { Kind = ChangeKind.Created, Object = instance } );
         }
 
+        [MethodImpl( MethodImplOptions.Synchronized )]
         internal void RecordChange( UbiBaseObject instance, UbiProperty property, object oldValue )
         {
-            lock( this )
-            {
-                _log.Add( new Change { Kind = ChangeKind.Modified, Object = instance, Property = property, OldValue = oldValue } );
-            }
+            _record( new Change { Kind = ChangeKind.Modified, Object = instance, Property = property, OldValue = oldValue } );
         }
 
+        [MethodImpl( MethodImplOptions.Synchronized )]
         internal void Delete( UbiBaseObject instance )
         {
-            lock( this )
-            {
-                if( instance.IsDeleted )
-                    return;
-                instance.IsDeleted = true;
-                _log.Add( new Change { Kind = ChangeKind.Deleted, Object = instance } );
-            }
+            if( instance.IsDeleted )
+                return;
+            instance.IsDeleted = true;
+            _record( new Change { Kind = ChangeKind.Deleted, Object = instance } );
         }
 
-        /// <summary>Undoes the changes logged from a position on, newest first.</summary>
-        internal void Revert( int from )
+        /// <summary>Undoes the changes logged in a scope (outside any scope when null), newest first.</summary>
+        [MethodImpl( MethodImplOptions.Synchronized )]
+        internal void Revert( UbiTransactionScope scope )
         {
-            lock( this )
+            for( var i = _log.Count - 1; i >= 0; i-- )
             {
-                for( var i = _log.Count - 1; i >= from; i-- )
+                var change = _log[i];
+                if( change.Scope != scope )
+                    continue;
+                switch( change.Kind )
                 {
-                    var change = _log[i];
-                    switch( change.Kind )
-                    {
-                        case ChangeKind.Created:
-                            _map( change.Object.GetFactory() ).Remove( change.Object.Id );
-                            change.Object.Store = null;
-                            break;
-                        case ChangeKind.Modified:
-                            change.Object.Values[change.Property] = change.OldValue;
-                            break;
-                        default:
-                            change.Object.IsDeleted = false;
-                            break;
-                    }
+                    case ChangeKind.Created:
+                        _map( change.Object.GetFactory() ).Remove( change.Object.Id );
+                        change.Object.Store = null;
+                        break;
+                    case ChangeKind.Modified:
+                        change.Object.Values[change.Property] = change.OldValue;
+                        break;
+                    default:
+                        change.Object.IsDeleted = false;
+                        break;
                 }
-                _log.RemoveRange( from, _log.Count - from );
             }
+            _log.RemoveAll( c => c.Scope == scope );
         }
 
         void _validate( UbiBaseObject instance, UbiErrorContainer errors )
@@ -301,91 +301,94 @@ namespace Ubiquis.Kernel.Meta
             }
         }
 
-        /// <summary>Checks and writes every pending change in one database transaction; on any error all of them are undone.</summary>
-        internal bool Commit( UbiErrorContainer errors )
+        /// <summary>Checks and writes the pending changes of a scope (outside any scope when null) in one database transaction;
+        /// on any error all of them are undone.</summary>
+        [MethodImpl( MethodImplOptions.Synchronized )]
+        internal bool Commit( UbiTransactionScope scope, UbiErrorContainer errors )
         {
-            lock( this )
+            var changes = _log.Where( c => c.Scope == scope ).ToList();
+            var created = changes.Where( c => c.Kind == ChangeKind.Created ).Select( c => c.Object ).Distinct().ToList();
+            var deleted = changes.Where( c => c.Kind == ChangeKind.Deleted ).Select( c => c.Object ).Distinct().Where( o => !created.Contains( o ) ).ToList();
+            var modified = changes.Where( c => c.Kind == ChangeKind.Modified ).Select( c => c.Object ).Distinct().Where( o => !created.Contains( o ) && !o.IsDeleted ).ToList();
+            created.RemoveAll( o => o.IsDeleted );
+            // The system timestamps are set first: a model may declare them mandatory.
+            var now = new DateTime.UbiTimestamp();
+            foreach( var instance in created.Concat( modified ).Where( o => o.GetFactory().SupportsSystemTimestamps ) )
             {
-                var created = _log.Where( c => c.Kind == ChangeKind.Created ).Select( c => c.Object ).Distinct().ToList();
-                var deleted = _log.Where( c => c.Kind == ChangeKind.Deleted ).Select( c => c.Object ).Distinct().Where( o => !created.Contains( o ) ).ToList();
-                var modified = _log.Where( c => c.Kind == ChangeKind.Modified ).Select( c => c.Object ).Distinct().Where( o => !created.Contains( o ) && !o.IsDeleted ).ToList();
-                created.RemoveAll( o => o.IsDeleted );
-                var before = errors.ErrorCount;
-                foreach( var instance in created.Concat( modified ) )
-                    _validate( instance, errors );
-                if( errors.ErrorCount > before )
+                var factory = instance.GetFactory();
+                if( factory.CreationStampProperty != null && !instance.Values.ContainsKey( factory.CreationStampProperty ) )
+                    instance.Values[factory.CreationStampProperty] = now;
+                if( factory.ModificationStampProperty != null )
+                    instance.Values[factory.ModificationStampProperty] = now;
+            }
+            var before = errors.ErrorCount;
+            foreach( var instance in created.Concat( modified ) )
+                _validate( instance, errors );
+            if( errors.ErrorCount > before )
+            {
+                Revert( scope );
+                return false;
+            }
+            using( var transaction = Connection.BeginTransaction() )
+            {
+                try
                 {
-                    Revert( 0 );
+                    foreach( var instance in created )
+                    {
+                        var factory = instance.GetFactory();
+                        _ensureTable( factory );
+                        var columns = _columns( factory ).ToList();
+                        _execute( "INSERT INTO [" + factory.TableName + "] (" + string.Join( ", ", columns.Select( p => "[" + p.Column + "]" ) ) + ") VALUES ("
+                                  + string.Join( ", ", columns.Select( ( p, i ) => "@p" + i ) ) + ")",
+                                  columns.Select( p => p.Domain.ToDb( instance.GetPropertyValue( p ) ) ).ToList() );
+                    }
+                    foreach( var instance in modified )
+                    {
+                        var factory = instance.GetFactory();
+                        _ensureTable( factory );
+                        // Only the columns this scope changed: another scope's pending changes of the object stay its own.
+                        var columns = _columns( factory ).Where( p => p == factory.ModificationStampProperty
+                                                                      || changes.Any( c => c.Object == instance && c.Property == p ) ).ToList();
+                        if( columns.Count == 0 )
+                            continue;
+                        var parameters = columns.Select( p => p.Domain.ToDb( instance.GetPropertyValue( p ) ) ).ToList();
+                        parameters.Add( instance.Id.ToString( "D" ) );
+                        _execute( "UPDATE [" + factory.TableName + "] SET " + string.Join( ", ", columns.Select( ( p, i ) => "[" + p.Column + "] = @p" + i ) )
+                                  + " WHERE [" + factory.PrimaryKey.Properties[0].Column + "] = @p" + columns.Count, parameters );
+                    }
+                    foreach( var instance in deleted )
+                    {
+                        var factory = instance.GetFactory();
+                        _ensureTable( factory );
+                        _execute( "DELETE FROM [" + factory.TableName + "] WHERE [" + factory.PrimaryKey.Properties[0].Column + "] = @p0", new object[] { instance.Id.ToString( "D" ) } );
+                    }
+                    transaction.Commit();
+                }
+                catch( Exception e )
+                {
+                    transaction.Rollback();
+                    errors.Add( new UbiError( null, UbiException.GetFullMessage( e ) ) );
+                    Revert( scope );
                     return false;
                 }
-                var now = new DateTime.UbiTimestamp();
-                foreach( var instance in created.Concat( modified ).Where( o => o.GetFactory().SupportsSystemTimestamps ) )
-                {
-                    var factory = instance.GetFactory();
-                    if( factory.CreationStampProperty != null && !instance.Values.ContainsKey( factory.CreationStampProperty ) )
-                        instance.Values[factory.CreationStampProperty] = now;
-                    if( factory.ModificationStampProperty != null )
-                        instance.Values[factory.ModificationStampProperty] = now;
-                }
-                using( var transaction = Connection.BeginTransaction() )
-                {
-                    try
-                    {
-                        foreach( var instance in created )
-                        {
-                            var factory = instance.GetFactory();
-                            _ensureTable( factory );
-                            var columns = _columns( factory ).ToList();
-                            _execute( "INSERT INTO [" + factory.TableName + "] (" + string.Join( ", ", columns.Select( p => "[" + p.Column + "]" ) ) + ") VALUES ("
-                                      + string.Join( ", ", columns.Select( ( p, i ) => "@p" + i ) ) + ")",
-                                      columns.Select( p => p.Domain.ToDb( instance.GetPropertyValue( p ) ) ).ToList() );
-                        }
-                        foreach( var instance in modified )
-                        {
-                            var factory = instance.GetFactory();
-                            _ensureTable( factory );
-                            var columns = _columns( factory ).ToList();
-                            var parameters = columns.Select( p => p.Domain.ToDb( instance.GetPropertyValue( p ) ) ).ToList();
-                            parameters.Add( instance.Id.ToString( "D" ) );
-                            _execute( "UPDATE [" + factory.TableName + "] SET " + string.Join( ", ", columns.Select( ( p, i ) => "[" + p.Column + "] = @p" + i ) )
-                                      + " WHERE [" + factory.PrimaryKey.Properties[0].Column + "] = @p" + columns.Count, parameters );
-                        }
-                        foreach( var instance in deleted )
-                        {
-                            var factory = instance.GetFactory();
-                            _ensureTable( factory );
-                            _execute( "DELETE FROM [" + factory.TableName + "] WHERE [" + factory.PrimaryKey.Properties[0].Column + "] = @p0", new object[] { instance.Id.ToString( "D" ) } );
-                        }
-                        transaction.Commit();
-                    }
-                    catch( Exception e )
-                    {
-                        transaction.Rollback();
-                        errors.Add( new UbiError( null, UbiException.GetFullMessage( e ) ) );
-                        Revert( 0 );
-                        return false;
-                    }
-                }
-                foreach( var instance in deleted )
-                {
-                    _map( instance.GetFactory() ).Remove( instance.Id );
-                    instance.Store = null;
-                }
-                _log.Clear();
-                return true;
             }
+            foreach( var instance in deleted )
+            {
+                _map( instance.GetFactory() ).Remove( instance.Id );
+                instance.Store = null;
+            }
+            _log.RemoveAll( c => c.Scope == scope );
+            return true;
         }
 
         /// <summary>Forgets the unchanged objects read so far; they are read again on next use.</summary>
+        [MethodImpl( MethodImplOptions.Synchronized )]
         internal void Release()
         {
-            lock( this )
-            {
-                var pending = new HashSet<UbiBaseObject>( _log.Select( c => c.Object ) );
-                foreach( var map in _objects.Values )
-                    foreach( var id in map.Where( e => !pending.Contains( e.Value ) ).Select( e => e.Key ).ToList() )
-                        map.Remove( id );
-            }
+            var pending = new HashSet<UbiBaseObject>( _log.Select( c => c.Object ) );
+            foreach( var map in _objects.Values )
+                foreach( var id in map.Where( e => !pending.Contains( e.Value ) ).Select( e => e.Key ).ToList() )
+                    map.Remove( id );
         }
 
         #endregion

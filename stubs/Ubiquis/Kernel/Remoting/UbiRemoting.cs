@@ -38,20 +38,24 @@ namespace Ubiquis.Kernel.Remoting
             FactoryName = factory.Name;
             if( factory.PrimaryKey != null )
                 InstanceId = instance.Id;
-            Values = factory.Properties.Where( p => p.IsStored ).ToDictionary( p => p.Name, p => instance.GetPropertyValue( p ) );
+            var stored = factory.Properties.Where( p => p.IsStored ).ToList();
+            Names = stored.Select( p => p.Name ).ToArray();
+            Values = stored.Select( p => instance.GetPropertyValue( p ) ).ToArray();
         }
 
         public string FactoryName { get; }
         public Guid InstanceId { get; }
-        public Dictionary<string, object> Values { get; }
+        // Arrays, not a dictionary: a dictionary is filled only after the object that holds the key has been rebuilt.
+        public string[] Names { get; }
+        public object[] Values { get; }
 
         /// <summary>A client-side copy of the object, reached through the relay when one is given.</summary>
         internal UbiBaseObject MakeProxy( Proxy.Main.SbfRelay relay )
         {
             var factory = UbiBaseWorld.FindFactoryInAnyWorld( FactoryName ) ?? throw new UbiException( "Unknown type " + FactoryName );
             var instance = factory.NewInstance( relay, this );
-            foreach( var p in factory.Properties.Where( p => Values.ContainsKey( p.Name ) ) )
-                instance.Values[p] = Values[p.Name];
+            foreach( var p in factory.Properties.Where( p => Array.IndexOf( Names, p.Name ) >= 0 ) )
+                instance.Values[p] = Values[Array.IndexOf( Names, p.Name )];
             return instance;
         }
     }
@@ -62,14 +66,24 @@ namespace Ubiquis.Kernel.Remoting
     {
         public UbiRemoteKey Key;
 
-        public object GetRealObject( StreamingContext context ) { return Key.MakeProxy( null ); }
+        /// <summary>An object a relay's call brings back is reached through that relay; one a client sends to a process that
+        /// holds its world's data is the stored object itself.</summary>
+        public object GetRealObject( StreamingContext context )
+        {
+            var relay = Proxy.Main.SbfRelay.Calling;
+            if( relay != null )
+                return relay.GetProxy( Key );
+            var factory = UbiBaseWorld.FindFactoryInAnyWorld( Key.FactoryName );
+            var store = factory == null ? null : SbfServiceContainer.LocalStoreFor( factory.WorldObject );
+            return store?.Find( factory, factory.PrimaryKey, new object[] { Key.InstanceId } ).FirstOrDefault() ?? Key.MakeProxy( null );
+        }
     }
 
     /// <summary>Base of the server side of a service: each call runs inside a RemoteCall on the local main manager.</summary>
-    public abstract class SbfRemoteAgent : MarshalByRefObject, UbiRemoteService
+    public abstract partial class SbfRemoteAgent : MarshalByRefObject, UbiRemoteService
     {
         static readonly object _lock = new object();
-        static int _port = -1;
+        static readonly HashSet<int> _ports = new HashSet<int>();
         readonly List<SbfRemoteAgent> _subAgents = new List<SbfRemoteAgent>();
 
         public enum RemoteOperationEnum { Protected, NotProtected }
@@ -78,7 +92,8 @@ namespace Ubiquis.Kernel.Remoting
 
         public override object InitializeLifetimeService() { return null; }
 
-        /// <summary>Publishes the agent type under a name on the process's TCP channel (opened on the first free port of the range).</summary>
+        /// <summary>Publishes the agent type under a name on a TCP channel of the process: the first port of the range that
+        /// the process already listens on or that is free.</summary>
         public static void Register( Type agentType, string portRange, string name )
         {
             var bounds = portRange.Split( '-' );
@@ -91,20 +106,25 @@ namespace Ubiquis.Kernel.Remoting
         {
             lock( _lock )
             {
-                for( var port = first; _port < 0 && port <= last; port++ )
+                var listening = -1;
+                for( var port = first; listening < 0 && port <= last; port++ )
                     try
                     {
-                        var properties = new Hashtable { { "port", port }, { "name", "ubi-" + port }, { "bindTo", "127.0.0.1" } };
-                        var formatter = new BinaryServerFormatterSinkProvider { TypeFilterLevel = TypeFilterLevel.Full };
-                        ChannelServices.RegisterChannel( new TcpChannel( properties, new BinaryClientFormatterSinkProvider(), formatter ), false );
-                        _port = port;
+                        if( !_ports.Contains( port ) )
+                        {
+                            var properties = new Hashtable { { "port", port }, { "name", "ubi-" + port }, { "bindTo", "127.0.0.1" } };
+                            var formatter = new BinaryServerFormatterSinkProvider { TypeFilterLevel = TypeFilterLevel.Full };
+                            ChannelServices.RegisterChannel( new TcpChannel( properties, new BinaryClientFormatterSinkProvider(), formatter ), false );
+                            _ports.Add( port );
+                        }
+                        listening = port;
                     }
                     catch( SocketException ) {}
                     catch( RemotingException ) {}
-                if( _port < 0 )
+                if( listening < 0 )
                     throw new UbiException( "No free port in " + first + "-" + last + " for " + name );
                 RemotingConfiguration.RegisterWellKnownServiceType( agentType, name, WellKnownObjectMode.Singleton );
-                UbiLog.Info( "REMOTING", agentType.Name + " published as " + name + " on port " + _port );
+                UbiLog.Info( "REMOTING", agentType.Name + " published as " + name + " on port " + listening );
             }
         }
 
@@ -127,6 +147,42 @@ namespace Ubiquis.Kernel.Remoting
         }
 
         protected UbiRemoteKey GetRemoteKey( object instance ) { return ( instance as UbiBaseObject )?.RemoteKey; }
+
+        /// <summary>The keys of the objects of a model, found by an index's values or else by a filter, in the store of the
+        /// model's world: the queries of a client's proxy managers.</summary>
+        public UbiRemoteKey[] Query( UbiRemotingContext context, string factoryName, string indexName, object[] values, string suchThat, string distinctOn, string sortedBy )
+        {
+            using( var call = new RemoteCall( this, context ) )
+                try
+                {
+                    var factory = UbiBaseWorld.FindFactoryInAnyWorld( factoryName ) ?? throw new UbiException( "Unknown type " + factoryName );
+                    var store = SbfCacheContainer.For( factory.WorldObject ).BaseMainManager.Store;
+                    var found = indexName == null ? store.Query( factory, suchThat, distinctOn, sortedBy ) : store.Find( factory, factory.FindIndex( indexName ), values );
+                    return found.Select( o => o.RemoteKey ).ToArray();
+                }
+                catch( Exception e )
+                {
+                    call.Exception = e;
+                    throw RemotingException( context, e );
+                }
+        }
+
+        /// <summary>Deletes the object a client's proxy names.</summary>
+        public void Delete( UbiRemotingContext context, UbiRemoteKey key )
+        {
+            using( var call = new RemoteCall( this, context ) )
+                try
+                {
+                    var factory = UbiBaseWorld.FindFactoryInAnyWorld( key.FactoryName ) ?? throw new UbiException( "Unknown type " + key.FactoryName );
+                    var found = SbfCacheContainer.For( factory.WorldObject ).BaseMainManager.Store.Find( factory, factory.PrimaryKey, new object[] { key.InstanceId } );
+                    ( (UbiTransactable)found.Single() ).Delete();
+                }
+                catch( Exception e )
+                {
+                    call.Exception = e;
+                    throw RemotingException( context, e );
+                }
+        }
 
         /// <summary>The exception sent back to the client: serializable, with the full message of the failure.</summary>
         protected Exception RemotingException( UbiRemotingContext context, Exception exception )
