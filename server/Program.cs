@@ -1,5 +1,7 @@
 using System;
 using System.Threading;
+using Eai.Services.BankEbics.Bizlog.Main;
+using Eai.Services.BankEbics.Model.Main;
 using Eai.Services.Declarations.Bizlog.Main;
 using Eai.Services.Declarations.Model.Main;
 using Eai.Shell.Bizlog.Main;
@@ -33,6 +35,10 @@ namespace Eai.Server
             UbiBaseWorld declarationsWorld = EdiWorld.Instance;
             IEdiMainManager declarationsManager = EdiCacheContainer.MainManager;
             EdiRemoteAgent.Initialize();
+
+            UbiBaseWorld bankWorld = BkEWorld.Instance;
+            IBkEMainManager bankManager = BkECacheContainer.MainManager;
+            BkERemoteAgent.Initialize();
         }
     }
 }

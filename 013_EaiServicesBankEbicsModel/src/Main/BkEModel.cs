@@ -95,9 +95,9 @@ namespace Eai.Services.BankEbics.Model.Main
 	public static class BkERemoteServiceRegistration
 	{
 		/// <summary>
-		/// Read once; falls back to 8101 when the key is absent.
+		/// Read once; falls back to 8103 when the key is absent.
 		/// </summary>
-		public static readonly int DefaultPort = Sage.Common.Tools.Configuration.SctConfiguration.GetIntValue("Proxy.Server.Port", 8101);
+		public static readonly int DefaultPort = Sage.Common.Tools.Configuration.SctConfiguration.GetIntValue("Proxy.Server.Port", 8103);
 		public static readonly string ServiceName = "Eai.Services.BankEbics";
 		public static readonly string HostName = Sage.Common.Tools.Configuration.SctConfiguration.GetStringValue("Proxy.Server.Hostname", "localhost");
 	}
