@@ -512,7 +512,7 @@ namespace Janus.Windows.UI.CommandBars
     }
 
     /// <summary>A context menu built from its Commands each time it is shown.</summary>
-    public class UIContextMenu : Component
+    public class UIContextMenu : Component, ISupportInitialize
     {
         private static UICommandManager detached;
         private readonly ContextMenuStrip strip = new ContextMenuStrip();
@@ -537,6 +537,10 @@ namespace Janus.Windows.UI.CommandBars
         {
             Show( control, control.PointToClient( Cursor.Position ) );
         }
+
+        public void BeginInit() {}
+
+        public void EndInit() {}
 
         protected override void Dispose( bool disposing )
         {

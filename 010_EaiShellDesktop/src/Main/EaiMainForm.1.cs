@@ -221,6 +221,15 @@ namespace Eai.Shell.Desktop.Main
 		}
 
 		/// <summary>
+		/// Closes the application without the quit question, which is then set back as given.
+		/// </summary>
+		public void Close(bool questionOnLeaveApplication)
+		{
+			Close();
+			EaiPreferences.QuestionOnLeaveApplication = questionOnLeaveApplication;
+		}
+
+		/// <summary>
 		/// Opens a custom shortcut's target (a file, a program or an address).
 		/// </summary>
 		public void LaunchTarget(string target)

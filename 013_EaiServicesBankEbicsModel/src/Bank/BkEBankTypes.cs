@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Xml.Serialization;
 using Eai.Shell.Model.SagePortal;
 using Eai.Shell.Model.Services;
+using Ubiquis.Kernel.Core;
 using Ubiquis.Kernel.Meta;
 
 namespace Eai.Services.BankEbics.Model.Bank
@@ -64,9 +65,9 @@ namespace Eai.Services.BankEbics.Model.Bank
 	public interface EdiBankEbicsCapabilities : EaiServiceCapabilities
 	{
 		/// <summary>Certificates come from the system's cryptographic store (Sage.X509.X509V3Certificate).</summary>
-		bool IsCryptoApi { get; }
+		bool IsCryptoApi { get; set; }
 		/// <summary>A reconciliation marker file is written after each transfer.</summary>
-		bool FichierTemoin { get; }
+		bool FichierTemoin { get; set; }
 		/// <summary>The last banking rights the portal gave.</summary>
 		EbicsRights DroitAbonnement { get; set; }
 		/// <summary>The portal service that grants and counts the banking transfers.</summary>
@@ -110,8 +111,13 @@ namespace Eai.Services.BankEbics.Model.Bank
 	/// </summary>
 	public class EaiBankEbicsCapabilities : EaiShellCapabilities, EdiBankEbicsCapabilities
 	{
-		public virtual bool IsCryptoApi { get { return true; } }
-		public virtual bool FichierTemoin { get { return false; } }
+		// The two choices of the banking options, kept in the banking folder's settings.
+		private static UbiApplicationSettings BankSettings
+		{
+			get { return new UbiApplicationSettings(System.IO.Path.Combine(UbiApplicationData.CommonFolder, "Banques")); }
+		}
+		public virtual bool IsCryptoApi { get { return BankSettings.GetBooleanValue("IsCryptoApi", true); } set { BankSettings.SetBooleanValue("IsCryptoApi", value); } }
+		public virtual bool FichierTemoin { get { return BankSettings.GetBooleanValue("FichierTemoin", false); } set { BankSettings.SetBooleanValue("FichierTemoin", value); } }
 		public virtual EbicsRights DroitAbonnement { get; set; }
 		public virtual string DefaultEbicsServiceUrl { get { return "https://portal.example/services/getportalservices3.asp"; } }
 		public virtual string AuthorizationBankEbicsPortalUrl { get { return "https://portal.example/ebics/default.aspx"; } }

@@ -16,6 +16,9 @@ namespace Ubiquis.Kernel.Core
         /// <summary>The text as a quoted literal of the filter language ('' for a quote inside).</summary>
         public static string Quote( this string s ) { return "'" + ( s ?? "" ).Replace( "'", "''" ) + "'"; }
 
+        /// <summary>The text escaped for a URL's query string.</summary>
+        public static string UrlEncode( string s ) { return System.Uri.EscapeDataString( s ?? "" ); }
+
         /// <summary>The text with the characters that a file name may not hold replaced by '_'.</summary>
         public static string MakeValidFileName( this string s )
         {

@@ -384,7 +384,7 @@ namespace Eai.Services.BankEbics.Desktop
             Eai.Services.BankEbics.Protocol.HistoriquesInfo historiqueInfo = new Eai.Services.BankEbics.Protocol.HistoriquesInfo();
             try
             {
-                Ubiquis.Kernel.Collections.UbiList<Eai.Services.BankEbics.Model.Bank.BkEHistoriqueConnexion> historiques = _mainManager.BankManager.GetHistoriqueConnexionByHistoriqueByCmd(id);
+                Ubiquis.Kernel.Collections.UbiList<Eai.Services.BankEbics.Model.Bank.BkEHistoriqueConnexion> historiques = _mainManager.BankManager.GetHistoriqueConnexionByHistoriqueByCmd(id.ToString());
 
                 // The array is sized from Count and filled by enumeration, so both must agree or
                 // the index overruns.

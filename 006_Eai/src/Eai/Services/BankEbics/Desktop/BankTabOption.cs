@@ -11,18 +11,14 @@ using Eai.Shell.Desktop;
 using Eai.Shell.Kernel;
 using Eai.Shell.Model.Services;
 using Eai.Shell.Model.Shared;
-using Eai.Shell.Model.SagePortal;
-using Ebics.Services;
 using Eai.Services.BankEbics.Model;
 using Eai.Services.BankEbics.Model.Bank;
 using Eai.Services.BankEbics.Bizlog.Bank;
 using Eai.Services.BankEbics.Desktop.Wizard;
 using Eai.Services.BankEbics.Desktop.Wizard.Certificate;
 using Eai.Services.BankEbics.Desktop.Wizard.GetDataTelbac;
-using Eai.Services.BankEbics.Bizlog.Helpers;
 using Eai.Shell.Bizlog.Main;
 
-using Ebics.Utils;
 
 namespace Eai.Services.BankEbics.Desktop
 {

@@ -11,7 +11,6 @@ using Eai.Shell.Desktop.Main;
 using Eai.Shell.Desktop.Main.Serialization;
 using Eai.Shell.Kernel;
 using Eai.Shell.Model.Services;
-using Eai.Shell.Winform;
 using Janus.Windows.GridEX;
 using Janus.Windows.UI.CommandBars;
 using Janus.Windows.UI.Dock;
@@ -414,7 +413,7 @@ namespace Eai.Services.BankEbics.Desktop
                 _desktopService.DesktopManager.MainForm.Invoke(new LanceThreadWizardDelegate(LanceThreadWizard));
                 return;
             }
-            BkEWizardLaunch.LaunchWizardBank(_bkEManager, null, _dataBinding);
+            BkEWizardLaunch.LaunchWizardBank(_bkEManager, (BkEBankEbics)null, _dataBinding);
         }
 
         /// <summary>

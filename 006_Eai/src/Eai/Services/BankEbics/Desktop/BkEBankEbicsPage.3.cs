@@ -8,7 +8,6 @@ using Eai.Shell.Desktop.Main;
 using Eai.Shell.Desktop.Main.Serialization;
 using Eai.Shell.Model.SagePortal;
 using Eai.Shell.Model.Services;
-using Eai.Shell.Winform;
 using Janus.Windows.GridEX;
 using System.Security.Cryptography.X509Certificates;
 using Ubiquis.Desktop.Forms;
@@ -268,7 +267,7 @@ namespace Eai.Services.BankEbics.Desktop
 			_dataBinding.BankToSignataireDataSource = _banktosignataireDataSource;
 			_dataBinding.PreparertosignatureDataSource = _preparertosignatureDataSource;
 
-			UbiList<BkEBankVisuel> certains = _bkEManager.GetAllBankVisuels();
+			UbiList<Model.Bank.BkEBankVisuel> certains = _bkEManager.GetAllBankVisuels();
 			for( int i = 0; i < certains.Count; i++ )
 			{
 				if( ! string.IsNullOrEmpty( certains[i].Label ) )

@@ -5,27 +5,17 @@ using System.Runtime.Serialization.Formatters.Binary;
 using System.Security.Cryptography;
 using System.Windows.Forms;
 using Eai.Services.BankEbics.Model.Bank;
-using Eai.Services.BankEbics.Viewer.File;
 using Eai.Shell.Desktop.Main;
-using Eai.Shell.Model.Parametrage;
 using Eai.Shell.Model.SagePortal;
 using Eai.Shell.Model.Services;
-using Eai.Shell.Model.Identity;
-using Eai.Shell.Winform;
 using Janus.Windows.CalendarCombo;
 using Janus.Windows.GridEX;
 using Janus.Windows.UI.CommandBars;
 using Janus.Windows.UI.Dock;
-using Janus.Windows.UI.Tab;
-using Protocol2005;
 using Ubiquis.Desktop.Forms;
 using Ubiquis.Kernel.Collections;
 using Ubiquis.Kernel.Core;
 using Ubiquis.Kernel.Meta;
-using Ubiquis.Kernel.Runtimes;
-using SignatureExterne;
-using NormesCapabilities=Eai.Services.BankEbics.Adaptor.NormesCapabilities;
-using Sage.Ebics.Certificate;
 
 namespace Eai.Services.BankEbics.Desktop
 {
@@ -63,7 +53,7 @@ namespace Eai.Services.BankEbics.Desktop
             else if (e.Command == cmdWizardBank)
             { 
                 // The wizard starts with no existing bank, so it always creates a new one.
-                BkEWizardLaunch.LaunchWizardBank(_bkEManager, null, _dataBinding);
+                BkEWizardLaunch.LaunchWizardBank(_bkEManager, (BkEBankEbics)null, _dataBinding);
             }
             else if (e.Command == cmdDeleteBank)
             {
@@ -891,7 +881,6 @@ namespace Eai.Services.BankEbics.Desktop
 
         #region ManageOrderCom for pageHistorique and Journal
 
-        public delegate void ManageOrderComSignatureDelegate(BkEHistoriqueConnexion connexion);
         
         /// <summary>
         /// Launch the communication thread for a connection, on the UI thread

@@ -13,9 +13,6 @@ using System.Threading;
 
 using Eai.Services.BankEbics.Model.Bank;
 using Eai.Services.BankEbics.Desktop;
-using Eai.Shell.Model.License;
-using Eai.Shell.Model.Users;
-using Eai.Shell.Model.Spooler;
 using Eai.Shell.Model.SagePortal;
 using Eai.Shell.Desktop.Main;
 
@@ -26,25 +23,15 @@ using Eai.Shell.Desktop.Main;
 using Ubiquis.Kernel.Core;
 using Ubiquis.Kernel.IO;
 using Ubiquis.Kernel.Meta;
-using Ubiquis.Kernel.Storage;
 using Ubiquis.Kernel.Collections;
-using Ubiquis.Kernel.Notification;
 using Ubiquis.Desktop;
-using Ubiquis.Desktop.Notification;
-using Ubiquis.Desktop.Winforms;
-using Eai.Shell.Library.Model;
-using Eai.Shell.Library.Desktop;
 using Eai.Shell.Bizlog.Main;
 using Janus.Windows.EditControls;
 
 using Eai.Services.BankEbics.Protocol;
-using Ubiquis.Domain.Bases;
 using Eai.Services.BankEbics.Bizlog;
-using Sage.Eai.Services.BankEbics.Bizlog;
-using Ubiquis.Domain.Input;
 using Janus.Windows.GridEX;
 using Janus.Windows.UI.Dock;
-using Eai.Shell.Bizlog.SagePortal;
 
 
 #endregion

@@ -4,12 +4,9 @@ using System.Security.Cryptography;
 using Janus.Windows.GridEX;
 using Janus.Windows.GridEX.EditControls;
 using Janus.Windows.UI.CommandBars;
-using Janus.Windows.UI.StatusBar;
-using Janus.Windows.UI.Tab;
 using System.Windows.Forms;
 using Eai.Services.BankEbics.Model.Bank;
 using Eai.Shell.Desktop.Main;
-using Eai.Shell.Desktop.Planner;
 using Eai.Shell.Model.SagePortal;
 using Ubiquis.Desktop.Forms;
 using Ubiquis.Kernel.Collections;
@@ -302,7 +299,7 @@ namespace Eai.Services.BankEbics.Desktop
                     case Eai.Services.BankEbics.Protocol.BkEBankEbicsOrderType.DownloadFile:
 
 
-                        listTransfert = _bkEManager.GetAllServiceBanks().SuchThat("BankEbics.StatusBank.ToString() = 'HpbResponse'");
+                        listTransfert = _bkEManager.GetAllServiceBanks().SuchThat("BankEbics.StatusBank.ToString() = 'COMPLETE'");
                         _findExistingFile(ref listTransfert, order.Parameter);
 
                         break;
@@ -310,7 +307,7 @@ namespace Eai.Services.BankEbics.Desktop
                     case Eai.Services.BankEbics.Protocol.BkEBankEbicsOrderType.DownloadAll:
 
                         listTransfert = _bkEManager.GetServiceBankByServiceByType(order.Parameter).
-                            SuchThat("BankEbics.StatusBank.ToString() = " + UbiString.Quote("HpbResponse"));
+                            SuchThat("BankEbics.StatusBank.ToString() = " + UbiString.Quote("COMPLETE"));
                         _findExistingFile(ref listTransfert);
                         if (listTransfert.Count > 0)
                         {
@@ -442,7 +439,7 @@ namespace Eai.Services.BankEbics.Desktop
             Guid indentifiant = Guid.NewGuid();
             try
             {
-                bkEServiceBanks = _bkEManager.GetServiceBanks("BankEbics.StatusBank.ToString() = \"HpbResponse\" AND NomMdp = " + UbiString.Quote(order.ServiceType) + " AND BankEbics.HostID.IndexOf(" + UbiString.Quote(order.CodeBic) + ").ToString() = \"0\""), null, null);
+                bkEServiceBanks = _bkEManager.GetServiceBanks("BankEbics.StatusBank.ToString() = \"COMPLETE\" AND NomMdp = " + UbiString.Quote(order.ServiceType) + " AND BankEbics.HostID.IndexOf(" + UbiString.Quote(order.CodeBic) + ").ToString() = \"0\"", null, null);
                 _findExistingFile(ref bkEServiceBanks);
             }
             catch (Exception exp)
@@ -475,7 +472,7 @@ namespace Eai.Services.BankEbics.Desktop
                 string codeBic = order.CodeBic.Substring(0, 8);
                 try
                 {
-                    bkEServiceBanks = _bkEManager.GetServiceBanks("BankEbics.StatusBank.ToString() = \"HpbResponse\" AND NomMdp = " + UbiString.Quote(order.ServiceType) + " AND BankEbics.HostID.IndexOf(" + UbiString.Quote(codeBic) + ").ToString() = \"0\""), null, null);
+                    bkEServiceBanks = _bkEManager.GetServiceBanks("BankEbics.StatusBank.ToString() = \"COMPLETE\" AND NomMdp = " + UbiString.Quote(order.ServiceType) + " AND BankEbics.HostID.IndexOf(" + UbiString.Quote(codeBic) + ").ToString() = \"0\"", null, null);
                 }
                 catch (Exception exp)
                 {

@@ -11,30 +11,23 @@ using Microsoft.Reporting.WinForms;
 
 using Sage.Ebics;
 using Eai.Shell.Adaptor;
-using Eai.Shell.Bizlog.Global;
 using Eai.Shell.Bizlog.Main;
-using Eai.Shell.Desktop.Common;
 using Eai.Shell.Desktop.Main;
 using Eai.Shell.Model.SagePortal;
 using Eai.Shell.Model.Services;
 using Eai.Services.BankEbics.Bizlog;
 using Eai.Services.BankEbics.Model.Bank;
 using Eai.Services.BankEbics.Protocol;
-using Eai.Services.BankEbics.Protocol.Service;
 using Eai.Services.BankEbics.Desktop;
 using Ubiquis.Desktop.Forms;
 using Ubiquis.Kernel;
-using Ubiquis.Kernel.Converter;
 using Ubiquis.Kernel.DateTime;
 using Ubiquis.Kernel.IO;
 using Ubiquis.Kernel.Core;
-using Ubiquis.Kernel.Dictionary;
 
-using Janus.Data;
 
 using Eai.Services.BankEbics.Desktop.Rdlc;
 
-using Sage.X509.Interface;
 
 namespace Eai.Services.BankEbics.Desktop
 {

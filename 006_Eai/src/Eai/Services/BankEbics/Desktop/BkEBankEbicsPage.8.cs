@@ -1,25 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using Eai.Shell.Desktop.Common;
 using Janus.Windows.GridEX;
 using System.Windows.Forms;
 using Janus.Windows.UI.Dock;
 using Janus.Windows.UI;
 using System.Drawing;
 using Janus.Windows.UI.CommandBars;
-using Sage.Eai.Services.BankEbics.Model.Domain;
-using Sage.Eai.Services.BankEbics.Model.Domain.CBankEbics.COperation;
-using Sage.Eai.Services.BankEbics.Shell;
-using Sage.Eai.Biz;
-using Sage.Eai.Services.BankEbics.Service.Application;
 using Eai.Shell.Desktop.Main;
 using Eai.Services.BankEbics.InterfaceSignatureExterne;
-using Sage.Eai.Services.BankEbics.Service.Report;
-using Sage.Eai.Services.BankEbics.Desktop.Popup;
-using Sage.Eai.Services.BankEbics.Protocol.Protocol;
-using Sage.Eai.Services.BankEbics.Protocol.Protocol.Signature;
-using Sage.Eai.Services.BankEbics.Shell.SousModel;
 
 namespace Eai.Services.BankEbics.Desktop
 {

@@ -1,7 +1,6 @@
 using System.Reflection;
 using System;
 using Ubiquis.Kernel.Meta;
-using Eai.Shell.Winform;
 using Eai.Shell.Desktop.Main;
 
 using Ubiquis.Kernel.Collections;
@@ -51,6 +50,7 @@ namespace Eai.Services.BankEbics.Desktop
             signataire = 6,
             signatairetobank = 7,
 		    preparertosigne = 8,
+		    none = 9,
 		}
 
 		private delegate void SleepDelegate(int valeur);

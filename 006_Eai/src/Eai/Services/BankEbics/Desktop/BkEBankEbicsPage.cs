@@ -14,7 +14,6 @@ using Ubiquis.Kernel.Core;
 using Ubiquis.Kernel.Collections;
 using Eai.Shell.Desktop;
 using Eai.Shell.Desktop.Main;
-using Eai.Shell.Winform;
 using Eai.Shell.Bizlog.Main;
 using Eai.Shell.Model.Shared;
 using Eai.Services.BankEbics.Model.Main;
@@ -31,20 +30,6 @@ namespace Eai.Services.BankEbics.Desktop
     {
         #region Variables statiques
 
-        private enum EbicsPageName
-        {
-            historique = 0,
-            communication = 1,
-            journal = 2,
-            sauvegarde = 3,
-            Apercu = 4,
-            signataire = 5,
-            bankSignataire = 6,
-            Preparer = 7,
-            signaturepreuve = 8,
-            signaturepresentaion = 9
-
-        }
 
         #endregion Variables statiques
 
@@ -389,7 +374,7 @@ namespace Eai.Services.BankEbics.Desktop
                     // A collapse is stored as the absence of a visual record, so every record with
                     // this label is deleted. Errors from each delete are collected into a
                     // throwaway container and never read.
-                    UbiList<BkEBankVisuel> lList = _bkEManager.GetBankVisuels("Label=" + UbiString.Quote(group), "", "");
+                    UbiList<Model.Bank.BkEBankVisuel> lList = _bkEManager.GetBankVisuels("Label=" + UbiString.Quote(group), "", "");
                     for (int j = 0; j < lList.Count; j++)
                     {
                         UbiErrorContainer ubiErrors = new UbiErrorContainer();
@@ -653,7 +638,7 @@ namespace Eai.Services.BankEbics.Desktop
         }
         private void _cmdInitWizard_Click(object sender, CommandEventArgs e)
         {
-            BkEWizardLaunch.LaunchWizardBank(_bkEManager,null,_dataBinding);
+            BkEWizardLaunch.LaunchWizardBank(_bkEManager,(BkEBankEbics)null,_dataBinding);
         }
 
         /// <summary>

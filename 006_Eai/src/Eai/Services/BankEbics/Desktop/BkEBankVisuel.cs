@@ -7,12 +7,9 @@ using Ubiquis.Kernel.DateTime;
 using Ubiquis.Kernel.IO;
 using Ubiquis.Kernel.Meta;
 using Eai.Services.BankEbics.Model.Bank;
-using Ubiquis.Desktop.Configuration;
 using System.Security.Cryptography.X509Certificates;
 using System.Security.Cryptography;
 using Eai.Services.BankEbics.Bizlog.Bank;
-using Eai.Services.BankEbics.Adaptor._2005.Bank;
-using Sage.X509.Interface;
 using Ubiquis.Desktop.Forms;
 
 namespace Eai.Services.BankEbics.Desktop

@@ -4,10 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Eai.Services.BankEbics.Model.Bank;
 using Eai.Services.BankEbics.InterfaceSignatureExterne;
-using Eai.Services.BankEbics.ViewerFile;
-using Sage.Eai.Shell.Kernel;
-using Sage.Eai.Shell.Model.ObjectManagement;
-using Sage.X509.CertificatesList;
 
 namespace Eai.Services.BankEbics.Desktop
 {

@@ -83,7 +83,7 @@ namespace Eai.Services.BankEbics.Desktop
                                 null, 
                                 bool.Parse( row[10].ToString() ) ,
 								bool.Parse( row[11].ToString() ), 
-                                2 );
+                                2, false );
 							if ( servicebank != null )
 							{
 								binding.UpdateDataSource( "ServiceBank" , servicebank , bank , binding.ServiceDataSource , binding.BankDataSource);
@@ -294,7 +294,7 @@ namespace Eai.Services.BankEbics.Desktop
 							transfert , 
 							typeFichier, 
 							CaractereSpeciaux, Pool, 
-                            2 );
+                            2, false );
 						if ( servicebank != null )
 						{
 							binding.UpdateDataSource( "ServiceBank" , servicebank , modifiedBank , binding.ServiceDataSource , binding.BankDataSource);
@@ -560,7 +560,7 @@ namespace Eai.Services.BankEbics.Desktop
 							list[0].NomMdp , 
 							transfert , 
 							typeFichier, 
-							CaractereSpeciaux, Pool, 2);
+							CaractereSpeciaux, Pool, 2, false);
 						if ( servicebank != null )
 						{
 							binding.UpdateDataSource( "ServiceBank" , servicebank , bank , binding.ServiceDataSource , binding.BankDataSource);
@@ -580,7 +580,7 @@ namespace Eai.Services.BankEbics.Desktop
 							(((string) item.SubItems[6].Text) == "Reception") ? BkETypeSens.Reception : BkETypeSens.Emission  ,
 							list[0].NomMdp , 
 							transfert , 
-							null,CaractereSpeciaux, Pool);
+							null,CaractereSpeciaux, Pool, servicebank.AddCrLfCFonb);
 						if ( servicebank != null )
 						{
 							binding.UpdateDataSource( "ServiceBank" , servicebank , servicebank.BankEbics , binding.ServiceDataSource , binding.BankDataSource);

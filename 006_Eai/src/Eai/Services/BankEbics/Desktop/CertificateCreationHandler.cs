@@ -2,8 +2,6 @@ using System;
 using System.Security.Cryptography.X509Certificates;
 using System.Windows.Forms;
 
-using Eai.Services.BankEbics.Adaptor.Telbac;
-using Eai.Services.BankEbics.Model.Telbac;
 
 namespace Eai.Services.BankEbics.Desktop
 {

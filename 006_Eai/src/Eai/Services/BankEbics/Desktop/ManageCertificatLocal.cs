@@ -1,13 +1,10 @@
 using System;
 using System.Security.Cryptography.X509Certificates;
-using Ubiquis.Kernel.Schema;
 using System.Security.Cryptography;
 using Ubiquis.Kernel.IO;
 using Eai.Services.BankEbics.Model.Bank;
 using Eai.Services.BankEbics.Bizlog.Bank;
 using Ubiquis.Kernel.Core;
-using Sage.X509.Interface.UtilityObjects;
-using Sage.X509.Interface.UtilityCAPICOM;
 
 namespace Eai.Services.BankEbics.Desktop
 {
@@ -47,7 +44,7 @@ namespace Eai.Services.BankEbics.Desktop
 		{
 			try
 			{
-				string labelBack = Eai.Services.BankEbics.Model.BkEBankEbicsStringsBase.LabelLettreInitialisation + label;
+				string labelBack = BkEBankEbicsStringsBase.LabelLettreInitialisation + label;
 
 
 				if (cert == null)
@@ -106,7 +103,7 @@ namespace Eai.Services.BankEbics.Desktop
 					else
 					{
 						algo = " Hash du " + label + " (" + OID.FriendlyName + ")\r\n";
-						labelBack = Eai.Services.BankEbics.Model.BkEBankEbicsStringsBase.LabelLettreInitialisation + label;
+						labelBack = BkEBankEbicsStringsBase.LabelLettreInitialisation + label;
 					}
 					X509Certificate2 theCertificate = new X509Certificate2();
 					theCertificate.Import(cert.Certificat);
@@ -142,7 +139,7 @@ namespace Eai.Services.BankEbics.Desktop
 		public static string FormatPrintCert(DateTime Date, string hostId, string bankName, string userId, string partnerId, string version, string label, BkCertificatValue cert)
 		{
 			Oid OID = new Oid(cert.SignatureAlgorithm);
-			string sheet = Eai.Services.BankEbics.Model.BkEBankEbicsStringsBase.LabelLettreInitialisation + label + "\r\n\r\n";
+			string sheet = BkEBankEbicsStringsBase.LabelLettreInitialisation + label + "\r\n\r\n";
 			sheet += "Date :" + Date.ToString("yy.MM.dd") + " \r\n";
 			sheet += "Time :" + Date.ToString("HH:mm.ss") + " \r\n";
 			sheet += "HostID :" + hostId + " \r\n";

@@ -1,9 +1,6 @@
 using System;
 using System.Xml.Serialization;
 
-using Eai.Services.BankEbics.Bizlog.Core;
-using Eai.Services.BankEbics.Bizlog.Desktop;
-using Eai.Services.BankEbics.Commun.Exceptions;
 using Ubiquis.Kernel.Core;
 using Ubiquis.Desktop.Forms;
 

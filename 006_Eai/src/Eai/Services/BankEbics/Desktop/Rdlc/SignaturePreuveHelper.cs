@@ -37,7 +37,7 @@ namespace Eai.Services.BankEbics.Desktop.Rdlc
 
             // Set after LoadReport, which has already applied the empty default list. Every name
             // here must be declared in SignaturePreuve.rdlc.
-            Report.SetParameters(new ReportParameter("Banque", signe.Banque),
+            Report.SetParameters(new[] { new ReportParameter("Banque", signe.Banque),
                                  new ReportParameter("Service", signe.Service),
                                  new ReportParameter("PartnerID", signe.PartnerId),
                                  new ReportParameter("HostID", signe.HostId),
@@ -47,7 +47,7 @@ namespace Eai.Services.BankEbics.Desktop.Rdlc
                                  new ReportParameter("ReferenceOrder", signe.OrderId),
                                  new ReportParameter("FichierSauvegarder", signe.FichierSauvegarder),
                                  new ReportParameter("DateTransport", signe.DateEnvoi),
-                                 new ReportParameter("Nonce", signe.Nonce));
+                                 new ReportParameter("Nonce", signe.Nonce) });
         }
     }
 }

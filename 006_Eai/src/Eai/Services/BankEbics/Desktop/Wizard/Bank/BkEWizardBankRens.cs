@@ -6,7 +6,6 @@ using System.Windows.Forms;
 
 using Eai.Services.BankEbics.Model.Bank;
 using Eai.Shell.Model.Services;
-using Sage.X509.Interface;
 using Ubiquis.Desktop.Forms;
 using Ubiquis.Desktop.Wizard;
 using Ubiquis.Kernel.Collections;
@@ -69,8 +68,8 @@ namespace Eai.Services.BankEbics.Desktop.Wizard.Bank
 			this.pictureBox1 = new System.Windows.Forms.PictureBox();
 			this._createCertifCheck = new System.Windows.Forms.CheckBox();
 			this._useDefaultCertificatCheckBox = new System.Windows.Forms.CheckBox();
-			this._bkEBankVisuelRensIdEbics = new Eai.Services.BankEbics.Desktop.Wizard.Bank.BkEBankVisuelRensIdEbics();
-			this._bkEBankVisuelRensGeneral = new Eai.Services.BankEbics.Desktop.Wizard.Bank.BkEBankVisuelRensGeneral();
+			this._bkEBankVisuelRensIdEbics = new Eai.Services.BankEbics.Desktop.BkEBankVisuelRensIdEbics();
+			this._bkEBankVisuelRensGeneral = new Eai.Services.BankEbics.Desktop.BkEBankVisuelRensGeneral();
 			this._panelTitle.SuspendLayout();
 			((System.ComponentModel.ISupportInitialize)(this._pictureBox)).BeginInit();
 			this._groupBox2.SuspendLayout();
@@ -285,8 +284,7 @@ namespace Eai.Services.BankEbics.Desktop.Wizard.Bank
 			if (!_modifyBank)
 			{
 				// The name is quoted before it goes into the filter.
-				UbiList<BkEBankEbics> listBank =_handler.BanckManager.GetBankEbics("Nom=" + UbiString.Quote(_bkEBankVisuelRensGeneral.Nom), (string)null, (string)null,
-				                                                              false);
+				UbiList<BkEBankEbics> listBank =_handler.BanckManager.GetBankEbics("Nom=" + UbiString.Quote(_bkEBankVisuelRensGeneral.Nom), (string)null, (string)null);
 				if (listBank.Count != 0)
 				{
 					UbiAlert.Error(BkEBankEbicsStringsBase.ErrorNameBankAlreadyExist);

@@ -6,15 +6,11 @@ using System.Security.Cryptography.X509Certificates;
 using System.Xml.Serialization;
 
 
-using Eai.Services.BankEbics.Adaptor.Telbac;
-using Eai.Services.BankEbics.Model.Telbac;
 using Eai.Services.BankEbics.Model.Bank;
 
-using Eai.Shell.Kernel.Plugins;
 using Eai.Shell.Bizlog.Main;
 using Eai.Shell.Model;
 using Eai.Shell.Model.Services;
-using Eai.Shell.Winforms;
 using Eai.Shell.Bizlog;
 
 using Ubiquis.Kernel;
@@ -28,7 +24,7 @@ namespace Eai.Services.BankEbics.Desktop.Wizard.Bank {
     /// Bank creation wizard. It adds the default certificates from preferences and the bank
     /// directory to the base handler.
     /// </summary>
-    public class BkEWizardCreationBankHandler : CertificateCreationHandler {
+    public class BkEWizardCreationBankHandler : CertificateCreationHandler, BankCreationHandler {
         #region Champs priv√©s
         
         private Eai.Services.BankEbics.Model.Bank.BanquesEbics _banques;

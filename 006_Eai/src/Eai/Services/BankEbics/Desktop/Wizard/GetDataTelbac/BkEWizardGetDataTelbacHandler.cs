@@ -944,14 +944,14 @@ namespace Eai.Services.BankEbics.Desktop.Wizard.GetDataTelbac
 												row["NomFichier"].ToString(), typeFichier.LabelEbics,
 												row["Test"].ToString() == "0" ? false : true,
 												typeService, typeFichier.NomMdp,
-												false, typeFichier, false, false, 2);
+												false, typeFichier, false, false, 2, false);
 			}
 			else
 			{
 				sBank = bank.CreateServiceBank(serviceName, typeVisu,
 												row["NomFichier"].ToString(), "A définir",
 												row["Test"].ToString() == "0" ? false : true, typeService,
-												"", false, null, false, false, 2);
+												"", false, null, false, false, 2, false);
 			}
 
 			if (sBank != null)
