@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using Eai.Shell.Bizlog.Main;
 using Eai.Shell.Model.Shared;
 using Xunit;
@@ -19,6 +20,18 @@ namespace Eai.Tests
             Directory.CreateDirectory( Root );
             Environment.SetEnvironmentVariable( "XDG_CONFIG_HOME", Root );
             Environment.SetEnvironmentVariable( "ProgramData", Root );
+            // Mono keeps the machine's registry where MONO_REGISTRY_PATH says; the banking page reads there the folder
+            // of the processed files (the communication folder).
+            Environment.SetEnvironmentVariable( "MONO_REGISTRY_PATH", Path.Combine( Root, "registry" ) );
+            using( var key = Microsoft.Win32.Registry.LocalMachine.CreateSubKey( @"SOFTWARE\SAGE\Cbase" ) )
+                key.SetValue( "Communication", Path.Combine( Root, "Communication" ) );
+            // Under Mono, the first web service client puts the web configuration system in place of the program's,
+            // which in the tests' application domain reads none of their settings: it is put in place now, and the
+            // program's set back.
+            var system = typeof( System.Configuration.ConfigurationManager ).GetField( "configSystem", BindingFlags.Static | BindingFlags.NonPublic );
+            var client = system.GetValue( null );
+            var webServices = System.Web.Services.Configuration.WebServicesSection.Current;
+            system.SetValue( null, client );
         }
 
         public static IEaiSharedManager Shared => EaiCacheContainer.MainManager.SharedManager;

@@ -622,8 +622,8 @@ namespace Eai.Services.BankEbics.Bizlog.Bank
 
                 // Waits for the session window before anything is sent. When InstanceSession has
                 // no value the loop exits at once; otherwise it polls once a second until the
-                // current time falls between HeureDeb and HeureFin.
-                while (!isOk)
+                // current time falls between HeureDeb and HeureFin, or the user stops it.
+                while (!isOk && EtatTransfert != BkEEtatTransfert.Interrompu)
                 {
                     isOk = !InstanceSession.HasValue;
                     if (!isOk)
@@ -654,6 +654,13 @@ namespace Eai.Services.BankEbics.Bizlog.Bank
                     }
                 }
 
+                // A communication the user stopped while it waited is not sent.
+                if (!isOk)
+                {
+                    lock (_listToTransmit)
+                        _listToTransmit.Remove(this);
+                    return;
+                }
                 // Transfers leave the shared queue in order: this thread waits, checking once a
                 // second, until its own object is at the head of _listToTransmit. The entry is
                 // only removed in the finally block below, so a transfer that throws after this

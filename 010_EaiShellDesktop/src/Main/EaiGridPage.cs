@@ -989,11 +989,11 @@ namespace Eai.Shell.Desktop.Main
 
 		/// <summary>
 		/// A grid re-selecting its rows one by one raises many SelectionChanged: the page hears
-		/// of it once, when the grid is done.
+		/// of it once, when the grid is done, and only of the current grid's.
 		/// </summary>
 		private void _onGridSelectionChanged(GridEX grid)
 		{
-			if (_canRaiseGridEvent > 0 || _pendingSelection.Contains(grid))
+			if (_canRaiseGridEvent > 0 || _pendingSelection.Contains(grid) || grid != _currentGrid)
 				return;
 			if (!IsHandleCreated)
 			{

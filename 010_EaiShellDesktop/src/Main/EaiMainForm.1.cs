@@ -285,8 +285,8 @@ namespace Eai.Shell.Desktop.Main
 		#region Designer handlers
 
 		/// <summary>
-		/// Once the window shows: the first page is activated and each service runs its start
-		/// checks (the connection test).
+		/// Once the window shows: the first page is activated, each service runs its start checks
+		/// (the connection test), then the command line's orders run.
 		/// </summary>
 		private void EaiMainForm_Shown(object sender, EventArgs e)
 		{
@@ -306,7 +306,20 @@ namespace Eai.Shell.Desktop.Main
 					UbiLog.Exception(ex);
 				}
 			}
+			// The orders of the program's command line go to every page, off the window's thread:
+			// the page that runs one waits for the transfers it starts.
+			string[] orders = CommandLine;
+			if (orders != null && orders.Length > 0)
+			{
+				new System.Threading.Thread(() => Array.ForEach(orders, _executeCommandLine)) { IsBackground = true }.Start();
+			}
 		}
+
+		/// <summary>
+		/// The orders given on the program's command line (such as "/T_type"), run once the window
+		/// shows.
+		/// </summary>
+		public string[] CommandLine { get; set; }
 
 		/// <summary>
 		/// After any command, the commands follow the state of the current page.
@@ -348,6 +361,8 @@ namespace Eai.Shell.Desktop.Main
 			TreeNode node = tree == null ? null : tree.SelectedNode ?? (tree.Nodes.Count > 0 ? tree.Nodes[0] : null);
 			if (node != null && node.Tag is EaiTagObject tag && tag.Type.Equals(TagTypeEnum.Generic))
 			{
+				// The page reads the group's selected node when it refreshes.
+				tree.SelectedNode = node;
 				_activatePage(tag.Value);
 			}
 		}

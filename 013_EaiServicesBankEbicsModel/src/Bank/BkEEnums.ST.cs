@@ -10,7 +10,7 @@ namespace Eai.Services.BankEbics.Model.Bank
 		RIEN = 0, NoKey = RIEN, Unknow = RIEN, New = RIEN, Initialisation = RIEN, BankUnKown = RIEN, Demande = RIEN,
 		DEUX_PASSE = 1, IniDone = DEUX_PASSE, IniResponse = DEUX_PASSE, DonneeKey = DEUX_PASSE, BankByClefSignature = DEUX_PASSE, HIANotSend = DEUX_PASSE, Commande_Init = DEUX_PASSE,
 		TROIS_PASSE = 2, HiaDone = TROIS_PASSE, HiaResponse = TROIS_PASSE, Activation = TROIS_PASSE, BankByClefAuthentification = TROIS_PASSE, Commande_Tele = TROIS_PASSE,
-		COMPLETE = 3, Active = COMPLETE, HpbResponse = COMPLETE, Operational = COMPLETE, BankValideByBanque = COMPLETE, SuccessfullyChecked = COMPLETE, Ready = COMPLETE,
+		COMPLETE = 3, Active = COMPLETE, HpbResponse = COMPLETE, Operational = COMPLETE, BankValideByBanque = COMPLETE, SuccessfullyChecked = COMPLETE, Ready = COMPLETE, ToSign = COMPLETE,
 		IniRequest = 4, Demande_Init = IniRequest,
 		HiaRequest = 5,
 		HpbRequest = 6, Demande_Tele = HpbRequest,
@@ -19,12 +19,12 @@ namespace Eai.Services.BankEbics.Model.Bank
 		HpbError = 9,
 		Localised = 10,
 		Commande_Test = 11,
-		ToSign = 12,
 	}
 
 	/// <summary>
 	/// State of a communication (history row). IDLE: created; Preparation: queued, the exchange runs; Transfert: done;
-	/// Erreur: failed. The other names are aliases used by other parts.
+	/// Erreur: failed; Preparer: signed, waiting for other signatures or its sending. The other names are aliases used
+	/// by other parts.
 	/// </summary>
 	public enum BkEEtatTransfert
 	{
@@ -35,6 +35,7 @@ namespace Eai.Services.BankEbics.Model.Bank
 		Erreur = 4, error = Erreur, Err = Erreur, EnErreur = Erreur, FErreur = Erreur,
 		Interrompu = 5,
 		Reprise = 6,
+		Preparer = 7,
 	}
 
 	/// <summary>

@@ -3,19 +3,17 @@ using System;
 namespace Eai.Services.BankEbics.Protocol
 {
 	/// <summary>
-	/// What another local program asks the banking service to run.
+	/// What another local program asks the banking service to run: the services of a file (DownloadFile), of a file
+	/// type (DownloadType, DownloadAll) or of a session (ExecuteSession). The command line names the same orders
+	/// /F_ (Fichier), /T_ (Transfert), /A_ (Administration) and /S_ (Signature): each name is an alias.
 	/// </summary>
 	[Serializable]
 	public enum BkEBankEbicsOrderType
 	{
-		Administration,
-		Signature,
-		Transfert,
-		Fichier,
-		DownloadFile,
-		DownloadType,
-		DownloadAll,
-		ExecuteSession,
+		DownloadFile = 0, Fichier = DownloadFile,
+		DownloadType = 1, Transfert = DownloadType,
+		DownloadAll = 2, Administration = DownloadAll,
+		ExecuteSession = 3, Signature = ExecuteSession,
 	}
 
 	/// <summary>A bank to create or complete through the bank wizard.</summary>

@@ -844,9 +844,8 @@ namespace Eai.Services.BankEbics.Desktop
                         {
                             foreach (string nomFichier in arrayNomFichier)
                             {
-                                // Only emitting services send their files; receiving services are
-                                // skipped.
-                                if (oServiceBank.Mode == BkETypeSens.Emission)
+                                // Only receiving services download over a date range.
+                                if (oServiceBank.Mode == BkETypeSens.Reception)
                                 {
                                     // Relance Transmission Command sauvegarde dans contexte (Etat Preparer)
                                     // On Attend une seconde afin que le ContentTransactionIdd soit différent

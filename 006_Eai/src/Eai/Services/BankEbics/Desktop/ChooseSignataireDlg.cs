@@ -147,7 +147,8 @@ namespace Eai.Services.BankEbics.Desktop
                     if (!this._cbxSignataire.Items.Contains(signature.Signataire1.Utilisateur) &&
                         !signature.Signataire1.Utilisateur.Equals(nomExlue))
                         this._cbxSignataire.Items.Add(signature.Signataire1.Utilisateur);
-                    if (!this._cbxSignataire.Items.Contains(signature.Signataire2.Utilisateur) &&
+                    if (signature.Signataire2 != null &&
+                        !this._cbxSignataire.Items.Contains(signature.Signataire2.Utilisateur) &&
                         !signature.Signataire2.Utilisateur.Equals(nomExlue))
                         this._cbxSignataire.Items.Add(signature.Signataire2.Utilisateur);
                  }

@@ -70,7 +70,7 @@ namespace Eai.Services.BankEbics.Desktop
 						byte[] buffer = null;
 						buffer = new Eai.Services.BankEbics.Desktop.Rdlc.CertificatEbicsRapportEdition(edition, "CertificatVerificationGerman.rdlc").PrintToPdf();
 
-						string FilePath = System.IO.Path.Combine(Ubiquis.Kernel.Core.UbiApplicationData.CommonFolder, @"Banques\certificat\");
+						string FilePath = System.IO.Path.Combine(Ubiquis.Kernel.Core.UbiApplicationData.CommonFolder, @"Banques\Certificat\");
 
 						// FilePath ends with a separator, so the file name starts with "-".
 						FilePath = FilePath + "-" + bankName + "-" + label + "-" + Date.ToString("yy.MM.dd") + "-" + Date.ToString("HH-mm-ss") + ".pdf";
@@ -106,7 +106,7 @@ namespace Eai.Services.BankEbics.Desktop
 						labelBack = BkEBankEbicsStringsBase.LabelLettreInitialisation + label;
 					}
 					X509Certificate2 theCertificate = new X509Certificate2();
-					theCertificate.Import(cert.Certificat);
+					theCertificate = new X509Certificate2(cert.Certificat);
 					Rdlc.CertificatEbicsRapport edition = new Eai.Services.BankEbics.Desktop.Rdlc.CertificatEbicsRapport(labelBack, Date.ToString("yy.MM.dd"), Date.ToString("HH:mm:ss"), hostId, bankName, userId, partnerId, version, algo, theCertificate, german);
 					byte[] buffer = null;
 					if (!german)
@@ -114,7 +114,7 @@ namespace Eai.Services.BankEbics.Desktop
 					else
 						buffer = new Eai.Services.BankEbics.Desktop.Rdlc.CertificatEbicsRapportEdition(edition, "CertificatVerificationGerman.rdlc").PrintToPdf();
 
-					string FilePath = System.IO.Path.Combine(Ubiquis.Kernel.Core.UbiApplicationData.CommonFolder, @"Banques\certificat\");
+					string FilePath = System.IO.Path.Combine(Ubiquis.Kernel.Core.UbiApplicationData.CommonFolder, @"Banques\Certificat\");
 
 					FilePath = FilePath + "-" + bankName + "-" + label + "-" + Date.ToString("yy.MM.dd") + "-" + Date.ToString("HH-mm-ss") + ".pdf";
 
@@ -148,7 +148,7 @@ namespace Eai.Services.BankEbics.Desktop
 			sheet += "PartnerID :" + partnerId + " \r\n";
 			sheet += "Version : " + version + "\r\n";
 			X509Certificate2 theCertificate = new X509Certificate2();
-			theCertificate.Import(cert.Certificat);
+			theCertificate = new X509Certificate2(cert.Certificat);
 			theCertificate.GetRawCertDataString();
 			byte[] certBytes = theCertificate.Export(X509ContentType.Cert);
 			string FilePath = UbiApplicationData.CommonFolder + "\\Banques\\Certificat\\";

@@ -1,0 +1,217 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Linq;
+using System.Runtime.Remoting.Channels;
+using System.Security.Cryptography.X509Certificates;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using Eai.PortalStandIn;
+using Eai.Server;
+using Eai.Services.BankEbics.Adaptor;
+using Eai.Services.BankEbics.Bizlog.Bank;
+using Eai.Services.BankEbics.Bizlog.Main;
+using Eai.Services.BankEbics.Desktop;
+using Eai.Services.BankEbics.Model.Bank;
+using Eai.Services.BankEbics.Protocol;
+using Eai.Shell.Bizlog.Main;
+using Eai.Shell.Model.SagePortal;
+using Eai.Shell.Model.Services;
+using Eai.Tests.Desktop;
+using iTextSharp.text.pdf;
+using Janus.Windows.GridEX;
+using Sage.Ebics.Internal;
+using Ubiquis.Kernel.DateTime;
+using Xunit;
+using static Eai.Tests.Banking.BankData;
+
+namespace Eai.Tests.Banking
+{
+    /// <summary>The exchanges with the bank as the banking page runs them, its signatures, proofs, file views and orders.</summary>
+    [Collection( "shell" )]
+    public class ExchangeTests
+    {
+        /// <summary>A bank whose keys are exchanged with the bank stand-in.</summary>
+        static BkEBankEbics Ready( string hostId )
+        {
+            var bank = CreateBank( hostId );
+            bool chain = false;
+            var label = "";
+            Manager.ImplementEbicsContextInitialisation( bank, new[] { "A001", "A002", "A003" }, SignatureCertificate, ref chain, ref label );
+            return bank;
+        }
+
+        static BkEServiceBank Sending( BkEBankEbics bank, string name, string content )
+        {
+            var file = Path.Combine( Folder( bank.HostID ), name );
+            File.WriteAllText( file, content );
+            return bank.CreateServiceBank( name, "Remise de virements SEPA", file, "pain.001.001.03", false, BkETypeSens.Emission, "REVIRE", false, TypeFichier( "pain.001.001.03" ), false, false, 1, false );
+        }
+
+        /// <summary>The portal stand-in with the banking right given, and the portal login, for the time of a test.</summary>
+        sealed class Portal : IDisposable
+        {
+            public readonly PortalServer Server = new PortalServer( 0 );
+            readonly string[] _urls;
+
+            public Portal( EbicsRightState right )
+            {
+                Server.Start();
+                Server.AddAccount( "client42", "s3cret", "compta@client42.fr" );
+                Server.SetEbicsRight( "client42", right );
+                ShellData.Shared.CreatePortalLogin( null, "client42", "s3cret", true );
+                var configuration = ShellData.Shared.LoadConnexionConfiguration();
+                _urls = new[] { configuration.DeclarationSageUrl, configuration.EbicsDeclarationUrl };
+                configuration.DeclarationSageUrl = configuration.EbicsDeclarationUrl = Server.PortalUrl;
+                ShellData.Shared.SaveConnexionConfiguration( configuration );
+                BankEbicsCapabilities.Instance.DroitAbonnement = null;
+            }
+
+            public void Dispose()
+            {
+                Server.Stop();
+                BankEbicsCapabilities.Instance.DroitAbonnement = null;
+                ShellData.Shared.DeleteLogin( ServiceCapabilities.Instance.AuthorizationPortalName );
+                var configuration = ShellData.Shared.LoadConnexionConfiguration();
+                configuration.DeclarationSageUrl = _urls[0];
+                configuration.EbicsDeclarationUrl = _urls[1];
+                ShellData.Shared.SaveConnexionConfiguration( configuration );
+            }
+        }
+
+        static BkEHistoriqueConnexion Last( BkEServiceBank service ) => Manager.GetAllHistoriqueConnexions().Last( h => h.InstanceIdService == service.InstanceId );
+
+        /// <summary>The text a PDF shows (its pages' text operands).</summary>
+        static string PdfText( string file )
+        {
+            var reader = new PdfReader( file );
+            return string.Concat( Enumerable.Range( 1, reader.NumberOfPages ).Select( p => Encoding.GetEncoding( 1252 ).GetString( reader.GetPageContent( p ) ) ) );
+        }
+
+        static void Until( Func<bool> done )
+        {
+            for( var i = 0; i < 300 && !done(); i++ )
+            {
+                Application.DoEvents();
+                Thread.Sleep( 50 );
+            }
+        }
+
+        [Fact]
+        public void Keys_OfABankAndOfItsSignatory_AreExchangedFromThePage_AndTheCertificateLetterIsAPdf()
+        {
+            var bank = CreateBank( "HOSTCLES" );
+            var page = BankDesk.Page( BkEBankEbicsStringsBase.NomSousGrpBanque );
+            BankDesk.Select( page, bank );
+            var texts = DesktopApp.Play( () => BankDesk.Call( page, "_btnInit_Click", page, EventArgs.Empty ), DesktopApp.Answer() );
+            Assert.Contains( "000000", texts.Single() );
+            Assert.Equal( BkEBankState.COMPLETE, bank.StatusBank );
+            Assert.Contains( "HOSTCLES E002", bank.CertificatX509BankE002.Issuer );
+            Assert.True( File.Exists( Path.Combine( new EbicsBank( "HOSTCLES" ).UserFolder( "PARTNER1", "USER1" ), "A005.cer" ) ) );
+
+            var signataire = Manager.CreateSignataire( "ksignataire", "CN=Karl Signataire", Certificates[0].SerialNumber, DateTime.Now.AddYears( 1 ).ToString(), Certificates[0].Issuer, "" );
+            var link = Manager.CreateBankSignataire( bank, signataire, "KSIGN", BkEBankState.RIEN, "", "", "", "", null, null );
+            page = BankDesk.Page( BkEBankEbicsStringsBase.NomGrpSignataire );
+            BankDesk.Select( page, signataire );
+            BankDesk.Select( page, link, "_gridEXSousListe" );
+            DesktopApp.Play( () => BankDesk.Call( page, "_initialiseBanque" ), DesktopApp.Answer() );
+            Assert.True( File.Exists( Path.Combine( new EbicsBank( "HOSTCLES" ).UserFolder( "PARTNER1", "KSIGN" ), "A005.cer" ) ) );
+
+            var value = (BkCertificatValue)Manager.GetCertificat( bank.CertificatX509_A005.SerialNumber, bank.CertificatX509_A005.Store );
+            var dialog = new BkEBankCertificatVisuel( DateTime.Now, bank.HostID, bank.Nom, bank.UserID, bank.PartnerID, "", false, X509KeyUsageFlags.NonRepudiation, value, Manager, true );
+            BankDesk.Call( dialog, "_btnLettre_Click", dialog, EventArgs.Empty );
+            var letter = PdfText( Directory.GetFiles( Folder( "Certificat" ), "-" + bank.Nom + "-*.pdf" ).Single() );
+            Assert.Contains( "(HOSTCLES)", letter );
+            Assert.Contains( "(PARTNER1)", letter );
+        }
+
+        [Fact]
+        public void Receiving_WritesTheBanksFilesWhereTheServiceSays_AllOfThemOrThoseOfTheDatesAsked()
+        {
+            using var portal = new Portal( EbicsRightState.Ok );
+            var bank = Ready( "HOSTRECU" );
+            var download = Directory.CreateDirectory( new EbicsBank( "HOSTRECU" ).DownloadFolder( "camt.053" ) ).FullName;
+            File.WriteAllText( Path.Combine( download, "1-ancien.txt" ), "ancien\r\n" );
+            File.SetLastWriteTime( Path.Combine( download, "1-ancien.txt" ), DateTime.Now.AddDays( -20 ) );
+            File.WriteAllText( Path.Combine( download, "2-recent.txt" ), "recent\r\n" );
+            var service = bank.CreateServiceBank( "Relevés", "Relevé de compte", Path.Combine( Folder( "HOSTRECU" ), "releve.txt" ), "camt.053", false, BkETypeSens.Reception,
+                                                  "RELEVE", false, TypeFichier( "camt.053" ), false, false, 0, false );
+            var page = BankDesk.Page( BkEBankEbicsStringsBase.NomSousGrpServices );
+            page.ActionTransmettre( new ArrayList { service }, BkEBankEbicsPage.EbicsPageName.service, false );
+            Assert.Equal( BkEEtatTransfert.Transfert, Wait( Last( service ) ).EtatTransfert );
+            Until( () => File.Exists( service.CheminFichier ) );
+            Assert.Equal( "ancien\r\nrecent\r\n", File.ReadAllText( service.CheminFichier ) );
+
+            page = BankDesk.Page( BkEBankEbicsStringsBase.NomSousGrpServices );
+            BankDesk.Select( page, service );
+            DesktopApp.Play( () => BankDesk.Call( page, "_actionTransmettreDate" ), ( DesktopApp.Named( "BkEFromToDlg" ), f =>
+            {
+                DesktopApp.Type( f, "_txtDeb", DateTime.Today.AddDays( -5 ).ToString( "dd/MM/yy" ) );
+                DesktopApp.Click( f, "_btnOk" );
+            } ) );
+            var dated = Wait( Last( service ) );
+            Assert.Equal( BkEEtatTransfert.Transfert, dated.EtatTransfert );
+            Assert.Equal( DateTime.Today.AddDays( -5 ), dated.FromDate.ToDateTime() );
+            Until( () => File.ReadAllText( service.CheminFichier ) == "recent\r\n" );
+            Assert.Equal( "recent\r\n", File.ReadAllText( service.CheminFichier ) );
+        }
+
+        [Fact]
+        public void Session_SendsItsServicesFiles_AndACommunicationCancelledWhileItWaitsIsNotSent()
+        {
+            using var portal = new Portal( EbicsRightState.Ok );
+            var bank = Ready( "HOSTSESSION" );
+            var now = Manager.CreateSession( "Tout de suite", 1, new UbiTime( DateTime.Today ), new UbiTime( DateTime.Today.AddHours( 23 ).AddMinutes( 59 ).AddSeconds( 59 ) ) );
+            Manager.CreateSessionService( now, Sending( bank, "session.xml", "<Document>session</Document>" ), 1 );
+            var page = BankDesk.Page( BkEBankEbicsStringsBase.NomSousGrpSession );
+            page.ActionTransmettre( new ArrayList { now }, BkEBankEbicsPage.EbicsPageName.session, false );
+            var sent = Wait( Manager.GetAllHistoriqueConnexions().Last( h => h.InstanceSession == now.InstanceId ) );
+            Assert.Equal( BkEEtatTransfert.Transfert, sent.EtatTransfert );
+            Assert.Single( Directory.GetFiles( new EbicsBank( "HOSTSESSION" ).UploadFolder, "*.pain.001.001.03" ) );
+
+            var late = Manager.CreateSession( "Minuit", 1, new UbiTime( DateTime.Today.AddHours( 23 ).AddMinutes( 59 ).AddSeconds( 59 ) ), new UbiTime( DateTime.Today.AddHours( 23 ).AddMinutes( 59 ).AddSeconds( 59 ) ) );
+            Manager.CreateSessionService( late, Sending( bank, "minuit.xml", "<Document>minuit</Document>" ), 1 );
+            page = BankDesk.Page( BkEBankEbicsStringsBase.NomSousGrpSession );
+            page.ActionTransmettre( new ArrayList { late }, BkEBankEbicsPage.EbicsPageName.session, false );
+            var waiting = Manager.GetAllHistoriqueConnexions().Last( h => h.InstanceSession == late.InstanceId );
+            Assert.Equal( BkEEtatTransfert.EnCours, waiting.EtatTransfert );
+            page = BankDesk.Page( BkEBankEbicsStringsBase.NomGrpCommunication );
+            BankDesk.Select( page, waiting );
+            BankDesk.Call( page, "_btnAnnuler_Click", page, EventArgs.Empty );
+            Thread.Sleep( 2000 );
+            Assert.Equal( BkEEtatTransfert.Interrompu, waiting.EtatTransfert );
+            Assert.Equal( "Arrêt utilisateur", waiting.LibelleErreur );
+            // It no longer holds the queue of the transfers: the next one is sent.
+            var next = Sending( bank, "ensuite.xml", "<Document>ensuite</Document>" );
+            page.ActionTransmettre( new ArrayList { next }, BkEBankEbicsPage.EbicsPageName.service, false );
+            Assert.Equal( BkEEtatTransfert.Transfert, Wait( Last( next ) ).EtatTransfert );
+            Assert.Equal( 2, Directory.GetFiles( new EbicsBank( "HOSTSESSION" ).UploadFolder, "*.pain.001.001.03" ).Length );
+        }
+
+        [Fact]
+        public void Sending_IsRefusedUntilThePortalGrantsTheBankingRight_ThenTheFileReachesTheBankAndMovesToTheProcessedFolder()
+        {
+            using( var portal = new Portal( EbicsRightState.SubscriberRequired ) )
+            {
+                var processed = Directory.CreateDirectory( Path.Combine( ShellData.Root, "Communication", "Traites" ) ).FullName;
+                var bank = Ready( "HOSTENVOI" );
+                var service = Sending( bank, "remise.xml", "<Document>remise 980,00</Document>" );
+                var page = BankDesk.Page( BkEBankEbicsStringsBase.NomSousGrpServices );
+
+                var texts = DesktopApp.Play( () => page.ActionTransmettre( new ArrayList { service }, BkEBankEbicsPage.EbicsPageName.service, false ), DesktopApp.Answer() );
+                Assert.Equal( "Abonnement bancaire requis", texts.Single() );
+                Assert.Equal( BkEEtatTransfert.Erreur, Last( service ).EtatTransfert );
+                Assert.True( File.Exists( service.CheminFichier ) );
+
+                portal.Server.SetEbicsRight( "client42", EbicsRightState.Ok );
+                page.ActionTransmettre( new ArrayList { service }, BkEBankEbicsPage.EbicsPageName.service, false );
+                Assert.Equal( BkEEtatTransfert.Transfert, Wait( Last( service ) ).EtatTransfert );
+                Until( () => File.Exists( Path.Combine( processed, "remise.xml" ) ) );
+                Assert.False( File.Exists( service.CheminFichier ) );
+                Assert.Equal( "<Document>remise 980,00</Document>", File.ReadAllText( Path.Combine( processed, "remise.xml" ) ) );
+                Assert.Equal( "<Document>remise 980,00</Document>", File.ReadAllText( Directory.GetFiles( new EbicsBank( "HOSTENVOI" ).UploadFolder, "*.pain.001.001.03" ).Single() ) );
+            }
+        }
+    }
+}
