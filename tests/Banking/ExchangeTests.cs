@@ -3,12 +3,12 @@ using System.Collections;
 using System.IO;
 using System.Linq;
 using System.Runtime.Remoting.Channels;
+using System.Runtime.Remoting.Channels.Tcp;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using Eai.PortalStandIn;
-using Eai.Server;
 using Eai.Services.BankEbics.Adaptor;
 using Eai.Services.BankEbics.Bizlog.Bank;
 using Eai.Services.BankEbics.Bizlog.Main;
@@ -187,6 +187,165 @@ namespace Eai.Tests.Banking
             page.ActionTransmettre( new ArrayList { next }, BkEBankEbicsPage.EbicsPageName.service, false );
             Assert.Equal( BkEEtatTransfert.Transfert, Wait( Last( next ) ).EtatTransfert );
             Assert.Equal( 2, Directory.GetFiles( new EbicsBank( "HOSTSESSION" ).UploadFolder, "*.pain.001.001.03" ).Length );
+        }
+
+        /// <summary>Signs the service's file in the signature dialog as the signatory chosen, with the button given.</summary>
+        static void SignInDialog( BkEBankEbicsPage page, BkEServiceBank service, string signataire, Func<BkESignaturePresentationControl, Button> button )
+        {
+            DesktopApp.Play( () => BankDesk.Call( page, "_afficheToSignDialog", service, null, null, null, null, null, "Signature", service.CheminFichier, false, Guid.Empty ),
+                             ( DesktopApp.Named( "ChooseSignataireDlg" ), f =>
+                             {
+                                 DesktopApp.Get<ComboBox>( f, "_cbxSignataire" ).SelectedItem = signataire;
+                                 DesktopApp.Click( f, "_btnOk" );
+                             } ),
+                             ( DesktopApp.Named( "BkESignaturePresentationDlg" ), f =>
+                             {
+                                 var control = DesktopApp.Get<BkESignaturePresentationControl>( f, "_bkESignaturePresentationControl" );
+                                 Assert.Contains( "(" + service.NomService + ")", PdfText( control.UrlCmd ) );
+                                 button( control ).PerformClick();
+                             } ) );
+        }
+
+        static string Signatures( string hostId ) => string.Concat( Directory.GetFiles( new EbicsBank( hostId ).UploadFolder, "*.sig" ).Select( File.ReadAllText ) );
+
+        [Fact]
+        public void Signature_OfOneSignatoryWaitsForTheOther_BothAreSent_SignAndSendSendsAtOnce_AndTheProofIsAPdfOnTheProofPage()
+        {
+            using var portal = new Portal( EbicsRightState.Ok );
+            var bank = Ready( "HOSTSIGNE" );
+            bank.UpdateBankSignatureExterne( true, null );
+            var error = "";
+            var signataires = new[] { "Luc Premier", "Marc Second" }.Select( name =>
+            {
+                var certificate = Manager.CreateAndRecordCertificat( name, "Client SA", Sage.X509.CertificateUsage.ecuSigning, ref error );
+                var signataire = Manager.CreateSignataire( name.Split( ' ' )[0].ToLower(), "CN=" + name, certificate.SerialNumber, DateTime.Now.AddYears( 1 ).ToString(), certificate.Issuer, "" );
+                var link = Manager.CreateBankSignataire( bank, signataire, name.Split( ' ' )[1].ToUpper(), BkEBankState.RIEN, "", "", "", "", null, null );
+                Manager.ImplementEbicsContextInitialisationSignataire( link, null, ref error );
+                return signataire;
+            } ).ToArray();
+            var service = Sending( bank, "deux.xml", "<Document>à signer à deux</Document>" );
+            service.CreateLinkToSignataire( signataires[0], signataires[1], "" );
+            var page = BankDesk.Page( BkEBankEbicsStringsBase.NomSousGrpServices );
+
+            SignInDialog( page, service, "luc", c => c.BtnSign );
+            var connexion = Last( service );
+            Assert.Equal( BkEEtatTransfert.Preparer, connexion.EtatTransfert );
+            Assert.False( Directory.Exists( new EbicsBank( "HOSTSIGNE" ).UploadFolder ) );
+
+            page = BankDesk.Page( BkEBankEbicsStringsBase.NomGrpHistoriqueToSignature );
+            BankDesk.Select( page, connexion );
+            DesktopApp.Play( () => BankDesk.Call( page, "_actionSigner" ), ( DesktopApp.Named( "ChooseSignataireDlg" ), f =>
+            {
+                Assert.Equal( new object[] { "marc" }, DesktopApp.Get<ComboBox>( f, "_cbxSignataire" ).Items.Cast<object>() );
+                DesktopApp.Get<ComboBox>( f, "_cbxSignataire" ).SelectedIndex = 0;
+                DesktopApp.Click( f, "_btnOk" );
+            } ) );
+            var signature = Assert.IsType<BkESignaturePresentation>( DesktopApp.Form.CurrentPage );
+            Assert.Contains( "Marc Second", PdfText( signature.UrlCmd ) );
+            BankDesk.Call( signature, "_btnSign_Click", signature, EventArgs.Empty );
+            Assert.Equal( BkEEtatTransfert.Transfert, Wait( connexion ).EtatTransfert );
+            Assert.Contains( "<UserID>PREMIER</UserID>", Signatures( "HOSTSIGNE" ) );
+            Assert.Contains( "<UserID>SECOND</UserID>", Signatures( "HOSTSIGNE" ) );
+
+            // A second sending of the file, a second later: its backup is named after the second.
+            Thread.Sleep( 1100 );
+            File.WriteAllText( service.CheminFichier, "<Document>signé seul</Document>" );
+            SignInDialog( page, service, "marc", c => c.BtnSignAndSend );
+            Assert.Equal( BkEEtatTransfert.Transfert, Wait( Last( service ) ).EtatTransfert );
+            Assert.Single( Last( service ).Signature );
+
+            page = BankDesk.Page( BkEBankEbicsStringsBase.NomGrpJournal );
+            BankDesk.Select( page, connexion );
+            BankDesk.Call( page, "_btnSignature_Click", page, EventArgs.Empty );
+            var proof = Assert.IsType<BkESignaturePreuve>( DesktopApp.Form.CurrentPage );
+            var text = PdfText( proof.UrlCmd );
+            Assert.Contains( "(SignaturePreuve)", text );
+            Assert.Contains( "(PREMIER)", text );
+            Assert.Contains( "(SECOND)", text );
+        }
+
+        /// <summary>The text of the report the page shows for the selected file.</summary>
+        static string ViewFile( BkEBankEbicsPage page )
+        {
+            string report = null;
+            DesktopApp.Play( () => BankDesk.Call( page, "_btnViewFile_Click", page, EventArgs.Empty ), ( DesktopApp.Named( "Form" ), f =>
+            {
+                report = PdfText( f.Controls.OfType<AxSHDocVw.AxWebBrowser>().Single().LocationURL );
+                f.Close();
+            } ) );
+            return report;
+        }
+
+        [Fact]
+        public void TransferredAndSavedFiles_AreShownAsAReportOfTheirLines()
+        {
+            using var portal = new Portal( EbicsRightState.Ok );
+            var bank = Ready( "HOSTVUE" );
+            var service = Sending( bank, "vue.xml", "<Document><Montant>125,40</Montant><Beneficiaire>Durand</Beneficiaire></Document>" );
+            var page = BankDesk.Page( BkEBankEbicsStringsBase.NomSousGrpServices );
+            BankDesk.Select( page, service );
+            var report = ViewFile( page );
+            Assert.Contains( "(FichierBancaire)", report );
+            Assert.Contains( "(Beneficiaire)", report );
+            Assert.Contains( "(Durand)", report );
+
+            page.ActionTransmettre( new ArrayList { service }, BkEBankEbicsPage.EbicsPageName.service, false );
+            var sent = Wait( Last( service ) );
+            page = BankDesk.Page( BkEBankEbicsStringsBase.NomGrpSauvegarde );
+            BankDesk.Select( page, Manager.GetAllSauvegardes().Single( s => s.HistoriqueInstanceId == sent.InstanceId ) );
+            Assert.Contains( "Durand", ViewFile( page ) );
+        }
+
+        [Fact]
+        public void Orders_OfTheCommandLineAndOfAnotherProgram_RunTheirServices()
+        {
+            using var portal = new Portal( EbicsRightState.Ok );
+            var bank = Ready( "HOSTORDRE" );
+            var file = Sending( bank, "ligne.xml", "<Document>ligne de commande</Document>" );
+            BankDesk.Call( DesktopApp.Form, "_executeCommandLine", "/F_\"" + file.CheminFichier + "\"" );
+            Assert.Equal( BkEEtatTransfert.Transfert, Wait( Last( file ) ).EtatTransfert );
+            Assert.Contains( "ligne de commande", string.Concat( Directory.GetFiles( new EbicsBank( "HOSTORDRE" ).UploadFolder, "*.pain.001.001.03" ).Select( File.ReadAllText ) ) );
+
+            // Another program reaches the service's agent over TCP.
+            var channel = new TcpChannel( new Hashtable { { "port", 0 }, { "name", "banking-tests" }, { "bindTo", "127.0.0.1" } }, null, null );
+            ChannelServices.RegisterChannel( channel, false );
+            var agent = (IEbicsAdaptorAgent)Activator.GetObject( typeof( IEbicsAdaptorAgent ), channel.GetUrlsForUri( IEbicsAdaptorAgentRegistration.Uri )[0] );
+            var info = agent.GetBanque( bank.InstanceId.ToString() );
+            Assert.Equal( ( "HOSTORDRE", bank.UrlBank ), ( info.HostId, info.Url ) );
+
+            var paie = Sending( bank, "paie.xml", "<Document>virements de paie</Document>" );
+            var id = agent.ExecuteTransfertPaie( new BankEbicsOrderPaie { CodeBic = "HOSTORDRE", ServiceType = "REVIRE", FileName = paie.CheminFichier } );
+            Assert.Equal( BkEEtatTransfert.Transfert, Wait( Last( paie ) ).EtatTransfert );
+            Assert.Equal( "paie.xml", agent.GetHistoriquesInfo( id.ToString() ).ListHistorique.Single().NomService );
+
+            var session = Manager.CreateSession( "Fin de mois", 1, new UbiTime( DateTime.Today ), new UbiTime( DateTime.Today.AddHours( 23 ).AddMinutes( 59 ).AddSeconds( 59 ) ) );
+            var service = Sending( bank, "fin.xml", "<Document>fin de mois</Document>" );
+            Manager.CreateSessionService( session, service, 1 );
+            Assert.Contains( agent.GetSessionsInfo().TabSession, s => s.NomSession == "Fin de mois" && s.ListeService.Single().NomService == "fin.xml" );
+            var order = System.Threading.Tasks.Task.Run( () => agent.ExecuteTransfert( new BankEbicsOrder { OrderType = BkEBankEbicsOrderType.ExecuteSession, Parameter = "Fin de mois" } ) );
+            Until( () => order.IsCompleted );
+            Assert.Equal( BkEEtatTransfert.Transfert, Wait( Last( service ) ).EtatTransfert );
+            Assert.Equal( "fin.xml", agent.GetHistoriquesInfo( order.Result.ToString() ).ListHistorique.Single().NomService );
+        }
+
+        [Fact]
+        public void Start_SetsCommunicationsLeftUnfinishedInError()
+        {
+            var bank = CreateBank( "HOSTDEPART" );
+            var service = Sending( bank, "depart.xml", "<Document>au départ</Document>" );
+            var created = Manager.CreateHistoriqueConnexion( service, (BkESession)null, "Créée", service.CheminFichier, false, Guid.Empty );
+            var ordered = Manager.CreateHistoriqueConnexion( service, (BkESession)null, "Commandée", service.CheminFichier, false, Guid.Empty );
+            ordered.UpdateHistoriqueConnexion( service, BkEEtatTransfert.Cde, "", null, false, null, null );
+            var sent = Manager.CreateHistoriqueConnexion( service, (BkESession)null, "Envoyée", service.CheminFichier, false, Guid.Empty );
+            sent.UpdateHistoriqueConnexion( service, BkEEtatTransfert.Effectue, "000000", null, false, null, null );
+
+            using( new BkEBankEbicsPage( BankDesk.Service, BkECacheContainer.MainManager ) )
+            {
+                Assert.Equal( BkEEtatTransfert.Err, created.EtatTransfert );
+                Assert.Equal( BkEEtatTransfert.Err, ordered.EtatTransfert );
+                Assert.Equal( BkEBankEbicsStringsBase.ErrorHistoryInvalideState, ordered.LibelleErreur );
+                Assert.Equal( BkEEtatTransfert.Effectue, sent.EtatTransfert );
+            }
         }
 
         [Fact]

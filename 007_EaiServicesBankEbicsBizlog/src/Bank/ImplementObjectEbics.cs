@@ -1011,7 +1011,8 @@ namespace Eai.Services.BankEbics.Bizlog.Bank
                         ebicsContext.ExportPrivateKeySignature = false;
                         break;
                     case RoleEbics.Initialisation:
-                        ebicsContext.UserSignatureCertificate = GetX509CertificatPkcs12(A005.SerialNumber, A005.Store);
+                        // The signatory's own signature key (not the bank's A005), the one its signatures are made with.
+                        ebicsContext.UserSignatureCertificate = GetX509CertificatPkcs12(signataire.LinkToSignataire.SerialNumberCert, System.Security.Cryptography.X509Certificates.StoreName.My.ToString());
                         break;
                     case RoleEbics.ChangementClef:
                         ebicsContext.UserSignatureCertificate = GetX509CertificatPkcs12(A005.SerialNumber, A005.Store);

@@ -1,5 +1,6 @@
 using System;
 using Eai.Services.BankEbics.Protocol;
+using Eai.Shell.Adaptor;
 
 namespace Eai.Services.BankEbics.Adaptor
 {
@@ -8,6 +9,9 @@ namespace Eai.Services.BankEbics.Adaptor
 	/// </summary>
 	public interface IEbicsAdaptorAgent
 	{
+		/// <summary>Names the calling program and its portal login, for the orders that follow.</summary>
+		void Initialize(EaiApplicationInfo applicationInfo, EaiPortalInfo portalInfo);
+
 		/// <summary>Opens the bank wizard on the bank of the code given (created when none has it).</summary>
 		Guid WizardBankEbics(BankEbicsInfo info);
 

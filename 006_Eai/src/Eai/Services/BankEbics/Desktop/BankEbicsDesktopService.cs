@@ -459,9 +459,7 @@ namespace Eai.Services.BankEbics.Desktop
             bankInfo.HostId = bk.HostID;
             bankInfo.Nom = bk.Nom;
             bankInfo.PartnerId = bk.PartnerID;
-            // Url is assigned twice; the status string is what the caller finally receives.
             bankInfo.Url = bk.UrlBank;
-            bankInfo.Url = bk.StatusBank.ToString();
             bankInfo.ListService = _getListeServiceBank(bk.ServiceBank);
             return bankInfo;
 

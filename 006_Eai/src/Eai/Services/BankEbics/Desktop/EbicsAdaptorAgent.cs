@@ -2,6 +2,7 @@ using System;
 using System.Runtime.Remoting;
 using Eai.Services.BankEbics.Adaptor;
 using Eai.Services.BankEbics.Protocol;
+using Eai.Shell.Adaptor;
 
 namespace Eai.Services.BankEbics.Desktop
 {
@@ -21,6 +22,11 @@ namespace Eai.Services.BankEbics.Desktop
 		{
 			_desktopService = desktopService;
 			RemotingConfiguration.RegisterWellKnownServiceType(typeof(EbicsAdaptorAgent), IEbicsAdaptorAgentRegistration.Uri, WellKnownObjectMode.Singleton);
+		}
+
+		public void Initialize(EaiApplicationInfo applicationInfo, EaiPortalInfo portalInfo)
+		{
+			_desktopService.Initialize(applicationInfo, portalInfo);
 		}
 
 		public Guid WizardBankEbics(BankEbicsInfo info)
