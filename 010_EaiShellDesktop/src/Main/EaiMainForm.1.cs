@@ -348,6 +348,8 @@ namespace Eai.Shell.Desktop.Main
 			TreeNode node = tree == null ? null : tree.SelectedNode ?? (tree.Nodes.Count > 0 ? tree.Nodes[0] : null);
 			if (node != null && node.Tag is EaiTagObject tag && tag.Type.Equals(TagTypeEnum.Generic))
 			{
+				// The page reads the group's selected node when it refreshes.
+				tree.SelectedNode = node;
 				_activatePage(tag.Value);
 			}
 		}

@@ -214,7 +214,7 @@ namespace Eai.Services.BankEbics.Desktop
         /// </summary>
         protected override void ExecSelectionChanged(GridEX grid)
         {
-            if (_currentGrid == _gridEXSousListe)
+            if (grid == _gridEXSousListe)
                 return;
             base.ExecSelectionChanged(grid);
             _updateGridDetail();

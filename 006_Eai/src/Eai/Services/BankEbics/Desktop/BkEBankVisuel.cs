@@ -73,7 +73,7 @@ namespace Eai.Services.BankEbics.Desktop
                 return null;
             }
 
-            x509.Import(newCertificat.Certificat);
+            x509 = new X509Certificate2(newCertificat.Certificat);
 
             if (oldCertif != null)
             {
@@ -367,7 +367,8 @@ namespace Eai.Services.BankEbics.Desktop
             // A private key in an RSA CSP whose provider name does not contain "MICROSOFT"
             // (compared in upper case) is treated as an external signing device. Only in that case
             // is the certificate exported and the bank flagged for external signature. Without a
-            // private key, or with a non-CSP key, the flag is left unchanged.
+            // private key, or with a non-CSP key, the flag is left unchanged. A key with no provider
+            // name (Mono's) is a local one.
             if (manageCertificatValue != null)
             {
                 X509Certificate2 certif = (X509Certificate2)ManageCertificatLocal.GetX509Certificat(certificata.SerialNumber, certificata.Store);
@@ -378,7 +379,7 @@ namespace Eai.Services.BankEbics.Desktop
 
                     if (rsaCertif != null)
                     {
-                        if (rsaCertif.CspKeyContainerInfo.ProviderName.ToUpper().IndexOf("MICROSOFT") < 0)
+                        if (rsaCertif.CspKeyContainerInfo.ProviderName != null && rsaCertif.CspKeyContainerInfo.ProviderName.ToUpper().IndexOf("MICROSOFT") < 0)
                         {
                             // The file name joins the serial number and the provider name with no
                             // separator. For example, serial "01AB" and provider "Card CSP" give

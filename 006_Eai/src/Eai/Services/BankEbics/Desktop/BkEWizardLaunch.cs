@@ -245,8 +245,8 @@ namespace Eai.Services.BankEbics.Desktop
 								// (any case) is treated as an external signature device: the
 								// public certificate alone is exported to a .bin file named from
 								// the serial number plus the provider name, and the bank records
-								// that path.
-								if ( rsaProvidere.CspKeyContainerInfo.ProviderName.ToUpper().IndexOf("MICROSOFT") < 0 )
+								// that path. A key with no provider name (Mono's) is a local one.
+								if (rsaProvidere.CspKeyContainerInfo.ProviderName != null && rsaProvidere.CspKeyContainerInfo.ProviderName.ToUpper().IndexOf("MICROSOFT") < 0)
 								{
 									string fileExport = UbiApplicationData.CommonFolder + @"\" + @"Banques\certificat\" + certif.SerialNumber + rsaProvidere.CspKeyContainerInfo.ProviderName + ".bin";
 									UbiFile.SaveBinary(fileExport,certif.Export(X509ContentType.Cert));
@@ -472,7 +472,7 @@ namespace Eai.Services.BankEbics.Desktop
 						RSACryptoServiceProvider rsaProvidere = certif.PrivateKey as RSACryptoServiceProvider;
 						if ( rsaProvidere != null )
 						{
-							if ( rsaProvidere.CspKeyContainerInfo.ProviderName.ToUpper().IndexOf("MICROSOFT") < 0 )
+							if (rsaProvidere.CspKeyContainerInfo.ProviderName != null && rsaProvidere.CspKeyContainerInfo.ProviderName.ToUpper().IndexOf("MICROSOFT") < 0)
 							{
 								string fileExport = UbiApplicationData.CommonFolder + @"\" + @"Banques\certificat\" + certif.SerialNumber + rsaProvidere.CspKeyContainerInfo.ProviderName + ".bin";
 								UbiFile.SaveBinary(fileExport,certif.Export(X509ContentType.Cert));

@@ -244,7 +244,7 @@ namespace Eai.Services.BankEbics.Desktop
                 // PersistKeySet keeps the private key in the key container after this object goes
                 // away, so the store entry still has its key. Exportable allows the key to be
                 // exported later.
-                x509.Import(cert.Result, password, X509KeyStorageFlags.Exportable | X509KeyStorageFlags.PersistKeySet);
+                x509 = new X509Certificate2(cert.Result, password, X509KeyStorageFlags.Exportable | X509KeyStorageFlags.PersistKeySet);
             } catch (Exception ex) {
                 Ubiquis.Kernel.Core.UbiLog.Exception(ex);
                 Ubiquis.Desktop.Forms.UbiAlert.Error(ex);

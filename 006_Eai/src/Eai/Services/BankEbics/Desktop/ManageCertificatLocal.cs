@@ -106,7 +106,7 @@ namespace Eai.Services.BankEbics.Desktop
 						labelBack = BkEBankEbicsStringsBase.LabelLettreInitialisation + label;
 					}
 					X509Certificate2 theCertificate = new X509Certificate2();
-					theCertificate.Import(cert.Certificat);
+					theCertificate = new X509Certificate2(cert.Certificat);
 					Rdlc.CertificatEbicsRapport edition = new Eai.Services.BankEbics.Desktop.Rdlc.CertificatEbicsRapport(labelBack, Date.ToString("yy.MM.dd"), Date.ToString("HH:mm:ss"), hostId, bankName, userId, partnerId, version, algo, theCertificate, german);
 					byte[] buffer = null;
 					if (!german)
@@ -148,7 +148,7 @@ namespace Eai.Services.BankEbics.Desktop
 			sheet += "PartnerID :" + partnerId + " \r\n";
 			sheet += "Version : " + version + "\r\n";
 			X509Certificate2 theCertificate = new X509Certificate2();
-			theCertificate.Import(cert.Certificat);
+			theCertificate = new X509Certificate2(cert.Certificat);
 			theCertificate.GetRawCertDataString();
 			byte[] certBytes = theCertificate.Export(X509ContentType.Cert);
 			string FilePath = UbiApplicationData.CommonFolder + "\\Banques\\Certificat\\";

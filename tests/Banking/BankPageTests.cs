@@ -1,0 +1,158 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Eai.Services.BankEbics.Bizlog.Bank;
+using Eai.Services.BankEbics.Desktop;
+using Eai.Services.BankEbics.Desktop.Wizard.Bank;
+using Eai.Services.BankEbics.Model.Bank;
+using BkEBankVisuel = Eai.Services.BankEbics.Desktop.BkEBankVisuel;
+using Eai.Shell.Desktop.Main;
+using Janus.Windows.GridEX;
+using Xunit;
+using static Eai.Tests.Desktop.DesktopApp;
+
+namespace Eai.Tests.Banking
+{
+    /// <summary>The banking page of the program's main window and the dialogs and wizards it opens.</summary>
+    [Collection( "shell" )]
+    public class BankPageTests
+    {
+        static BankEbicsDesktopService Service => Desktop.DesktopApp.Form != null ? Manager.Services.OfType<BankEbicsDesktopService>().Single() : null;
+
+        static BkEBankEbicsPage Page => Get<BkEBankEbicsPage>( Service, "_bkEPage" );
+
+        /// <summary>Selects an entry of the banking group, as a click on it does; returns the page's grid.</summary>
+        static GridEX Show( string entry )
+        {
+            Desktop.DesktopApp.Form.SelectGroupPanel( BkEBankEbicsStringsBase.NomGlobalBanque, null );
+            var tree = Get<TreeView>( Page, "_tvHead" );
+            tree.SelectedNode = tree.Nodes.Cast<TreeNode>().SelectMany( n => new[] { n }.Concat( n.Nodes.Cast<TreeNode>() ) ).Single( n => n.Text == entry );
+            Desktop.DesktopApp.Form.activatePage( ( (EaiTagObject)tree.SelectedNode.Tag ).Value );
+            return Page.CurrentGrid;
+        }
+
+        static object[] Items( GridEX grid ) => grid.GetRows().Select( r => ( (EaiGridRow)r.DataRow ).UnderlyingObject ).ToArray();
+
+        static void Select( GridEX grid, object item )
+        {
+            grid.Row = Array.IndexOf( Items( grid ), item );
+        }
+
+        /// <summary>Fills the bank dialog (or the wizard's pages), with the user's certificates.</summary>
+        static void Fill( BkEBankVisuelRensGeneral general, BkEBankVisuelRensIdEbics ids, BkEBankVisuelSecurite security, string name, string host )
+        {
+            general.Nom = name;
+            general.Code = "30004";
+            ids.HostID = host;
+            ids.PartnerID = "PARTNER1";
+            ids.UserID = "USER1";
+            ids.Url = "https://ebics.banque.example/ebicsweb";
+            if( security != null )
+            {
+                security.CertValueA = (BkCertificatValue)BankData.Certificates[0];
+                security.CertValueX = (BkCertificatValue)BankData.Certificates[1];
+                security.CertValueE = (BkCertificatValue)BankData.Certificates[2];
+            }
+        }
+
+        static void Fill( Form dialog, string name, string host )
+        {
+            Fill( Get<BkEBankVisuelRensGeneral>( dialog, "_bkEBankVisuelRensGeneral" ), Get<BkEBankVisuelRensIdEbics>( dialog, "_bkEBankVisuelRensIdEbics" ),
+                  Get<BkEBankVisuelSecurite>( dialog, "_bkEBankVisuelSecurite" ), name, host );
+        }
+
+        [Fact]
+        public void Grids_ListBanksServicesSessionsAndBackups_AndTheBankWizardOpensByItselfWithNoBank()
+        {
+            var bank = BankData.CreateBank( "HOSTGRID" );
+            var service = bank.CreateServiceBank( "Grille", "Relevé de compte", "/tmp/grille.txt", "camt.053", false, BkETypeSens.Reception, "RELEVE", false,
+                                                  BankData.TypeFichier( "camt.053" ), false, false, 2, false );
+            var session = BankData.Manager.CreateSession( "Nuit " + Guid.NewGuid(), 1, null, null );
+            BankData.Manager.CreateSessionService( session, service, 0 );
+            var binding = Page.DataBinding;
+            binding.UpdateDataSource( "Bank", bank, null, binding.BankDataSource, null );
+            binding.UpdateDataSource( "Session", session, null, binding.SessionDataSource, null );
+
+            Assert.Contains( bank, Items( Show( BkEBankEbicsStringsBase.NomSousGrpBanque ) ) );
+            Assert.Contains( service, Items( Show( BkEBankEbicsStringsBase.NomSousGrpServices ) ) );
+            Assert.Contains( session, Items( Show( BkEBankEbicsStringsBase.NomSousGrpSession ) ) );
+            Assert.Same( Get<EaiGridDataSource>( Page, "_historiqueEnCoursDataSource" ), Show( BkEBankEbicsStringsBase.NomGrpCommunication ).DataSource );
+            Assert.Same( Get<EaiGridDataSource>( Page, "_historiqueDataSource" ), Show( BkEBankEbicsStringsBase.NomGrpJournal ).DataSource );
+            Assert.Same( Get<EaiGridDataSource>( Page, "_sauvegardeDataSource" ), Show( BkEBankEbicsStringsBase.NomGrpSauvegarde ).DataSource );
+
+            // The page as it is when no bank is recorded yet; the wizard, started from another thread, shows on the window's.
+            var handle = Desktop.DesktopApp.Form.Handle;
+            var banks = Get<EaiGridDataSource>( Page, "_bankDataSource" );
+            banks.SetDataSource( null );
+            Play( () =>
+            {
+                Show( BkEBankEbicsStringsBase.NomSousGrpBanque );
+                for( var thread = Get<Thread>( Page, "threadAssistant" ); thread.IsAlive; )
+                    Application.DoEvents();
+            }, (Named( "UbiWizardDialog" ), f => f.DialogResult = DialogResult.Cancel) );
+            banks.SetDataSource( BankData.Manager.GetAllBankEbics() );
+        }
+    
+
+        /// <summary>The page a wizard shows.</summary>
+        static T Current<T>( Form wizard ) => Get<T>( wizard, "_current" );
+
+        [Fact]
+        public void Bank_IsCreatedWithTheDialogAndTheWizard_Modified_AndDeleted_AndAMissingNameIsRefused()
+        {
+            var manager = BankData.Manager;
+            var binding = Page.DataBinding;
+            var texts = Play( () => new BkEBankVisuel( manager, Guid.Empty, binding, Page ).ShowDialog(),
+                              (Named( "BkEBankVisuel" ), f =>
+                              {
+                                  Fill( f, "", "HOSTDLG" );
+                                  Click( f, "_btnOk" );
+                                  Fill( f, "Banque du dialogue", "HOSTDLG" );
+                                  Click( f, "_btnOk" );
+                              }), Answer() );
+            Assert.Equal( new[] { BkEBankEbicsStringsBase.ErrorNameBankMissing }, texts );
+            var bank = manager.GetBankEbicsByBankName( "Banque du dialogue" );
+            Assert.Equal( new[] { "HOSTDLG", "USER1", BankData.Certificates[0].SerialNumber }, new[] { bank.HostID, bank.UserID, bank.CertificatX509_A005.SerialNumber } );
+            Assert.Contains( bank, Items( Show( BkEBankEbicsStringsBase.NomSousGrpBanque ) ) );
+
+            Play( () => BkEWizardLaunch.LaunchWizardBank( manager, (BkEBankEbics)null, binding ), (Named( "UbiWizardDialog" ), f =>
+            {
+                Click( f, "_buttonNext" );
+                var rens = Current<BkEWizardBankRens>( f );
+                Get<CheckBox>( rens, "_createCertifCheck" ).Checked = false;
+                Fill( rens.BankVisuelRensGeneral, rens.BankVisuelRensIdEbics, null, "Banque de l'assistant", "HOSTWIZ" );
+                Click( f, "_buttonNext" );
+                Fill( rens.BankVisuelRensGeneral, rens.BankVisuelRensIdEbics, Current<BkEWizardBankSecu>( f ).BankVisuelSecurite, "Banque de l'assistant", "HOSTWIZ" );
+                Click( f, "_buttonNext" );
+                var services = Current<BkEWizardBankListService>( f );
+                Get<TextBox>( services, "_txtNom" ).Text = "Relevés";
+                var types = Get<ComboBox>( services, "_comboType" );
+                types.SelectedIndex = types.Items.Cast<object>().ToList().FindIndex( t => t.ToString().Contains( "camt.053" ) );
+                Get<TextBox>( services, "_txtFichier" ).Text = "/tmp/releves.txt";
+                services.Controls.OfType<Button>().Single( b => b.Text == "Ajouter" ).PerformClick();
+                Click( f, "_buttonNext" );
+                Click( f, "_buttonFinish" );
+            }) );
+            var wizardBank = manager.GetBankEbicsByBankName( "Banque de l'assistant" );
+            Assert.Equal( "HOSTWIZ", wizardBank.HostID );
+            Assert.Equal( new[] { "Relevés/camt.053/Reception" }, wizardBank.ServiceBank.Select( s => s.NomService + "/" + s.TypeEbics + "/" + ( s.Mode == BkETypeSens.Reception ? "Reception" : "Emission" ) ) );
+
+            Play( () => new BkEBankVisuel( manager, bank.InstanceId, binding, Page ).ShowDialog(), (Named( "BkEBankVisuel" ), f =>
+            {
+                Get<BkEBankVisuelRensGeneral>( f, "_bkEBankVisuelRensGeneral" ).Contact = "Mme Durand";
+                Click( f, "_btnOk" );
+            }) );
+            BankData.Reload();
+            Assert.Equal( "Mme Durand", manager.GetBankEbicsByBankName( "Banque du dialogue" ).ContactBank );
+
+            var grid = Show( BkEBankEbicsStringsBase.NomSousGrpBanque );
+            Select( grid, Items( grid ).Single( b => ( (BkEBankEbics)b ).Nom == "Banque du dialogue" ) );
+            Play( () => typeof( BkEBankEbicsPage ).GetMethod( "_btnSupprimer_Click", BindingFlags.NonPublic | BindingFlags.Instance ).Invoke( Page, new object[] { null, EventArgs.Empty } ),
+                  Answer( DialogResult.Yes ) );
+            Assert.Null( manager.GetBankEbicsByBankName( "Banque du dialogue" ) );
+            Assert.DoesNotContain( "Banque du dialogue", Items( grid ).Select( b => ( (BkEBankEbics)b ).Nom ) );
+        }
+    }
+}
