@@ -154,5 +154,86 @@ namespace Eai.Tests.Banking
             Assert.Null( manager.GetBankEbicsByBankName( "Banque du dialogue" ) );
             Assert.DoesNotContain( "Banque du dialogue", Items( grid ).Select( b => ( (BkEBankEbics)b ).Nom ) );
         }
+    
+
+        static object Call( object owner, string method, params object[] args ) =>
+            owner.GetType().GetMethod( method, BindingFlags.NonPublic | BindingFlags.Instance, null, args.Select( a => a.GetType() ).ToArray(), null ).Invoke( owner, args );
+
+        /// <summary>Deletes the item from the grid of the page's entry (its Supprimer button), answering yes.</summary>
+        static void Delete( GridEX grid, object item )
+        {
+            Select( grid, item );
+            Play( () => Call( Page, "_btnSupprimer_Click", Page, EventArgs.Empty ), Answer( DialogResult.Yes ) );
+        }
+
+        [Fact]
+        public void ServicesSessionsAndSignatories_AreCreatedModifiedAndDeleted()
+        {
+            var manager = BankData.Manager;
+            var binding = Page.DataBinding;
+            var bank = BankData.CreateBank( "HOSTSRV" );
+            binding.UpdateDataSource( "Bank", bank, null, binding.BankDataSource, null );
+
+            Play( () => new BkEBankServiceVisuel( manager, null, bank, binding ).ShowDialog(), (Named( "BkEBankServiceVisuel" ), f =>
+            {
+                Get<TextBox>( f, "_txtNom" ).Text = "Virements";
+                var types = Get<ComboBox>( f, "_comboType" );
+                types.SelectedIndex = types.Items.Cast<object>().ToList().FindIndex( t => t.ToString().Contains( "pain.001.001.03" ) );
+                Get<TextBox>( f, "_txtFichier" ).Text = "/tmp/virements.xml";
+                Get<CheckBox>( f, "_checkOptions" ).Checked = true;
+                ( (System.Data.DataTable)Get<DataGridView>( f, "_gridOptions" ).DataSource ).Rows.Add( "FileFormat", "pain.001.001.03" );
+                Click( f, "_btnOk" );
+            }) );
+            var service = bank.GetServiceByName( "Virements" );
+            Assert.Equal( new[] { "pain.001.001.03", "VIRSEPA", "Emission" }, new[] { service.TypeFichier.LabelEbics, service.NomMdp, service.Mode == BkETypeSens.Emission ? "Emission" : "Reception" } );
+            Assert.Equal( "FileFormat=pain.001.001.03", string.Join( ";", service.ParamOptionH003.Select( p => p.Nom + "=" + p.Valeur ) ) );
+
+            Play( () => new BkEBankServiceVisuel( manager, service, bank, binding ).ShowDialog(), (Named( "BkEBankServiceVisuel" ), f =>
+            {
+                Get<TextBox>( f, "_txtFichier" ).Text = "/tmp/virements-2.xml";
+                Click( f, "_btnOk" );
+            }) );
+            Assert.Equal( "/tmp/virements-2.xml", manager.GetServiceBank( service.InstanceId ).CheminFichier );
+
+            var name = "Soir " + Guid.NewGuid();
+            Play( () => new BkESessionDialog( manager, null, binding ).ShowDialog(), (Named( "BkESessionDialog" ), f =>
+            {
+                Get<TextBox>( f, "_txtNom" ).Text = name;
+                Get<TextBox>( f, "_txtFin" ).Text = "25:00:00";
+                Click( f, "_btnOk" );
+                Get<TextBox>( f, "_txtFin" ).Text = "22:00:00";
+                var list = Get<CheckedListBox>( f, "_listServices" );
+                list.SetItemChecked( list.Items.Cast<object>().ToList().FindIndex( i => i.ToString() == "Banque HOSTSRV - Virements" ), true );
+                Click( f, "_btnOk" );
+            }), Answer() );
+            var session = manager.GetSessions( "NomSession = '" + name + "'", null, null ).Single();
+            Assert.Equal( new[] { "Virements" }, session.SessionService.Select( s => s.NomService ) );
+            Assert.Equal( "22:00:00", session.HeureFin.ToString() );
+
+            Play( () => new BkESignataireDlg( manager, binding, null ).ShowDialog(), (Named( "BkESignataireDlg" ), f =>
+            {
+                Get<TextBox>( f, "_txtUtilisateur" ).Text = "Paul Martin";
+                Click( f, "_btnCertificat" );
+                Click( f, "_btnOk" );
+            }), (Named( "BkEBankCertificatVisuel" ), f =>
+            {
+                var certificates = Get<ComboBox>( f, "_comboCertificat" );
+                certificates.SelectedIndex = certificates.Items.Cast<object>().ToList().FindIndex( c => c.ToString().Contains( BankData.Certificates[0].SerialNumber ) );
+                Click( f, "_btnOk" );
+            }) );
+            var signataire = manager.GetAllSignataires().Single( s => s.Utilisateur == "Paul Martin" );
+            Assert.Equal( BankData.Certificates[0].SerialNumber, signataire.SerialNumberCert );
+
+            Delete( Show( BkEBankEbicsStringsBase.NomSousGrpServices ), service );
+            Assert.Null( bank.GetServiceByName( "Virements" ) );
+            Assert.Empty( manager.GetSessions( "NomSession = '" + name + "'", null, null ) );
+
+            Call( Page, "_updateGrid", EbicsPageNameOf( "signataire" ) );
+            Delete( Page.CurrentGrid, signataire );
+            Assert.DoesNotContain( signataire, manager.GetAllSignataires() );
+            Assert.DoesNotContain( signataire, Items( Page.CurrentGrid ) );
+        }
+
+        static object EbicsPageNameOf( string name ) => Enum.Parse( typeof( BkEBankEbicsPage.EbicsPageName ), name );
     }
 }

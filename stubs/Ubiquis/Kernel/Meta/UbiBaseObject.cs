@@ -43,6 +43,8 @@ namespace Ubiquis.Kernel.Meta
         [NonSerialized] readonly Factory _factory;
         [NonSerialized] readonly UbiMainManager _mainManager;
         [NonSerialized] internal UbiObjectStore Store;
+        // A deleted object keeps its values, and reads its references from the store it was deleted from.
+        [NonSerialized] internal UbiObjectStore DeletedFrom;
         [NonSerialized] internal Proxy.Main.UbiProxyStore ProxyStore;
         internal readonly Dictionary<UbiProperty, object> Values = new Dictionary<UbiProperty, object>();
         internal bool IsDeleted;
@@ -139,7 +141,7 @@ namespace Ubiquis.Kernel.Meta
             var target = _factory.WorldObject.FindFactory( path.TypeName ) ?? throw new UbiException( "Unknown type in path " + property.Path );
             var index = target.FindIndex( path.IndexName );
             var values = path.Arguments?.Select( a => GetPropertyValue( _factory.Properties.First( p => p.Name == a ) ) ).ToArray();
-            var found = ProxyStore?.Find( target, index, values ) ?? ( Store ?? throw new UbiException( "Path " + property.Path + " needs a stored object" ) ).Find( target, index, values );
+            var found = ProxyStore?.Find( target, index, values ) ?? ( Store ?? DeletedFrom ?? throw new UbiException( "Path " + property.Path + " needs a stored object" ) ).Find( target, index, values );
             if( property.Domain is UbiCollectionDomain )
                 return target.NewCollection( found.Cast<object>().ToArray(), null, 0, values, false );
             return found.FirstOrDefault();

@@ -3,6 +3,7 @@
 // in one database transaction after validation; a change made outside a transaction scope is written at once).
 // One lock, the store itself, guards its objects, its log and its connection: remoting agents and worker threads share it.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -252,6 +253,10 @@ namespace Ubiquis.Kernel.Meta
                 return;
             instance.IsDeleted = true;
             _record( new Change { Kind = ChangeKind.Deleted, Object = instance } );
+            // The objects an object holds in its collections (its services, their options, a session's entries...) go with it.
+            foreach( var p in instance.GetFactory().Properties.Where( p => p.Path != null && p.Domain is UbiCollectionDomain ) )
+                foreach( var child in ( (IEnumerable)instance.GetPropertyValue( p ) ).Cast<UbiBaseObject>().ToList() )
+                    Delete( child );
         }
 
         /// <summary>Undoes the changes logged in a scope (outside any scope when null), newest first.</summary>
@@ -375,6 +380,7 @@ namespace Ubiquis.Kernel.Meta
             foreach( var instance in deleted )
             {
                 _map( instance.GetFactory() ).Remove( instance.Id );
+                instance.DeletedFrom = this;
                 instance.Store = null;
             }
             _log.RemoveAll( c => c.Scope == scope );

@@ -796,7 +796,7 @@ namespace Eai.Services.BankEbics.Desktop
 						foreach (BkESignataire sig in curItems)
 						{
 							_bkEManager.DeleteSignataire(sig);
-							_dataBinding.DeleteElementDataSource("Signataires", sig, null, _dataBinding.SauvegardeDataSource, null);
+							_dataBinding.DeleteElementDataSource("Signataires", sig, null, _dataBinding.SignataireDataSource, null);
 							_updateGrid(EbicsPageName.signataire);
 						}
 					}
