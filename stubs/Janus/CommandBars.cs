@@ -83,8 +83,9 @@ namespace Janus.Windows.UI.CommandBars
         private InheritableBoolean enabled, visible, isChecked;
         private string toolTip;
 
+        // A command made with its key alone has no text of its own: a link shows its base command's.
         public UICommand( string key )
-            : this( key, key )
+            : this( key, null )
         {
         }
 

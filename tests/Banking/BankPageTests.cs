@@ -19,12 +19,12 @@ namespace Eai.Tests.Banking
     [Collection( "shell" )]
     public class BankPageTests
     {
-        static BankEbicsDesktopService Service => Desktop.DesktopApp.Form != null ? Manager.Services.OfType<BankEbicsDesktopService>().Single() : null;
+        internal static BankEbicsDesktopService Service => Desktop.DesktopApp.Form != null ? Manager.Services.OfType<BankEbicsDesktopService>().Single() : null;
 
-        static BkEBankEbicsPage Page => Get<BkEBankEbicsPage>( Service, "_bkEPage" );
+        internal static BkEBankEbicsPage Page => Get<BkEBankEbicsPage>( Service, "_bkEPage" );
 
         /// <summary>Selects an entry of the banking group, as a click on it does; returns the page's grid.</summary>
-        static GridEX Show( string entry )
+        internal static GridEX Show( string entry )
         {
             Desktop.DesktopApp.Form.SelectGroupPanel( BkEBankEbicsStringsBase.NomGlobalBanque, null );
             var tree = Get<TreeView>( Page, "_tvHead" );
@@ -33,9 +33,9 @@ namespace Eai.Tests.Banking
             return Page.CurrentGrid;
         }
 
-        static object[] Items( GridEX grid ) => grid.GetRows().Select( r => ( (EaiGridRow)r.DataRow ).UnderlyingObject ).ToArray();
+        internal static object[] Items( GridEX grid ) => grid.GetRows().Select( r => ( (EaiGridRow)r.DataRow ).UnderlyingObject ).ToArray();
 
-        static void Select( GridEX grid, object item )
+        internal static void Select( GridEX grid, object item )
         {
             grid.Row = Array.IndexOf( Items( grid ), item );
         }
@@ -156,11 +156,11 @@ namespace Eai.Tests.Banking
         }
     
 
-        static object Call( object owner, string method, params object[] args ) =>
+        internal static object Call( object owner, string method, params object[] args ) =>
             owner.GetType().GetMethod( method, BindingFlags.NonPublic | BindingFlags.Instance, null, args.Select( a => a.GetType() ).ToArray(), null ).Invoke( owner, args );
 
         /// <summary>Deletes the item from the grid of the page's entry (its Supprimer button), answering yes.</summary>
-        static void Delete( GridEX grid, object item )
+        internal static void Delete( GridEX grid, object item )
         {
             Select( grid, item );
             Play( () => Call( Page, "_btnSupprimer_Click", Page, EventArgs.Empty ), Answer( DialogResult.Yes ) );

@@ -1836,7 +1836,8 @@ namespace Eai.Shell.Bizlog.Shared
                     string localPath = EaiPreferences.CommonFolder;
                     if (bancaire)
                     {
-                        localPath = Path.Combine(localPath, "banques");
+                        // The banking folder as its readers name it (the names of files are case-sensitive off Windows).
+                        localPath = Path.Combine(localPath, "Banques");
                     }
                     else
                     {
@@ -1856,8 +1857,26 @@ namespace Eai.Shell.Bizlog.Shared
                     {
                         uri = new Uri("http://downloads.example/produits/direcTel/Banques/" + remoteName);
                     }
-                    client.DownloadFileCompleted += new AsyncCompletedEventHandler(wc_DownloadFileCompleted);
-                    client.DownloadFileAsync(uri, localPath, localPath);
+                    if (bancaire)
+                    {
+                        // The banking files are read as soon as this returns (the banking options' "Pré-paramétrage"):
+                        // they are downloaded before it does, and a failed download answers false.
+                        try
+                        {
+                            client.DownloadFile(uri, localPath);
+                        }
+                        catch
+                        {
+                            File.Delete(localPath);
+                            throw;
+                        }
+                        wc_DownloadFileCompleted(client, new AsyncCompletedEventArgs(null, false, localPath));
+                    }
+                    else
+                    {
+                        client.DownloadFileCompleted += new AsyncCompletedEventHandler(wc_DownloadFileCompleted);
+                        client.DownloadFileAsync(uri, localPath, localPath);
+                    }
                 }
             }
             catch (Exception e)

@@ -120,6 +120,13 @@ namespace Eai.Services.BankEbics.Desktop
 				liste.LoadData(_manager, _bank);
 				dialog.Text = _btnSignataires.Text;
 				dialog.ClientSize = new System.Drawing.Size(616, 311);
+				// The list is scaled to its font when shown: the dialog is sized to it, OK under its buttons.
+				dialog.Load += delegate
+				{
+					dialog.ClientSize = new System.Drawing.Size(liste.Width, liste.Height);
+					ok.Location = new System.Drawing.Point(liste.Width - ok.Width - 12, liste.Height - ok.Height - 8);
+					ok.BringToFront();
+				};
 				dialog.StartPosition = FormStartPosition.CenterParent;
 				dialog.Controls.Add(ok);
 				dialog.Controls.Add(liste);

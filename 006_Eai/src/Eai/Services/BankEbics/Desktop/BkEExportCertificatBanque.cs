@@ -48,7 +48,7 @@ namespace Eai.Services.BankEbics.Desktop
 			{
 				return;
 			}
-			UbiAlert.Information(ServiceCapabilities.Instance.FullApplicationName, _txtDossier.Text);
+			UbiAlert.Information(ServiceCapabilities.Instance.FullApplicationName, "Certificats exportés dans " + _txtDossier.Text);
 			DialogResult = DialogResult.OK;
 		}
 
