@@ -77,7 +77,8 @@ namespace AxSHDocVw
             }
             else
             {
-                address = new LinkLabel { Dock = DockStyle.Fill, TextAlign = System.Drawing.ContentAlignment.MiddleCenter };
+                // Top left: Mono's link label draws no text when it is centred.
+                address = new LinkLabel { Dock = DockStyle.Fill };
                 address.LinkClicked += ( s, e ) => Open( (string)e.Link.LinkData );
                 Controls.Add( address );
             }

@@ -80,7 +80,8 @@ namespace Janus.Windows.EditControls
         public UIComboBoxItem Add( string text, object value )
         {
             UIComboBoxItem item = new UIComboBoxItem( text, value );
-            Add( item );
+            // The collection's own Add: Add( item ) would pick Add( object ) above.
+            base.Add( item );
             return item;
         }
 

@@ -131,7 +131,7 @@ namespace Eai.PortalStandIn
                     var status = 200;
                     byte[] answer;
                     var type = "text/xml; charset=utf-8";
-                    if( head[0] == "POST" && !uri.AbsolutePath.StartsWith( "/admin/" ) )
+                    if( head[0] == "POST" && !uri.AbsolutePath.StartsWith( "/admin/" ) && uri.AbsolutePath != "/ebics" )
                         answer = _soap( body, out status );
                     else
                         answer = _plain( head[0], uri.AbsolutePath, uri.Query, body, out status, out type );
@@ -176,6 +176,8 @@ namespace Eai.PortalStandIn
                 AddFile( name, body );
             else if( path == "/admin/requests" )
                 return Encoding.UTF8.GetBytes( string.Join( "\n", Requests ) );
+            else if( path == "/ebics" )
+                return _ebicsPortal( method == "POST" ? Encoding.UTF8.GetString( body ) : query.TrimStart( '?' ), out status, out type );
             else
             {
                 lock( _files )
@@ -185,6 +187,20 @@ namespace Eai.PortalStandIn
                 return Encoding.UTF8.GetBytes( "Introuvable : " + path );
             }
             return new byte[0];
+        }
+
+        /// <summary>The banking portal's page (the flux address of the connection test): the account signed in by its form and its banking right.</summary>
+        byte[] _ebicsPortal( string form, out int status, out string type )
+        {
+            type = "text/html; charset=utf-8";
+            var fields = form.Split( new[] { '&' }, StringSplitOptions.RemoveEmptyEntries ).Select( p => p.Split( '=' ) )
+                             .ToDictionary( p => p[0], p => p.Length > 1 ? Uri.UnescapeDataString( p[1].Replace( '+', ' ' ) ) : "", StringComparer.OrdinalIgnoreCase );
+            PortalAccount account;
+            lock( _accounts )
+                _accounts.TryGetValue( fields.TryGetValue( "login", out var login ) ? login : "", out account );
+            status = account != null && fields.TryGetValue( "password", out var password ) && password == account.Password ? 200 : 403;
+            var text = status == 200 ? "Compte " + account.Login + " : abonnement bancaire " + account.EbicsRight : "Identification refusée";
+            return Encoding.UTF8.GetBytes( "<html><head><title>Portail bancaire</title></head><body><h1>Portail bancaire</h1><p>" + WebUtility.HtmlEncode( text ) + "</p></body></html>" );
         }
 
         #endregion
@@ -307,7 +323,7 @@ namespace Eai.PortalStandIn
                     return new UrlsInfo
                            {
                                DeclarationUrl = EdiUrl, TrackingUrl = EdiUrl, RescueUrl = EdiUrl, ArchiveServiceUrl = Url + "/archives", ArchivePortalUrl = Url + "/archives",
-                               EbicsDeclarationUrl = PortalUrl, EbicsFluxUrl = Url + "/ebics", EbicsUpsellUrl = Url + "/ebics/offre",
+                               EbicsDeclarationUrl = PortalUrl, EbicsFluxUrl = Url + "/ebics?login=[CustomerId]&password=[Password]", EbicsUpsellUrl = Url + "/ebics/offre",
                                FormAdhesionTelereglementDUCS = Url + "/forms/DUCS", FormAdhesionTelereglementTVA = Url + "/forms/TVA", FormSouscriptionDUCS = Url + "/forms/souscription-DUCS",
                                FormSouscriptionTDFC = Url + "/forms/souscription-TDFC", FormSouscriptionTVA = Url + "/forms/souscription-TVA", FormAdhesionEdiPaiement = Url + "/forms/paiement",
                                ValidationCGU = new ValidationCGU { ValidationUrl = Url + "/cgu" },

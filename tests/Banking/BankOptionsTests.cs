@@ -1,13 +1,17 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Windows.Forms;
+using Mono.Data.Sqlite;
 using Eai.PortalStandIn;
 using Eai.Services.BankEbics.Desktop;
 using Eai.Services.BankEbics.Model.Bank;
 using Eai.Shell.Bizlog.Main;
+using Eai.Shell.Desktop;
+using Eai.Shell.Desktop.Main;
 using BkEBankVisuel = Eai.Services.BankEbics.Desktop.BkEBankVisuel;
 using Xunit;
 using static Eai.Tests.Banking.BankPageTests;
@@ -15,7 +19,7 @@ using static Eai.Tests.Desktop.DesktopApp;
 
 namespace Eai.Tests.Banking
 {
-    /// <summary>The banking tab of the options, the user's own certificates and the export of a bank's.</summary>
+    /// <summary>The banking tab of the options (own certificates, bank directory, Telbac), the export of a bank's certificates, the banking portal page.</summary>
     [Collection( "shell" )]
     public class BankOptionsTests
     {
@@ -126,6 +130,111 @@ namespace Eai.Tests.Banking
             {
                 EaiPreferences.ProxyUrl = "";
                 server.Stop();
+            }
+        }
+    
+        /// <summary>
+        /// A Telbac database (SQLite, reached through ODBC under the data source name "Telbac" that a user's odbc.ini
+        /// declares): a bank whose X25 number is in the bank directory, its services, a session running one of them.
+        /// </summary>
+        static void TelbacDatabase()
+        {
+            var folder = Path.Combine( ShellData.Root, "telbac" );
+            Directory.CreateDirectory( folder );
+            var database = Path.Combine( folder, "telbac.db" );
+            using( var connection = new SqliteConnection( "Data Source=" + database ) )
+            {
+                connection.Open();
+                using( var command = connection.CreateCommand() )
+                {
+                    command.CommandText =
+                        "CREATE TABLE Banque (MnemoniqueBanque TEXT, NomBanque TEXT, NumeroX25Serveur TEXT);"
+                        + "CREATE TABLE Service (MnemoniqueBanque TEXT, NomService TEXT, TypeVisualisation TEXT, Test TEXT, CarteAppelService TEXT, NomFichier TEXT);"
+                        + "CREATE TABLE Session (NomSession TEXT, NbreRepetition INTEGER, HeureDebut TEXT, HeureFin TEXT);"
+                        + "CREATE TABLE LienSessionService (NomSession TEXT, MnemoniqueBanque TEXT, NomService TEXT, NumSeq INTEGER);"
+                        + "CREATE TABLE Sauvegarde (NomFichier TEXT, DateSauvegarde TEXT);"
+                        + "INSERT INTO Banque VALUES ('BNPX', 'Banque de Telbac', '19601010155');"
+                        + "INSERT INTO Service VALUES ('BNPX', 'Relevés Telbac', 'Relevé de compte', '0', 'RPARTTELBUSERTELB', '/tmp/releves-telbac.txt');"
+                        + "INSERT INTO Service VALUES ('BNPX', 'Virements Telbac', 'Virement', '0', 'APARTTELBUSERTELB', '/tmp/virements-telbac.txt');"
+                        + "INSERT INTO Session VALUES ('Nuit Telbac', 3, '22:00:00', '23:30:00');"
+                        + "INSERT INTO LienSessionService VALUES ('Nuit Telbac', 'BNPX', 'Relevés Telbac', 1);";
+                    command.ExecuteNonQuery();
+                }
+            }
+            File.WriteAllText( Path.Combine( folder, "odbc.ini" ), "[Telbac]\nDriver=SQLite3\nDatabase=" + database + "\n" );
+            Environment.SetEnvironmentVariable( "ODBCINI", Path.Combine( folder, "odbc.ini" ) );
+            File.WriteAllText( Path.Combine( BankData.Folder( "" ), "Annuaire.xml" ),
+                               "<BanquesEbics><Banque><Nom>Banque de Telbac</Nom><ServiceUrl>https://ebics.telbac.example/ebics</ServiceUrl><Host Id=\"TELBHOST\"/>"
+                               + "<BanqueEtebac3><NumeroX25>196010101</NumeroX25><IsPartnerId>true</IsPartnerId><PosDepPartnerId>1</PosDepPartnerId><PosArrPartnerId>9</PosArrPartnerId>"
+                               + "<IsUserId>true</IsUserId><PosDepUserId>9</PosDepUserId><PosArrUserId>17</PosArrUserId></BanqueEtebac3></Banque></BanquesEbics>" );
+        }
+
+        [Fact]
+        public void Telbac_BanksServicesAndSessionsAreImportedFromItsDatabase()
+        {
+            var manager = BankData.Manager;
+            TelbacDatabase();
+            var tab = Tab();
+            Assert.True( Get<Button>( tab, "_btnAssistantTelbac" ).Enabled );
+            Play( () => Call( tab, "_btnAssistantTelbac_Click", tab, EventArgs.Empty ), (Named( "UbiWizardDialog" ), f =>
+            {
+                Click( f, "_buttonNext" );
+                var tree = Get<TreeView>( Get<Control>( f, "_current" ), "_treeViewBanqueServiceTelbac" );
+                Assert.Equal( new[] { "Banque de Telbac", "Nuit Telbac" }, tree.Nodes[0].Nodes.Cast<TreeNode>().Select( n => n.Nodes[0].Text ) );
+                Click( f, "_buttonNext" );
+                Click( f, "_buttonNext" );
+                Click( f, "_buttonFinish" );
+            }) );
+            BankData.Reload();
+            var bank = manager.GetBankEbicsByBankName( "Banque de Telbac" );
+            Assert.Equal( new[] { "BNPX", "TELBHOST", "https://ebics.telbac.example/ebics", "PARTTELB", "USERTELB" },
+                          new[] { bank.CodeBank, bank.HostID, bank.UrlBank, bank.PartnerID, bank.UserID } );
+            Assert.Equal( new[] { "Relevés Telbac/Relevé de compte/Reception", "Virements Telbac/Remise de virement domestique (160 car.)/Emission" },
+                          bank.ServiceBank.Select( s => s.NomService + "/" + s.TypeService + "/" + ( s.Mode == BkETypeSens.Reception ? "Reception" : "Emission" ) ).OrderBy( t => t ) );
+            var session = manager.GetSessions( "NomSession = 'Nuit Telbac'", null, null ).Single();
+            Assert.Equal( new[] { "3", "22:00:00", "23:30:00", "Relevés Telbac" },
+                          new[] { session.NbTentative.ToString(), session.HeureDeb.ToString(), session.HeureFin.ToString(), session.SessionService.Single().NomService } );
+        }
+    
+        [Fact]
+        public void BankingPortalPage_PostsTheAccountToThePortalsFluxAddress()
+        {
+            var service = Service;
+            var shared = ShellData.Shared;
+            var server = new PortalServer( 0 );
+            server.Start();
+            server.AddAccount( "client42", "s3cret", "compta@client42.fr" );
+            var configuration = shared.LoadConnexionConfiguration();
+            var portal = configuration.DeclarationSageUrl;
+            try
+            {
+                shared.CreatePortalLogin( null, "client42", "s3cret", true );
+                configuration.DeclarationSageUrl = server.PortalUrl;
+                shared.SaveConnexionConfiguration( configuration );
+                shared.TestConnectionSagePortal( configuration, shared.GetAuthorizationPortalLogin() );
+                service.InitAuthorizationPortalUrl();
+                Desktop.DesktopApp.Form.activatePage( StandardPageEnum.AdministrationPortail );
+                var page = Assert.IsType<EaiNavigationPage>( Desktop.DesktopApp.Form.CurrentPage );
+                Assert.Equal( new[] { BankEbicsCapabilities.Instance.AuthorizationPortalName, server.Url + "/ebics", "login=client42&password=s3cret" },
+                              new[] { page.TextTitle, page.DefaultUrl, page.DefaultPostData } );
+                var browser = Get<AxSHDocVw.AxWebBrowser>( page, "_axWebBrowserGate" );
+                Assert.Equal( server.Url + "/ebics", browser.LocationURL );
+                Assert.Contains( "formulaire envoyé par POST", Get<LinkLabel>( browser, "address" ).Text );
+                using( var client = new WebClient() )
+                {
+                    client.Headers[HttpRequestHeader.ContentType] = "application/x-www-form-urlencoded";
+                    Assert.Contains( "Compte client42 : abonnement bancaire SubscriberRequired", client.UploadString( page.DefaultUrl, page.DefaultPostData ) );
+                }
+            }
+            finally
+            {
+                server.Stop();
+                shared.DeleteLogin( Eai.Shell.Model.Services.ServiceCapabilities.Instance.AuthorizationPortalName );
+                configuration = shared.LoadConnexionConfiguration();
+                configuration.DeclarationSageUrl = portal;
+                configuration.EbicsFluxUrl = null;
+                shared.SaveConnexionConfiguration( configuration );
+                service.InitAuthorizationPortalUrl();
             }
         }
     }

@@ -194,7 +194,7 @@ namespace Eai.Services.BankEbics.Desktop
 
             string url = Eai.Services.BankEbics.Model.Bank.BankEbicsCapabilities.Instance.AuthorizationBankEbicsPortalUrl;
 
-            _navigationPageBanking = new Eai.Shell.Desktop.EaiNavigationPage(base.DesktopManager.MainForm, imagePortalLink, string.Empty, string.Empty, url);
+            _navigationPageBanking = new Eai.Shell.Desktop.EaiNavigationPage(base.DesktopManager.MainForm, imagePortalLink, url, string.Empty, Eai.Services.BankEbics.Model.Bank.BankEbicsCapabilities.Instance.AuthorizationPortalName);
             groupViewItemInfo = new Eai.Shell.Desktop.Main.EaiGroupViewItemInfo(DesktopManager.SupervisionTag, Eai.Services.BankEbics.Model.Bank.BankEbicsCapabilities.Instance.AuthorizationPortalName);
             groupViewItemInfo.ImageIndex = 0;
             groupViewItemInfo.Control = _navigationPageBanking;
@@ -237,13 +237,12 @@ namespace Eai.Services.BankEbics.Desktop
 
             string postData = null;
             // Only the part before the first '?' is the URL and the rest is the POST body
-            // template. If EbicsFluxUrl has no '?', IndexOf returns -1 and Substring(0, -1)
-            // throws, so a configured flux URL must always contain one.
+            // template; a flux URL without '?' is the URL alone, with nothing posted.
             if (!string.IsNullOrEmpty(configuration.EbicsFluxUrl))
             {
                 int pos = configuration.EbicsFluxUrl.IndexOf('?');
-                url = configuration.EbicsFluxUrl.Substring(0, pos);
-                if (login != null)
+                url = pos < 0 ? configuration.EbicsFluxUrl : configuration.EbicsFluxUrl.Substring(0, pos);
+                if (login != null && pos >= 0)
                 {
                     postData = configuration.EbicsFluxUrl.Substring(pos + 1);
                     // The [CustomerId] and [Password] placeholders are replaced literally. A
