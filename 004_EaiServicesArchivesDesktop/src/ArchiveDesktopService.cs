@@ -34,7 +34,7 @@ namespace Eai.Services.Archives.Desktop
         public delegate void DisplayUIDelagate();
         public delegate void RefreshDisplay();
 
-        private delegate void SelectGroupPanel(string name, string type);
+        private delegate bool SelectGroupPanel(string name, string type);
 
         public delegate void ActionGravage(TypeActionGravageEnum action, IArchive archive);
         public delegate TypeActionGravageEnum CheckAndCreateApplicationFolder();
@@ -236,8 +236,11 @@ namespace Eai.Services.Archives.Desktop
 
         public override void RefreshAllPages(object from)
         {
-
-            InitAuthorizationPortalUrl();
+            // The portal page exists only once the pages are shown and archiving is usable.
+            if (_navigationPageArchive != null)
+            {
+                InitAuthorizationPortalUrl();
+            }
         }
 
         /// <summary>

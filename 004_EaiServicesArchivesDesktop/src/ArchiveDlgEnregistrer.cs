@@ -609,6 +609,7 @@ namespace Eai.Services.Archives.Desktop
                                  EaiDesktopArchiveStringsBase.ArchiveLoginPasswordMissing);
                 //on remet la variable à null pour re-selectionner un bon lecteur
                 this.DialogResult = DialogResult.None;
+                return;
             }
 
 

@@ -80,7 +80,7 @@ namespace Eai.Services.Archives.Desktop
         /// the same rules so that the computed and created paths agree.
         /// </summary>
         internal static string ConstruitNomArborescence(string topFolder, string societe, string application,
-            string dateDepart, string dateArrivee, Archive.TypePeriode periode)
+            string dateDepart, string dateArrivee, TypePeriode periode)
         {
             string path = topFolder;
 
@@ -107,15 +107,15 @@ namespace Eai.Services.Archives.Desktop
 
             switch (periode)
             {
-                case Archive.TypePeriode.Annee:
+                case TypePeriode.Annee:
                     // rien à rajouter
                     break;
 
-                case Archive.TypePeriode.Mois:
+                case TypePeriode.Mois:
                     path = path + "\\" + ContruitDossierMois(dtDep, dtArr);
                     break;
 
-                case Archive.TypePeriode.PremiereQuinzaine:
+                case TypePeriode.PremiereQuinzaine:
                     path = path + "\\" + ContruitDossierMois(dtDep, dtArr);
                     break;
             }
@@ -128,7 +128,7 @@ namespace Eai.Services.Archives.Desktop
         /// PremiereQuinzaine) and returns the deepest path.
         /// </summary>
         internal static string ContruitArborescence(string topFolder, string societe, string application,
-            string dateDepart, string dateArrivee, Archive.TypePeriode periode)
+            string dateDepart, string dateArrivee, TypePeriode periode)
         {
             string path = topFolder;
 
@@ -164,11 +164,11 @@ namespace Eai.Services.Archives.Desktop
 
             switch (periode)
             {
-                case Archive.TypePeriode.Annee:
+                case TypePeriode.Annee:
                     // rien à rajouter
                     break;
 
-                case Archive.TypePeriode.Mois:
+                case TypePeriode.Mois:
                     nomDossier = ContruitDossierMois(dtDep, dtArr);
                     path = path + "\\" + nomDossier;
 
@@ -177,7 +177,7 @@ namespace Eai.Services.Archives.Desktop
 
                     break;
 
-                case Archive.TypePeriode.PremiereQuinzaine:
+                case TypePeriode.PremiereQuinzaine:
                     nomDossier = ContruitDossierMois(dtDep, dtArr);
                     path = path + "\\" + nomDossier;
 
@@ -217,8 +217,8 @@ namespace Eai.Services.Archives.Desktop
         }
 
         /// <summary>
-        /// Each item file keeps only its last backslash segment, which still starts with a
-        /// backslash, joined to root minus its first character; e.g. root ".\\A" and "C:\\x\\f.pdf"
+        /// Each item file keeps only its last separator segment, which still starts with the
+        /// separator, joined to root minus its first character; e.g. root ".\\A" and "C:\\x\\f.pdf"
         /// give "\\A\\f.pdf".
         /// </summary>
         internal static XmlDocument CreateTOC(string root, IArchive archive)
@@ -244,7 +244,7 @@ namespace Eai.Services.Archives.Desktop
                 Console.WriteLine();
                 try
                 {
-                    int iTemp = item.FileName.LastIndexOf('\\');
+                    int iTemp = item.FileName.LastIndexOf(Path.DirectorySeparatorChar);
 
                     if (iTemp >= 0)
                     {

@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
 
-using SAI = Sage.Eai.Shell.Adaptor;
-using SAM = Sage.Eai.Shell.Model;
 using Eai.Services.Archives;
 
 

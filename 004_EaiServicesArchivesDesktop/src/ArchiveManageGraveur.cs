@@ -648,7 +648,7 @@ namespace Eai.Services.Archives.Desktop
                                     string fileModified = Path.GetTempFileName();
                                     File.Copy(summaryItem.FileName, fileModified, true);
                                     summaryItem.ModifyXmlFileWithStyleSheetFile(fileModified, "AccountArchStyleSheetView.xsl", pathFile);
-                                    dataMasterFolder.AddFile(fileModified, summaryItem.FileName.Substring(summaryItem.FileName.LastIndexOf('\\') + 1));
+                                    dataMasterFolder.AddFile(fileModified, summaryItem.FileName.Substring(summaryItem.FileName.LastIndexOf(Path.DirectorySeparatorChar) + 1));
                                     if (!styleCopy)
                                     {
                                         // The style sheet is added once, into the data folder,
@@ -663,7 +663,7 @@ namespace Eai.Services.Archives.Desktop
                                 }
                             }
 
-                            dataMasterFolder.AddFile(summaryItem.FileName, summaryItem.FileName.Substring(summaryItem.FileName.LastIndexOf('\\') + 1));
+                            dataMasterFolder.AddFile(summaryItem.FileName, summaryItem.FileName.Substring(summaryItem.FileName.LastIndexOf(Path.DirectorySeparatorChar) + 1));
                         }
                     }
 

@@ -583,7 +583,7 @@ namespace Eai.Services.Archives.Desktop
             GridEXRow r = _gridEXEMail.GetRow();
             if (r != null)
                 if (UbiAlert.Confirm(ArchiveCapabilities.Instance.FullApplicationName,
-                                     EaiDesktopArchiveStrings.ArchiveDeleteEMail((string) r.Cells["EMail"].Value), false))
+                                     EaiDesktopArchiveStrings.ArchiveDeleteEMail((string) r.Cells["Email"].Value), false))
                 {
                     _change = true;
                     // Only the temporary list changes. The stored row goes when SavePage rewrites

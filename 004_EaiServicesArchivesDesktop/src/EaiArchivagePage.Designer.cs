@@ -14,7 +14,6 @@ using Eai.Shell.Desktop.Main.Serialization;
 using Eai.Shell.Model.Main;
 using Eai.Shell.Model.Services;
 using Eai.Shell.Model.Shared;
-using Eai.Shell.Winform;
 using Janus.Windows.GridEX;
 using Janus.Windows.UI.Dock;
 using Syncfusion.Windows.Forms.Tools;
@@ -1545,7 +1544,7 @@ namespace Eai.Services.Archives.Desktop
 
                 if (!string.IsNullOrEmpty(_filterTypeApp))
                 {
-                    GridEXColumn column = _userPageUpArchive.GridArchive.RootTable.Columns["CodeApplication"];
+                    GridEXColumn column = _userPageUpArchive.GridArchive.RootTable.Columns["CodeApp"];
                     GridEXFilterCondition app = new GridEXFilterCondition(column, ConditionOperator.Equal, _filterTypeApp);
                     _filter.AddCondition(app);
                 }

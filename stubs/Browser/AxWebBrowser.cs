@@ -77,7 +77,7 @@ namespace AxSHDocVw
             }
             else
             {
-                address = new LinkLabel { Dock = DockStyle.Fill, TextAlign = System.Drawing.ContentAlignment.MiddleCenter };
+                address = new LinkLabel { Dock = DockStyle.Fill, TextAlign = System.Drawing.ContentAlignment.TopLeft };
                 address.LinkClicked += ( s, e ) => Open( (string)e.Link.LinkData );
                 Controls.Add( address );
             }

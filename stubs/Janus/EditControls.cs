@@ -84,7 +84,7 @@ namespace Janus.Windows.EditControls
         public UIComboBoxItem Add( string text, object value )
         {
             UIComboBoxItem item = new UIComboBoxItem( text, value );
-            Add( item );
+            base.Add( item );
             return item;
         }
 

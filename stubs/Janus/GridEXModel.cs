@@ -280,7 +280,7 @@ namespace Janus.Windows.GridEX
         public string Caption
         {
             get => caption ?? Key;
-            set { caption = value; Changed(); }
+            set { if (caption != value) { caption = value; Changed(); } }
         }
 
         public bool Visible
@@ -683,6 +683,11 @@ namespace Janus.Windows.GridEX
             if (b is DBNull)
             {
                 b = null;
+            }
+            // An empty text matches a cell that holds nothing, as the grid shows both alike.
+            if (a == null && "".Equals( b ) || b == null && "".Equals( a ))
+            {
+                return 0;
             }
             if (a == null || b == null)
             {

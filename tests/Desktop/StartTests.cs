@@ -42,7 +42,7 @@ namespace Eai.Tests.Desktop
                 var manager = ProbeService.Last.DesktopManager;
                 var services = manager.Services.Cast<EaiDesktopService>().ToList();
                 Assert.Equal( new[] { typeof( EaiRightsService ), typeof( EaiShellDesktopService ) }, services.Take( 2 ).Select( s => s.GetType() ).OrderBy( t => t.Name ) );
-                Assert.Same( ProbeService.Last, services.Last() );
+                Assert.Contains( ProbeService.Last, services.Skip( 2 ) );
                 Assert.True( ProbeService.Last.Registered );
 
                 form.activatePage( StandardPageEnum.EventLogPage );

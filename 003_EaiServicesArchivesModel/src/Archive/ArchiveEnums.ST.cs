@@ -14,6 +14,8 @@ namespace Eai.Services.Archives.Model.Archive
 		[EnumMemberPosition(0)] [EnumMemberSqlValue("Enregistré.")] EnAttente,
 		[EnumMemberPosition(1)] [EnumMemberSqlValue("Enregistré")] Archive,
 		[EnumMemberPosition(2)] [EnumMemberSqlValue("Absent")] Absent,
+		// The names the archives desktop uses for the same states.
+		NotFound = EnAttente, Recorded = Archive, InProgress = Archive, Finished = Absent,
 	}
 
 	[EnumSqlType(typeof(string), ResourceManagerHolder=typeof(ArchiveBaseStrings), StringLength=0)]
@@ -35,5 +37,8 @@ namespace Eai.Services.Archives.Model.Archive
 		[EnumMemberPosition(12)] [EnumMemberSqlValue("Le portail a refusé votre demande d'archivage. Veuillez vérifier votre abonnement.")] ArchiveWebServiceError,
 		[EnumMemberPosition(13)] [EnumMemberSqlValue("Opération annulée")] UserInterrupt,
 		[EnumMemberPosition(14)] [EnumMemberSqlValue("Transfert de poste")] Transfert,
+		// The names the archives desktop uses for the same states.
+		FinalCorrecting = ReceivedByPilote, WaitingState = ReceivedByPilote, InProgress = WaitingEnd, Recorded = WriteEndOk,
+		Fail = WriteKO, Error = WriteKO, Diconnect = ArchiveWebServiceOut,
 	}
 } // Namespace

@@ -11,5 +11,7 @@ namespace Eai.Services.Archives.Model.Archive
 		WrongParameters = 1,
 		User = 2,
 		CheckSum = 3,
+		// The names the archives desktop uses for the same reasons.
+		Diconnect = FromWebService, Fail = WrongParameters, Interupt = User,
 	}
 } // Namespace

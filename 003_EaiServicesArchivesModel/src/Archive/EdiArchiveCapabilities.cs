@@ -32,5 +32,15 @@ namespace Eai.Services.Archives.Model.Archive
         /// Flag qui indique si l'on doit afficher l'adresse du site dans le menu d'aide
         /// </summary>
         bool HasInformationUrl();
+
+        /// <summary>
+        /// Whether the archives service is offered (its pages and options).
+        /// </summary>
+        bool IsUsabledArchive();
+
+        /// <summary>
+        /// Name of the archive portal page in the navigation bar.
+        /// </summary>
+        string AuthorizationPortalArchiveName { get; }
     }
 }

@@ -21,5 +21,8 @@ namespace Eai.Services.Archives.Model.Archive
 		[EnumMemberPosition(2)]
 		[EnumMemberSqlValue("Périodique")]
 		Periodique = 2,
+
+		// The names the archives desktop uses for the same periods.
+		Annee = Annuel, Mois = Mensuel, Trimestre = Periodique, PremiereQuinzaine = Periodique,
 	}
 }

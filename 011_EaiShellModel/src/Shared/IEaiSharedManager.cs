@@ -20,6 +20,8 @@ namespace Eai.Shell.Model.Shared
 {
     public interface IEaiSharedManager : UbiManager
     {
+        /// <summary>The shell's main manager, which holds this manager.</summary>
+        Eai.Shell.Model.Main.IEaiMainManager MainManager { get; }
         void RemoveVolatileLogins();
         string GetNotificationEMails(ServiceTypeEnum type, string reference);
         bool VerifyLogin();

@@ -228,7 +228,7 @@ namespace Eai.Services.Archives.Bizlog.Archive
         }
 
         /// <summary>
-        /// The archive as an element: what describes it, its period kind, the portal login that goes with it, and its
+        /// The archive as an element: what describes it, its period kind (by number), the portal login that goes with it, and its
         /// items (with their files' contents when asked).
         /// </summary>
         internal XmlElement ToXml(XmlDocument document, bool filesContents)
@@ -239,7 +239,7 @@ namespace Eai.Services.Archives.Bizlog.Archive
             {
                 element.SetAttribute(property.Name, StringPropertyValue(property) ?? "");
             }
-            element.SetAttribute(Model.TypePeriodProperty.Name, TypePeriod.ToString());
+            element.SetAttribute(Model.TypePeriodProperty.Name, ((int)TypePeriod).ToString());
             EaiLogin login = MainManager.EaiMainManager.SharedManager.GetLoginByServiceName(ServiceCapabilities.Instance.AuthorizationPortalName + Identifiant);
             if (login != null)
             {

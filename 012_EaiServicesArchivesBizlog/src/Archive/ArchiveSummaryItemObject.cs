@@ -121,7 +121,7 @@ namespace Eai.Services.Archives.Bizlog.Archive
             {
                 element.SetAttribute(property.Name, StringPropertyValue(property) ?? "");
             }
-            element.SetAttribute(Model.ItemStateProperty.Name, ItemState.ToString());
+            element.SetAttribute(Model.ItemStateProperty.Name, ((int)ItemState).ToString());
             if (filesContents && File.Exists(FileName))
             {
                 element.InnerText = Convert.ToBase64String(File.ReadAllBytes(FileName));

@@ -49,11 +49,17 @@ namespace Ubiquis.Kernel.Collections
             return sorted ?? items;
         }
 
-        /// <summary>Orders two values: nulls first, enumerations against text by name, numbers by value, else by their own order.</summary>
+        /// <summary>Orders two values: nulls first, enumerations against text by the member it names (an alias alike), timestamps against their text, numbers by value, else by their own order.</summary>
         public static int Compare( object a, object b )
         {
             if( a == null || b == null )
                 return a == null ? ( b == null ? 0 : -1 ) : 1;
+            if( a is Enum && b is string name && Enum.IsDefined( a.GetType(), name ) )
+                b = Enum.Parse( a.GetType(), name );
+            else if( b is Enum && a is string other && Enum.IsDefined( b.GetType(), other ) )
+                a = Enum.Parse( b.GetType(), other );
+            else if( a is DateTime.UbiTimestamp && b is string )
+                b = DateTime.UbiTimestamp.DefaultDomain.ConvertValue( b );
             if( a is Enum && b is string || a is string && b is Enum || a is bool && b is string || a is string && b is bool )
                 return string.Compare( a.ToString(), b.ToString(), StringComparison.OrdinalIgnoreCase );
             if( _isNumber( a ) && _isNumber( b ) )

@@ -8,8 +8,8 @@ namespace Ubiquis.Kernel.Core
     {
         static string AppData => Environment.GetFolderPath( Environment.SpecialFolder.ApplicationData );
 
-        /// <summary>The user's own folder: AppData\Sage\Direct.</summary>
-        public static string UserFolder => Path.Combine( AppData, "Sage", "Direct" );
+        /// <summary>The user's own folder (layouts, navigation bar): AppData\Sage\Direct\&lt;user&gt;, apart from the data folder.</summary>
+        public static string UserFolder => Path.Combine( AppData, "Sage", "Direct", Environment.UserName );
 
         /// <summary>The folder of the program's files.</summary>
         public static string InstallationFolder => AppDomain.CurrentDomain.BaseDirectory.TrimEnd( Path.DirectorySeparatorChar );

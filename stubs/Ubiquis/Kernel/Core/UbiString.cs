@@ -29,6 +29,12 @@ namespace Ubiquis.Kernel.Core
 
         public static string NullIfEmpty( string s ) { return string.IsNullOrEmpty( s ) ? null : s; }
 
+        /// <summary>The text as a file name: each character that a Windows file name cannot hold becomes '_'.</summary>
+        public static string MakeValidFileName( string s )
+        {
+            return new string( ( s ?? "" ).Select( c => c < ' ' || "\\/:*?\"<>|".IndexOf( c ) >= 0 ? '_' : c ).ToArray() );
+        }
+
         /// <summary>Replaces every occurrence (ordinal); a null text stays null.</summary>
         public static string Replace( string s, string oldValue, string newValue ) { return s?.Replace( oldValue, newValue ?? "" ); }
 

@@ -120,8 +120,8 @@ namespace Ubiquis.Kernel.Meta
             var target = _factory.WorldObject.FindFactory( path.TypeName ) ?? throw new UbiException( "Unknown type in path " + property.Path );
             var index = target.FindIndex( path.IndexName );
             var values = path.Arguments?.Select( a => GetPropertyValue( _factory.Properties.First( p => p.Name == a ) ) ).ToArray();
-            var store = Store ?? throw new UbiException( "Path " + property.Path + " needs a stored object" );
-            var found = store.Find( target, index, values );
+            // An object that is not (or no longer) stored is related to nothing.
+            var found = Store?.Find( target, index, values ) ?? new List<UbiBaseObject>();
             if( property.Domain is UbiCollectionDomain )
                 return target.NewCollection( found.Cast<object>().ToArray(), null, 0, values, false );
             return found.FirstOrDefault();

@@ -35,6 +35,27 @@ namespace Ubiquis.Kernel.Meta
         /// <summary>An error message when the value breaks the domain, else null.</summary>
         internal virtual string Check( object value ) { return null; }
 
+        /// <summary>A value of the domain from another form of it (a timestamp from its text "yyyy-MM-dd HH:mm:ss").</summary>
+        public virtual object ConvertValue( object value )
+        {
+            if( value is string text && ValueType == typeof( DateTime.UbiTimestamp ) )
+                return new DateTime.UbiTimestamp( System.DateTime.Parse( text, CultureInfo.InvariantCulture ) );
+            return value == null || ValueType.IsInstanceOfType( value ) ? value : Convert.ChangeType( value, ValueType, CultureInfo.InvariantCulture );
+        }
+
+        /// <summary>The value as a constant of the filter language.</summary>
+        public virtual string FormatConstant( object value )
+        {
+            if( value == null )
+                return "null";
+            if( value is bool b )
+                return b ? "true" : "false";
+            if( value is DateTime.UbiTimestamp stamp )
+                return UbiString.Quote( stamp.Format( "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture, false ) );
+            return value is IConvertible number && !( value is string ) && !( value is Enum )
+                ? number.ToString( CultureInfo.InvariantCulture ) : UbiString.Quote( value.ToString() );
+        }
+
         public virtual int CompareValues( object a, object b )
         {
             if( a == null || b == null )
@@ -128,6 +149,23 @@ namespace Ubiquis.Kernel.Domains
                                      .Where( f => Equals( f.GetValue( null ), value ) ).SelectMany( f => f.GetCustomAttributes( false ) )
                                      .FirstOrDefault( a => a.GetType().Name == "EnumMemberSqlValueAttribute" );
                 return attribute?.GetType().GetProperty( "Value" )?.GetValue( attribute, null ) ?? value.ToString();
+            }
+
+            /// <summary>
+            /// The label of an enum member: the string named after its enum and member (the member that holds the stored
+            /// value, for an alias) in the resources of the enum's "ResourceManagerHolder"; else its stored value.
+            /// </summary>
+            public static object GetEnumLabel( object value )
+            {
+                var type = value.GetType();
+                var member = type.GetFields( System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static )
+                                 .Where( f => Equals( f.GetValue( null ), value ) )
+                                 .OrderByDescending( f => f.GetCustomAttributes( false ).Any( a => a.GetType().Name == "EnumMemberSqlValueAttribute" ) )
+                                 .First();
+                var attribute = type.GetCustomAttributes( false ).FirstOrDefault( a => a.GetType().Name == "EnumSqlTypeAttribute" );
+                var holder = attribute?.GetType().GetProperty( "ResourceManagerHolder" )?.GetValue( attribute, null ) as Type;
+                var resources = holder?.GetProperty( "ResourceManager", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static )?.GetValue( null, null ) as System.Resources.ResourceManager;
+                return resources?.GetString( type.Name + member.Name ) ?? GetSqlValue( value );
             }
 
             internal override object DefaultValue => Nullable ? null : Enum.ToObject( ValueType, 0 );
