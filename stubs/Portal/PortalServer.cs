@@ -32,9 +32,11 @@ namespace Eai.PortalStandIn
         public EbicsRightState EbicsRight = EbicsRightState.SubscriberRequired;
         /// <summary>Whether the account subscribed to the archiving (its authorizations are refused until then).</summary>
         public bool ArchiveRight;
+        /// <summary>Whether the account subscribed to the sending of declarations (its authorizations are refused until then).</summary>
+        public bool DeclarationRight;
     }
 
-    public class PortalServer
+    public partial class PortalServer
     {
         const string SoapNs = "http://schemas.xmlsoap.org/soap/envelope/";
         static readonly Type[] Services = { typeof( SagePortalService ), typeof( Edi.EdiPortalService ), typeof( Membership.SagePortalMembershipInternal ) };
@@ -176,6 +178,8 @@ namespace Eai.PortalStandIn
                 AddFile( name, body );
             else if( path == "/admin/requests" )
                 return Encoding.UTF8.GetBytes( string.Join( "\n", Requests ) );
+            else if( path.StartsWith( "/admin/declaration" ) || path.StartsWith( "/edi/declarations/" ) )
+                return _declarationsPlain( path, name, args, out status );
             else
             {
                 lock( _files )
@@ -218,14 +222,23 @@ namespace Eai.PortalStandIn
                 var arguments = method.GetParameters().Where( p => !p.IsOut ).Select( p =>
                 {
                     var element = call.ChildNodes.OfType<XmlElement>().FirstOrDefault( e => e.LocalName == p.Name );
+                    if( element != null && p.ParameterType == typeof( XmlNode ) )
+                        return element.FirstChild;
                     return element == null ? null : new XmlSerializer( p.ParameterType, new XmlRootAttribute( p.Name ) { Namespace = call.NamespaceURI } ).Deserialize( new XmlNodeReader( element ) );
                 } ).ToArray();
                 _record( method.DeclaringType.Name + "." + method.Name + "(" + string.Join( ", ", arguments.Select( a => a is Array array ? array.Length + " item(s)" : a ) ) + ")" );
                 var value = _operation( method.DeclaringType, method.Name, arguments, headers );
                 var writer = new StringWriter();
-                if( method.ReturnType != typeof( void ) )
+                // An operation with out parameters answers its result followed by their values.
+                var outs = method.GetParameters().Where( p => p.IsOut ).ToArray();
+                var values = outs.Length > 0 ? (object[])value : new[] { value };
+                for( var i = method.ReturnType == typeof( void ) ? values.Length : 0; i < values.Length; i++ )
+                {
+                    var type = i == 0 ? method.ReturnType : outs[i - 1].ParameterType.GetElementType();
                     using( var xml = XmlWriter.Create( writer, new XmlWriterSettings { OmitXmlDeclaration = true } ) )
-                        new XmlSerializer( method.ReturnType, new XmlRootAttribute( method.Name + "Result" ) { Namespace = call.NamespaceURI } ).Serialize( xml, value );
+                        new XmlSerializer( type, new XmlRootAttribute( i == 0 ? method.Name + "Result" : outs[i - 1].Name )
+                                                 { Namespace = call.NamespaceURI, IsNullable = Nullable.GetUnderlyingType( type ) != null } ).Serialize( xml, values[i] );
+                }
                 result = "<" + method.Name + "Response xmlns=\"" + call.NamespaceURI + "\">" + writer + "</" + method.Name + "Response>";
             }
             catch( PortalException e )
@@ -268,14 +281,7 @@ namespace Eai.PortalStandIn
         {
             if( !user.ArchiveRight )
                 throw new PortalException( "Le compte " + user.Login + " n'est pas abonné à l'archivage" );
-            var seed = Guid.NewGuid().ToString();
-            var stamp = DateTime.Now;
-            return new AuthorizationInfo
-                   {
-                       DeclarationId = archive.DeclarationId, Status = StatusEnum.Authorized, AuthenticationMethod = AuthenticationMethod.SageBasicMD5, Login = user.Login,
-                       PortalLogin = user.Login, PortalName = "Archives", CustomerCode = user.Login, OperationKey = Guid.NewGuid().ToString( "N" ), Seed = seed, AuthorizationStamp = stamp,
-                       Signature = _signature( archive.DeclarationId + "/" + archive.DocumentHash + "/" + seed + "/" + stamp.ToString( "s", CultureInfo.InvariantCulture ) + "/" + user.Password )
-                   };
+            return _authorize( user, archive, "Archives", StatusEnum.Authorized );
         }
 
         object _operation( Type service, string name, object[] args, Dictionary<Type, object> headers )
@@ -296,7 +302,7 @@ namespace Eai.PortalStandIn
             {
                 if( name == "TestConnection" )
                     return true;
-                throw new PortalException( "Opération non prise en charge : " + name );
+                return _edi( name, args, headers );
             }
             if( name == "IsProvisionningOpen" )
                 return ProvisioningOpen;
@@ -328,7 +334,7 @@ namespace Eai.PortalStandIn
                 case "GetDeclarationAuthorization":
                     if( (ServiceTypeEnum)args[0] == ServiceTypeEnum.Archive )
                         return _archiveAuthorization( user, (DeclarationInfo)args[1] );
-                    throw new PortalException( "Le compte " + user.Login + " n'est pas abonné à la télétransmission" );
+                    return _declarationAuthorization( user, (ServiceTypeEnum)args[0], (DeclarationInfo)args[1] );
                 case "GetEbicsBankingRight":
                 case "CountEbicsBankingRight":
                     return new EbicsBankingRightInfo

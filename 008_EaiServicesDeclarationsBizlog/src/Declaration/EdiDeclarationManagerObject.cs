@@ -413,7 +413,8 @@ namespace Eai.Services.Declarations.Bizlog.Declaration {
                 return EdiDeclarationBaseStrings.AcknowledgedByDestination;
             } else if (status.Equals(DeclarationBizlogStatusEnum.PostingAborted) 
                 || status.Equals(DeclarationBizlogStatusEnum.Idle)
-                || status.Equals(DeclarationBizlogStatusEnum.Canceled)) {
+                || status.Equals(DeclarationBizlogStatusEnum.Canceled)
+                || status.Equals(DeclarationBizlogStatusEnum.FileSendingWaitingResponseFromSagePortal)) {
                 return DeclarationCapabilities.Instance.GetStatusMessage(status);
             } else if (status.Equals(DeclarationBizlogStatusEnum.EdiRejectedByDestination)) {
                 return EdiDeclarationBaseStrings.RejectedByDestination;

@@ -19,13 +19,18 @@ namespace Eai.Shell.Model.Shared
 		ArchiveInformationDeclarative,
 	}
 
-	/// <summary>Feuilles de style XSL connues du portail.</summary>
+	/// <summary>
+	/// Feuilles de style XSL connues du portail. Les fichiers de déclaration (008) nomment la feuille de leur type par
+	/// le nom de sa transformation : ces noms sont les mêmes valeurs que les types que le shell demande au portail.
+	/// </summary>
 	public enum EaiXslTransformTransformTypeEnum
 	{
 		Archive, Dadsu, Ducs, Tdfc, Tva, Dads, Due, DadsuInscription, Ijss, IjssInscription, DadsuAssur, Rib, Ebics, Aed, Paiement,
-		EdiRequete, Dsn, Desaise, EaiXslOut_DADSU, EaiXslOut_DADSU_ASSUR, EdiDsnToEai, EdiEdiRequeteToEai, GenericToAttestationEmployeur,
-		GenericToDadsInscription, GenericToEdiVat, NeutralOrAlter, Portail, RibToIban, ijss_via_bv_individu_sage2, ttPaiement,
-		ijss_inscription_bv_individu_sage_to_htmlcomplet_portail_internet,
+		EdiRequete, Dsn, Desaise,
+		EaiXslOut_DADSU = Dadsu, EaiXslOut_DADSU_ASSUR = DadsuAssur, EdiDsnToEai = Dsn, EdiEdiRequeteToEai = EdiRequete,
+		GenericToAttestationEmployeur = Aed, GenericToDadsInscription = DadsuInscription, GenericToEdiVat = Tva, NeutralOrAlter = Ducs,
+		Portail = Tdfc, RibToIban = Rib, ijss_via_bv_individu_sage2 = Ijss, ttPaiement = Paiement,
+		ijss_inscription_bv_individu_sage_to_htmlcomplet_portail_internet = IjssInscription,
 		ijss_via_bv_individu_sage = ijss_via_bv_individu_sage2,
 	}
 

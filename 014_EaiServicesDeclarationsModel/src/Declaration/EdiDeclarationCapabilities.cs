@@ -44,6 +44,7 @@ namespace Eai.Services.Declarations.Model.Declaration
 				case DeclarationBizlogStatusEnum.Idle: return "La déclaration n'a pas encore été envoyée.";
 				case DeclarationBizlogStatusEnum.PostingAborted: return "La déclaration a été reçue par la plateforme EDI.";
 				case DeclarationBizlogStatusEnum.Canceled: return "La déclaration attend la mise à jour de la délégation.";
+				case DeclarationBizlogStatusEnum.FileSendingWaitingResponseFromSagePortal: return "L'envoi de la déclaration est autorisé, il attend la réponse du portail.";
 				default: return GetStatusName(status);
 			}
 		}
