@@ -2568,9 +2568,13 @@ namespace Eai.Shell.Bizlog.Shared
                 if (transform != null)
                 {
                     XPathNavigator navigator = doc.CreateNavigator();
-                    XmlTextWriter writer = new XmlTextWriter(outputFile, Encoding.UTF8);
+                    // Written whole to the caller's stream, which may be remote: under Mono a writer hands a stream
+                    // spans, which remoting cannot carry.
+                    MemoryStream view = new MemoryStream();
+                    XmlTextWriter writer = new XmlTextWriter(view, Encoding.UTF8);
                     transform.Transform(navigator, writer);
                     writer.Flush();
+                    outputFile.Write(view.ToArray(), 0, (int)view.Length);
                 }
             }
             catch (Exception e)

@@ -2,11 +2,13 @@
 // Remoting TCP channel and turning returned remote keys into client-side objects; the queries and deletions of the
 // proxy objects' managers go to the agent's generic part.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net.Sockets;
 using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Tcp;
+using System.Runtime.Serialization.Formatters;
 using Ubiquis.Kernel.Core;
 using Ubiquis.Kernel.Meta;
 using Ubiquis.Kernel.Remoting;
@@ -66,7 +68,10 @@ namespace Ubiquis.Proxy.Main
             lock( _lock )
                 if( !_channel )
                 {
-                    ChannelServices.RegisterChannel( new TcpClientChannel(), false );
+                    // Both ways: an agent calls back the objects handed to it by reference (a stream to write a view into).
+                    var properties = new Hashtable { { "name", "ubi-relay" }, { "port", 0 }, { "bindTo", "127.0.0.1" }, { "machineName", "127.0.0.1" } };
+                    ChannelServices.RegisterChannel( new TcpChannel( properties, new BinaryClientFormatterSinkProvider(),
+                                                                     new BinaryServerFormatterSinkProvider { TypeFilterLevel = TypeFilterLevel.Full } ), false );
                     _channel = true;
                 }
             return Activator.GetObject( type, "tcp://" + _host + ":" + _port + "/" + _serviceName );
