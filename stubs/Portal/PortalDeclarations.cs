@@ -186,8 +186,9 @@ namespace Eai.PortalStandIn
                 throw new PortalException( "Aucune autorisation d'envoi pour la déclaration " + info.DeclarationId );
             if( posted == null )
                 throw new PortalException( "Document manquant" );
+            var sent = _withoutEmptyNamespace( posted ).OuterXml;
             var declaration = new PortalDeclaration { Id = info.DeclarationId, Kind = kind, UserCode = info.UserCode, Hash = info.DocumentHash, Received = DateTime.Now };
-            declaration.Text = posted.LocalName == "Zip" ? Encoding.UTF8.GetString( UbiIO.UnzipBytes( Convert.FromBase64String( posted.InnerText ) ) ) : _withoutEmptyNamespace( posted ).OuterXml;
+            declaration.Text = posted.LocalName == "Zip" ? Encoding.UTF8.GetString( UbiIO.UnzipBytes( Convert.FromBase64String( posted.InnerText ) ) ) : sent;
             try
             {
                 declaration.Document = new XmlDocument();
@@ -197,7 +198,7 @@ namespace Eai.PortalStandIn
             {
                 declaration.Document = null;
             }
-            var fingerprints = new[] { _fingerprint( _withoutEmptyNamespace( posted ).OuterXml ), declaration.Document == null ? null : _fingerprint( declaration.Document.DocumentElement.OuterXml ) };
+            var fingerprints = new[] { _fingerprint( sent ), declaration.Document == null ? null : _fingerprint( declaration.Document.DocumentElement.OuterXml ) };
             declaration.Status = fingerprints.Contains( info.DocumentHash ) ? Edi.StatusEnum.ReceivedByEdiPartner : Edi.StatusEnum.DeclarationErrorChecksum;
             if( kind == "PostRibToIban" )
                 declaration.Answer = _ibans( declaration.Document );
@@ -388,11 +389,10 @@ namespace Eai.PortalStandIn
 
         string _bic( string bankCode )
         {
+            byte[] banks;
             lock( _files )
-                if( !_files.TryGetValue( "Banques.csv", out var banks ) )
-                    return null;
-                else
-                    return Encoding.UTF8.GetString( banks ).Split( '\n' ).Select( l => l.Trim().Split( ';' ) ).FirstOrDefault( l => l.Length > 1 && l[0] == bankCode )?[1];
+                _files.TryGetValue( "Banques.csv", out banks );
+            return banks == null ? null : Encoding.UTF8.GetString( banks ).Split( '\n' ).Select( l => l.Trim().Split( ';' ) ).FirstOrDefault( l => l.Length > 1 && l[0] == bankCode )?[1];
         }
 
         #endregion

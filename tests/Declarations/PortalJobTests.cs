@@ -51,7 +51,7 @@ namespace Eai.Tests.Declarations
             ShellData.Shared.DeleteLogin( ServiceCapabilities.Instance.AuthorizationPortalName );
         }
 
-        /// <summary>Asks the authorization to send a declaration, as the declarations' pages do, and sends it once authorized.</summary>
+        /// <summary>Asks the authorization to send a declaration, then sends it with that authorization.</summary>
         EdiResult _send( EdiDeclaration declaration )
         {
             EdiResult error = null;
