@@ -7,8 +7,8 @@ namespace Eai.Services.BankEbics.Bizlog.Bank{
 	using Ubiquis.Kernel.Meta;
 	using Sage.Common.Tools;
 	using Eai.Services.BankEbics.Model.Bank;
+	using Eai.Services.BankEbics.Model.Main;
 	using Eai.Services.BankEbics.Bizlog.Main;
-	using Ubiquis.Kernel.DesignPatterns.Singleton;
 	using System.IO;
 	using System.Text;
 	using System.Xml;
@@ -2375,7 +2375,7 @@ namespace Eai.Services.BankEbics.Bizlog.Bank{
             SagePortalService sageService = MainManager.EaiMainManager.SharedManager.GetSageService(declUrl);
 
             sageService.EnvironmentHeaderValue.NotificationEMail = "";
-            sageService.AuthenticationHeaderValue = MainManager.EaiMainManager.SharedManager.GetSageAuthenticationHeader("GetDeclarationAuthorization");
+            sageService.AuthenticationHeaderValue = MainManager.EaiMainManager.SharedManager.GetSageAuthenticationHeader("GetDeclarationAuthorization", null);
             return sageService;
         }
         private BkEBankEbics CreateBankEbicsImplementation(string codeBank, string contactBank, string hostID, string nom, string partnerID, string url, string userID, BkECertificatX509 CertifE002, BkECertificatX509 CertifX002, BkECertificatX509 CertifA005, BkEBankState status, string countryCode)
@@ -2713,7 +2713,7 @@ namespace Eai.Services.BankEbics.Bizlog.Bank{
                 // PersistKeySet keeps the private key after this object is released, and
                 // Exportable lets the key be exported later. If the import fails, the message goes
                 // into erreur and the method goes on with an empty certificate object.
-                cServ.Import(serviceCertificat.Result, password, System.Security.Cryptography.X509Certificates.X509KeyStorageFlags.Exportable | System.Security.Cryptography.X509Certificates.X509KeyStorageFlags.PersistKeySet);
+                cServ = new System.Security.Cryptography.X509Certificates.X509Certificate2(serviceCertificat.Result, password, System.Security.Cryptography.X509Certificates.X509KeyStorageFlags.Exportable | System.Security.Cryptography.X509Certificates.X509KeyStorageFlags.PersistKeySet);
             }
             catch (Exception eQ)
             {
@@ -2794,7 +2794,7 @@ namespace Eai.Services.BankEbics.Bizlog.Bank{
                 return false;
             }
 
-            BkEBankState etat = BkEBankState.RIEN;
+            BkEBankState etat = bank.StatusBank;
             BkCertificatValue Bank_E002 = null;
             BkCertificatValue Bank_X002 = null;
             BkECertificatX509 A005 = null;
@@ -2805,8 +2805,8 @@ namespace Eai.Services.BankEbics.Bizlog.Bank{
             // bank.
             labelError = ec.ResultCode + " " + ec.ResultLabel;
             // The state is read before the switch so that a bank already COMPLETE is not moved
-            // back by the Ini, Hia or Hpb branches. Note that etat itself still starts as RIEN,
-            // and that value is what gets written.
+            // back by the Ini, Hia or Hpb branches: etat starts as that state, which is written
+            // back unchanged.
             BkEBankState etat_origine=bank.StatusBank;
             switch (ec.Status)
             {
@@ -2974,7 +2974,7 @@ namespace Eai.Services.BankEbics.Bizlog.Bank{
                 return false;
             }
 
-            BkEBankState state = BkEBankState.RIEN;
+            BkEBankState state = bankSignataire.StatusSignataire;
             BkCertificatValue Bank_E002 = null;
             BkCertificatValue Bank_X002 = null;
             BkECertificatX509 A005 = null;
@@ -2985,8 +2985,8 @@ namespace Eai.Services.BankEbics.Bizlog.Bank{
             {
                 case EbicsStatusEnum.Ini:
                     // As for the bank, a link that is already COMPLETE is not moved back by an
-                    // earlier protocol step. Note that state still starts as RIEN, and that value
-                    // is what gets written.
+                    // earlier protocol step: state starts as the link's state, which is written
+                    // back unchanged.
                     if (bankSignataire.StatusSignataire != BkEBankState.COMPLETE)
                     {
                         state = BkEBankState.RIEN;

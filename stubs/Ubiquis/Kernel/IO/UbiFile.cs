@@ -21,6 +21,12 @@ namespace Ubiquis.Kernel.IO
 
         public static void SaveBinary( string path, byte[] data ) { File.WriteAllBytes( path, data ); }
 
+        /// <summary>The folder for temporary files.</summary>
+        public static string TempPath => Path.GetTempPath();
+
+        /// <summary>The folder name ending with a separator, so that a file name can be appended.</summary>
+        public static string MakeDirName( string folder ) { return folder.EndsWith( Path.DirectorySeparatorChar.ToString() ) ? folder : folder + Path.DirectorySeparatorChar; }
+
         public static void SaveXmlDocument( string path, XmlDocument document ) { document.Save( path ); }
 
         public static void SaveXmlDocument( string path, XmlDocument document, Encoding encoding )

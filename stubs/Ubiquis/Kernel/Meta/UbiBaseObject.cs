@@ -34,7 +34,7 @@ namespace Ubiquis.Kernel.Meta
     }
 
     [Serializable]
-    public abstract class UbiBaseObject : UbiTransactable, IUbiInstanceIdHolder, System.Runtime.Serialization.ISerializable
+    public abstract partial class UbiBaseObject : UbiTransactable, IUbiInstanceIdHolder, System.Runtime.Serialization.ISerializable
     {
         public enum LayerEnum { Step, Implementation, Bizlog = Implementation, Proxy, Server = Proxy }
 
@@ -116,6 +116,11 @@ namespace Ubiquis.Kernel.Meta
 
         protected internal void SetPropertyValue( UbiProperty property, object value )
         {
+            if( property.Path != null )
+            {
+                _setReference( property, value as UbiBaseObject );
+                return;
+            }
             lock( (object)Store ?? Values )
             {
                 var old = GetPropertyValue( property );
@@ -147,7 +152,7 @@ namespace Ubiquis.Kernel.Meta
         protected int IntPropertyValue( UbiProperty p ) { return GetPropertyValue( p ) is int i ? i : 0; }
         protected void SetIntPropertyValue( UbiProperty p, int value ) { SetPropertyValue( p, value ); }
         protected Guid GuidPropertyValue( UbiProperty p ) { return GetPropertyValue( p ) is Guid g ? g : Guid.Empty; }
-        protected void SetGuidPropertyValue( UbiProperty p, Guid value ) { SetPropertyValue( p, value ); }
+        protected void SetGuidPropertyValue( UbiProperty p, Guid? value ) { SetPropertyValue( p, value ); }
         protected Guid? NullableGuidPropertyValue( UbiProperty p ) { return GetPropertyValue( p ) as Guid?; }
         protected void SetNullableGuidPropertyValue( UbiProperty p, Guid? value ) { SetPropertyValue( p, value ); }
         protected UbiDate DatePropertyValue( UbiProperty p ) { return (UbiDate)GetPropertyValue( p ); }

@@ -15,6 +15,9 @@ namespace Ubiquis.Kernel.Meta
     public interface UbiMainManager
     {
         T GetMainManager<T>() where T : class;
+
+        /// <summary>True while a transaction scope of this main manager is open.</summary>
+        bool IsInTransaction { get; }
     }
 
     /// <summary>A manager of business objects.</summary>
@@ -144,7 +147,7 @@ namespace Ubiquis.Kernel.Meta
     }
 
     [Serializable]
-    public abstract class UbiManagerObject : UbiBaseObject, UbiManager
+    public abstract partial class UbiManagerObject : UbiBaseObject, UbiManager
     {
         [NonSerialized] readonly List<object> _processes = new List<object>();
 

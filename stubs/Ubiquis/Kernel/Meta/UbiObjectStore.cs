@@ -178,7 +178,7 @@ namespace Ubiquis.Kernel.Meta
             var parameters = new List<object>();
             if( values != null )
             {
-                var conditions = index.Properties.Select( ( p, i ) =>
+                var conditions = index.Properties.Take( values.Length ).Select( ( p, i ) =>
                 {
                     var v = p.Domain.ToDb( values[i] );
                     if( v == null )
@@ -194,7 +194,7 @@ namespace Ubiquis.Kernel.Meta
                 while( reader.Read() )
                     found.Add( _materialize( factory, reader ) );
             found.AddRange( _log.Where( c => c.Kind == ChangeKind.Created && c.Object.GetFactory() == factory && c.Object.Store == this ).Select( c => c.Object ).Except( found ) );
-            return found.Where( o => !o.IsDeleted && ( values == null || index.Properties.Select( ( p, i ) => _sameValue( p, o.GetPropertyValue( p ), values[i] ) ).All( ok => ok ) ) ).ToList();
+            return found.Where( o => !o.IsDeleted && ( values == null || index.Properties.Take( values.Length ).Select( ( p, i ) => _sameValue( p, o.GetPropertyValue( p ), values[i] ) ).All( ok => ok ) ) ).ToList();
         }
 
         /// <summary>The objects of a model that meet a filter, distinct on some properties, sorted.</summary>
@@ -295,7 +295,7 @@ namespace Ubiquis.Kernel.Meta
             foreach( var index in factory.Indexes.Where( i => i.IsUnique && i.Properties.All( p => p.IsStored ) ) )
             {
                 var values = index.Properties.Select( p => instance.GetPropertyValue( p ) ).ToArray();
-                if( Find( factory, index, values ).Any( o => o != instance ) )
+                if( Find( factory, index, values ).Any( o => o.Id != instance.Id ) )
                     errors.Add( new UbiError( index.Properties[0].Name, factory.Name + ": another object has the same " + string.Join( ", ", index.Properties.Select( p => p.Name ) )
                                                                       + " (" + string.Join( ", ", values ) + ")" ) );
             }

@@ -78,7 +78,7 @@ namespace Ubiquis.Kernel.Meta
         public bool IsUnique { get; }
 
         /// <summary>The first object of a main manager whose index properties hold the values, or null.</summary>
-        public object GetFirstThat( UbiMainManager mainManager, object[] values )
+        public object GetFirstThat( UbiMainManager mainManager, params object[] values )
         {
             var store = UbiObjectStore.Of( mainManager ) ?? throw new Core.UbiException( Name + " needs a local main manager" );
             return store.Find( Factory, this, values ).FirstOrDefault();
