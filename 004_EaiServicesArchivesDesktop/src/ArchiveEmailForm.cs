@@ -92,7 +92,7 @@ namespace Eai.Services.Archives.Desktop
             string address = _textEmail.Text.Trim();
             Item application = (Item)_comboApplication.SelectedItem;
             string message = null;
-            if (address.Length == 0 || address.IndexOf('@') <= 0 || address.IndexOf('@') == address.Length - 1)
+            if (!UbiString.IsValidEmail(address))
             {
                 message = "Saisissez une adresse e-mail valide.";
             }

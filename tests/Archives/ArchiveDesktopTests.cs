@@ -164,7 +164,7 @@ namespace Eai.Tests.Archives
             typeof( EaiArchivagePage ).GetMethod( button + "_Click", BindingFlags.NonPublic | BindingFlags.Instance ).Invoke( page, new object[] { null, EventArgs.Empty } );
 
         /// <summary>The archives the page's grid shows.</summary>
-        static IArchive[] Shown( EaiArchivagePage page ) => page.CurrentGrid.GetDataRows().Select( r => (IArchive)( (EaiGridRow)r.DataRow ).UnderlyingObject ).ToArray();
+        static IArchive[] Shown( EaiArchivagePage page ) => page.CurrentGrid.GetRows().Select( r => (IArchive)( (EaiGridRow)r.DataRow ).UnderlyingObject ).ToArray();
 
         /// <summary>"Graver/Enregistrer" on the archive's row.</summary>
         static void Launch( IArchive archive )
@@ -198,7 +198,7 @@ namespace Eai.Tests.Archives
         {
             var archive = Receive( "T-PAGE", "Liste SA" );
             var page = Page;
-            var row = page.CurrentGrid.GetDataRows().Select( r => (EaiGridRow)r.DataRow ).Single( r => r.UnderlyingObject == archive );
+            var row = page.CurrentGrid.GetRows().Select( r => (EaiGridRow)r.DataRow ).Single( r => r.UnderlyingObject == archive );
             Assert.Equal( 3, ( (EaiGridDataSource)row.GetField( "ArchiveSummuryItem" ) ).Count );
             var head = Get<TreeView>( page, "_tvHead" );
             head.SelectedNode = head.Nodes.Cast<TreeNode>().Single( n => n.Text == "Comptabilité" );

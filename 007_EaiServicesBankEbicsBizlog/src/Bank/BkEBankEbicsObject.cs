@@ -6,7 +6,6 @@ using Ubiquis.Kernel.DateTime;
 using Ubiquis.Kernel.Collections;
 using Ubiquis.Kernel.Core;
 using Ubiquis.Kernel.Meta;
-using Ubiquis.Kernel.Notification;
 
 
 using Eai.Services.BankEbics.Model.Bank;
@@ -15,7 +14,6 @@ using Eai.Services.BankEbics.Bizlog.Main;
 using Eai.Services.BankEbics.Model.Main;
 
 
-using Ubiquis.Kernel.Meta.MetaProperty;
 
 
 namespace Eai.Services.BankEbics.Bizlog.Bank {
@@ -507,7 +505,7 @@ namespace Eai.Services.BankEbics.Bizlog.Bank {
 
           c[4]='\0';
 
-          OrderID = new string(c);
+          OrderID = new string(c, 0, 4);
 
           
           // This returns the negation of ValidateTransactionScope, as UpdateBankState and

@@ -7,35 +7,23 @@ using Eai.Services.Declarations.Bizlog.Backup;
 using Eai.Services.Declarations.Bizlog.Main;
 using Ubiquis.Kernel.Core;
 using Ubiquis.Kernel.DateTime;
-using Ubiquis.Kernel.MetaInspection;
 using Ubiquis.Kernel.Meta;
-using Ubiquis.Kernel.PropertyPath;
-using Ubiquis.Kernel.Rules;
 using Ubiquis.Kernel.Collections;
-using Ubiquis.Kernel.SqlExpressions;
 using Ubiquis.Kernel.Expressions;
 using Eai.Services.Declarations.Model.Declaration;
-using Eai.Services.Declarations.Model.Backup;
-using Eai.Shell.Model.Object;
 using Eai.Shell.Model.Shared;
 using Eai.Shell.Model.SagePortal;
 using Eai.Services.Declarations.Bizlog.Declaration.Files;
 using System.IO;
 using Eai.Shell.Bizlog.Main;
 using Eai.Services.Declarations.Protocol;
-using Eai.Shell.Model.Import;
-using Eai.Shell.Model.Forfaits;
-using Eai.Shell.Model.Forfaits.Main;
-using Eai.Shell.Model.OAuthClient;
 using System.Collections.Concurrent;
-using DUCSPlugInInterface;
 using Eai.Shell.Model.Services;
-using SageEdiPostFront;
 using System.Security.Principal;
 using Eai.Shell.Model;
 using SageID.OAuthClientLibrary.Interfaces;
-using Sage.Paie.DUCSPlugInInterface.Model;
 using Eai.Shell.Adaptor;
+using AuthenticationMethod = Eai.Shell.Model.SagePortal.AuthenticationMethod;
 
 namespace Eai.Services.Declarations.Bizlog.Declaration
 {
@@ -546,10 +534,10 @@ namespace Eai.Services.Declarations.Bizlog.Declaration
                 Eai.Services.Declarations.Protocol.DocumentFormatEnum sageFormat = (decl.IsXmlFormat) ? Eai.Services.Declarations.Protocol.DocumentFormatEnum.Xml : Eai.Services.Declarations.Protocol.DocumentFormatEnum.Edi;
                 declarationInfo.DocumentFormat = _convertDocumentFormatEnumToSagePortal(sageFormat);
 
-                // XML declarations are stored zipped through ZipXmlDocument, and EDI declarations
-                // as loaded. A null zip result ends the method silently: no file is written and
-                // the status is unchanged.
-                XmlDocument fdDoc = sageFormat.Equals(Eai.Services.Declarations.Protocol.DocumentFormatEnum.Xml) ? (XmlDocument)SharedManager.ZipXmlDocument(declarationDocument) : declarationDocument;
+                // The stored document is zipped through ZipXmlDocument whatever its format, as
+                // ImportBackupDeclaration reads it back. A null zip result ends the method
+                // silently: no file is written and the status is unchanged.
+                XmlDocument fdDoc = (XmlDocument)SharedManager.ZipXmlDocument(declarationDocument);
 
                 if (fdDoc == null)
                 {

@@ -835,7 +835,13 @@ namespace Eai.Shell.Bizlog.Shared
         /// </summary>
         public void CreateEdiLogin(string customerCode)
         {
-            CreateEdiLoginImplementation(customerCode);
+            if (Layer == LayerEnum.Implementation)
+            {
+                CreateEdiLoginImplementation(customerCode);
+                return;
+            }
+
+            ProxyContext.Relay.GetSubRelay<EaiRelay>().SharedManagerCreateEdiLogin(customerCode);
         }
 
         /// <summary>
@@ -1463,7 +1469,7 @@ namespace Eai.Shell.Bizlog.Shared
             }
             XmlDocument document = new XmlDocument();
             document.LoadXml(xmlFile.OuterXml);
-            string path = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\Sage\\FormTvaAx\\F3310CA3.xml";
+            string path = UbiApplicationData.CommonApplicationData + "\\Sage\\FormTvaAx\\F3310CA3.xml";
             if (File.Exists(path))
             {
                 File.Delete(path);
@@ -2322,6 +2328,7 @@ namespace Eai.Shell.Bizlog.Shared
             string path = folder + "\\configuration.xml";
             XmlDocument document = configuration.ToXmlDocument();
             UbiFile.SaveXmlDocument(path, document);
+            _configuration = configuration;
         }
 
         private EaiConfigurationInfo LoadConnexionConfigurationImplementation()
@@ -2561,9 +2568,13 @@ namespace Eai.Shell.Bizlog.Shared
                 if (transform != null)
                 {
                     XPathNavigator navigator = doc.CreateNavigator();
-                    XmlTextWriter writer = new XmlTextWriter(outputFile, Encoding.UTF8);
+                    // Written whole to the caller's stream, which may be remote: under Mono a writer hands a stream
+                    // spans, which remoting cannot carry.
+                    MemoryStream view = new MemoryStream();
+                    XmlTextWriter writer = new XmlTextWriter(view, Encoding.UTF8);
                     transform.Transform(navigator, writer);
                     writer.Flush();
+                    outputFile.Write(view.ToArray(), 0, (int)view.Length);
                 }
             }
             catch (Exception e)

@@ -11,5 +11,6 @@ namespace Eai.Shell.Adaptor
 		public string Name { get; set; }
 		public string ProductId { get; set; }
 		public string Version { get; set; }
+		public string SerialNumber { get; set; }
 	}
 }

@@ -14,7 +14,20 @@ namespace Ubiquis.Kernel.Core
     public static partial class UbiString
     {
         /// <summary>The text as a quoted literal of the filter language ('' for a quote inside).</summary>
-        public static string Quote( string s ) { return "'" + ( s ?? "" ).Replace( "'", "''" ) + "'"; }
+        public static string Quote( this string s ) { return "'" + ( s ?? "" ).Replace( "'", "''" ) + "'"; }
+
+        /// <summary>The text with the characters that a file name may not hold replaced by '_'.</summary>
+        public static string MakeValidFileName( this string s )
+        {
+            var invalid = System.IO.Path.GetInvalidFileNameChars().Concat( new[] { '\\', '/', ':', '*', '?', '"', '<', '>', '|' } ).ToArray();
+            return new string( ( s ?? "" ).Select( c => invalid.Contains( c ) ? '_' : c ).ToArray() );
+        }
+
+        /// <summary>An address of the form name@domain.tld.</summary>
+        public static bool IsValidEmail( this string s )
+        {
+            return !string.IsNullOrEmpty( s ) && System.Text.RegularExpressions.Regex.IsMatch( s.Trim(), @"^[^@\s;]+@[^@\s;]+\.[^@\s;]+$" );
+        }
 
         public static bool IsValidUrl( string url )
         {
@@ -28,12 +41,6 @@ namespace Ubiquis.Kernel.Core
         public static string Format( string format, params object[] args ) { return string.Format( System.Globalization.CultureInfo.InvariantCulture, format, args ); }
 
         public static string NullIfEmpty( string s ) { return string.IsNullOrEmpty( s ) ? null : s; }
-
-        /// <summary>The text as a file name: each character that a Windows file name cannot hold becomes '_'.</summary>
-        public static string MakeValidFileName( string s )
-        {
-            return new string( ( s ?? "" ).Select( c => c < ' ' || "\\/:*?\"<>|".IndexOf( c ) >= 0 ? '_' : c ).ToArray() );
-        }
 
         /// <summary>Replaces every occurrence (ordinal); a null text stays null.</summary>
         public static string Replace( string s, string oldValue, string newValue ) { return s?.Replace( oldValue, newValue ?? "" ); }

@@ -34,7 +34,7 @@ namespace Ubiquis.Kernel.Meta
     }
 
     [Serializable]
-    public abstract class UbiBaseObject : UbiTransactable, IUbiInstanceIdHolder, System.Runtime.Serialization.ISerializable
+    public abstract partial class UbiBaseObject : UbiTransactable, IUbiInstanceIdHolder, System.Runtime.Serialization.ISerializable
     {
         public enum LayerEnum { Step, Implementation, Bizlog = Implementation, Proxy, Server = Proxy }
 
@@ -43,6 +43,7 @@ namespace Ubiquis.Kernel.Meta
         [NonSerialized] readonly Factory _factory;
         [NonSerialized] readonly UbiMainManager _mainManager;
         [NonSerialized] internal UbiObjectStore Store;
+        [NonSerialized] internal Proxy.Main.UbiProxyStore ProxyStore;
         internal readonly Dictionary<UbiProperty, object> Values = new Dictionary<UbiProperty, object>();
         internal bool IsDeleted;
         UbiRemoteKey _remoteKey;
@@ -91,27 +92,45 @@ namespace Ubiquis.Kernel.Meta
 
         void UbiTransactable.Delete()
         {
+            if( Layer == LayerEnum.Proxy && ProxyContext?.Relay != null )
+            {
+                ProxyContext.Relay.Delete( this );
+                return;
+            }
             if( Store == null )
                 throw new UbiException( "Only a stored object can be deleted: " + _factory.Name );
-            Store.Delete( this );
+            else
+                Store.Delete( this );
         }
 
         #region property values
 
+        // The values of a stored object are read and changed under its store's lock.
         protected internal object GetPropertyValue( UbiProperty property )
         {
             if( property.Path != null )
                 return _resolvePath( property );
-            return Values.TryGetValue( property, out var value ) ? value : property.Domain.DefaultValue;
+            lock( (object)Store ?? Values )
+                return Values.TryGetValue( property, out var value ) ? value : property.Domain.DefaultValue;
         }
 
         protected internal void SetPropertyValue( UbiProperty property, object value )
         {
-            var old = GetPropertyValue( property );
-            if( Equals( old, value ) )
+            if( property.Path != null )
+            {
+                _setReference( property, value as UbiBaseObject );
                 return;
-            Values[property] = value;
-            Store?.RecordChange( this, property, old );
+            }
+            lock( (object)Store ?? Values )
+            {
+                var old = GetPropertyValue( property );
+                if( Equals( old, value ) )
+                    return;
+                property.RaiseBeforeSet( this, value );
+                Values[property] = value;
+                Store?.RecordChange( this, property, old );
+                ProxyStore?.RecordChange( this, property );
+            }
         }
 
         object _resolvePath( UbiProperty property )
@@ -121,7 +140,7 @@ namespace Ubiquis.Kernel.Meta
             var index = target.FindIndex( path.IndexName );
             var values = path.Arguments?.Select( a => GetPropertyValue( _factory.Properties.First( p => p.Name == a ) ) ).ToArray();
             // An object that is not (or no longer) stored is related to nothing.
-            var found = Store?.Find( target, index, values ) ?? new List<UbiBaseObject>();
+            var found = ProxyStore?.Find( target, index, values ) ?? Store?.Find( target, index, values ) ?? new List<UbiBaseObject>();
             if( property.Domain is UbiCollectionDomain )
                 return target.NewCollection( found.Cast<object>().ToArray(), null, 0, values, false );
             return found.FirstOrDefault();
@@ -134,7 +153,7 @@ namespace Ubiquis.Kernel.Meta
         protected int IntPropertyValue( UbiProperty p ) { return GetPropertyValue( p ) is int i ? i : 0; }
         protected void SetIntPropertyValue( UbiProperty p, int value ) { SetPropertyValue( p, value ); }
         protected Guid GuidPropertyValue( UbiProperty p ) { return GetPropertyValue( p ) is Guid g ? g : Guid.Empty; }
-        protected void SetGuidPropertyValue( UbiProperty p, Guid value ) { SetPropertyValue( p, value ); }
+        protected void SetGuidPropertyValue( UbiProperty p, Guid? value ) { SetPropertyValue( p, value ); }
         protected Guid? NullableGuidPropertyValue( UbiProperty p ) { return GetPropertyValue( p ) as Guid?; }
         protected void SetNullableGuidPropertyValue( UbiProperty p, Guid? value ) { SetPropertyValue( p, value ); }
         protected UbiDate DatePropertyValue( UbiProperty p ) { return (UbiDate)GetPropertyValue( p ); }
@@ -222,6 +241,9 @@ namespace Ubiquis.Kernel.Meta
                 ( instance as SbfBaseMainManager )?.InitMainManager();
                 return instance;
             }
+
+            /// <summary>A client-side main manager (or object) reached through the relay.</summary>
+            public T NewInstance<T>( SbfRelay relay ) where T : class { return (T)(object)NewInstance( relay, null ); }
 
             protected virtual string GetDefaultRegistrationKey() { return ObjectType.FullName; }
 
