@@ -19,6 +19,9 @@ namespace Eai.Tests
             Directory.CreateDirectory( Root );
             Environment.SetEnvironmentVariable( "XDG_CONFIG_HOME", Root );
             Environment.SetEnvironmentVariable( "ProgramData", Root );
+            // The ODBC data sources (the Telbac database of the banking import): unixODBC reads them once per process.
+            File.WriteAllText( Path.Combine( Root, "odbc.ini" ), "[Telbac]\nDriver=SQLite3\nDatabase=" + Path.Combine( Root, "telbac.db" ) + "\n" );
+            Environment.SetEnvironmentVariable( "ODBCINI", Path.Combine( Root, "odbc.ini" ) );
         }
 
         public static IEaiSharedManager Shared => EaiCacheContainer.MainManager.SharedManager;

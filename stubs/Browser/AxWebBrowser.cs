@@ -77,8 +77,7 @@ namespace AxSHDocVw
             }
             else
             {
-                // Top left: Mono's link label draws no text when it is centred.
-                address = new LinkLabel { Dock = DockStyle.Fill };
+                address = new LinkLabel { Dock = DockStyle.Fill, TextAlign = System.Drawing.ContentAlignment.TopLeft };
                 address.LinkClicked += ( s, e ) => Open( (string)e.Link.LinkData );
                 Controls.Add( address );
             }

@@ -80,7 +80,6 @@ namespace Janus.Windows.EditControls
         public UIComboBoxItem Add( string text, object value )
         {
             UIComboBoxItem item = new UIComboBoxItem( text, value );
-            // The collection's own Add: Add( item ) would pick Add( object ) above.
             base.Add( item );
             return item;
         }

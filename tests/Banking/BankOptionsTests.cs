@@ -134,14 +134,13 @@ namespace Eai.Tests.Banking
         }
     
         /// <summary>
-        /// A Telbac database (SQLite, reached through ODBC under the data source name "Telbac" that a user's odbc.ini
-        /// declares): a bank whose X25 number is in the bank directory, its services, a session running one of them.
+        /// The Telbac database (SQLite, reached through ODBC under the data source name "Telbac" that the test run's
+        /// odbc.ini declares): a bank whose X25 number is in the bank directory, its services, a session running one of them.
         /// </summary>
         static void TelbacDatabase()
         {
-            var folder = Path.Combine( ShellData.Root, "telbac" );
-            Directory.CreateDirectory( folder );
-            var database = Path.Combine( folder, "telbac.db" );
+            var database = Path.Combine( ShellData.Root, "telbac.db" );
+            File.Delete( database );
             using( var connection = new SqliteConnection( "Data Source=" + database ) )
             {
                 connection.Open();
@@ -161,8 +160,6 @@ namespace Eai.Tests.Banking
                     command.ExecuteNonQuery();
                 }
             }
-            File.WriteAllText( Path.Combine( folder, "odbc.ini" ), "[Telbac]\nDriver=SQLite3\nDatabase=" + database + "\n" );
-            Environment.SetEnvironmentVariable( "ODBCINI", Path.Combine( folder, "odbc.ini" ) );
             File.WriteAllText( Path.Combine( BankData.Folder( "" ), "Annuaire.xml" ),
                                "<BanquesEbics><Banque><Nom>Banque de Telbac</Nom><ServiceUrl>https://ebics.telbac.example/ebics</ServiceUrl><Host Id=\"TELBHOST\"/>"
                                + "<BanqueEtebac3><NumeroX25>196010101</NumeroX25><IsPartnerId>true</IsPartnerId><PosDepPartnerId>1</PosDepPartnerId><PosArrPartnerId>9</PosArrPartnerId>"

@@ -129,7 +129,7 @@ namespace Eai.Tests.Banking
                 var services = Current<BkEWizardBankListService>( f );
                 Get<TextBox>( services, "_txtNom" ).Text = "Relevés";
                 var types = Get<ComboBox>( services, "_comboType" );
-                types.SelectedIndex = types.Items.Cast<object>().ToList().FindIndex( t => t.ToString().Contains( "camt.053" ) );
+                types.SelectedIndex = types.Items.Cast<object>().ToList().FindIndex( t => t.ToString().EndsWith( "(camt.053)" ) );
                 Get<TextBox>( services, "_txtFichier" ).Text = "/tmp/releves.txt";
                 services.Controls.OfType<Button>().Single( b => b.Text == "Ajouter" ).PerformClick();
                 Click( f, "_buttonNext" );
@@ -178,7 +178,7 @@ namespace Eai.Tests.Banking
             {
                 Get<TextBox>( f, "_txtNom" ).Text = "Virements";
                 var types = Get<ComboBox>( f, "_comboType" );
-                types.SelectedIndex = types.Items.Cast<object>().ToList().FindIndex( t => t.ToString().Contains( "pain.001.001.03" ) );
+                types.SelectedIndex = types.Items.Cast<object>().ToList().FindIndex( t => t.ToString().EndsWith( "(pain.001.001.03)" ) );
                 Get<TextBox>( f, "_txtFichier" ).Text = "/tmp/virements.xml";
                 Get<CheckBox>( f, "_checkOptions" ).Checked = true;
                 ( (System.Data.DataTable)Get<DataGridView>( f, "_gridOptions" ).DataSource ).Rows.Add( "FileFormat", "pain.001.001.03" );
