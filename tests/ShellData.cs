@@ -32,6 +32,9 @@ namespace Eai.Tests
             var client = system.GetValue( null );
             var webServices = System.Web.Services.Configuration.WebServicesSection.Current;
             system.SetValue( null, client );
+            // The ODBC data sources (the Telbac database of the banking import): unixODBC reads them once per process.
+            File.WriteAllText( Path.Combine( Root, "odbc.ini" ), "[Telbac]\nDriver=SQLite3\nDatabase=" + Path.Combine( Root, "telbac.db" ) + "\n" );
+            Environment.SetEnvironmentVariable( "ODBCINI", Path.Combine( Root, "odbc.ini" ) );
         }
 
         public static IEaiSharedManager Shared => EaiCacheContainer.MainManager.SharedManager;

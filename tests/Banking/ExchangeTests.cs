@@ -296,36 +296,64 @@ namespace Eai.Tests.Banking
             Assert.Contains( "Durand", ViewFile( page ) );
         }
 
+        static T Remote<T>( Func<T> call )
+        {
+            var task = System.Threading.Tasks.Task.Run( call );
+            Until( () => task.IsCompleted );
+            return task.Result;
+        }
+
         [Fact]
-        public void Orders_OfTheCommandLineAndOfAnotherProgram_RunTheirServices()
+        public void Orders_OfTheCommandLineAndOfAnotherProgram_RunTheirServices_ThenTheProgramCloses()
         {
             using var portal = new Portal( EbicsRightState.Ok );
             var bank = Ready( "HOSTORDRE" );
-            var file = Sending( bank, "ligne.xml", "<Document>ligne de commande</Document>" );
-            BankDesk.Call( DesktopApp.Form, "_executeCommandLine", "/F_\"" + file.CheminFichier + "\"" );
-            Assert.Equal( BkEEtatTransfert.Transfert, Wait( Last( file ) ).EtatTransfert );
-            Assert.Contains( "ligne de commande", string.Concat( Directory.GetFiles( new EbicsBank( "HOSTORDRE" ).UploadFolder, "*.pain.001.001.03" ).Select( File.ReadAllText ) ) );
+            // The orders run off the window's thread, which handles its messages meanwhile. Once an order of the command
+            // line or of another program is done, the program closes itself: for the time of the test the window only
+            // counts its closings.
+            Assert.NotEqual( IntPtr.Zero, DesktopApp.Form.Handle );
+            var closing = (FormClosingEventHandler)Delegate.CreateDelegate( typeof( FormClosingEventHandler ), DesktopApp.Form, "EaiMainForm_FormClosing" );
+            var closings = 0;
+            FormClosingEventHandler count = ( s, e ) => { closings++; e.Cancel = true; };
+            DesktopApp.Form.FormClosing -= closing;
+            DesktopApp.Form.FormClosing += count;
+            try
+            {
+                var file = Sending( bank, "ligne.xml", "<Document>ligne de commande</Document>" );
+                // The program opened on the banking service's pages.
+                BankDesk.Page( BkEBankEbicsStringsBase.NomSousGrpServices );
+                Remote( () => BankDesk.Call( DesktopApp.Form, "_executeCommandLine", "/F_\"" + file.CheminFichier + "\"" ) );
+                Assert.Equal( BkEEtatTransfert.Transfert, Wait( Last( file ) ).EtatTransfert );
+                Assert.Contains( "ligne de commande", string.Concat( Directory.GetFiles( new EbicsBank( "HOSTORDRE" ).UploadFolder, "*.pain.001.001.03" ).Select( File.ReadAllText ) ) );
+                Until( () => closings == 1 );
 
-            // Another program reaches the service's agent over TCP.
-            var channel = new TcpChannel( new Hashtable { { "port", 0 }, { "name", "banking-tests" }, { "bindTo", "127.0.0.1" } }, null, null );
-            ChannelServices.RegisterChannel( channel, false );
-            var agent = (IEbicsAdaptorAgent)Activator.GetObject( typeof( IEbicsAdaptorAgent ), channel.GetUrlsForUri( IEbicsAdaptorAgentRegistration.Uri )[0] );
-            var info = agent.GetBanque( bank.InstanceId.ToString() );
-            Assert.Equal( ( "HOSTORDRE", bank.UrlBank ), ( info.HostId, info.Url ) );
+                // Another program reaches the service's agent over TCP.
+                var channel = new TcpChannel( new Hashtable { { "port", 0 }, { "name", "banking-tests" }, { "bindTo", "127.0.0.1" } }, null, null );
+                ChannelServices.RegisterChannel( channel, false );
+                var agent = (IEbicsAdaptorAgent)Activator.GetObject( typeof( IEbicsAdaptorAgent ), channel.GetUrlsForUri( IEbicsAdaptorAgentRegistration.Uri )[0] );
+                var info = agent.GetBanque( bank.InstanceId.ToString() );
+                Assert.Equal( ( "HOSTORDRE", bank.UrlBank ), ( info.HostId, info.Url ) );
 
-            var paie = Sending( bank, "paie.xml", "<Document>virements de paie</Document>" );
-            var id = agent.ExecuteTransfertPaie( new BankEbicsOrderPaie { CodeBic = "HOSTORDRE", ServiceType = "REVIRE", FileName = paie.CheminFichier } );
-            Assert.Equal( BkEEtatTransfert.Transfert, Wait( Last( paie ) ).EtatTransfert );
-            Assert.Equal( "paie.xml", agent.GetHistoriquesInfo( id.ToString() ).ListHistorique.Single().NomService );
+                var paie = Sending( bank, "paie.xml", "<Document>virements de paie</Document>" );
+                var id = Remote( () => agent.ExecuteTransfertPaie( new BankEbicsOrderPaie { CodeBic = "HOSTORDRE", ServiceType = "REVIRE", FileName = paie.CheminFichier } ) );
+                Assert.Equal( BkEEtatTransfert.Transfert, Wait( Last( paie ) ).EtatTransfert );
+                Assert.Equal( "paie.xml", agent.GetHistoriquesInfo( id.ToString() ).ListHistorique.Single().NomService );
 
-            var session = Manager.CreateSession( "Fin de mois", 1, new UbiTime( DateTime.Today ), new UbiTime( DateTime.Today.AddHours( 23 ).AddMinutes( 59 ).AddSeconds( 59 ) ) );
-            var service = Sending( bank, "fin.xml", "<Document>fin de mois</Document>" );
-            Manager.CreateSessionService( session, service, 1 );
-            Assert.Contains( agent.GetSessionsInfo().TabSession, s => s.NomSession == "Fin de mois" && s.ListeService.Single().NomService == "fin.xml" );
-            var order = System.Threading.Tasks.Task.Run( () => agent.ExecuteTransfert( new BankEbicsOrder { OrderType = BkEBankEbicsOrderType.ExecuteSession, Parameter = "Fin de mois" } ) );
-            Until( () => order.IsCompleted );
-            Assert.Equal( BkEEtatTransfert.Transfert, Wait( Last( service ) ).EtatTransfert );
-            Assert.Equal( "fin.xml", agent.GetHistoriquesInfo( order.Result.ToString() ).ListHistorique.Single().NomService );
+                var session = Manager.CreateSession( "Fin de mois", 1, new UbiTime( DateTime.Today ), new UbiTime( DateTime.Today.AddHours( 23 ).AddMinutes( 59 ).AddSeconds( 59 ) ) );
+                var service = Sending( bank, "fin.xml", "<Document>fin de mois</Document>" );
+                Manager.CreateSessionService( session, service, 1 );
+                Assert.Contains( agent.GetSessionsInfo().TabSession, s => s.NomSession == "Fin de mois" && s.ListeService.Single().NomService == "fin.xml" );
+                id = Remote( () => agent.ExecuteTransfert( new BankEbicsOrder { OrderType = BkEBankEbicsOrderType.ExecuteSession, Parameter = "Fin de mois" } ) );
+                Assert.Equal( BkEEtatTransfert.Transfert, Wait( Last( service ) ).EtatTransfert );
+                Assert.Equal( "fin.xml", agent.GetHistoriquesInfo( id.ToString() ).ListHistorique.Single().NomService );
+                Until( () => closings == 2 );
+                Assert.Equal( 2, closings );
+            }
+            finally
+            {
+                DesktopApp.Form.FormClosing -= count;
+                DesktopApp.Form.FormClosing += closing;
+            }
         }
 
         [Fact]
