@@ -47,7 +47,8 @@ namespace Eai.PortalStandIn
             var configuration = new EaiConfigurationInfo( null )
                                 {
                                     Version = ServiceCapabilities.Instance.ProductVersion, ConnectionTest = true,
-                                    DeclarationSageUrl = server.PortalUrl, BankingSageUrl = server.PortalUrl, DeclarationPortalEdiSageUrl = server.EdiUrl
+                                    DeclarationSageUrl = server.PortalUrl, BankingSageUrl = server.PortalUrl, DeclarationPortalEdiSageUrl = server.EdiUrl,
+                                    EbicsDeclarationUrl = server.PortalUrl
                                 };
             UbiFile.SaveXmlDocument( folder + "\\configuration.xml", configuration.ToXmlDocument() );
             EaiPreferences.UrlSagePortalMembershipInternal = server.MembershipUrl;

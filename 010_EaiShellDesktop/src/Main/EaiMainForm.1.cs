@@ -307,10 +307,13 @@ namespace Eai.Shell.Desktop.Main
 				}
 			}
 			// The orders of the program's command line go to every page, off the window's thread:
-			// the page that runs one waits for the transfers it starts.
+			// the page that runs one waits for the transfers it starts, and hands its window changes
+			// to this thread, which made its handle.
 			string[] orders = CommandLine;
 			if (orders != null && orders.Length > 0)
 			{
+				foreach (EaiIPage page in DistinctPages)
+					_ = page.ThisControl.Handle;
 				new System.Threading.Thread(() => Array.ForEach(orders, _executeCommandLine)) { IsBackground = true }.Start();
 			}
 		}
