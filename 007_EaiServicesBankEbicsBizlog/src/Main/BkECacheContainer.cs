@@ -76,6 +76,7 @@ namespace Eai.Services.BankEbics.Bizlog.Main
                 if (!mainManagerProviderService.IsRegistered<Shell.Bizlog.Main.EaiMainManagerObject>())
                 {
                     var eaiProxyRelay = new Shell.Bizlog.Main.EaiRelay();
+                    eaiProxyRelay.SetConnectionInfo(GetProxyServerHostname());
                     var eaiMainManager = (Shell.Bizlog.Main.EaiMainManagerObject)BkEWorld.Instance.EaiWorld.MainManagerModel.NewInstance((Ubiquis.Proxy.Main.SbfRelay)eaiProxyRelay, (Ubiquis.Kernel.Remoting.UbiRemoteKey)null);
                     mainManagerProviderService.RegisterMainManager(eaiMainManager);
                     localMainManagers.Add(eaiMainManager);
