@@ -34,7 +34,7 @@ namespace Eai.Tests.Banking
             var name = "Propre " + Guid.NewGuid().ToString( "N" ).Substring( 0, 8 );
             try
             {
-                Play( () => Call( tab, "_btnGenererClef_Click", tab, EventArgs.Empty ), (Named( "UbiWizardDialog" ), f =>
+                Play( () => BankDesk.Call( tab, "_btnGenererClef_Click", tab, EventArgs.Empty ), (Named( "UbiWizardDialog" ), f =>
                 {
                     Click( f, "_buttonNext" );
                     var page = Get<Control>( f, "_current" );
@@ -55,7 +55,7 @@ namespace Eai.Tests.Banking
                 Assert.Equal( "CN=" + name + " A005", signature.Subject.Split( ',' ).Last().Trim() );
 
                 tab = Tab();
-                Play( () => Call( tab, "_btnCertA005_Click", tab, EventArgs.Empty ), (Named( "BkEBankCertificatVisuel" ), f =>
+                Play( () => BankDesk.Call( tab, "_btnCertA005_Click", tab, EventArgs.Empty ), (Named( "BkEBankCertificatVisuel" ), f =>
                 {
                     Assert.Contains( signature.SerialNumber, Get<TextBox>( f, "_textDetail" ).Text );
                     Click( f, "_btnOk" );
@@ -73,7 +73,7 @@ namespace Eai.Tests.Banking
             var grid = Show( BkEBankEbicsStringsBase.NomSousGrpBanque );
             Select( grid, bank );
             var folder = Path.Combine( Path.GetTempPath(), "export-" + Guid.NewGuid() );
-            Play( () => Call( Page, "_exportCertificatBank" ), (Named( "BkEExportCertificatBanque" ), f =>
+            Play( () => BankDesk.Call( Page, "_exportCertificatBank" ), (Named( "BkEExportCertificatBanque" ), f =>
             {
                 Type( f, "_txtDossier", folder );
                 Click( f, "_btnExporter" );
@@ -108,7 +108,7 @@ namespace Eai.Tests.Banking
             try
             {
                 Assert.Equal( new[] { "L'intégration des paramètres EBICS s'est déroulée avec succès." },
-                              Play( () => Call( tab, "_btnPreparametrage_Click", tab, EventArgs.Empty ), Answer() ) );
+                              Play( () => BankDesk.Call( tab, "_btnPreparametrage_Click", tab, EventArgs.Empty ), Answer() ) );
                 Assert.Equal( "Avis d'opéré", BankData.TypeFichier( "camt.054.annuaire" ).Libelle );
 
                 Play( () => new BkEBankVisuel( BankData.Manager, Guid.Empty, Page.DataBinding, Page ).ShowDialog(), (Named( "BkEBankVisuel" ), f =>
@@ -173,7 +173,7 @@ namespace Eai.Tests.Banking
             TelbacDatabase();
             var tab = Tab();
             Assert.True( Get<Button>( tab, "_btnAssistantTelbac" ).Enabled );
-            Play( () => Call( tab, "_btnAssistantTelbac_Click", tab, EventArgs.Empty ), (Named( "UbiWizardDialog" ), f =>
+            Play( () => BankDesk.Call( tab, "_btnAssistantTelbac_Click", tab, EventArgs.Empty ), (Named( "UbiWizardDialog" ), f =>
             {
                 Click( f, "_buttonNext" );
                 var tree = Get<TreeView>( Get<Control>( f, "_current" ), "_treeViewBanqueServiceTelbac" );

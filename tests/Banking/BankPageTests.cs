@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Eai.Services.BankEbics.Bizlog.Bank;
@@ -148,22 +147,17 @@ namespace Eai.Tests.Banking
             Assert.Equal( "Mme Durand", manager.GetBankEbicsByBankName( "Banque du dialogue" ).ContactBank );
 
             var grid = Show( BkEBankEbicsStringsBase.NomSousGrpBanque );
-            Select( grid, Items( grid ).Single( b => ( (BkEBankEbics)b ).Nom == "Banque du dialogue" ) );
-            Play( () => typeof( BkEBankEbicsPage ).GetMethod( "_btnSupprimer_Click", BindingFlags.NonPublic | BindingFlags.Instance ).Invoke( Page, new object[] { null, EventArgs.Empty } ),
-                  Answer( DialogResult.Yes ) );
+            Delete( grid, Items( grid ).Single( b => ( (BkEBankEbics)b ).Nom == "Banque du dialogue" ) );
             Assert.Null( manager.GetBankEbicsByBankName( "Banque du dialogue" ) );
             Assert.DoesNotContain( "Banque du dialogue", Items( grid ).Select( b => ( (BkEBankEbics)b ).Nom ) );
         }
     
 
-        internal static object Call( object owner, string method, params object[] args ) =>
-            owner.GetType().GetMethod( method, BindingFlags.NonPublic | BindingFlags.Instance, null, args.Select( a => a.GetType() ).ToArray(), null ).Invoke( owner, args );
-
         /// <summary>Deletes the item from the grid of the page's entry (its Supprimer button), answering yes.</summary>
         internal static void Delete( GridEX grid, object item )
         {
             Select( grid, item );
-            Play( () => Call( Page, "_btnSupprimer_Click", Page, EventArgs.Empty ), Answer( DialogResult.Yes ) );
+            Play( () => BankDesk.Call( Page, "_btnSupprimer_Click", Page, EventArgs.Empty ), Answer( DialogResult.Yes ) );
         }
 
         [Fact]
@@ -228,7 +222,7 @@ namespace Eai.Tests.Banking
             Assert.Null( bank.GetServiceByName( "Virements" ) );
             Assert.Empty( manager.GetSessions( "NomSession = '" + name + "'", null, null ) );
 
-            Call( Page, "_updateGrid", EbicsPageNameOf( "signataire" ) );
+            BankDesk.Call( Page, "_updateGrid", EbicsPageNameOf( "signataire" ) );
             Delete( Page.CurrentGrid, signataire );
             Assert.DoesNotContain( signataire, manager.GetAllSignataires() );
             Assert.DoesNotContain( signataire, Items( Page.CurrentGrid ) );
