@@ -90,10 +90,11 @@ namespace Eai.Tests.Banking
         [Fact]
         public void CustomerData_AreFetchedFromTheBank()
         {
+            var bank = ReadyBank;   // first: the test data folder (and the bank's folder under it) is set up with it
             var bankFolder = new EbicsBank( "HOSTREADY" );
             File.WriteAllText( bankFolder.CustomerFile, "<HKDResponseOrderData><PartnerInfo>PARTNER1</PartnerInfo></HKDResponseOrderData>" );
             var fileName = Path.Combine( Folder( "Rapport" ), "HOSTREADY.HKD" );
-            Assert.True( Manager.FindCustomerDataFromBank( ReadyBank, "HKD", fileName ) );
+            Assert.True( Manager.FindCustomerDataFromBank( bank, "HKD", fileName ) );
             Assert.Equal( File.ReadAllText( bankFolder.CustomerFile ), File.ReadAllText( fileName ) );
         }
 
