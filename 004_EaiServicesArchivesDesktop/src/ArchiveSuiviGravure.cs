@@ -109,8 +109,9 @@ namespace Eai.Services.Archives.Desktop
             }
             catch (ArchiveException ex)
             {
-                state = ArchiveState.ArchiveWebServiceError;
-                message = ex.Message;
+                // A portal that cannot be reached, or its refusal with the reason it gave.
+                state = ex.ArchiveError == ArchiveExceptionErrorEnum.FromWebService ? ArchiveState.ArchiveWebServiceOut : ArchiveState.ArchiveWebServiceError;
+                message = ex.InnerException?.Message ?? ex.Message;
             }
             catch (Exception ex)
             {

@@ -2,6 +2,8 @@
 // or interfaces) and data tables, builds the root table's columns from the bound properties when no layout names them,
 // shows value-list texts, filters in memory by the applied filter condition and the filter row, sorts by groups then
 // sort keys, applies format conditions, raises the row, cell, column and owner-draw events. Card views show as the table.
+// A hierarchical grid lists an expanded record's child rows under it, their child table's columns in the root's visible
+// places; the row header shows the expand sign.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -20,6 +22,8 @@ namespace Janus.Windows.GridEX
         private IList list;
         private PropertyDescriptorCollection properties;
         private List<object> view = new List<object>();
+        private List<GridEXRow> shown = new List<GridEXRow>();
+        private readonly HashSet<object> expandedItems = new HashSet<object>();
         private readonly Dictionary<GridEXColumn, object> filterValues = new Dictionary<GridEXColumn, object>();
         private readonly Dictionary<Tuple<object, GridEXColumn>, int> images = new Dictionary<Tuple<object, GridEXColumn>, int>();
         private GridEXTable rootTable;
@@ -282,6 +286,7 @@ namespace Janus.Windows.GridEX
             }
             dataSource = source;
             dataMember = member;
+            expandedItems.Clear();
             list = source == null ? null : ListBindingHelper.GetList( source, member ?? "" ) as IList;
             if (list == null && source is IEnumerable e)
             {
@@ -430,7 +435,7 @@ namespace Janus.Windows.GridEX
             {
                 return;
             }
-            object current = Row >= 0 && Row < view.Count ? view[Row] : null;
+            object current = Row >= 0 && Row < shown.Count ? shown[Row].DataRow : null;
             bool onFilterRow = CurrentCell != null && CurrentCell.RowIndex < Offset;
             HashSet<object> selected = new HashSet<object>( SelectedItems.Select( s => s.GetRow().DataRow ).Where( o => o != null ) );
             IEnumerable<object> items = list?.Cast<object>() ?? Enumerable.Empty<object>();
@@ -460,10 +465,23 @@ namespace Janus.Windows.GridEX
                     : desc ? sorted.ThenByDescending( key, comparer ) : sorted.ThenBy( key, comparer );
             }
             view = (sorted ?? items).ToList();
+            shown = new List<GridEXRow>();
+            foreach (object item in view)
+            {
+                GridEXRow row = new GridEXRow( this, rootTable, shown.Count, item, RowType.Record );
+                shown.Add( row );
+                if (Hierarchical && expandedItems.Contains( item ))
+                {
+                    foreach (GridEXRow child in row.GetChildRows())
+                    {
+                        shown.Add( new GridEXRow( this, child.Table, shown.Count, child.DataRow, RowType.Record ) { Parent = row } );
+                    }
+                }
+            }
             syncing = true;
             try
             {
-                int count = base.Columns.Count == 0 ? 0 : view.Count + Offset;
+                int count = base.Columns.Count == 0 ? 0 : shown.Count + Offset;
                 if (base.RowCount != count)
                 {
                     base.RowCount = 0;
@@ -481,18 +499,25 @@ namespace Janus.Windows.GridEX
                         }
                     }
                 }
-                int pos = current == null ? -1 : view.IndexOf( current );
-                if (pos >= 0 || !onFilterRow && view.Count > 0)
+                int pos = current == null ? -1 : shown.FindIndex( r => r.DataRow == current );
+                if (pos >= 0 || !onFilterRow && shown.Count > 0)
                 {
                     Row = Math.Max( 0, pos );
                 }
                 pos = Row;
                 ClearSelection();
-                for (int i = 0; i < view.Count; i++)
+                bool signs = Hierarchical && rootTable.ChildTables.Count > 0 && count > 0;
+                RowHeadersVisible |= signs;
+                for (int i = 0; i < shown.Count; i++)
                 {
-                    if (selected.Contains( view[i] ) || i == pos)
+                    if (selected.Contains( shown[i].DataRow ) || i == pos)
                     {
                         Rows[i + Offset].Selected = true;
+                    }
+                    if (signs)
+                    {
+                        Rows[i + Offset].HeaderCell.Value = shown[i].Table != rootTable ? ""
+                            : expandedItems.Contains( shown[i].DataRow ) ? "-" : shown[i].GetChildRows().Length > 0 ? "+" : "";
                     }
                 }
                 UpdateSortGlyphs();
@@ -557,6 +582,18 @@ namespace Janus.Windows.GridEX
         private GridEXColumn ColumnAt( int index )
         {
             return index >= 0 && index < base.Columns.Count ? base.Columns[index].Tag as GridEXColumn : null;
+        }
+
+        /// <summary>The column a cell shows: the root table's, or on a child row its table's column in the same visible place.</summary>
+        private GridEXColumn CellColumn( int p, int index )
+        {
+            GridEXColumn c = ColumnAt( index );
+            if (c == null || p < 0 || p >= shown.Count || shown[p].Table == rootTable)
+            {
+                return c;
+            }
+            int place = base.Columns.Cast<DataGridViewColumn>().Count( d => d.Visible && d.DisplayIndex < base.Columns[index].DisplayIndex );
+            return base.Columns[index].Visible ? shown[p].Table.Columns.ByPosition.Where( x => x.Visible ).ElementAtOrDefault( place ) : null;
         }
 
         private void UpdateSortGlyphs()
@@ -632,8 +669,8 @@ namespace Janus.Windows.GridEX
         protected override void OnCellValueNeeded( DataGridViewCellValueEventArgs e )
         {
             base.OnCellValueNeeded( e );
-            GridEXColumn c = ColumnAt( e.ColumnIndex );
             int p = e.RowIndex - Offset;
+            GridEXColumn c = CellColumn( p, e.ColumnIndex );
             if (c == null)
             {
                 return;
@@ -642,9 +679,9 @@ namespace Janus.Windows.GridEX
             {
                 e.Value = filterValues.TryGetValue( c, out object f ) ? f : null;
             }
-            else if (p < view.Count)
+            else if (p < shown.Count)
             {
-                object v = c.GetValue( view[p] );
+                object v = c.GetValue( shown[p].DataRow );
                 e.Value = base.Columns[e.ColumnIndex] is DataGridViewCheckBoxColumn ? v is bool b && b : (object)c.GetText( v );
             }
         }
@@ -652,8 +689,8 @@ namespace Janus.Windows.GridEX
         protected override void OnCellValuePushed( DataGridViewCellValueEventArgs e )
         {
             base.OnCellValuePushed( e );
-            GridEXColumn c = ColumnAt( e.ColumnIndex );
             int p = e.RowIndex - Offset;
+            GridEXColumn c = CellColumn( p, e.ColumnIndex );
             if (c != null && p < 0)
             {
                 filterValues[c] = e.Value;
@@ -666,7 +703,7 @@ namespace Janus.Windows.GridEX
                     ApplyFilterRow();
                 }
             }
-            else if (c != null && p < view.Count)
+            else if (c != null && p < shown.Count)
             {
                 SetCellValue( GetRow( p ), c, e.Value );
             }
@@ -734,8 +771,8 @@ namespace Janus.Windows.GridEX
         protected override void OnCellBeginEdit( DataGridViewCellCancelEventArgs e )
         {
             base.OnCellBeginEdit( e );
-            GridEXColumn c = ColumnAt( e.ColumnIndex );
             int p = e.RowIndex - Offset;
+            GridEXColumn c = CellColumn( p, e.ColumnIndex );
             if (c == null)
             {
                 e.Cancel = true;
@@ -746,11 +783,11 @@ namespace Janus.Windows.GridEX
             }
             else
             {
-                e.Cancel = AllowEdit == InheritableBoolean.False || rootTable.AllowEdit == InheritableBoolean.False
+                e.Cancel = AllowEdit == InheritableBoolean.False || c.Table.AllowEdit == InheritableBoolean.False
                     || c.Property == null || c.Property.IsReadOnly;
                 if (!e.Cancel)
                 {
-                    EditingCellEventArgs args = new EditingCellEventArgs( c, c.GetValue( view[p] ) );
+                    EditingCellEventArgs args = new EditingCellEventArgs( c, c.GetValue( shown[p].DataRow ) );
                     EditingCell?.Invoke( this, args );
                     e.Cancel = args.Cancel;
                 }
@@ -780,20 +817,24 @@ namespace Janus.Windows.GridEX
         {
             base.OnCellFormatting( e );
             int p = e.RowIndex - Offset;
-            GridEXColumn c = ColumnAt( e.ColumnIndex );
-            if (p < 0 || p >= view.Count || c == null)
+            GridEXColumn c = CellColumn( p, e.ColumnIndex );
+            if (p < 0 || p >= shown.Count || c == null)
             {
                 return;
             }
-            if (formatRow == null || formatRow.Position != p || formatRow.DataRow != view[p])
+            if (formatRow == null || formatRow.Position != p || formatRow.DataRow != shown[p].DataRow)
             {
                 formatRow = GetRow( p );
                 LoadingRow?.Invoke( this, new RowLoadEventArgs( formatRow ) );
                 FormattingRow?.Invoke( this, new RowLoadEventArgs( formatRow ) );
             }
-            foreach (GridEXFormatCondition fc in rootTable.FormatConditions)
+            if (formatRow.Table != rootTable)
             {
-                if (fc.Matches( view[p] ))
+                e.CellStyle.Padding = new Padding( 12, 0, 0, 0 );
+            }
+            foreach (GridEXFormatCondition fc in formatRow.Table.FormatConditions)
+            {
+                if (fc.Matches( shown[p].DataRow ))
                 {
                     ApplyStyle( fc.FormatStyle, e.CellStyle );
                 }
@@ -831,7 +872,7 @@ namespace Janus.Windows.GridEX
         {
             base.OnCellPainting( e );
             int p = e.RowIndex - Offset;
-            GridEXColumn c = ColumnAt( e.ColumnIndex );
+            GridEXColumn c = CellColumn( p, e.ColumnIndex );
             if (p < 0 && e.RowIndex >= 0 && c != null && Filters( c ))
             {
                 e.Paint( e.ClipBounds, DataGridViewPaintParts.All );
@@ -840,7 +881,7 @@ namespace Janus.Windows.GridEX
                 e.Handled = true;
                 return;
             }
-            if (DrawGridArea == null || p < 0 || p >= view.Count || c == null
+            if (DrawGridArea == null || p < 0 || p >= shown.Count || c == null
                 || OwnerDrawnAreas == GridEXOwnerDrawnArea.None && c.OwnerDrawnMode != ColumnOwnerDrawnMode.All && c.OwnerDrawnMode != ColumnOwnerDrawnMode.Cells)
             {
                 return;
@@ -873,8 +914,33 @@ namespace Janus.Windows.GridEX
             (expand ? ExpandingRow : CollapsingRow)?.Invoke( this, args );
             if (!args.Cancel)
             {
-                row.expanded = expand;
+                if (expand)
+                {
+                    expandedItems.Add( row.DataRow );
+                }
+                else
+                {
+                    expandedItems.Remove( row.DataRow );
+                }
+                RefreshView();
                 (expand ? RowExpanded : RowCollapsed)?.Invoke( this, new RowActionEventArgs( row ) );
+            }
+        }
+
+        internal bool IsExpanded( GridEXRow row )
+        {
+            return expandedItems.Contains( row.DataRow );
+        }
+
+        /// <summary>A click on a record's expand sign expands or collapses it.</summary>
+        protected override void OnRowHeaderMouseClick( DataGridViewCellMouseEventArgs e )
+        {
+            base.OnRowHeaderMouseClick( e );
+            int p = e.RowIndex - Offset;
+            if (e.Button == MouseButtons.Left && p >= 0 && p < shown.Count && Rows[e.RowIndex].HeaderCell.Value is string sign && sign.Length > 0)
+            {
+                GridEXRow row = GetRow( p );
+                BeginInvoke( (Action)(() => row.Expanded = !row.Expanded) );
             }
         }
 
@@ -916,16 +982,16 @@ namespace Janus.Windows.GridEX
             set
             {
                 DataGridViewColumn first = base.Columns.Cast<DataGridViewColumn>().Where( c => c.Visible ).OrderBy( c => c.DisplayIndex ).FirstOrDefault();
-                if (value >= 0 && value < view.Count && first != null)
+                if (value >= 0 && value < shown.Count && first != null)
                 {
                     CurrentCell = Rows[value + Offset].Cells[first.Index];
                 }
             }
         }
 
-        public new int RowCount => view.Count;
+        public new int RowCount => shown.Count;
 
-        public int FirstRow => view.Count == 0 ? -1 : Math.Max( 0, FirstDisplayedScrollingRowIndex - Offset );
+        public int FirstRow => shown.Count == 0 ? -1 : Math.Max( 0, FirstDisplayedScrollingRowIndex - Offset );
 
         public new GridEXRow CurrentRow => GetRow();
 
@@ -939,21 +1005,23 @@ namespace Janus.Windows.GridEX
                 return null;
             }
             int p = CurrentCell.RowIndex - Offset;
-            return p < 0 ? FilterRow : p < view.Count ? GetRow( p ) : null;
+            return p < 0 ? FilterRow : p < shown.Count ? GetRow( p ) : null;
         }
 
         public GridEXRow GetRow( int position )
         {
-            if (position < 0 || position >= view.Count)
+            if (position < 0 || position >= shown.Count)
             {
                 throw new ArgumentOutOfRangeException( nameof( position ) );
             }
-            return new GridEXRow( this, rootTable, position, view[position], RowType.Record );
+            GridEXRow row = shown[position];
+            return new GridEXRow( this, row.Table, position, row.DataRow, RowType.Record ) { Parent = row.Parent };
         }
 
+        /// <summary>The root table's rows.</summary>
         public GridEXRow[] GetRows()
         {
-            return Enumerable.Range( 0, view.Count ).Select( GetRow ).ToArray();
+            return shown.Where( r => r.Table == rootTable ).Select( r => GetRow( r.Position ) ).ToArray();
         }
 
         public void MoveFirst()
@@ -966,30 +1034,41 @@ namespace Janus.Windows.GridEX
             get
             {
                 List<GridEXSelectedItem> items = SelectedRows.Cast<DataGridViewRow>().Select( r => r.Index - Offset )
-                    .Where( p => p >= 0 && p < view.Count ).OrderBy( p => p ).Select( p => new GridEXSelectedItem( GetRow( p ) ) ).ToList();
+                    .Where( p => p >= 0 && p < shown.Count ).OrderBy( p => p ).Select( p => new GridEXSelectedItem( GetRow( p ) ) ).ToList();
                 return new GridEXSelectedItemCollection( this, items );
             }
         }
 
         internal bool IsSelected( GridEXRow row )
         {
-            return row.RowType == RowType.Record && row.Table == rootTable && row.Position + Offset < Rows.Count && Rows[row.Position + Offset].Selected;
+            return Shows( row ) && Rows[row.Position + Offset].Selected;
         }
 
         internal void Select( GridEXRow row, bool selected )
         {
-            if (row.RowType == RowType.Record && row.Table == rootTable && row.Position + Offset < Rows.Count)
+            if (Shows( row ))
             {
                 Rows[row.Position + Offset].Selected = selected;
             }
         }
 
+        /// <summary>Whether the row is the record shown at its position.</summary>
+        private bool Shows( GridEXRow row )
+        {
+            return row.RowType == RowType.Record && row.Position < shown.Count && row.Position + Offset < Rows.Count
+                && shown[row.Position].Table == row.Table && shown[row.Position].DataRow == row.DataRow;
+        }
+
         public void ExpandRecords()
         {
+            expandedItems.UnionWith( view );
+            RefreshView();
         }
 
         public void CollapseRecords()
         {
+            expandedItems.Clear();
+            RefreshView();
         }
 
         public void ExpandGroups()

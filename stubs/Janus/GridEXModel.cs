@@ -797,14 +797,13 @@ namespace Janus.Windows.GridEX
         public RowType RowType { get; }
         public GridEXCellCollection Cells { get; }
         public GridEXFormatStyle RowStyle { get; set; }
-        internal bool expanded;
 
         public bool Expanded
         {
-            get => expanded;
+            get => GridEX.IsExpanded( this );
             set
             {
-                if (value != expanded)
+                if (value != Expanded)
                 {
                     GridEX.ExpandRow( this, value );
                 }

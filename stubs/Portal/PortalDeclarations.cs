@@ -82,15 +82,13 @@ namespace Eai.PortalStandIn
         }
 
         /// <summary>
-        /// /admin/declaration-right?login=…&amp;subscribed=true, /admin/declaration-status?id=…&amp;status=…,
+        /// /admin/declaration-status?id=…&amp;status=…,
         /// /admin/declarations-per-page?count=…, /admin/declarations (one line each), and /edi/declarations/{id} (the document received).
         /// </summary>
         byte[] _declarationsPlain( string path, string name, Dictionary<string, string> args, out int status )
         {
             status = 200;
-            if( path == "/admin/declaration-right" )
-                SetDeclarationRight( args["login"], args["subscribed"] == "true" );
-            else if( path == "/admin/declaration-status" )
+            if( path == "/admin/declaration-status" )
                 SetDeclarationStatus( args["id"], (Edi.StatusEnum)Enum.Parse( typeof( Edi.StatusEnum ), args["status"] ) );
             else if( path == "/admin/declarations-per-page" )
                 DeclarationsPerPage = int.Parse( args["count"] );

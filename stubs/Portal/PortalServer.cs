@@ -170,8 +170,6 @@ namespace Eai.PortalStandIn
             _record( method + " " + path + query );
             if( path == "/admin/account" )
                 AddAccount( args["login"], args["password"], args.TryGetValue( "email", out var email ) ? email : null );
-            else if( path == "/admin/right" )
-                SetEbicsRight( args["login"], (EbicsRightState)Enum.Parse( typeof( EbicsRightState ), args["state"] ) );
             else if( path == "/admin/provisioning" )
                 ProvisioningOpen = args["open"] == "true";
             else if( path.StartsWith( "/admin/files/" ) && method == "PUT" )

@@ -200,6 +200,20 @@ namespace Eai.Tests.Archives
             var page = Page;
             var row = page.CurrentGrid.GetRows().Select( r => (EaiGridRow)r.DataRow ).Single( r => r.UnderlyingObject == archive );
             Assert.Equal( 3, ( (EaiGridDataSource)row.GetField( "ArchiveSummuryItem" ) ).Count );
+            // Expanded, the archive's row lists its items under it, with their states; "Tout réduire" and "Tout développer" on all.
+            var grid = page.CurrentGrid;
+            var roots = grid.RowCount;
+            var position = grid.GetRows().Single( r => r.DataRow == row ).Position;
+            grid.GetRow( position ).Expanded = true;
+            var items = Enumerable.Range( position + 1, 3 ).Select( grid.GetRow ).ToArray();
+            Assert.All( items, i => Assert.Same( archive, ( (IArchiveSummaryItem)( (EaiGridRow)i.DataRow ).UnderlyingObject ).Archive ) );
+            Assert.Equal( "Absent", items.Single( i => i.Cells["Label"].Text == "Bilan" ).Cells["ItemStateLabel"].Text );
+            Assert.Equal( new[] { "En attente", "En attente" }, items.Where( i => i.Cells["Label"].Text != "Bilan" ).Select( i => i.Cells["ItemStateLabel"].Text ) );
+            page.CollapseAll();
+            Assert.Equal( roots, grid.RowCount );
+            page.ExpandAll();
+            Assert.True( grid.RowCount >= roots + 3 );
+            page.CollapseAll();
             var head = Get<TreeView>( page, "_tvHead" );
             head.SelectedNode = head.Nodes.Cast<TreeNode>().Single( n => n.Text == "Comptabilité" );
             Assert.Contains( archive, Shown( page ) );
@@ -265,6 +279,10 @@ namespace Eai.Tests.Archives
             Assert.True( page.CurrentGrid.RootTable.Columns["SourceData"].Visible );
         }
 
+        /// <summary>The company's archive that was recorded.</summary>
+        static IArchive Recorded( string societe ) =>
+            Manager.GetArchives( "Societe = " + Ubiquis.Kernel.Core.UbiString.Quote( societe ), null, null ).Cast<IArchive>().Single( a => a.Status == ArchiveState.WriteEndOk );
+
         [Fact]
         public void SavingToAFolder_IsRefusedWithoutTheArchiveRight_ThenWritesTheTableOfContentsTheSealAndTheFiles()
         {
@@ -280,13 +298,15 @@ namespace Eai.Tests.Archives
                 (Named( "ArchiveDlgEnregistrer" ), (Action<Form>)( f => Click( f, "_btnGraver" ) ))
             }.Concat( refusal ).ToArray() );
 
-            Assert.Equal( "Le portail d'archivage n'est pas accessible", save( new[] { Answer() } ).Single() );
-            Assert.Equal( ArchiveState.ReceivedByPilote, archive.Status );
+            const string refused = "Le portail a refusé votre demande d'archivage. Veuillez vérifier votre abonnement.\r\nLe compte client42 n'est pas abonné à l'archivage";
+            Assert.Equal( refused, save( new[] { Answer() } ).Single() );
+            Assert.Equal( refused, archive.StatusLabel );
             Assert.Empty( Directory.GetFileSystemEntries( root ) );
 
+            // Saved again, the archive that failed keeps its state: its copy is the one recorded.
             _server.SetArchiveRight( "client42", true );
             Assert.Empty( save( new (Func<Form, bool>, Action<Form>)[0] ) );
-            Assert.Equal( ArchiveState.WriteEndOk, archive.Status );
+            archive = Recorded( "Sauve SA" );
             Assert.Equal( "<Balance><Ligne compte='411000'/></Balance>", File.ReadAllText( Path.Combine( root, "Sauve SA", "Compta", "2009", "Balance.xml" ) ) );
             Assert.True( File.Exists( Path.Combine( root, "Scl Sauve SA Compta 2009.xml" ) ) );
             Assert.Contains( "Grand livre", File.ReadAllText( Path.Combine( root, "Table MatiereSauve SA Compta 2009.html" ) ) );
@@ -294,26 +314,32 @@ namespace Eai.Tests.Archives
         }
 
         [Fact]
-        public void Burning_WritesTheArchiveOnTheRecordersDisc_AndRecordsItsStates()
+        public void Burning_IsRefusedWithoutTheArchiveRight_ThenWritesTheArchiveOnTheRecordersDisc_AndRecordsItsStates()
         {
-            _server.SetArchiveRight( "client42", true );
             var archive = Receive( "T-GRAVE", "Grave SA" );
             EaiPreferences.ArchiveGravureChecked = false;
             EaiPreferences.ArchiveGravureNumber = 1;
-            Play( () => Launch( archive ),
-                  (Chooser, f => Click( f, "_btnGraver" )),
-                  (Named( "ArchiveDlgGraver" ), f =>
-                  {
-                      Assert.Equal( EaiDesktopArchiveStringsBase.ArchiveAlimentationGraveurPret, Get<Label>( f, "_labelEtat" ).Text );
-                      Click( f, "_btnGraver" );
-                  }) );
+            Func<(Func<Form, bool>, Action<Form>)[], List<string>> burn = refusal => Play( () => Launch( archive ), new[]
+            {
+                (Chooser, f => Click( f, "_btnGraver" )),
+                (Named( "ArchiveDlgGraver" ), (Action<Form>)( f =>
+                {
+                    Assert.Equal( EaiDesktopArchiveStringsBase.ArchiveAlimentationGraveurPret, Get<Label>( f, "_labelEtat" ).Text );
+                    Click( f, "_btnGraver" );
+                } ))
+            }.Concat( refusal ).ToArray() );
+            Assert.Equal( "Le portail a refusé votre demande d'archivage. Veuillez vérifier votre abonnement.\r\nLe compte client42 n'est pas abonné à l'archivage",
+                          burn( new[] { Answer() } ).Single() );
+            Assert.Equal( ArchiveState.ArchiveWebServiceError, archive.Status );
+
+            _server.SetArchiveRight( "client42", true );
+            burn( new (Func<Form, bool>, Action<Form>)[0] );
             var disc = Path.Combine( Environment.GetFolderPath( Environment.SpecialFolder.ApplicationData ), "VirtualRecorder" );
             Assert.StartsWith( "<?xml-stylesheet type=\"text/xsl\" href=\"\\Grave SA\\Compta\\2009\\AccountArchStyleSheetView.xsl\"?>",
                                File.ReadAllText( Path.Combine( disc, "Grave SA", "Compta", "2009", "Balance.xml" ) ) );
             Assert.True( File.Exists( Path.Combine( disc, "Scl Grave SA Compta 2009.xml" ) ) );
             Assert.Contains( "Balance", File.ReadAllText( Path.Combine( disc, "TableMatiere Grave SA Compta 2009.html" ) ) );
-            Assert.Equal( ArchiveState.WriteEndOk, archive.Status );
-            Assert.Equal( ArchiveItem.Archive, archive.ArchiveSummuryItem.SuchThat( "Label = 'Grand livre'" ).FirstElement.ItemState );
+            Assert.Equal( ArchiveItem.Archive, Recorded( "Grave SA" ).ArchiveSummuryItem.SuchThat( "Label = 'Grand livre'" ).FirstElement.ItemState );
         }
 
         [Fact]

@@ -402,6 +402,11 @@ namespace Eai.Services.Archives.Bizlog.Archive
             }
             catch (SoapException e)
             {
+                // The portal answered and refused: its reason follows the refusal (one that cannot be reached is FromWebService).
+                throw new ArchiveException(ArchiveExceptionErrorEnum.WrongParameters, UbiCSharpEnum.Domain.GetSqlValue(ArchiveState.ArchiveWebServiceError) + "\r\n" + e.Message, e);
+            }
+            catch (System.Net.WebException e)
+            {
                 throw new ArchiveException(ArchiveExceptionErrorEnum.FromWebService, e.Message, e);
             }
             if (info == null || info.Status != StatusEnum.Authorized)
