@@ -244,6 +244,9 @@ namespace Eai.Tests.Banking
             Assert.Contains( "Marc Second", PdfText( signature.UrlCmd ) );
             BankDesk.Call( signature, "_btnSign_Click", signature, EventArgs.Empty );
             Assert.Equal( BkEEtatTransfert.Transfert, Wait( connexion ).EtatTransfert );
+            // Sent as "Lancer" sends it: the file leaves its folder.
+            Until( () => !File.Exists( service.CheminFichier ) );
+            Assert.False( File.Exists( service.CheminFichier ) );
             Assert.Contains( "<UserID>PREMIER</UserID>", Signatures( "HOSTSIGNE" ) );
             Assert.Contains( "<UserID>SECOND</UserID>", Signatures( "HOSTSIGNE" ) );
 

@@ -134,6 +134,9 @@ namespace Eai.Services.BankEbics.Desktop
 			{
 				return;
 			}
+			// An option still being edited in the grid is kept.
+			_gridOptions.EndEdit();
+			BindingContext[_options].EndCurrentEdit();
 			BkETypeFichier tf = TypeFichier;
 			BkETypeSens mode = _comboSens.SelectedIndex == 0 ? BkETypeSens.Emission : BkETypeSens.Reception;
 			BkEServiceBank service;

@@ -76,9 +76,8 @@ namespace Eai.Services.BankEbics.Desktop
 		private void _btnSignAndSend_Click(object sender, EventArgs e)
 		{
 			_control.SignAndSend_Click();
-			if (HistoriqueConnexion != null && HistoriqueConnexion.EtatTransfert != BkEEtatTransfert.Preparer)
+			if (HistoriqueConnexion == null)
 			{
-				_bkPages.ManageOrderComSignature(HistoriqueConnexion);
 				_retour();
 			}
 		}

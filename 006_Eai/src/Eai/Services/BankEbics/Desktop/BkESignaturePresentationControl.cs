@@ -13,9 +13,10 @@ namespace Eai.Services.BankEbics.Desktop
 	/// The document to sign (UrlCmd, a PDF) with its buttons (sign, sign and send, close). Signing
 	/// signs the file of the service with the signatory's certificate (the bank's signature key
 	/// when no signatory is given) and records the signature on the communication, created for the
-	/// file at the first signature. The communication is then sent once its signatures meet one of
-	/// the service's signature rules (at once without rules, or with "sign and send"); otherwise it
-	/// waits (Preparer) in the list of communications to sign and the control holds none.
+	/// file at the first signature. The communication is then sent through the banking page once its
+	/// signatures meet one of the service's signature rules (at once without rules, or with "sign and
+	/// send"); otherwise it waits (Preparer) in the list of communications to sign. Either way the
+	/// control then holds none.
 	/// </summary>
 	public class BkESignaturePresentationControl : UserControl
 	{
@@ -132,11 +133,11 @@ namespace Eai.Services.BankEbics.Desktop
 		public void SignAndSend_Click()
 		{
 			bool result = false;
+			_enAttente = null;
 			Signer_Click(ref result);
-			if (result && HistoriqueConnexion == null)
+			if (result && _enAttente != null)
 			{
-				HistoriqueConnexion = _enAttente;
-				_send(HistoriqueConnexion);
+				_send(_enAttente);
 			}
 		}
 
@@ -173,16 +174,17 @@ namespace Eai.Services.BankEbics.Desktop
 		}
 
 		/// <summary>
-		/// Sends the communication when the banking right allows it, or sets it in error.
+		/// Sends the communication as the page's "Lancer" sends one waiting for its signatures: when the banking
+		/// right allows it, else in error with the right's message shown. The control then holds none to hand on.
 		/// </summary>
 		private void _send(BkEHistoriqueConnexion his)
 		{
-			string erreur = "";
 			if (_binding != null)
 			{
 				_binding.DeleteElementDataSource("Preparer", his, null, _binding.PreparertosignatureDataSource, null);
 			}
-			his.SetState(PageAffichage.DoTransfert(ref erreur, his.Test, false) ? BkEEtatTransfert.waitingResponse : BkEEtatTransfert.error);
+			HistoriqueConnexion = null;
+			PageAffichage.ActionTransmettre(new System.Collections.ArrayList { his }, BkEBankEbicsPage.EbicsPageName.preparertosigne, false);
 		}
 
 		#region Code généré par le Concepteur Windows Form
