@@ -199,9 +199,9 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
                         return "";
                     }
                 }
+                iter = ds.GetEnumerator();
                 if (ds != null)
                 {
-                    iter = ds.GetEnumerator();
                     lastIndex = ds.Count;
                     // The enumerator is advanced once here and then after each record, so Current
                     // is always the record being read.

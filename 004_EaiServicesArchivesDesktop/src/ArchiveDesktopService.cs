@@ -236,11 +236,8 @@ namespace Eai.Services.Archives.Desktop
 
         public override void RefreshAllPages(object from)
         {
-            // The portal page exists only once the pages are shown and archiving is usable.
-            if (_navigationPageArchive != null)
-            {
-                InitAuthorizationPortalUrl();
-            }
+
+            InitAuthorizationPortalUrl();
         }
 
         /// <summary>

@@ -494,7 +494,6 @@ namespace Eai.Shell.Desktop
                 try
                 {
                     _gridEXNotificationEMail.SetDataBinding(_manage.DataSource, null);
-                    _formatNotificationEMailColumns();
                 }
                 catch (Exception excep)
                 {

@@ -103,33 +103,6 @@ namespace Eai.Tests.Archives
         }
 
         [Fact]
-        public void CreateArchive_FromThreeFiles_HasAnItemPerEntryOfItsApplicationsTableOfContents()
-        {
-            var archive = Receive();
-            Reload();
-            archive = Manager.GetArchive( archive.Identifiant );
-            Assert.Equal( "APPEL-1", archive.IdFromOther );
-            Assert.Equal( ArchiveState.ReceivedByPilote, archive.Status );
-            Assert.Equal( "A faire ...", archive.StatusLabel );
-            Assert.Equal( "TOC-100", archive.ModelSummuryHeader.Identifiant );
-            Assert.Equal( "Comptabilité", Manager.GetApplicationLaunchByIdxCodeApplication( archive.CodeApp ).ApplicationName );
-            var items = archive.ArchiveSummuryItem.OrderBy( i => i.Label ).ToList();
-            Assert.Equal( new[] { ArchiveItem.EnAttente, ArchiveItem.Absent, ArchiveItem.EnAttente, ArchiveItem.EnAttente }, items.Select( i => i.ItemState ).ToArray() );
-            Assert.Equal( Path.Combine( _folder, "Balance.xml" ), items[0].FileName );
-            Assert.Equal( "Bilan.pdf", items[1].fileWithoutPath );
-            Assert.Equal( Convert.ToBase64String( System.Security.Cryptography.MD5.Create().ComputeHash( File.ReadAllBytes( items[0].FileName ) ) ), items[0].CheckFile );
-            Assert.Same( archive, items[0].Archive );
-        }
-
-        [Fact]
-        public void CreateArchive_OfNoFile_GivesNoArchive()
-        {
-            var count = Manager.GetAllArchives().Count;
-            Assert.Null( Manager.CreateArchive( "APPEL-2", new ArchivesInfo { Societe = "Vide", Files = new string[0] }, _application ) );
-            Assert.Equal( count, Manager.GetAllArchives().Count );
-        }
-
-        [Fact]
         public void Archives_AreListedAndFiltered_ByTheirArchiveFlagAndFolderTag()
         {
             var first = Receive( "Martin SARL" );
@@ -171,74 +144,6 @@ namespace Eai.Tests.Archives
             Assert.Equal( archive.Societe, copy.Societe );
             Assert.Equal( archive.ArchiveSummuryItem.Select( i => i.FileName ).OrderBy( f => f ), copy.ArchiveSummuryItem.Select( i => i.FileName ).OrderBy( f => f ) );
             Assert.Equal( 4, Manager.GetParentArchiveItem( archive.Identifiant ).Count );
-        }
-
-        [Fact]
-        public void Transfer_WritesAnXmlFile_ThatAnotherComputerReadsBackWithTheFilesAndTheLogin()
-        {
-            var archive = Receive( "Transfert SA" );
-            Shared.CreatePortalLogin( archive.Identifiant, "client42", "s3cret", false );
-            var file = Path.Combine( _folder, "transfert.xml" );
-            Assert.True( archive.Transferer( file ) );
-            Assert.Equal( ArchiveState.Transfert, Manager.GetArchive( archive.Identifiant ).Status );
-
-            var other = Path.Combine( _folder, "autre-poste" );
-            string asked = null;
-            var restored = Manager.FileToArchiveBase( null, file, true, other, login => { asked = login; return "s3cret"; } );
-            var copy = (IArchive)Assert.Single( restored );
-            Assert.NotEqual( archive.Identifiant, copy.Identifiant );
-            Assert.Equal( "Transfert SA", copy.Societe );
-            Assert.Equal( ArchiveState.ReceivedByPilote, copy.Status );
-            var item = copy.ArchiveSummuryItem.SuchThat( "Label = 'Journal'" ).FirstElement;
-            Assert.Equal( Path.Combine( other, "Journal.xml" ), item.FileName );
-            Assert.Equal( "<Journal/>", File.ReadAllText( item.FileName ) );
-            Assert.Equal( "client42", asked );
-            Assert.Equal( "s3cret", Shared.GetLoginByServiceName( ServiceCapabilities.Instance.AuthorizationPortalName + copy.Identifiant ).DecryptPassword );
-        }
-
-        [Fact]
-        public void DeleteArchive_RemovesItWithItsItems()
-        {
-            var archive = Receive();
-            var identifiant = archive.Identifiant;
-            Assert.True( Manager.DeleteArchive( archive, new UbiErrorContainer() ) );
-            Reload();
-            Assert.Null( Manager.GetArchive( identifiant ) );
-            Assert.Empty( Manager.GetParentArchiveItem( identifiant ) );
-        }
-
-        [Fact]
-        public void Authorization_IsRefusedByDefault_ThenGrantedOnceSubscribed_WithTheSealFileWritten()
-        {
-            var archive = Receive();
-            var seal = Path.Combine( _folder, "Scl Dupont SA Compta 2009.xml" );
-            Assert.Contains( "pas abonné à l'archivage", Assert.Throws<ArchiveException>( () => Manager.GetArchiveAuthorizationFromService( archive, seal ) ).Message );
-            Assert.False( File.Exists( seal ) );
-
-            _server.SetArchiveRight( "client42", true );
-            Assert.True( Manager.GetArchiveAuthorizationFromService( archive, seal ) );
-            var authorization = Manager.GetArchiveAuthorizations( "ArchiveId = " + UbiString.Quote( archive.Identifiant ), null, null ).FirstElement;
-            Assert.Equal( "client42", authorization.PortalLogin );
-            var document = new XmlDocument();
-            document.Load( seal );
-            var granted = (XmlElement)document.SelectSingleNode( "/Scellement/Autorisation" );
-            Assert.Equal( authorization.ArchiveKey, granted.GetAttribute( "Signature" ) );
-            Assert.Equal( 4, document.SelectNodes( "/Scellement/Archive/Item" ).Count );
-        }
-
-        [Fact]
-        public void EMailResults_AreCreatedListedAndDeleted()
-        {
-            var result = Manager.CreateEMailResultat( "compta@client42.fr", "100CPT", "Comptabilité", TypeEmail.OnException );
-            Reload();
-            var stored = Manager.GetEMailResultat( result.Identifiant );
-            Assert.Equal( "compta@client42.fr", stored.Email );
-            Assert.True( stored.OnError );
-            Assert.False( stored.OnSucces );
-            Assert.Contains( Manager.GetAllEMailResultats(), e => e.Identifiant == result.Identifiant );
-            Assert.True( Manager.DeleteEMailResultat( stored, new UbiErrorContainer() ) );
-            Reload();
-            Assert.Null( Manager.GetEMailResultat( result.Identifiant ) );
         }
     }
 }

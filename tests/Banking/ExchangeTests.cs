@@ -225,6 +225,7 @@ namespace Eai.Tests.Banking
             } ).ToArray();
             var service = Sending( bank, "deux.xml", "<Document>à signer à deux</Document>" );
             service.CreateLinkToSignataire( signataires[0], signataires[1], "" );
+            Manager.CreateServiceSignataire( signataires[1], service );
             var page = BankDesk.Page( BkEBankEbicsStringsBase.NomSousGrpServices );
 
             SignInDialog( page, service, "luc", c => c.BtnSign );
@@ -377,6 +378,22 @@ namespace Eai.Tests.Banking
                 Assert.Equal( BkEBankEbicsStringsBase.ErrorHistoryInvalideState, ordered.LibelleErreur );
                 Assert.Equal( BkEEtatTransfert.Effectue, sent.EtatTransfert );
             }
+        }
+
+        [Fact]
+        public void IncompleteBank_IsNotReadyForInitialisation_AndNothingIsSentToItBeforeItsKeys()
+        {
+            var bank = Manager.CreateBankEbics( "1", "", "HOSTINCOMPLET", "Banque incomplète", "PARTNER1", "pas une adresse", "USER1", null, null, null, BkEBankState.RIEN, "FR" );
+            Assert.False( bank.IsBankDataOkForInitialisation );
+            bank = CreateBank( "HOSTNONINIT" );
+            Assert.True( bank.IsBankDataOkForInitialisation );
+            Assert.False( Manager.FindCustomerDataFromBank( bank, "HKD", Path.Combine( Folder( "Rapport" ), "HOSTNONINIT.HKD" ) ) );
+
+            var service = Sending( bank, "refus.xml", "<Document>refus</Document>" );
+            BankDesk.Page( BkEBankEbicsStringsBase.NomSousGrpServices ).ActionTransmettre( new ArrayList { service }, BkEBankEbicsPage.EbicsPageName.service, false );
+            Assert.Equal( BkEEtatTransfert.Erreur, Last( service ).EtatTransfert );
+            Assert.Equal( "Banque pas prête pour un transfert.", Last( service ).LibelleErreur );
+            Assert.True( File.Exists( service.CheminFichier ) );
         }
 
         [Fact]

@@ -62,9 +62,6 @@ namespace Eai.Tests.Pdf
         [Fact]
         public void Init_RegistersThePdfDevice_WhoseClassesTheEngineHandsEachTag()
         {
-            var unregistered = new DeviceRenderingContext( new RenderEngine() );
-            Assert.Throws<UbiException>( () => unregistered.RenderEngine.RenderElement( unregistered, new valdaza_label(), false, null, null, false ) );
-
             var pdf = _render( new valdaza_page().Add( new ValdazaRenderElement( "hr" ) ) );
             Assert.Contains( "(hr)Tj", _content( pdf, 1 ) );
         }

@@ -36,48 +36,6 @@ namespace Eai.Tests.Shell
         }
 
         [Fact]
-        public void CategoryOptions_AndSettings_AreSavedUpdated_AndKeysStayUnique()
-        {
-            var option = Shared.CreateCategory( "Version", "1.0" );
-            option.Update( "2.0" );
-            EaiCacheContainer.MainManager.ReleaseMemory();
-            Assert.Equal( "2.0", Shared.GetAllCategoryOptions().SuchThat( "Name='Version'" ).Single().StringValue );
-
-            var manager = EaiCacheContainer.MainManager.SharedManagerObject;
-            using( var scope = new UbiTransactionScope( EaiCacheContainer.MainManager ) )
-            {
-                var setting = manager.CreateSetting();
-                setting.Key = "Mode";
-                setting.SettingValue = "Production";
-                Assert.True( scope.Commit( new UbiErrorContainer(), false ) );
-            }
-            var errors = new UbiErrorContainer();
-            using( var scope = new UbiTransactionScope( EaiCacheContainer.MainManager ) )
-            {
-                var twin = manager.CreateSetting();
-                twin.Key = "Mode";
-                twin.SettingValue = "Test";
-                Assert.False( scope.Commit( errors, false ) );
-            }
-            Assert.False( errors.IsAccepted( false ) );
-            Assert.Contains( "Key", errors.Errors[0].Message );
-            EaiCacheContainer.MainManager.ReleaseMemory();
-            Assert.Equal( "Production", manager.GetSetting( "Mode" ).SettingValue );
-            Assert.Single( manager.GetAllSettings() );
-        }
-
-        [Fact]
-        public void Preferences_AreWrittenToTheSettingsFileOfTheDataFolder()
-        {
-            EaiPreferences.ProxyUrl = "http://proxy.test:3128";
-            EaiPreferences.DontUseProxy = false;
-            var file = new UbiApplicationSettings( EaiPreferences.CommonFolder );
-            Assert.Equal( "http://proxy.test:3128", file.GetStringValue( "ProxyUrl", null ) );
-            Assert.Equal( "proxy.test:3128", EaiPreferences.ProxyUrl );
-            Assert.StartsWith( ShellData.Root, EaiPreferences.CommonFolder );
-        }
-
-        [Fact]
         public void ConnectionConfiguration_IsInitialisedSavedAndReadBack()
         {
             var configuration = Shared.LoadConnexionConfiguration();

@@ -81,9 +81,8 @@ namespace Eai.Services.Archives.Model.Archive
 
 
         /// <summary>
-        /// Reads back the archives that a transfer wrote to the given file, adds them to the list
-        /// and returns them. The flag decides whether the file contents carried are written to the
-        /// folder, and the ask argument is used for portal passwords.
+        /// Writes the archives in the list to the given file. The flag decides whether file
+        /// contents are included, and the ask argument is used for portal passwords.
         /// </summary>
         object[] FileToArchiveBase(ArrayList ar, string fileName, bool filesContents, string folder, AskPasswordPortal ask);
 

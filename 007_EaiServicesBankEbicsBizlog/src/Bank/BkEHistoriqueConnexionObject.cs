@@ -460,8 +460,8 @@ namespace Eai.Services.BankEbics.Bizlog.Bank
         }
 
         /// <summary>
-        /// This overload takes no OrderId and copies the bank's OrderID. The shorter public method
-        /// calls it; the other one calls the overload that takes an explicit OrderId.
+        /// This overload takes no OrderId and copies the bank's OrderID. The public method always
+        /// calls the overload that takes an explicit OrderId.
         /// </summary>
         private BkEHistoriqueConnexion UpdateHistoriqueConnexionImplementation(BkEServiceBank serviceEbics, BkEEtatTransfert etat, string libelle, string realName, bool isTest, string transactionId, string nonce, DateTime? dateProtocolaire)
         {
@@ -830,8 +830,8 @@ namespace Eai.Services.BankEbics.Bizlog.Bank
                                 {
                                     // FromDate and ToDate are passed as bounds only when they are
                                     // set. Otherwise null is passed.
-                                    if (FromDate != null) fromTime = FromDate.ToString();
-                                    if (ToDate != null) toTime = ToDate.ToString();
+                                    if (FromDate != default(DateTime?)) fromTime = FromDate.ToString();
+                                    if (ToDate != default(DateTime?)) toTime = ToDate.ToString();
 
                                     ImplementObjectEbics.InstanceEbicsProtocol.GetFile(typeOrder, inFile,
                                         fromTime, toTime, param);

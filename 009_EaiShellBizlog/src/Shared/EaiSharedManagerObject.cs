@@ -2095,22 +2095,12 @@ namespace Eai.Shell.Bizlog.Shared
                 service.AuthenticationHeaderValue = GetSageAuthenticationHeader("GetDeclarationAuthorization", null);
                 rights = service.GetEbicsBankingRight((PortalOpCoCodeEnum)Enum.Parse(typeof(PortalOpCoCodeEnum), ServiceCapabilities.Instance.OpCoCode.ToString()), productInfo, tabTransfert).EbicsRights;
             }
-            catch (WebException) when (!_retryingEbicsRight)
+            catch (WebException)
             {
-                _retryingEbicsRight = true;
-                try
-                {
-                    rights = _testConnexion(urlWS, tabTransfert, productInfo);
-                }
-                finally
-                {
-                    _retryingEbicsRight = false;
-                }
+                rights = _testConnexion(urlWS, tabTransfert, productInfo);
             }
             return rights;
         }
-
-        private bool _retryingEbicsRight;
 
         private EbicsRights _testConnexion(string urlWS, EbicsTransfert[] tabTransfert, ProductInfo productInfo)
         {
@@ -2328,7 +2318,7 @@ namespace Eai.Shell.Bizlog.Shared
                         eventLog.Description = errorMessage;
                         eventLog.Severity = severity;
                         eventLog.CreationDate = new UbiDate(now.ToDateTime());
-                        eventLog.CreationTime = now.LocalTime;
+                        eventLog.CreationTime = now.GmtTime;
                     }
                 }
                 _validateTransactionScope(scope);

@@ -6,6 +6,7 @@ using Eai.Shell.Model.Shared;
 using Eai.Shell.Desktop.Main.Serialization;
 using Eai.Shell.Desktop.Properties;
 using Eai.Shell.Desktop.Services;
+using Eai.Shell.Desktop.Main.SageUpdate;
 using Eai.Shell.Bizlog.Main;
 using Ubiquis.Kernel.Remoting;
 using Janus.Windows.UI.Dock;

@@ -264,10 +264,8 @@ namespace Eai.Shell.Desktop.Main
 
         private void _cmdDefaultView_Click(Object sender, CommandEventArgs e)
         {
-            // The group bar is reset, and the contents menu rebuilt from it, before the page
-            // restores its own default view.
+            // The group bar is reset before the page restores its own default view.
             this._loadDefaultGroupBar();
-            this._generateContentsMenu();
             this.CurrentPage.RestoreDefaultView();
         }
 

@@ -2,7 +2,7 @@ using System.Windows.Forms;
 using Eai.Shell.Desktop.Services;
 using Eai.Shell.Model.Services;
 
-namespace Eai.Shell.Desktop.Main
+namespace Eai.Shell.Desktop.Main.SageUpdate
 {
 	/// <summary>
 	/// Looks for a newer version of the product. No update service is reachable from this

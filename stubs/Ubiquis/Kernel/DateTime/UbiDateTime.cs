@@ -89,6 +89,9 @@ namespace Ubiquis.Kernel.DateTime
 
         public System.DateTime ToDateTime( IFormatProvider provider ) { return _stamp; }
 
+        /// <summary>A timestamp read as a nullable date (compared with <c>default(DateTime?)</c>); none for no timestamp.</summary>
+        public static implicit operator System.DateTime?( UbiTimestamp stamp ) { return stamp?._stamp; }
+
         public override string ToString( string format ) { return _stamp.ToString( format, CultureInfo.CurrentCulture ); }
 
         public string Format( string format, IFormatProvider provider ) { return Format( format, provider, false ); }

@@ -237,12 +237,13 @@ namespace Eai.Services.BankEbics.Desktop
 
             string postData = null;
             // Only the part before the first '?' is the URL and the rest is the POST body
-            // template; a flux URL without '?' is the URL alone, with nothing posted.
+            // template. If EbicsFluxUrl has no '?', IndexOf returns -1 and Substring(0, -1)
+            // throws, so a configured flux URL must always contain one.
             if (!string.IsNullOrEmpty(configuration.EbicsFluxUrl))
             {
                 int pos = configuration.EbicsFluxUrl.IndexOf('?');
-                url = pos < 0 ? configuration.EbicsFluxUrl : configuration.EbicsFluxUrl.Substring(0, pos);
-                if (login != null && pos >= 0)
+                url = configuration.EbicsFluxUrl.Substring(0, pos);
+                if (login != null)
                 {
                     postData = configuration.EbicsFluxUrl.Substring(pos + 1);
                     // The [CustomerId] and [Password] placeholders are replaced literally. A

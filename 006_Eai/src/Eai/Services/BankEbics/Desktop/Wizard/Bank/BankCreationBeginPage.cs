@@ -117,8 +117,8 @@ namespace Eai.Services.BankEbics.Desktop.Wizard.Bank
         public string NextPageName
         {
             // Navigation to the next page goes by this name, so it must equal the PageName of the
-            // bank's identification page.
-            get { return "BkEWizardBankRens"; }
+            // configuration page.
+            get { return "BankCreationConfigurationPage"; }
         }
 
         #endregion

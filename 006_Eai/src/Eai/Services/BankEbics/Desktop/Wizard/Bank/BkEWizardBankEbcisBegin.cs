@@ -1,13 +1,20 @@
+using Ubiquis.Desktop.Wizard;
+
 namespace Eai.Services.BankEbics.Desktop.Wizard.Bank
 {
 	/// <summary>
-	/// The first page of the bank wizard.
+	/// The first page of the bank wizard, followed by the bank's identification page.
 	/// </summary>
-	public class BkEWizardBankEbcisBegin : BankCreationBeginPage
+	public class BkEWizardBankEbcisBegin : BankCreationBeginPage, IUbiNamedWizardPage
 	{
 		public BkEWizardBankEbcisBegin(BkEWizardCreationBankHandler handler)
 			: base(handler)
 		{
+		}
+
+		public new string NextPageName
+		{
+			get { return "BkEWizardBankRens"; }
 		}
 	}
 }
