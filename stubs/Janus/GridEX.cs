@@ -932,15 +932,20 @@ namespace Janus.Windows.GridEX
             return expandedItems.Contains( row.DataRow );
         }
 
-        /// <summary>A click on a record's expand sign expands or collapses it.</summary>
-        protected override void OnRowHeaderMouseClick( DataGridViewCellMouseEventArgs e )
+        /// <summary>Draws a record's expand sign in its row header, which paints no text under Mono.</summary>
+        protected override void OnRowPostPaint( DataGridViewRowPostPaintEventArgs e )
         {
-            base.OnRowHeaderMouseClick( e );
-            int p = e.RowIndex - Offset;
-            if (e.Button == MouseButtons.Left && p >= 0 && p < shown.Count && Rows[e.RowIndex].HeaderCell.Value is string sign && sign.Length > 0)
+            base.OnRowPostPaint( e );
+            if (RowHeadersVisible && Rows[e.RowIndex].HeaderCell.Value is string sign && sign.Length > 0)
             {
-                GridEXRow row = GetRow( p );
-                BeginInvoke( (Action)(() => row.Expanded = !row.Expanded) );
+                Rectangle box = new Rectangle( e.RowBounds.Left + RowHeadersWidth - 14, e.RowBounds.Top + (e.RowBounds.Height - 9) / 2, 8, 8 );
+                e.Graphics.FillRectangle( SystemBrushes.Window, box );
+                e.Graphics.DrawRectangle( SystemPens.ControlDark, box );
+                e.Graphics.DrawLine( SystemPens.ControlText, box.Left + 2, box.Top + 4, box.Right - 2, box.Top + 4 );
+                if (sign == "+")
+                {
+                    e.Graphics.DrawLine( SystemPens.ControlText, box.Left + 4, box.Top + 2, box.Left + 4, box.Bottom - 2 );
+                }
             }
         }
 
@@ -965,6 +970,13 @@ namespace Janus.Windows.GridEX
             if (e.Button == MouseButtons.Left && RowDrag != null && hit.RowIndex >= Offset)
             {
                 RowDrag( this, new RowDragEventArgs( GetRow( hit.RowIndex - Offset ) ) );
+            }
+            // A click on a record's expand sign expands or collapses it.
+            if (e.Button == MouseButtons.Left && hit.Type == DataGridViewHitTestType.RowHeader && hit.RowIndex >= Offset
+                && Rows[hit.RowIndex].HeaderCell.Value is string sign && sign.Length > 0)
+            {
+                GridEXRow row = GetRow( hit.RowIndex - Offset );
+                BeginInvoke( (Action)(() => row.Expanded = !row.Expanded) );
             }
         }
 
