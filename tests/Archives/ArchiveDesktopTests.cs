@@ -279,6 +279,9 @@ namespace Eai.Tests.Archives
             Assert.True( page.CurrentGrid.RootTable.Columns["SourceData"].Visible );
         }
 
+        /// <summary>What the save and burn dialogs show when the portal refuses the archive's authorization.</summary>
+        const string Refused = "Le portail a refusé votre demande d'archivage. Veuillez vérifier votre abonnement.\r\nLe compte client42 n'est pas abonné à l'archivage";
+
         /// <summary>The company's archive that was recorded.</summary>
         static IArchive Recorded( string societe ) =>
             Manager.GetArchives( "Societe = " + Ubiquis.Kernel.Core.UbiString.Quote( societe ), null, null ).Cast<IArchive>().Single( a => a.Status == ArchiveState.WriteEndOk );
@@ -298,9 +301,8 @@ namespace Eai.Tests.Archives
                 (Named( "ArchiveDlgEnregistrer" ), (Action<Form>)( f => Click( f, "_btnGraver" ) ))
             }.Concat( refusal ).ToArray() );
 
-            const string refused = "Le portail a refusé votre demande d'archivage. Veuillez vérifier votre abonnement.\r\nLe compte client42 n'est pas abonné à l'archivage";
-            Assert.Equal( refused, save( new[] { Answer() } ).Single() );
-            Assert.Equal( refused, archive.StatusLabel );
+            Assert.Equal( Refused, save( new[] { Answer() } ).Single() );
+            Assert.Equal( Refused, archive.StatusLabel );
             Assert.Empty( Directory.GetFileSystemEntries( root ) );
 
             // Saved again, the archive that failed keeps its state: its copy is the one recorded.
@@ -328,8 +330,7 @@ namespace Eai.Tests.Archives
                     Click( f, "_btnGraver" );
                 } ))
             }.Concat( refusal ).ToArray() );
-            Assert.Equal( "Le portail a refusé votre demande d'archivage. Veuillez vérifier votre abonnement.\r\nLe compte client42 n'est pas abonné à l'archivage",
-                          burn( new[] { Answer() } ).Single() );
+            Assert.Equal( Refused, burn( new[] { Answer() } ).Single() );
             Assert.Equal( ArchiveState.ArchiveWebServiceError, archive.Status );
 
             _server.SetArchiveRight( "client42", true );
