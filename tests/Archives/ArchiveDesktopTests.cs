@@ -110,14 +110,6 @@ namespace Eai.Tests.Archives
             }
         }
 
-        /// <summary>Lets the main window handle its messages until the condition holds (10 s at most).</summary>
-        static void Pump( Func<bool> until )
-        {
-            for( var end = DateTime.Now.AddSeconds( 10 ); !until() && DateTime.Now < end; Thread.Sleep( 20 ) )
-                Application.DoEvents();
-            Assert.True( until() );
-        }
-
         /// <summary>Sends an archive of the folder's files through the agent; returns once the service has handled it.</summary>
         IArchive Post( string id, string societe )
         {
@@ -130,8 +122,8 @@ namespace Eai.Tests.Archives
             };
             // The call comes from another program: the window keeps handling its messages meanwhile.
             var call = System.Threading.Tasks.Task.Run( () => Agent.PostArchive( id, info ) );
-            Pump( () => call.IsCompleted && Manager.GetArchives( "IdFromOther = " + Ubiquis.Kernel.Core.UbiString.Quote( id ), null, null ).Count == 1
-                        && !Get<Thread>( Service, "_showDialog" ).IsAlive );
+            Assert.True( Pump( () => call.IsCompleted && Manager.GetArchives( "IdFromOther = " + Ubiquis.Kernel.Core.UbiString.Quote( id ), null, null ).Count == 1
+                               && !Get<Thread>( Service, "_showDialog" ).IsAlive, 10 ) );
             return Manager.GetArchives( "IdFromOther = " + Ubiquis.Kernel.Core.UbiString.Quote( id ), null, null ).FirstElement;
         }
 

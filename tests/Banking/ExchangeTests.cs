@@ -89,14 +89,7 @@ namespace Eai.Tests.Banking
             return string.Concat( Enumerable.Range( 1, reader.NumberOfPages ).Select( p => Encoding.GetEncoding( 1252 ).GetString( reader.GetPageContent( p ) ) ) );
         }
 
-        static void Until( Func<bool> done )
-        {
-            for( var i = 0; i < 300 && !done(); i++ )
-            {
-                Application.DoEvents();
-                Thread.Sleep( 50 );
-            }
-        }
+        static void Until( Func<bool> done ) => DesktopApp.Pump( done, 15 );
 
         [Fact]
         public void Keys_OfABankAndOfItsSignatory_AreExchangedFromThePage_AndTheCertificateLetterIsAPdf()

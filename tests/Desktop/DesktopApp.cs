@@ -67,6 +67,14 @@ namespace Eai.Tests.Desktop
 
         public static (Func<Form, bool>, Action<Form>) Answer( DialogResult answer = DialogResult.OK ) => (MessageBox, f => f.DialogResult = answer);
 
+        /// <summary>Lets the main window handle its messages until the condition holds, for the seconds given at most; whether it holds.</summary>
+        public static bool Pump( Func<bool> until, int seconds )
+        {
+            for( var end = DateTime.Now.AddSeconds( seconds ); !until() && DateTime.Now < end; System.Threading.Thread.Sleep( 20 ) )
+                Application.DoEvents();
+            return until();
+        }
+
         /// <summary>
         /// Runs the action while a timer plays the steps, in order, on the windows it opens: each step waits for the
         /// top visible window it is for, then acts on it. Returns the texts of the message boxes; a window that no
