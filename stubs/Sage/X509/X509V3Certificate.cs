@@ -2,6 +2,7 @@
 // real, through Mono's own Mono.Security, and hands them back as PKCS#12 protected by the given password. Under Mono
 // the certificate stores keep no private key on import, so the key is also kept where Mono's store looks for the key
 // of a stored certificate (a key container named after the certificate's hash).
+// A key is made again while a private value starts with a zero byte, which Mono's X509Certificate2 refuses (key lost).
 using System;
 using System.Collections;
 using System.Security.Cryptography;
@@ -69,7 +70,9 @@ namespace Sage.X509
         /// <summary>A self-signed certificate (SHA-256 with RSA, valid for three years) and its new key.</summary>
         internal static byte[] Make( string subject, int keySize, KeyUsages usage, out RSA key )
         {
-            key = new RSACryptoServiceProvider( keySize );
+            do
+                key = new RSACryptoServiceProvider( keySize );
+            while( _padded( key.ExportParameters( true ) ) );
             var serial = Guid.NewGuid().ToByteArray();
             serial[0] &= 0x7F;
             var builder = new MonoX509.X509CertificateBuilder( 3 )
@@ -79,6 +82,11 @@ namespace Sage.X509
                           };
             builder.Extensions.Add( new KeyUsageExtension { KeyUsage = usage } );
             return builder.Sign( key );
+        }
+
+        static bool _padded( RSAParameters p )
+        {
+            return Array.Exists( new[] { p.D, p.P, p.Q, p.DP, p.DQ, p.InverseQ }, value => value[0] == 0 );
         }
 
         internal static byte[] Pkcs12( byte[] raw, RSA key, string password )
