@@ -179,6 +179,10 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
             string defaultVal = null;
 
             object selVal = combobox.GetBindingValue(ctx);
+            if (selVal == null)
+            {
+                selVal = (object)combobox.GetDefaultValue(ctx.EvalContext);
+            }
             UbiArrayList array = new UbiArrayList();
             UbiArrayList exportList = new UbiArrayList();
 
@@ -189,6 +193,11 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
             // neither exists it returns an empty string and f1 gets no choices.
             if (combobox.IsDatabound == true)
             {
+                // With no first column there is nothing to read options from.
+                if (list == null)
+                {
+                    return "";
+                }
                 ds = (UbiDatasource)combobox.GetDataSource(ctx);
                 if (ds == null)
                 {
@@ -411,7 +420,7 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
                 // centred vertically for the font size.
                 app.BeginVariableText();
                 app.SaveState();
-                app.Rectangle(pos);
+                app.Rectangle(0, 0, pos.Right - pos.Left, pos.Top - pos.Bottom);
                 app.Clip();
                 app.NewPath();
                 app.BeginText();
