@@ -222,7 +222,7 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
                 // decoration.
                 tp.BeginVariableText();
                 tp.SaveState();
-                tp.Rectangle(pos);
+                tp.Rectangle(0, 0, pos.Right - pos.Left, pos.Top - pos.Bottom);
                 tp.Clip();
                 tp.NewPath();
                 tp.BeginText();
@@ -236,7 +236,7 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
                 // 6.5.
                 tp.SetTextMatrix(1.5f, (pos.Top - pos.Bottom) / 2f - fsize
                     * 0.3f - 0.5f);
-                tp.ShowText(defaultVal);
+                tp.ShowText(defaultVal ?? "");
                 tp.EndText();
                 tp.RestoreState();
                 tp.EndVariableText();
