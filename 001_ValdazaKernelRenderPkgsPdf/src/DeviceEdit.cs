@@ -243,6 +243,10 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
 
                 // Create AcroForm widget
                 float fontSize = canvas.CurrentFont.Size;
+                if (fontSize == Font.UNDEFINED)
+                {
+                    fontSize = Font.DEFAULTSIZE;
+                }
                 PdfAppearance tp = cb.CreateAppearance(pos.Right - pos.Left, pos.Top - pos.Bottom);
 
                 PdfAppearance da = (PdfAppearance)tp.Duplicate;
@@ -317,7 +321,7 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
                     // Mono-ligne
                     tp.BeginVariableText();
                     tp.SaveState();
-                    tp.Rectangle(pos);
+                    tp.Rectangle(0, 0, pos.Right - pos.Left, pos.Top - pos.Bottom);
                     tp.Clip();
                     tp.NewPath();
                     tp.BeginText();
