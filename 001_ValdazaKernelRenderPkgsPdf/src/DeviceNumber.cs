@@ -277,7 +277,7 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
 
                 ((PdfContentByte)template).SaveState();
 
-                ((PdfContentByte)template).Rectangle(pos);
+                ((PdfContentByte)template).Rectangle(0, 0, pos.Right - pos.Left, pos.Top - pos.Bottom);
                 ((PdfContentByte)template).Clip();
                 ((PdfContentByte)template).NewPath();
                 ((PdfContentByte)template).BeginText();
