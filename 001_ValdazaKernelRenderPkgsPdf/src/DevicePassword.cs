@@ -255,7 +255,7 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
                 //we begin to show the text
                 appearance.BeginVariableText();
                 appearance.SaveState();
-                appearance.Rectangle(pos);
+                appearance.Rectangle(0, 0, pos.Right - pos.Left, pos.Top - pos.Bottom);
                 appearance.Clip();
                 appearance.NewPath();
                 appearance.BeginText();
@@ -268,7 +268,7 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
                 // The baseline sits near the vertical middle. For example, a height of 20 and a
                 // font size of 10 give 10 - 3 - 0.5 = 6.5 pt.
                 appearance.SetTextMatrix(1.5f, (pos.Top - pos.Bottom) / 2 - fontsize * 0.3f - 0.5f);
-                appearance.ShowText(defaultVal);
+                appearance.ShowText(defaultVal != null ? new string('*', defaultVal.Length) : defaultVal);
                 appearance.EndText();
                 appearance.RestoreState();
 

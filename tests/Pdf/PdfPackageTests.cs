@@ -134,7 +134,7 @@ namespace Eai.Tests.Pdf
         public void Form_WritesItsFieldsWithTheirValues_AndSubmitsToTheEngine()
         {
             var ctx = _context();
-            ctx.EvalContext.PushThis( new Hashtable { ["nom"] = "Dupont", ["abonne"] = true, ["civilite"] = "Mme", ["pays"] = "BE" } );
+            ctx.EvalContext.PushThis( new Hashtable { ["nom"] = "Dupont", ["abonne"] = true, ["civilite"] = "Mme", ["pays"] = "BE", ["mdp"] = "secret" } );
             var form = new valdaza_form { ["name"] = "fiche" }.Add(
                 new valdaza_edit { ["name"] = "nom", ["binding"] = "nom", ["prompt"] = "Nom", ["size"] = "20" },
                 new valdaza_checkbox { ["name"] = "abonne", ["binding"] = "abonne" },
@@ -142,7 +142,8 @@ namespace Eai.Tests.Pdf
                 new valdaza_radio { ["name"] = "mme", ["binding"] = "civilite", ["value"] = "Mme" },
                 new valdaza_combobox { ["name"] = "pays", ["binding"] = "pays" }.Add( new ValdazaList().Add(
                     new ValdazaItem { ["value"] = "FR", ["prompt"] = "France" }, new ValdazaItem { ["value"] = "BE", ["prompt"] = "Belgique" } ) ),
-                new valdaza_button { ["name"] = "ok", ["prompt"] = "Envoyer", ["action"] = "enregistrer" } );
+                new valdaza_button { ["name"] = "ok", ["prompt"] = "Envoyer", ["action"] = "enregistrer" },
+                new valdaza_password { ["name"] = "mdp", ["binding"] = "mdp" } );
 
             var pdf = _render( new valdaza_page().Add( form ), ctx );
             var fields = pdf.AcroFields;
@@ -156,6 +157,10 @@ namespace Eai.Tests.Pdf
             Assert.StartsWith( "http://" + ValdazaEnvironment.WebServerUri + ":" + ValdazaEnvironment.WebServerPort + "/?__valdaza_ctx=", submit.GetAsDict( PdfName.F ).GetAsString( PdfName.F ).ToString() );
             Assert.Contains( "cSubmitAs: \"XFDF\"", pdf.JavaScript );
             Assert.Contains( "__valdaza_action=", pdf.JavaScript );
+            // The password shows masked, clipped to its own box wherever the field sits.
+            var look = Encoding.GetEncoding( 1252 ).GetString( PdfReader.GetStreamBytes( (PrStream)PdfReader.GetPdfObject( fields.GetFieldItem( "mdp" ).GetWidget( 0 ).GetAsDict( PdfName.Ap ).Get( PdfName.N ) ) ) );
+            Assert.Contains( "(******)Tj", look );
+            Assert.Matches( @"\bq 0 0 [\d.]+ [\d.]+ re W", look );
         }
 
         [Fact]
