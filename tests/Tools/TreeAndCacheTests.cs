@@ -79,6 +79,12 @@ namespace Eai.Tests.Tools
             while( e.MoveNext() )
                 seen.Add( e.Current );
             Assert.Equal( new object[] { global }, seen );
+            // A site whose name begins another site's name sees only its own and the global entries.
+            seen.Clear();
+            e = hash.GetEntryEnumerator( "s", true );
+            while( e.MoveNext() )
+                seen.Add( e.Current );
+            Assert.Equal( new object[] { global }, seen );
 
             hash.RemoveObject( "k", "s1", site );
             hash.RemoveObject( "k", "s1", site2 );

@@ -1,3 +1,4 @@
+using System;
 using System.Collections;
 using Valdera.Kernel.Core;
 
@@ -83,9 +84,9 @@ namespace Valdaza.Kernel.Tools.Cache
                     else
                     {
                         var key = (string)_siteHashEnum.Key;
-                        // Keys match by containing "#" plus the site name, or "#_global". A null
-                        // site name accepts every entry.
-                        if (key.Contains("#" + _siteName) || key.Contains("#_global"))
+                        // Keys match by containing "#" plus the whole site name (ending the key or
+                        // followed by "#"), or "#_global". A null site name accepts every entry.
+                        if (MatchesSite(key, _siteName) || key.Contains("#_global"))
                         {
                             val = true;
                         }
@@ -114,6 +115,20 @@ namespace Valdaza.Kernel.Tools.Cache
         }
 
         public object Current => _currentNode;
+
+        private static bool MatchesSite(string key, string siteName)
+        {
+            var token = "#" + siteName;
+            var index = key.IndexOf(token, StringComparison.Ordinal);
+            while (index >= 0)
+            {
+                var end = index + token.Length;
+                if (end == key.Length || key[end] == '#')
+                    return true;
+                index = key.IndexOf(token, index + 1, StringComparison.Ordinal);
+            }
+            return false;
+        }
 
         private IDictionaryEnumerator _siteHashEnum;
         private UbiLinkedNode _currentNode;
