@@ -103,7 +103,7 @@ namespace Valdaza.Kernel.Tools.Cache
             while (cn != null && cn != obj)
             {
                 pn = cn;
-                cn = cn.NextNode;
+                cn = (cn == vse.lastNode) ? null : cn.NextNode;
             }
 
             // A node not found in this site's chain leaves the chain unchanged.
