@@ -322,6 +322,7 @@ namespace Eai.Services.Archives.Desktop
         public void ResetPage()
         {
             _buildGridFromDatabase();
+            _loadPreference();
             _eaiSmtpSettings1.ResetPage();
         }
 
