@@ -551,13 +551,19 @@ namespace Eai.Services.Archives.Desktop
                 if(eaiGridRow!=null)
                 {
                     IArchive archive = eaiGridRow.UnderlyingObject as IArchive;
-                    list.Add(archive.Identifiant);
+                    if (archive != null)
+                    {
+                        list.Add(archive.Identifiant);
+                    }
                 }
             }
             string[] ids = new string[list.Count];
             list.CopyTo(ids);
             string s = String.Join(";", ids);
-            Clipboard.SetText(s);
+            if (s.Length > 0)
+            {
+                Clipboard.SetText(s);
+            }
         }
 
         private void OnGridArchiveDrawArea(object sender, DrawGridAreaEventArgs e)
@@ -576,7 +582,8 @@ namespace Eai.Services.Archives.Desktop
                     int imgIndex = (int)row.GetField("IconIndex");
                     e.Row.Cells[e.Column.Key].Column.CellStyle.ImageHorizontalAlignment = ImageHorizontalAlignment.Center;
                     e.Row.Cells[e.Column.Key].ImageIndex = imgIndex;
-                    Image img = e.Row.GridEX.ImageList.Images[imgIndex];
+                    ImageList stateImages = e.Column.Key == "Status" ? this._imagelistStateArchive : e.Row.GridEX.ImageList;
+                    Image img = stateImages.Images[imgIndex];
                     e.Graphics.DrawImageUnscaled(img,
                         e.Bounds.X + 4,
                         (e.Bounds.Y + (e.Bounds.Height - img.Height) / 2));
