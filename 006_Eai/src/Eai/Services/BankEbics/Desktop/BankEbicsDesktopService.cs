@@ -237,20 +237,20 @@ namespace Eai.Services.BankEbics.Desktop
 
             string postData = null;
             // Only the part before the first '?' is the URL and the rest is the POST body
-            // template. If EbicsFluxUrl has no '?', IndexOf returns -1 and Substring(0, -1)
-            // throws, so a configured flux URL must always contain one.
+            // template. If EbicsFluxUrl has no '?', the whole value is the URL and no post data
+            // is sent.
             if (!string.IsNullOrEmpty(configuration.EbicsFluxUrl))
             {
                 int pos = configuration.EbicsFluxUrl.IndexOf('?');
-                url = configuration.EbicsFluxUrl.Substring(0, pos);
-                if (login != null)
+                url = pos < 0 ? configuration.EbicsFluxUrl : configuration.EbicsFluxUrl.Substring(0, pos);
+                if (login != null && pos >= 0)
                 {
                     postData = configuration.EbicsFluxUrl.Substring(pos + 1);
                     // The [CustomerId] and [Password] placeholders are replaced literally. A
                     // template without them is posted unchanged, and a null login leaves the
                     // navigation page with no post data at all.
                     postData = postData.Replace("[CustomerId]", login.Login);
-                    postData = postData.Replace("[Password]", login.DecryptPassword);
+                    postData = postData.Replace("[Password]", Uri.EscapeDataString(login.DecryptPassword));
                     _navigationPageBanking.PostData = postData;
                     _navigationPageBanking.DefaultPostData = postData;
                 }
