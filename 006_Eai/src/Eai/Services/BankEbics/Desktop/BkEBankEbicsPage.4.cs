@@ -199,9 +199,10 @@ namespace Eai.Services.BankEbics.Desktop
         /// <param name="e">Event arguments</param>
         private void _menuItemTransmitServiceFromService_Click(object sender, EventArgs e)
         {
-            // No null check is made on the selected service here, unlike the modify handlers. If
-            // no service row is selected, service.Test throws before any connection is created.
+            // As in the modify handlers, nothing is done when no service row is selected.
             BkEServiceBank service = _findServiceBank();
+            if (service == null)
+                return;
             BkEHistoriqueConnexion connexion = _bkEManager.CreateHistoriqueConnexion(service,
                                                                                      null,
                                                                                      null,
@@ -828,9 +829,10 @@ namespace Eai.Services.BankEbics.Desktop
                 case EbicsPageName.banque:
                 case EbicsPageName.service:
                     // A bank or service page is expected to have a service row selected. With
-                    // none, the property access throws before the try block and no error message
-                    // is shown.
+                    // none, nothing is shown.
                     service = _findServiceBank();
+                    if (service == null)
+                        return;
                     cheminFichier = service.CheminFichier;
                     if (service.TypeFichier != null)
                     {
