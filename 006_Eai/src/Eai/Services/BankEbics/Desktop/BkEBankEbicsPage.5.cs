@@ -58,10 +58,10 @@ namespace Eai.Services.BankEbics.Desktop
 			// other threads are marshalled synchronously through Invoke.
 			if(InvokeRequired==true)
 			{
-				// deb and fin are not in this array, so the marshalled call has fewer arguments
-				// than _manageOrderCom takes; keep it in step with ManageOrderComDelegate's
+				// The array holds every argument of _manageOrderCom, in order; keep it in step
+				// with ManageOrderComDelegate's
 				// signature.
-				object[] parametres = { service, productInfo, session, message, fileName, isTest, idCmd };
+				object[] parametres = { service, productInfo, session, deb, fin, message, fileName, isTest, idCmd };
 				this.Invoke(new BkEBankEbicsPage.ManageOrderComDelegate(_manageOrderCom), parametres);
 				return;
 			}

@@ -31,7 +31,7 @@ namespace Eai.Services.BankEbics.Desktop
 		private delegate void LanceThreadWizardDelegate();
 
 		public delegate void ManageOrderComDelegate(BkEServiceBank service, ProductInfo productInfo, BkESession session, 
-            string message, string fileName, bool isTest, Guid idCmd);
+            DateTime? deb, DateTime? fin, string message, string fileName, bool isTest, Guid idCmd);
 
 		public delegate void ManageOrderComSignatureDelegate(BkEHistoriqueConnexion connexion);
 
