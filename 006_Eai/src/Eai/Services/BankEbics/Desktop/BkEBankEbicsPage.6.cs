@@ -368,6 +368,7 @@ namespace Eai.Services.BankEbics.Desktop
             catch (Exception ex)
             {
                 UbiLog.Exception(ex);
+                listTransfert = new UbiList<Eai.Services.BankEbics.Model.Bank.BkEServiceBank>();
             }
 
 
@@ -445,6 +446,7 @@ namespace Eai.Services.BankEbics.Desktop
             catch (Exception exp)
             {
                 UbiLog.Exception(exp);
+                bkEServiceBanks = new UbiList<Eai.Services.BankEbics.Model.Bank.BkEServiceBank>();
             }
             if (bkEServiceBanks.Count > 1)
             {
@@ -486,7 +488,7 @@ namespace Eai.Services.BankEbics.Desktop
                 else if (bkEServiceBanks.Count == 1)
                 {
                     UbiLog.Info("CMD EBICS P", "1 execution (fichier):" + order.FileName);
-                    _manageOrderCom(bkEServiceBanks[0], productInfo, null, order.Comment, order.FileName, order.IsTest, indentifiant);
+                    _manageOrderCom(bkEServiceBanks[0], productInfo, null, order.Comment, order.FileName, order.IsTest | bkEServiceBanks[0].Test, indentifiant);
                 }
                 else
                 {
