@@ -228,11 +228,11 @@ namespace Eai.Services.BankEbics.Desktop
 
 				// Charger le fichier :
 				System.Xml.XmlDocument xml = UbiFile.LoadXmlDocument( UbiApplicationData.CommonFolder + "\\" + fileName1 );
-				XmlNamespaceManager mgr = new XmlNamespaceManager(xml.NameTable);
-				mgr.AddNamespace("aa", xml.DocumentElement.NamespaceURI);
 		
 				if ( xml != null )
 				{
+					XmlNamespaceManager mgr = new XmlNamespaceManager(xml.NameTable);
+					mgr.AddNamespace("aa", xml.DocumentElement.NamespaceURI);
 					// The namespace prefix is bound to the root element's namespace, so
 					// SignatureValue is found whatever namespace the signature document uses.
 					System.Xml.XmlNode node = xml.DocumentElement.SelectSingleNode("aa:SignatureValue", mgr);
@@ -255,11 +255,11 @@ namespace Eai.Services.BankEbics.Desktop
 
 				// Charger le fichier :
 				System.Xml.XmlDocument xml = UbiFile.LoadXmlDocument( UbiApplicationData.CommonFolder + "\\" + fileName2 );
-				XmlNamespaceManager mgr = new XmlNamespaceManager(xml.NameTable);
-				mgr.AddNamespace("aa", xml.DocumentElement.NamespaceURI);
 				
 				if ( xml != null )
 				{
+					XmlNamespaceManager mgr = new XmlNamespaceManager(xml.NameTable);
+					mgr.AddNamespace("aa", xml.DocumentElement.NamespaceURI);
 					System.Xml.XmlNode node = xml.DocumentElement.SelectSingleNode("aa:SignatureValue", mgr);
 					if ( node != null )
 					{
@@ -598,6 +598,7 @@ namespace Eai.Services.BankEbics.Desktop
 
 							if (ht.ContainsKey(tService.InstanceId) == false)
 							{
+								ht.Add(tService.InstanceId, null);
 								// A sending service that needs outside signing cannot run inside a
 								// session. It is logged as an error with code 999996 and shown in
 								// the history grid instead of being sent.
@@ -673,6 +674,7 @@ namespace Eai.Services.BankEbics.Desktop
 							{
 								if (ht.ContainsKey(t.InstanceId) == false)
 								{
+									ht.Add(t.InstanceId, null);
 									string[] tabFileFound = null;
 									this._recupereNomFichierPresent(t, ref tabFileFound);
 
