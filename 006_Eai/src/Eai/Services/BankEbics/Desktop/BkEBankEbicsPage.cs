@@ -627,10 +627,12 @@ namespace Eai.Services.BankEbics.Desktop
         public override UICommand[] GetMenuOutilsCommands()
         {
             if (_cmdInitWizard == null)
+            {
                 _cmdInitWizard = new UICommand("InitBankWizard", "Assistant de &création d'une banque", -1);
-            // The handler is added on every call even when the command is reused, so repeated menu
-            // builds launch the wizard several times per click.
-            _cmdInitWizard.Click += new CommandEventHandler(_cmdInitWizard_Click);
+                // The handler is added only when the command is created, so each click launches
+                // the wizard once.
+                _cmdInitWizard.Click += new CommandEventHandler(_cmdInitWizard_Click);
+            }
 
             UICommand[] uiCommands = new UICommand[] { _cmdInitWizard };
 
