@@ -134,8 +134,8 @@ namespace Eai.Services.BankEbics.Desktop
             if (!_bkEBankVisuelEtat.IsVisuelValid()) return;
 
 
-            // DialogResult is set before anything is persisted, so the caller sees OK from this
-            // point on.
+            // DialogResult is set before anything is persisted, so the caller sees OK unless a
+            // later check resets it.
             this.DialogResult = DialogResult.OK;
 
             // An existing bank is updated in place. Otherwise a new bank is created further down.
@@ -216,6 +216,7 @@ namespace Eai.Services.BankEbics.Desktop
                 if (_bankManager.GetBankEbicsByBankName(_bkEBankVisuelRensGeneral.Nom) != null)
                 {
                     UbiAlert.Error(BkEBankEbicsStringsBase.ErrorNameBankAlreadyExist);
+                    this.DialogResult = DialogResult.None;
                     return;
                 }
                 // The bank is created without certificates. The certificate records need the bank
