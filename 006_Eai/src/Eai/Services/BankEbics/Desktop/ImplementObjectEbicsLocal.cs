@@ -120,7 +120,7 @@ namespace Eai.Services.BankEbics.Desktop
                         try
                         {
                             Assembly a = Assembly.LoadFile(UbiApplicationData.InstallationFolder + "\\Sage.Ebics.Internal.dll");
-                            typeContext = a.GetType("Sage.Ebics.Internal.Protocol");
+                            typeContext = a.GetType("Sage.Ebics.Internal.EbicsProtocol");
                         }
                         catch (Exception except)
                         {
@@ -317,7 +317,7 @@ namespace Eai.Services.BankEbics.Desktop
                 string nameCert =  signataire.LinkToSignataire.Label.Substring(index+3);
                 if ((index = nameCert.IndexOf(",")) >= 0)
                 {
-                  nameCert = nameCert.Substring(0, index-1) ;
+                  nameCert = nameCert.Substring(0, index) ;
                 }
                 ebicsContext.UserSignatureCertificate = System.Text.Encoding.UTF8.GetBytes(nameCert);
               }
@@ -502,7 +502,7 @@ namespace Eai.Services.BankEbics.Desktop
                     string nameCert = userSignature.Issuer.Substring(index + 3);
                     if ((index = nameCert.IndexOf(",")) >= 0)
                     {
-                        nameCert = nameCert.Substring(0, index - 1);
+                        nameCert = nameCert.Substring(0, index);
                     }
                     ebicsContext.UserSignatureCertificate = System.Text.Encoding.UTF8.GetBytes(nameCert);
                 }
@@ -948,9 +948,9 @@ namespace Eai.Services.BankEbics.Desktop
                     }
                     catch (Exception e)
                     {
-                        // A write failure is only logged. The path is still returned and may point
-                        // to a partial or missing file.
+                        // A write failure is logged and then passed on to the caller.
                         UbiLog.Debug(e);
+                        throw;
                     }
                 }
                 return compiledFile;
