@@ -113,7 +113,9 @@ namespace Eai.Tests.Banking
 
             var value = (BkCertificatValue)Manager.GetCertificat( bank.CertificatX509_A005.SerialNumber, bank.CertificatX509_A005.Store );
             var dialog = new BkEBankCertificatVisuel( DateTime.Now, bank.HostID, bank.Nom, bank.UserID, bank.PartnerID, "", false, X509KeyUsageFlags.NonRepudiation, value, Manager, true );
-            BankDesk.Call( dialog, "_btnLettre_Click", dialog, EventArgs.Empty );
+            // No viewer opens a PDF here: once the letter is written, its failure is passed on.
+            var error = Assert.Throws<System.Reflection.TargetInvocationException>( () => BankDesk.Call( dialog, "_btnLettre_Click", dialog, EventArgs.Empty ) );
+            Assert.IsType<System.ComponentModel.Win32Exception>( error.InnerException );
             var letter = PdfText( Directory.GetFiles( Folder( "Certificat" ), "-" + bank.Nom + "-*.pdf" ).Single() );
             Assert.Contains( "(HOSTCLES)", letter );
             Assert.Contains( "(PARTNER1)", letter );

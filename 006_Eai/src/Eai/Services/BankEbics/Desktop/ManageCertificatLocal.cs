@@ -127,7 +127,7 @@ namespace Eai.Services.BankEbics.Desktop
 					}
 				}
 			}
-			catch (Exception) { }
+			catch (Exception) { throw; }
 		}
 
 
