@@ -101,7 +101,7 @@ namespace Eai.Services.BankEbics.Desktop
             PlugInViewConfiguration result = null;
             try
             {
-                using (FileStream fs = new FileStream(name, FileMode.Open))
+                using (FileStream fs = new FileStream(name, FileMode.Open, FileAccess.Read, FileShare.Read))
                 {
                     using (XmlTextReader reader = new XmlTextReader(fs))
                     {
