@@ -852,6 +852,9 @@ namespace Eai.Services.BankEbics.Desktop.Wizard.GetDataTelbac
 			// and its DataObject then holds that existing bank.
 			if (bank == null)
 			{
+				if (parent == null)
+					return null;
+
 				goParent = (BkEWizardTelbacGetDataTagObject)parent;
 				bank = (BkEBankEbics)goParent.DataObject;
 			}
@@ -1027,7 +1030,7 @@ namespace Eai.Services.BankEbics.Desktop.Wizard.GetDataTelbac
 			{
 				foreach (BkEServiceBank svbk in _tabService)
 				{
-					if (svbk.NomService.Equals(serviceName))
+					if (svbk.NomService.Equals(serviceName) && svbk.BankEbics.CodeBank.Equals(bankLabel))
 					{
 						service = svbk;
 						break;
@@ -1059,6 +1062,9 @@ namespace Eai.Services.BankEbics.Desktop.Wizard.GetDataTelbac
 
 			if (ses == null)
 			{
+				if (parent == null)
+					return null;
+
 				goParent = (BkEWizardTelbacGetDataTagObject)parent;
 				ses = (BkESession)goParent.DataObject;
 			}
