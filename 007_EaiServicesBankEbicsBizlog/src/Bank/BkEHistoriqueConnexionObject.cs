@@ -524,8 +524,9 @@ namespace Eai.Services.BankEbics.Bizlog.Bank
                             Commentaire);
 
                         // When no real name is given, the service's configured file path is copied
-                        // instead. File.Copy fails if the backup file already exists, and that
-                        // exception ends up in the catch, which returns null.
+                        // instead. A failed copy is logged and the update goes on.
+                        try
+                        {
                         if (string.IsNullOrEmpty(realName))
                         {
                             File.Copy(serviceEbics.CheminFichier, ficSauveNom);
@@ -534,6 +535,11 @@ namespace Eai.Services.BankEbics.Bizlog.Bank
                         else
                         {
                             File.Copy(realName, ficSauveNom);
+                        }
+                        }
+                        catch (Exception ex)
+                        {
+                            UbiLog.Debug(ex);
                         }
                     }
                     EtatTransfert = etat;
@@ -663,8 +669,8 @@ namespace Eai.Services.BankEbics.Bizlog.Bank
                 }
                 // Transfers leave the shared queue in order: this thread waits, checking once a
                 // second, until its own object is at the head of _listToTransmit. The entry is
-                // only removed in the finally block below, so a transfer that throws after this
-                // point still frees the queue for the next one.
+                // removed in the finally block below, or in the outer catch if anything before it
+                // throws, so a failing transfer always frees the queue for the next one.
                 while (_listToTransmit[0] != this)
                 {
                     Thread.Sleep(1000);
@@ -885,7 +891,7 @@ namespace Eai.Services.BankEbics.Bizlog.Bank
                     if (etat == BkEEtatTransfert.Transfert && serviceEbics.Mode != BkETypeSens.Emission)
                     {
                         var isModifie = false;
-                        var contenu = File.ReadAllText(fileName);
+                        var contenu = Encoding.GetEncoding("iso-8859-1").GetString(File.ReadAllBytes(fileName));
                         if (serviceEbics.IsSupCRLF)
                         {
                             contenu = contenu.Replace("\n", "");
@@ -914,10 +920,9 @@ namespace Eai.Services.BankEbics.Bizlog.Bank
                             {
                                 using (var outFile = new FileStream(fileName, FileMode.Create))
                                 {
-                                    // The rewritten file is saved as ASCII, so any character
-                                    // outside ASCII is replaced. A failed write is ignored and the
-                                    // received file stays as it was.
-                                    var bytes = Encoding.ASCII.GetBytes(contenu);
+                                    // The rewritten file keeps the bytes it was read with. A failed
+                                    // write is ignored and the received file stays as it was.
+                                    var bytes = Encoding.GetEncoding("iso-8859-1").GetBytes(contenu);
                                     outFile.Write(bytes, 0, bytes.Length);
                                     outFile.Close();
                                     outFile.Dispose();
@@ -970,6 +975,8 @@ namespace Eai.Services.BankEbics.Bizlog.Bank
             catch (Exception ex)
             {
                 UbiLog.Debug(ex);
+                lock (_listToTransmit)
+                    _listToTransmit.Remove(this);
             }
 
             // Interrupt runs on the thread's own object as the last step, after all the work,
@@ -1114,8 +1121,10 @@ namespace Eai.Services.BankEbics.Bizlog.Bank
                             Commentaire);
 
                         // This is the same backup rule as in the other overload. It uses realName
-                        // when given, otherwise CheminFichier. A backup file that already exists
-                        // makes the whole update return null.
+                        // when given, otherwise CheminFichier. A failed copy is logged and the
+                        // update goes on.
+                        try
+                        {
                         if (string.IsNullOrEmpty(realName))
                         {
                             File.Copy(serviceEbics.CheminFichier, ficSauveNom);
@@ -1124,6 +1133,11 @@ namespace Eai.Services.BankEbics.Bizlog.Bank
                         else
                         {
                             File.Copy(realName, ficSauveNom);
+                        }
+                        }
+                        catch (Exception ex)
+                        {
+                            UbiLog.Debug(ex);
                         }
                     }
                     EtatTransfert = etat;
