@@ -232,7 +232,7 @@ namespace Eai.Services.BankEbics.Bizlog.Bank
                             if (service.Mode != Model.BkETypeSens.Emission)
                             {
                                 bool modified = false;
-                                string text = System.IO.File.ReadAllText(tempFile);
+                                string text = System.Text.Encoding.GetEncoding("iso-8859-1").GetString(System.IO.File.ReadAllBytes(tempFile));
                                 if (service.IsSupCRLF)
                                 {
                                     text = text.Replace("\n", "");
@@ -266,7 +266,7 @@ namespace Eai.Services.BankEbics.Bizlog.Bank
                                     {
                                         using (var fStream = new System.IO.FileStream(tempFile, System.IO.FileMode.Create))
                                         {
-                                            byte[] data = System.Text.Encoding.ASCII.GetBytes(text);
+                                            byte[] data = System.Text.Encoding.GetEncoding("iso-8859-1").GetBytes(text);
                                             fStream.Write(data, 0, data.Length);
                                             fStream.Close();
                                             fStream.Dispose();
