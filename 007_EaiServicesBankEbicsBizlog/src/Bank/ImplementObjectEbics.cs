@@ -95,8 +95,8 @@ namespace Eai.Services.BankEbics.Bizlog.Bank
                     {
                         try
                         {
-                            // This fallback looks for a different type name than the lookup above.
-                            tt = Assembly.LoadFile(UbiApplicationData.InstallationFolder + "\\Sage.Ebics.Internal.dll").GetType("Sage.Ebics.Internal.Protocol");
+                            // This fallback looks for the same type name as the lookup above.
+                            tt = Assembly.LoadFile(UbiApplicationData.InstallationFolder + "\\Sage.Ebics.Internal.dll").GetType("Sage.Ebics.Internal.EbicsProtocol");
                         }
                         catch (Exception ex) { UbiLog.Debug(ex); }
                     }
@@ -808,7 +808,11 @@ namespace Eai.Services.BankEbics.Bizlog.Bank
                                 }
                             }
                         }
-                        catch { }
+                        catch
+                        {
+                            File.Delete(fileNomCpl);
+                            throw;
+                        }
                     }
                     return fileNomCpl;
                 }
