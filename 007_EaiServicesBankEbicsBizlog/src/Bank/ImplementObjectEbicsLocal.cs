@@ -101,9 +101,9 @@ namespace Eai.Services.BankEbics.Bizlog.Bank
                         {
                         try
                             {
-                            // This fallback asks for a type name that differs from the one looked
-                            // up above.
-                            protocolType = System.Reflection.Assembly.LoadFile(UbiApplicationData.InstallationFolder + "\\Sage.Ebics.Internal.dll").GetType("Sage.Ebics.Internal.Protocol");
+                            // This fallback asks for the same type name as the one looked up
+                            // above.
+                            protocolType = System.Reflection.Assembly.LoadFile(UbiApplicationData.InstallationFolder + "\\Sage.Ebics.Internal.dll").GetType("Sage.Ebics.Internal.EbicsProtocol");
                             }
                         catch (Exception e)
                             {
@@ -415,16 +415,19 @@ namespace Eai.Services.BankEbics.Bizlog.Bank
                 // Any failure above falls back to the issuer's common name. For example,
                 // "CN=CA01,O=Org" gives "CA01".
                 int indexN = 0;
-                if ((indexN = SignatureCert.Issuer.IndexOf("CN=", StringComparison.InvariantCultureIgnoreCase)) >= 0)
+                if (SignatureCert != null)
                     {
-                    string str2 = SignatureCert.Issuer.Substring(indexN + 3);
-                    if ((indexN = str2.IndexOf(",")) >= 0)
-                        str2 = str2.Substring(0, indexN);
+                    if ((indexN = SignatureCert.Issuer.IndexOf("CN=", StringComparison.InvariantCultureIgnoreCase)) >= 0)
+                        {
+                        string str2 = SignatureCert.Issuer.Substring(indexN + 3);
+                        if ((indexN = str2.IndexOf(",")) >= 0)
+                            str2 = str2.Substring(0, indexN);
 
-                    ebicsContext.UserSignatureCertificate = System.Text.Encoding.UTF8.GetBytes(str2);
+                        ebicsContext.UserSignatureCertificate = System.Text.Encoding.UTF8.GetBytes(str2);
+                        }
+                    else
+                        ebicsContext.UserSignatureCertificate = System.Text.Encoding.UTF8.GetBytes(SignatureCert.Issuer);
                     }
-                else
-                    ebicsContext.UserSignatureCertificate = System.Text.Encoding.UTF8.GetBytes(SignatureCert.Issuer);
                 ebicsContext.ExportPrivateKeySignature = false;
                 }
             if (ebicsContext.UserSignatureCertificate == null)
@@ -827,7 +830,7 @@ namespace Eai.Services.BankEbics.Bizlog.Bank
                                 }
                             }
                         catch (Exception e)
-                            { UbiLog.Debug(e); }
+                            { UbiLog.Debug(e); throw; }
                         }
                     return compiledFile;
                     }
