@@ -53,6 +53,9 @@ namespace Eai.Services.BankEbics.Bizlog.Bank
                 }
             }
 
+            if (t == null)
+                throw new TypeLoadException("Dispositif de signature introuvable : " + dispositif);
+
             // Récupération d'une instance d'objet
             _signature = (ISignatureExterne)t.GetConstructor(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance, null, new Type[] { }, null).Invoke(new object[] { });
 
