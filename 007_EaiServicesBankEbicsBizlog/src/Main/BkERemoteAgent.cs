@@ -97,7 +97,7 @@ namespace Eai.Services.BankEbics.Bizlog.Main
 
         /// <summary>
         /// Called for each remote context. After the base class handles the context, MainManager is
-        /// reset to the cached manager, which replaces any manager given to the constructor.
+        /// reset to the cached manager, unless a manager was given to the constructor.
         /// </summary>
         protected override void SetContext(UbiRemotingContext context)
         {
@@ -106,7 +106,8 @@ namespace Eai.Services.BankEbics.Bizlog.Main
             base.SetContext(context);
 
             //SET MAIN MANAGER.
-            this.MainManager = BkECacheContainer.MainManager;
+            if (!this._mainManagerSetByConstructor)
+                this.MainManager = BkECacheContainer.MainManager;
         }
 
         #endregion Methods
