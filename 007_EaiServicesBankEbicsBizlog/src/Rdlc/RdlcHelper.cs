@@ -38,9 +38,9 @@ namespace Eai.Services.BankEbics.Bizlog.Rdlc
                 XmlNamespaceManager mgr = new XmlNamespaceManager(doc.NameTable);
                 mgr.AddNamespace("r", namespaceUri);
                 XmlNode nodeWidth;
-                // From 2016 the width sits under ReportSections/ReportSection, earlier schemas
+                // From 2010 the width sits under ReportSections/ReportSection, earlier schemas
                 // keep it directly under Report.
-                if (version < 2016)
+                if (version < 2010)
                 {
                     nodeWidth = doc.SelectSingleNode(@"//r:Report/r:Width", mgr);
                 }
