@@ -37,6 +37,7 @@ namespace Eai.Services.Declarations.Bizlog.Declaration
 			, bool isRescue
 			, ref EdiResult ediRes)
 			{
+			string tempCopy = null;
 			try
 				{
 				UbiLog.Info("Envoi de déclaration", declaration.SBMId);
@@ -58,7 +59,8 @@ namespace Eai.Services.Declarations.Bizlog.Declaration
 
 				EaiDeclarationInfo ediDeclarationInfo = _manageSendDeclarationPreparationDeclarationInfo(declaration, documentHash);
 				// Keeps a copy of the unzipped document in a temporary file before it is sent.
-				UbiFile.SaveXmlDocument(Path.GetTempFileName() + '.' + declaration.Type.ToString() + ".XML", declarationDocument as XmlDocument);
+				tempCopy = Path.GetTempFileName();
+				UbiFile.SaveXmlDocument(tempCopy + '.' + declaration.Type.ToString() + ".XML", declarationDocument as XmlDocument);
 
 				// The document is zipped only when the portal format is ZIPedXML. The
 				// front-service path below always sends the unzipped document.
@@ -112,6 +114,21 @@ namespace Eai.Services.Declarations.Bizlog.Declaration
 				// Every exception is turned into an ErrorPath status after logging, so callers
 				// never see a throw from this method.
 				return _manageSendDeclarationException(declaration, e);
+				}
+			finally
+				{
+				if (tempCopy != null)
+					{
+					try
+						{
+						File.Delete(tempCopy + '.' + declaration.Type.ToString() + ".XML");
+						File.Delete(tempCopy);
+						}
+					catch (Exception cleanupError)
+						{
+						UbiLog.Exception(cleanupError);
+						}
+					}
 				}
 			}
 
