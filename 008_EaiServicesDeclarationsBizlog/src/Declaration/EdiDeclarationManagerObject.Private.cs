@@ -582,7 +582,7 @@ namespace Eai.Services.Declarations.Bizlog.Declaration
                 bool errorStatus = IsErrorStatus(ediStatus);
                 // An error message alone counts as failure, even when the status itself would not;
                 // both paths return the filing network's error message as the result text.
-                if (!string.IsNullOrEmpty(ediDeclarationStatusInfo.ErrorMessage) || IsSendErrorStatus(ediStatus))
+                if (!string.IsNullOrEmpty(ediDeclarationStatusInfo.ErrorMessage) || IsSendErrorStatus(ediStatus) || errorStatus)
                 {
                     ediPortalSendDeclarationResult = new ModelEdiResult(false, ediDeclarationStatusInfo.ErrorMessage, false);
                 }
