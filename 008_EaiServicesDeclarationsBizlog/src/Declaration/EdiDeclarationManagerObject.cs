@@ -473,20 +473,18 @@ namespace Eai.Services.Declarations.Bizlog.Declaration {
             }
             try {
                 using (FileStream stream = new FileStream(fileName, FileMode.Open, FileAccess.Read)) {
-                    // The buffer is sized once from the stream length, so the hash below covers
-                    // exactly this buffer. A file over int range overflows this cast and ends in
-                    // the catch below.
+                    // The buffer is sized once from the stream length and reused for each read.
+                    // A file over int range overflows this cast and ends in the catch below.
                     byte[] buf = new byte[(int)stream.Length];
                     using (MemoryStream memstream = new MemoryStream()) {
                         int read;
-                        // Each read lands at offset 0 of the same buffer. The hash below therefore
-                        // sees whatever the last reads left in it, not the memory stream, which is
-                        // filled and then discarded.
+                        // Each read lands at offset 0 of the same buffer. The memory stream collects
+                        // the bytes in order, and the hash below is computed over its contents.
                         while ((read = stream.Read(buf, 0, buf.Length)) > 0) {
                             memstream.Write(buf, 0, read);
                         }
+                        return Convert.ToBase64String(MD5.Create().ComputeHash(memstream.ToArray()));
                     }
-                    return Convert.ToBase64String(MD5.Create().ComputeHash(buf));
                 }
             }catch(Exception ex) {
                 throw new UbiException(ex, SharedManager.GetProductName() + " : " + EdiDeclarationBaseStrings.ComputeDocumentHashError);
