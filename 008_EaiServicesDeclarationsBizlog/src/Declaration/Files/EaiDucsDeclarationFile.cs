@@ -387,14 +387,18 @@ namespace Eai.Services.Declarations.Bizlog.Declaration.Files
                                 XmlElement n = node.OwnerDocument.CreateElement("ETABLISSEMENT");
                                 nodeEtab.AppendChild(n);
                                 _createIntervenantNodeCopaym(n, sdateEtab.Substring(index2 + 7, index3 - 7), sdateEtab.Substring(index2 + 7, index3 - 7));
-                                sdateEtab = sdateEtab.Substring(index3);
+                                sdateEtab = sdateEtab.Substring(index2 + index3);
                             }
                         }
                     }
+                    else
+                    {
+                        break;
+                    }
                     node.AppendChild(nodeDecl);
-                    // The loop continues from 'UNT. The offset is relative to the UNH position, so
+                    // The loop continues from 'UNT. The offset is added to the UNH position, so
                     // the next search always begins inside the remaining text.
-                    s = s.Substring(indexofEnd);
+                    s = s.Substring(indexof + indexofEnd);
                 }
             }
         }
