@@ -117,10 +117,14 @@ namespace Eai.Services.Declarations.Bizlog.Declaration.Files
 				// Ecriture du document 
 				_writeMessageInFile(rBody, writer);
 			}
+			catch (EdiRequeteException)
+			{
+				throw;
+			}
 			catch (Exception e)
 			{
-				// Any failure while writing, including the Error11 and Error19 checks, is only
-				// printed to the console and is not passed on to the caller.
+				// Any other failure while writing is only printed to the console and is not
+				// passed on to the caller; the Error11 and Error19 checks are passed on.
 				Console.WriteLine(e.Message);
 			}
 		}
@@ -313,14 +317,13 @@ namespace Eai.Services.Declarations.Bizlog.Declaration.Files
 				tIdentify.AppendChild(redeable);
 
 				XmlElement tsiret = output.CreateElement("SIRET");
-				// InnerXml parses its value as markup, so a name or identifier containing '<' or
-				// '&' can throw here.
-				tsiret.InnerXml = identifier;
+				// The name and identifier are written as text.
+				tsiret.InnerText = identifier;
 				redeable.AppendChild(tsiret);
 
 				XmlElement tSociete = output.CreateElement("NOM_SOCIETE");
 				redeable.AppendChild(tSociete);
-				tSociete.InnerXml = name;
+				tSociete.InnerText = name;
 
 				// PARAMETRES
 				XmlElement parametres = output.CreateElement("PARAMETRES");
@@ -329,23 +332,23 @@ namespace Eai.Services.Declarations.Bizlog.Declaration.Files
 				// PARAMETRES/ENVOI_TEST
 				XmlElement envoiTest = output.CreateElement("ENVOI_TEST");
 				parametres.AppendChild(envoiTest);
-				// These nodes are looked up under EDITDFCSAGE, not EDIREQSAGE. When a node is
+				// These nodes are looked up under EDIREQSAGE. When a node is
 				// absent, its element stays empty.
-				XmlNode newEnvoiTest = doc.SelectSingleNode("EDITDFCSAGE/DONNEES/PARAMETRES/ENVOI_TEST");
+				XmlNode newEnvoiTest = doc.SelectSingleNode("EDIREQSAGE/DONNEES/PARAMETRES/ENVOI_TEST");
 				if (newEnvoiTest != null)
 					envoiTest.InnerXml = newEnvoiTest.InnerXml;
 
 				// PARAMETRES/ACTION
 				XmlElement action = output.CreateElement("ACTION");
 				parametres.AppendChild(action);
-				XmlNode newAction = doc.SelectSingleNode("EDITDFCSAGE/DONNEES/PARAMETRES/ACTION");
+				XmlNode newAction = doc.SelectSingleNode("EDIREQSAGE/DONNEES/PARAMETRES/ACTION");
 				if (newAction != null)
 					action.InnerXml = newAction.InnerXml;
 
 				// PARAMETRES/OGA_AGREMENT
 				XmlElement ogaAgrement = output.CreateElement("OGA_AGREMENT");
 				parametres.AppendChild(ogaAgrement);
-				XmlNode newOgaAgrement = doc.SelectSingleNode("EDITDFCSAGE/DONNEES/PARAMETRES/OGA_AGREMENT");
+				XmlNode newOgaAgrement = doc.SelectSingleNode("EDIREQSAGE/DONNEES/PARAMETRES/OGA_AGREMENT");
 				if (newOgaAgrement != null)
 					ogaAgrement.InnerXml = newOgaAgrement.InnerXml;
 
