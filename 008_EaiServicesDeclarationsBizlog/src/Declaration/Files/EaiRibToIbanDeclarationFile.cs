@@ -183,7 +183,7 @@ public class EaiRibToIbanDeclarationFile : EaiDeclarationFile
       byte[] buffer = null;
       try
       {
-      using (FileStream fs = new FileStream(fileName, FileMode.Open))
+      using (FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Read))
       {
         // The buffer is sized to the whole file, so the loop fills it in one pass. The bytes are
         // only used as ASCII text; the file is parsed from the second read below.
@@ -203,12 +203,12 @@ public class EaiRibToIbanDeclarationFile : EaiDeclarationFile
       catch (Exception e)
       {
         UbiLog.Debug(e);
-        // Only I/O errors are reported to the user. Other errors are logged, and the method goes
-        // on with a null buffer.
+        // I/O errors are reported to the user with a message. Other errors are logged and rethrown.
         if(e is IOException)
         {
           throw new Exception("Ce fichier n'est pas accessible\nVérifiez qu'il n'est pas déjà utilisé par une autre application.");
         }
+        throw;
       }
       string bodyASCII = Encoding.ASCII.GetString(buffer);
       string body;
