@@ -469,8 +469,8 @@ namespace Eai.Services.Declarations.Bizlog.Declaration.Files
 
                     XmlNode tIdentifRedevable = tIdentif.AppendChild(document.CreateElement("T_IDENTIF_REDEVABLE"));
 
-                    tIdentifRedevable.AppendChild(document.CreateElement("SIRET")).InnerXml = siret;
-                    tIdentifRedevable.AppendChild(document.CreateElement("NOM_SOCIETE")).InnerXml = nomSociete;
+                    tIdentifRedevable.AppendChild(document.CreateElement("SIRET")).InnerText = siret;
+                    tIdentifRedevable.AppendChild(document.CreateElement("NOM_SOCIETE")).InnerText = nomSociete;
 
                     XmlNode paramsNode = tIdentif.AppendChild(document.CreateElement("PARAMETRES"));
 
