@@ -258,9 +258,9 @@ namespace Eai.Services.Declarations.Bizlog.Declaration.Files
                 // opening quote, so valueBegin is the first character of the value.
                 int valueBegin = sxxGxx_codeBegin + (sxxGxx_code.Length + 2);
                 // For a code of length 14 found at index 0, the value starts at 16 and the closing
-                // quote is searched from 17. If no closing "'\r" is found, IndexOf returns -1 and
+                // quote is searched from 16. If no closing "'\r" is found, IndexOf returns -1 and
                 // the length turns negative.
-                int valueLength = text.IndexOf("'\r", sxxGxx_codeBegin + (sxxGxx_code.Length + 3)) - (sxxGxx_codeBegin + (sxxGxx_code.Length + 2));
+                int valueLength = text.IndexOf("'\r", sxxGxx_codeBegin + (sxxGxx_code.Length + 2)) - (sxxGxx_codeBegin + (sxxGxx_code.Length + 2));
 
                 // valueBegin - 1 keeps everything up to the comma and drops the old opening quote.
                 // The +1 skips the old closing quote, so the CR and the rest of the text stay in
