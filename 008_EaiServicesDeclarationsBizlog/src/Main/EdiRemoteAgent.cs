@@ -61,7 +61,8 @@ namespace Eai.Services.Declarations.Bizlog.Main
             base.SetContext(context);
 
             // on force le main manager de l'EAC avec celui de l'agent distant, sinon tout est perdu...
-            MainManager = (SbfBaseMainManager) EdiCacheContainer.MainManager;
+            if (!_mainManagerSetByConstructor)
+                MainManager = (SbfBaseMainManager) EdiCacheContainer.MainManager;
         }
 
         /// <summary>

@@ -35,8 +35,8 @@ namespace Eai.Shell.Bizlog.Main
 		{
 		}
     /// <summary>
-    /// Builds the agent around an explicit main manager. SetContext later replaces MainManager with
-    /// the cached one, so this value holds only until a context is set.
+    /// Builds the agent around an explicit main manager. SetContext keeps this value instead of
+    /// the cached one.
     /// </summary>
     public EaiRemoteAgent(EaiMainManagerObject mainManager)
       : this()
@@ -74,15 +74,18 @@ namespace Eai.Shell.Bizlog.Main
 
     /// <summary>
     /// Runs the base context setup first, then binds the agent to the process-wide cached main
-    /// manager.
+    /// manager unless the constructor supplied one.
     /// </summary>
     protected override void SetContext(UbiRemotingContext context)
     {
       base.SetContext(context);
 
-      // This overwrites any manager given to the constructor, so every call made with a context
+      // A manager given to the constructor is kept; otherwise every call made with a context
       // uses EaiCacheContainer.MainManager.
-      MainManager = EaiCacheContainer.MainManager;
+      if (!_mainManagerSetByConstructor)
+      {
+        MainManager = EaiCacheContainer.MainManager;
+      }
     }
 
     /// <summary>
