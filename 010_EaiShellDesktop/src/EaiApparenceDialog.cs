@@ -358,7 +358,7 @@ namespace Eai.Shell.Desktop
 						_checkedListBoxcColumns.Items.Add(fieldLabel, visibility);
 						// At save time the column Key is looked up by caption, so each listed
 						// caption maps to one column.
-						_columnsDataMember.Add(fieldLabel, dataMember);
+						_columnsDataMember[fieldLabel] = dataMember;
 					}
 				}
 			}
@@ -588,7 +588,7 @@ namespace Eai.Shell.Desktop
 			_comboBoxFourthSortKey.SelectedIndex = 0;
 
 			_grid.RecordNavigator = true;
-			_checkBoxRecordNavigator.Checked = false;
+			_checkBoxRecordNavigator.Checked = true;
 		}
 
 		private void _buttonCancel_Click(object sender, EventArgs e)
