@@ -363,13 +363,14 @@ namespace Eai.Shell.Desktop
         /// <summary>
         /// Keep-password is offered only when the login, the password and, if shown, the
         /// confirmation are non-empty. Otherwise it is forced off and disabled. When offered, it
-        /// gets the remembered choice rather than its current state. Control.Visible reads false
+        /// gets the remembered choice, which follows the box while it is enabled. Control.Visible reads false
         /// while the form itself is hidden, so during construction the confirmation field counts as
         /// hidden here.
         /// </summary>
         private void _manageKeepPassword()
         {
             //Si changement d'identifant ou mot de hors mise à jour login
+            if (_checkBoxKeepPassword.Enabled) _oldStateChecking = _checkBoxKeepPassword.Checked;
             if (_textBoxSagePortalConfirmPwd.TextLength == 0 && _textBoxSagePortalConfirmPwd.Visible ||
                 _textBoxSagePortalPassword.TextLength == 0 || _textBoxSagePortalLogin.TextLength == 0)
             {
