@@ -172,7 +172,7 @@ namespace Eai.Shell.Desktop
         {
             if (_canRaiseGridEvent > 0) return;
             _updatePermanentFilter();
-            e.Cancel = false;
+            e.Cancel = true;
         }
 
 
