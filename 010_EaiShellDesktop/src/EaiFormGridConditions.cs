@@ -303,6 +303,12 @@ namespace Eai.Shell.Desktop
 		{
 			ListBoxItem lvi = new ListBoxItem ("[Nouveau]");
 			lvi.Tag = new GridEXFormatCondition ();
+			_comboColumn.Enabled = true;
+			_comboComparateur.Enabled = true;
+			_txtValeur.Enabled = true;
+			_ckBold.Enabled = true;
+			_ckItalic.Enabled = true;
+			_btnColor.Enabled = true;
 			int idx = _lv.Items.Add (lvi);
 			_lv.SelectedIndex = idx;
 		}
