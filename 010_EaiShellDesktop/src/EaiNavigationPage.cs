@@ -77,12 +77,12 @@ namespace Eai.Shell.Desktop
 
         private void BarItemPrevious_Click(object sender, CommandEventArgs e)
         {
-            _goBack();
+            if (Visible) _goBack();
         }
 
         private void BarItemNext_Click(object sender, CommandEventArgs e)
         {
-            _goForward();
+            if (Visible) _goForward();
         }
 
         public void RestoreDefaultView()
@@ -355,6 +355,7 @@ namespace Eai.Shell.Desktop
         {
             // Hide the hourglass cursor
             Cursor.Current = Cursors.Default;
+            if (e.pDisp != _axWebBrowserGate.GetOcx()) return;
 
             // The event gives the address as an object. Url follows the address actually reached,
             // which can differ from the one requested.
@@ -623,6 +624,11 @@ namespace Eai.Shell.Desktop
         #region Dispose
         protected override void Dispose(bool disposing)
         {
+            if (disposing && _mainForm != null)
+            {
+                _mainForm.BarItemNext.Click -= BarItemNext_Click;
+                _mainForm.BarItemPrevious.Click -= BarItemPrevious_Click;
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();

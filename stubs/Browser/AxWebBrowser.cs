@@ -91,6 +91,12 @@ namespace AxSHDocVw
 
         public string LocationURL => current >= 0 ? history[current] : "";
 
+        /// <summary>The browser object that the navigation events give as pDisp for the top page.</summary>
+        public object GetOcx()
+        {
+            return this;
+        }
+
         public void Navigate( string url )
         {
             object o = null;
