@@ -373,7 +373,7 @@ namespace Eai.Shell.Desktop
 					}
 
 					// Suppression du login
-					if (this._connexionDialog.SagePortalLoginName == null && _connexionDialog.SagePortalPassword == null)
+					if (this._connexionDialog.SagePortalLoginName == null && _connexionDialog.SagePortalPassword == null && String.IsNullOrEmpty(this._loginName))
 						this._shared.DeleteLogin(_loginSagePortal);
 				}
 				// création d'un login
