@@ -123,8 +123,8 @@ namespace Eai.Shell.Desktop
 		}
 
 		/// <summary>
-		/// The button's DialogResult is Cancel, so the dialog closes after this handler whichever
-		/// branch runs.
+		/// The button's DialogResult is Cancel, so the dialog closes after this handler unless a
+		/// requested save fails.
 		/// </summary>
 		private void _btnAnnuler_Click(object sender, EventArgs e)
 		{
@@ -141,8 +141,8 @@ namespace Eai.Shell.Desktop
 			{
 				if (UbiAlert.Confirm(ServiceCapabilities.Instance.FullApplicationName, EaiShellDesktopBaseStrings.OptionSaveModification, true))
 				{
-					if (_saveModifications())
-						return;
+					if (!_saveModifications())
+						DialogResult = DialogResult.None;
 				}
 				else
 					_resetAllPage();
