@@ -130,7 +130,7 @@ namespace Eai.Shell.Desktop
         /// </summary>
         private void _displayUI()
         {
-            // The layout is suspended but never resumed in this method.
+            // The layout is suspended while the group is added and resumed afterwards.
             DesktopManager.MainForm.SuspendLayout();
             DesktopResources resources = new DesktopResources();
 
@@ -145,6 +145,7 @@ namespace Eai.Shell.Desktop
             groupViewItemInfo.Control = _page;
             groupViewItemInfo.Tag = "dROITS";
             DesktopManager.AddGroupViewItem(groupViewItemInfo, true);
+            DesktopManager.MainForm.ResumeLayout();
         }
 
         #endregion
