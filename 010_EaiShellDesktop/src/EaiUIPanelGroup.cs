@@ -17,10 +17,15 @@ namespace Eai.Shell.Desktop
             {
                 return base.Closed;
             }
-            // Any assignment, even false, asks the listeners and then closes the group unless one
-            // cancels.
+            // Assigning true asks the listeners and then closes the group unless one
+            // cancels; assigning false reopens it.
             set
             {
+                if (!value)
+                {
+                    base.Closed = false;
+                    return;
+                }
                 ClosingEventArgs e = new ClosingEventArgs();
                 if (Closing != null)
                 {
