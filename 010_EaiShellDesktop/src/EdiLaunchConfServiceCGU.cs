@@ -161,7 +161,7 @@ namespace Eai.Shell.Desktop
             if (url != null)
             {
                 url = url.Replace(@"[CustomerId]", _connexion.Login);
-                url = url.Replace(@"[Password]", _connexion.Pwd);
+                url = url.Replace(@"[Password]", Uri.EscapeDataString(_connexion.Pwd ?? string.Empty));
                 EaiCGUFormulaire cguForm = new EaiCGUFormulaire(url);
                 cguForm.ShowDialog(this);
             }
