@@ -907,6 +907,9 @@ namespace Eai.Shell.Desktop.Main
         /// </summary>
         private void lv_AfterLabelEdit(Object sender, LabelEditEventArgs e)
         {
+            if (e.Label == null)
+                return;
+
             ((ListView)sender).Items[e.Item].Text = e.Label;
 
             this._serializeGroupBar();
@@ -933,6 +936,9 @@ namespace Eai.Shell.Desktop.Main
 
         private void tv_AfterLabelEdit(Object sender, NodeLabelEditEventArgs e)
         {
+            if (e.Label == null)
+                return;
+
             // Only custom nodes are saved and reflected in the contents menu after a rename.
             if (e.Node.Tag is EaiTagObject && ((EaiTagObject)e.Node.Tag).Type == TagTypeEnum.Custom)
             {
