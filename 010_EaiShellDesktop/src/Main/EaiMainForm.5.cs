@@ -418,9 +418,8 @@ namespace Eai.Shell.Desktop.Main
                 if (tn.Tag is EaiTagObject)
                 {
                     subTag = tn.Tag as EaiTagObject;
-                    // Tags match when Value and Next are the same object references, since object
-                    // == compares references.
-                    if (subTag.Value == tagObject.Value && subTag.Next == tagObject.Next)
+                    // Tags match when Value and Next are equal by value.
+                    if (Equals(subTag.Value, tagObject.Value) && Equals(subTag.Next, tagObject.Next))
                     {
                         return tn;
                     }
@@ -440,9 +439,16 @@ namespace Eai.Shell.Desktop.Main
         {
             foreach (TreeNode node in nodes)
             {
-                // Every node in the tree must carry a tag object, or the member access below
-                // throws.
-                EaiTagObject tagCourant = (EaiTagObject)node.Tag;
+                // A node without a tag object is not compared, but its children are searched.
+                EaiTagObject tagCourant = node.Tag as EaiTagObject;
+                if (tagCourant == null)
+                {
+                    if (node.Nodes.Count > 0 && _processPanelViewItem(item, tagObjet, tv, node.Nodes))
+                    {
+                        return true;
+                    }
+                    continue;
+                }
                 // With a Next value on the searched tag, Type, Value and Next must all match;
                 // without one, Type and Value are enough.
                 if (tagObjet.Next != null)
