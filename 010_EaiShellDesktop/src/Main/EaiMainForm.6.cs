@@ -845,10 +845,11 @@ namespace Eai.Shell.Desktop.Main
 			else
 			{
 				var toaster = Toaster.Instance;
-				// Handlers are added on every call to the shared toaster instance, so repeated
-				// notifications add the same handler again and a click runs it once per earlier
-				// call.
+				// Handlers are detached before being attached again on the shared toaster instance,
+				// so each click runs them only once.
+				toaster.Click -= _splashPanelMessage_Click;
 				toaster.Click += _splashPanelMessage_Click;
+				toaster._labelSplashTitle.LinkClicked -= _labelSplashTitle_LinkClicked;
 				toaster._labelSplashTitle.LinkClicked += _labelSplashTitle_LinkClicked;
 				// Index 7 of the array is kept as the notification id and index 0 as its type; the
 				// array must hold at least eight entries or this throws.
