@@ -143,12 +143,12 @@ namespace Eai.Shell.Desktop.Main.Serialization
 			set;
 		}
 		/// <summary>
-		/// Reading this before SetValue or the setter has run throws, because the type field starts
+		/// Reading this before SetValue or the setter has run returns null, because the type field starts
 		/// null. Unknown names fall back to string.
 		/// </summary>
 		public string ValueType
 		{
-			get { return _valueType.Name; }
+			get { return _valueType == null ? null : _valueType.Name; }
 			set
 			{
 				if (value == "Int32")
