@@ -813,9 +813,8 @@ namespace Eai.Shell.Desktop.Main.Serialization
             // configuration des tables.
             foreach (GridEXTable gt in grid.Tables)
             {
-                // This compares the table collection itself with a string key. As written, the
-                // branch body depends entirely on that comparison.
-                if (gridDestination.Tables.Equals(gt.Key))
+                // Only tables whose key also exists in the destination grid are copied.
+                if (gridDestination.Tables[gt.Key] != null)
                 {
                     GridEXTable destGridTable = gridDestination.Tables[gt.Key];
 
