@@ -60,7 +60,7 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
             // With no bound value, the element's default value is selected.
             if (selVal == null)
             {
-                selVal = (object)combobox.GetDefaultValue(ctx.EvalContext);
+                selVal = combobox.GetDefaultValue(ctx.EvalContext);
             }
             string selKey = combobox.GetBindingKey(selVal);
             string size = combobox.GetSize();
@@ -181,7 +181,7 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
             object selVal = combobox.GetBindingValue(ctx);
             if (selVal == null)
             {
-                selVal = (object)combobox.GetDefaultValue(ctx.EvalContext);
+                selVal = combobox.GetDefaultValue(ctx.EvalContext);
             }
             UbiArrayList array = new UbiArrayList();
             UbiArrayList exportList = new UbiArrayList();

@@ -500,7 +500,7 @@ namespace Eai.Services.BankEbics.Bizlog.Bank
                         }
                     }
 
-                    // 3973  anomalie si plusieurs menues fenetres ouverts simultanément gestion des dates d éditions et correction des sauvegardes
+                    // anomalie si plusieurs menues fenetres ouverts simultanément gestion des dates d éditions et correction des sauvegardes
                     if (etat == BkEEtatTransfert.Preparation)
                     {
                         CreationStamp = new UbiTimestamp (System.DateTime.Now);
@@ -1100,7 +1100,7 @@ namespace Eai.Services.BankEbics.Bizlog.Bank
                         }
                     }
 
-                    // 3973  anomalie si plusieurs menues fenetres ouverts simultanément gestion des dates d éditions et correction des sauvegardes
+                    // anomalie si plusieurs menues fenetres ouverts simultanément gestion des dates d éditions et correction des sauvegardes
                     if (etat == BkEEtatTransfert.Preparation)
                     {
                         CreationStamp = new UbiTimestamp (System.DateTime.Now);

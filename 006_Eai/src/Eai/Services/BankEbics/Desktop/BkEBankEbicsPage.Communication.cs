@@ -219,10 +219,10 @@ namespace Eai.Services.BankEbics.Desktop
 		{
 			// On envoie un choix direct à false car déjà envoyé lors de la sélection
 			string erreur="";
-			// Server-mode services always run DoTransfert in test mode, whatever the entry's own
-			// flag says.
-			bool testMode = connexion.Test || service.Mode == BkETypeSens.server;
-			if (DoTransfert(ref erreur, testMode, false))
+			// Server-mode services always pass verifyAll to DoTransfert, whatever the entry's own
+			// test flag says.
+			bool verifyAll = connexion.Test || service.Mode == BkETypeSens.server;
+			if (DoTransfert(ref erreur, verifyAll, false))
 			{
 				connexion.SetState(BkEEtatTransfert.waitingResponse);
 			}
