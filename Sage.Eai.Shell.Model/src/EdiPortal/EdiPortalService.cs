@@ -1,5 +1,5 @@
 // Client proxy for the EDI portal SOAP service (posting declarations, then following their statuses).
-// No WSDL survives: it is written from its callers in 009 and 008, in the style of 009's generated
+// No WSDL survives: it is written from its callers in Shell.Bizlog and Declarations.Bizlog, in the style of Shell.Bizlog's generated
 // SageRecoverPassword/Reference.cs.
 namespace Eai.Shell.Model.EdiPortal {
     using System;
@@ -345,7 +345,7 @@ namespace Eai.Shell.Model.EdiPortal {
     }
 
     /// <remarks>
-    /// Operating company. 008 converts it by name from and to Eai.Shell.Kernel.ServiceOpCoCodeEnum and maps
+    /// Operating company. Declarations.Bizlog converts it by name from and to Eai.Shell.Kernel.ServiceOpCoCodeEnum and maps
     /// FR/SP/UK/BE/IT to the front end's codes (EaiDeclarationFile.ToOpCoCode), so it carries every
     /// operating-company name the program uses.
     /// </remarks>
@@ -383,8 +383,8 @@ namespace Eai.Shell.Model.EdiPortal {
     }
 
     /// <remarks>
-    /// Declaration status; 008 converts it by name to DeclarationBizlogStatusEnum. The first group is named
-    /// by 008 itself (send results, front-end posting); the rest are the EDI portal statuses that 008's
+    /// Declaration status; Declarations.Bizlog converts it by name to DeclarationBizlogStatusEnum. The first group is named
+    /// by Declarations.Bizlog itself (send results, front-end posting); the rest are the EDI portal statuses that Declarations.Bizlog's
     /// status tables handle (EdiDeclarationManagerObject.cs IsErrorStatus, IsSendErrorStatus, IsFinalStatus,
     /// IsEdiPortalStatus, _getStatusNameDeclaration). The first member is what an answer without a status
     /// reads as.

@@ -1,6 +1,6 @@
 // Client proxy for the vendor portal SOAP service (authorizations, tracking credentials, stylesheets,
-// connection URLs, EBICS banking rights). No WSDL survives: it is written from its callers in 009, 012, 008,
-// 007 and 006, in the style of 009's generated SageRecoverPassword/Reference.cs.
+// connection URLs, EBICS banking rights). No WSDL survives: it is written from its callers in Shell.Bizlog, Archives.Bizlog, Declarations.Bizlog,
+// BankEbics.Bizlog and BankEbics.Desktop, in the style of Shell.Bizlog's generated SageRecoverPassword/Reference.cs.
 namespace Eai.Shell.Model.SagePortal {
     using System;
     using System.ComponentModel;
@@ -383,8 +383,8 @@ namespace Eai.Shell.Model.SagePortal {
     }
 
     /// <remarks>
-    /// Operating company. Converted by name from Eai.Shell.Kernel.ServiceOpCoCodeEnum (009 GetEbicsRight,
-    /// 007 BkEBankManagerObject, 008 EdiDeclarationManagerObject) and to the declarations protocol's
+    /// Operating company. Converted by name from Eai.Shell.Kernel.ServiceOpCoCodeEnum (Shell.Bizlog GetEbicsRight,
+    /// BankEbics.Bizlog BkEBankManagerObject, Declarations.Bizlog EdiDeclarationManagerObject) and to the declarations protocol's
     /// OpCoCodeEnum, so it carries every operating-company name the program uses.
     /// </remarks>
     [System.SerializableAttribute()]
@@ -410,8 +410,8 @@ namespace Eai.Shell.Model.SagePortal {
     }
 
     /// <remarks>
-    /// Portal service types. The first group is named by 009 (stylesheets, type labels) and 008 (backups);
-    /// the second holds the declaration types that 008 converts by name
+    /// Portal service types. The first group is named by Shell.Bizlog (stylesheets, type labels) and Declarations.Bizlog (backups);
+    /// the second holds the declaration types that Declarations.Bizlog converts by name
     /// (EdiDeclarationManagerObject._convertDeclarationTypeToSagePortal) for authorizations and backups.
     /// </remarks>
     [System.SerializableAttribute()]
@@ -479,7 +479,7 @@ namespace Eai.Shell.Model.SagePortal {
     }
 
     /// <remarks>
-    /// Authorization status; 008 converts it by name to DeclarationBizlogStatusEnum. The first member is
+    /// Authorization status; Declarations.Bizlog converts it by name to DeclarationBizlogStatusEnum. The first member is
     /// what an answer without a status reads as.
     /// </remarks>
     [System.SerializableAttribute()]
@@ -514,7 +514,7 @@ namespace Eai.Shell.Model.SagePortal {
         Rijndael,
     }
 
-    /// <remarks>Data the portal keeps: the VAT form (009) and, for the archives (012), the applications known and the standard tables of contents.</remarks>
+    /// <remarks>Data the portal keeps: the VAT form (Shell.Bizlog) and, for the archives (Archives.Bizlog), the applications known and the standard tables of contents.</remarks>
     [System.SerializableAttribute()]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace=SagePortalService.XmlNamespace)]
     public enum XmlDataId {

@@ -20,7 +20,7 @@ namespace Eai.Shell.Model.Shared
 	}
 
 	/// <summary>
-	/// Feuilles de style XSL connues du portail. Les fichiers de déclaration (008) nomment la feuille de leur type par
+	/// Feuilles de style XSL connues du portail. Les fichiers de déclaration (Declarations.Bizlog) nomment la feuille de leur type par
 	/// le nom de sa transformation : ces noms sont les mêmes valeurs que les types que le shell demande au portail.
 	/// </summary>
 	public enum EaiXslTransformTransformTypeEnum
