@@ -150,6 +150,17 @@ namespace Eai.Tests.Banking
             Assert.Equal( DateTime.Today.AddDays( -5 ), dated.FromDate.ToDateTime() );
             Until( () => File.ReadAllText( service.CheminFichier ) == "recent\r\n" );
             Assert.Equal( "recent\r\n", File.ReadAllText( service.CheminFichier ) );
+
+            // A statement's accents stay as they came when its line ends are turned to CR LF.
+            var latin1 = Encoding.GetEncoding( "iso-8859-1" );
+            var statements = Directory.CreateDirectory( new EbicsBank( "HOSTRECU" ).DownloadFolder( "camt.xxx.cfonb120.stm" ) ).FullName;
+            File.WriteAllBytes( Path.Combine( statements, "releve.txt" ), latin1.GetBytes( "0415 Libellé\n" ) );
+            var cfonb = bank.CreateServiceBank( "Relevés CFONB", "Relevé de compte", Path.Combine( Folder( "HOSTRECU" ), "cfonb.txt" ), "camt.xxx.cfonb120.stm", false, BkETypeSens.Reception,
+                                                "RELEVE", false, TypeFichier( "camt.xxx.cfonb120.stm" ), false, false, 0, false );
+            page.ActionTransmettre( new ArrayList { cfonb }, BkEBankEbicsPage.EbicsPageName.service, false );
+            Assert.Equal( BkEEtatTransfert.Transfert, Wait( Last( cfonb ) ).EtatTransfert );
+            Until( () => File.Exists( cfonb.CheminFichier ) );
+            Assert.Equal( "0415 Libellé\r\n", latin1.GetString( File.ReadAllBytes( cfonb.CheminFichier ) ) );
         }
 
         [Fact]
