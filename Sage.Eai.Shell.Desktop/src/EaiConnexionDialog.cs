@@ -363,9 +363,9 @@ namespace Eai.Shell.Desktop
         /// <summary>
         /// Keep-password is offered only when the login, the password and, if shown, the
         /// confirmation are non-empty. Otherwise it is forced off and disabled. When offered, it
-        /// gets the remembered choice, which follows the box while it is enabled. Control.Visible reads false
-        /// while the form itself is hidden, so during construction the confirmation field counts as
-        /// hidden here.
+        /// gets the remembered choice, which follows the box while it is enabled. Control.Visible
+        /// reads false while the form itself is hidden, so during construction the confirmation
+        /// field counts as hidden here.
         /// </summary>
         private void _manageKeepPassword()
         {

@@ -59,8 +59,7 @@ namespace Eai.Services.BankEbics.Desktop
 			if(InvokeRequired==true)
 			{
 				// The array holds every argument of _manageOrderCom, in order; keep it in step
-				// with ManageOrderComDelegate's
-				// signature.
+				// with ManageOrderComDelegate's signature.
 				object[] parametres = { service, productInfo, session, deb, fin, message, fileName, isTest, idCmd };
 				this.Invoke(new BkEBankEbicsPage.ManageOrderComDelegate(_manageOrderCom), parametres);
 				return;
