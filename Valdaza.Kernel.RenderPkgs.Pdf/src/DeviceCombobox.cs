@@ -433,7 +433,7 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
                 app.SetFontAndSize(currentFont.BaseFont, fontSize);
                 app.SetColorFill(BaseColor.Black);
                 app.SetTextMatrix(1.5f, (pos.Top - pos.Bottom) / 2 - fontSize * 0.3f - 0.5f);
-                app.ShowText(defaultVal);
+                app.ShowText(defaultVal ?? "");
                 app.EndText();
                 app.RestoreState();
                 app.EndVariableText();

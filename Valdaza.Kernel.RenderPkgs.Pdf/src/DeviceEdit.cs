@@ -336,7 +336,7 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
                     // The baseline is set slightly below the vertical middle of the box, offset by
                     // 0.3 of the font size.
                     tp.SetTextMatrix(1.5f, (pos.Top - pos.Bottom) / 2 - fontSize * 0.3f - 0.5f);
-                    tp.ShowText(defaultVal);
+                    tp.ShowText(defaultVal ?? "");
                     tp.EndText();
                     tp.RestoreState();
                     tp.EndVariableText();

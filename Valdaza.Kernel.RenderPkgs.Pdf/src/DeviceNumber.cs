@@ -290,7 +290,7 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
                 ((PdfContentByte)template).SetFontAndSize(font.BaseFont, fsize);
                 ((PdfContentByte)template).SetColorFill(BaseColor.Black);
                 ((PdfContentByte)template).SetTextMatrix(1.5f, ((pos.Top - pos.Bottom) / 2 - fsize * 0.3f - 0.5f));
-                ((PdfContentByte)template).ShowText(defaultVal);
+                ((PdfContentByte)template).ShowText(defaultVal ?? "");
                 ((PdfContentByte)template).EndText();
                 ((PdfContentByte)template).RestoreState();
 

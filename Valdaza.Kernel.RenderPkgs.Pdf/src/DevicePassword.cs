@@ -268,7 +268,7 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
                 // The baseline sits near the vertical middle. For example, a height of 20 and a
                 // font size of 10 give 10 - 3 - 0.5 = 6.5 pt.
                 appearance.SetTextMatrix(1.5f, (pos.Top - pos.Bottom) / 2 - fontsize * 0.3f - 0.5f);
-                appearance.ShowText(defaultVal != null ? new string('*', defaultVal.Length) : defaultVal);
+                appearance.ShowText(new string('*', (defaultVal ?? "").Length));
                 appearance.EndText();
                 appearance.RestoreState();
 

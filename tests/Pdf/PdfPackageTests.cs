@@ -143,7 +143,10 @@ namespace Eai.Tests.Pdf
                 new valdaza_combobox { ["name"] = "pays", ["binding"] = "pays" }.Add( new ValdazaList().Add(
                     new ValdazaItem { ["value"] = "FR", ["prompt"] = "France" }, new ValdazaItem { ["value"] = "BE", ["prompt"] = "Belgique" } ) ),
                 new valdaza_button { ["name"] = "ok", ["prompt"] = "Envoyer", ["action"] = "enregistrer" },
-                new valdaza_password { ["name"] = "mdp", ["binding"] = "mdp" } );
+                new valdaza_password { ["name"] = "mdp", ["binding"] = "mdp" },
+                // Fields with no value, and a list with none of its items chosen, are drawn empty.
+                new valdaza_edit { ["name"] = "vide", ["binding"] = "vide" }, new valdaza_number { ["name"] = "nb", ["binding"] = "vide" },
+                new valdaza_combobox { ["name"] = "aucun", ["binding"] = "vide" }.Add( new ValdazaList().Add( new ValdazaItem { ["value"] = "FR", ["prompt"] = "France" } ) ) );
 
             var pdf = _render( new valdaza_page().Add( form ), ctx );
             var fields = pdf.AcroFields;
