@@ -300,9 +300,8 @@ namespace Eai.Services.Declarations.Bizlog.Declaration.Files {
 				nodeIdentif.AppendChild(nodeRedevable);
 
 				XmlElement nodeTmp = res.CreateElement("SIRET");
-				// InnerXml parses the value as markup, while NOM_SOCIETE below is set as plain
-				// text.
-				nodeTmp.InnerXml = taxDebtorId;
+				// The identifier is set as plain text, like NOM_SOCIETE below.
+				nodeTmp.InnerText = taxDebtorId;
 				nodeRedevable.AppendChild(nodeTmp);
 				nodeTmp = res.CreateElement("NOM_SOCIETE");
 				nodeRedevable.AppendChild(nodeTmp);
