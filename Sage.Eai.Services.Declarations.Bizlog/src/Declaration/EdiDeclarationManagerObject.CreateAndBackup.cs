@@ -317,7 +317,7 @@ namespace Eai.Services.Declarations.Bizlog.Declaration
             DeclarationBackup myBackup = null;
 			// read the xml attributes of the backup file.
 #pragma warning disable S3886
-            using (FileStream myFileStream = new FileStream(fileName, FileMode.Open))
+            using (FileStream myFileStream = new FileStream(fileName, FileMode.Open, FileAccess.Read))
             using (XmlTextReader xtr = new XmlTextReader(myFileStream) { DtdProcessing = DtdProcessing.Prohibit })
             {
                 // The namespace must match the one used by BackupDeclarationOnDisk when it writes
@@ -353,7 +353,7 @@ namespace Eai.Services.Declarations.Bizlog.Declaration
 
             // read the xml attributes of the backup file.
 #pragma warning disable S3886
-            using (FileStream myFileStream = new FileStream(fileName, FileMode.Open))
+            using (FileStream myFileStream = new FileStream(fileName, FileMode.Open, FileAccess.Read))
             using (XmlTextReader xtr = new XmlTextReader(myFileStream) { DtdProcessing = DtdProcessing.Prohibit })
             {
                 XmlSerializer serializer = new XmlSerializer(typeof(DeclarationBackup), "http://declarations.example/Portal/V3.0/");
