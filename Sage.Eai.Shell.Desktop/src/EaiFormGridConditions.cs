@@ -5,7 +5,7 @@ using Eai.Shell.Desktop.Main;
 using Janus.Windows.CalendarCombo;
 using Janus.Windows.EditControls;
 using Janus.Windows.GridEX;
-using Valdera.Kernel.DateTime;
+using Ubiquis.Kernel.DateTime;
 
 namespace Eai.Shell.Desktop
 {

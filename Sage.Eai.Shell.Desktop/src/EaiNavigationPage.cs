@@ -8,7 +8,7 @@ using AxSHDocVw;
 using Eai.Shell.Desktop.Main;
 using Janus.Windows.EditControls;
 using Janus.Windows.UI.CommandBars;
-using Valdera.Kernel.Core;
+using Ubiquis.Kernel.Core;
 
 namespace Eai.Shell.Desktop
 {

@@ -11,8 +11,8 @@ using iTextSharp.text.pdf;
 using iTextSharp.text;
 
 
-using Valdera.Kernel.Core;
-using Valdera.Kernel.Expressions;
+using Ubiquis.Kernel.Core;
+using Ubiquis.Kernel.Expressions;
 
 
 namespace Valdaza.Kernel.RenderPkgs.Pdf

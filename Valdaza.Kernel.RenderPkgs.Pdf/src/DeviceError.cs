@@ -11,8 +11,8 @@ using Valdaza.Kernel.Core.Compiler;
 using Valdaza.Kernel.Core.Binding;
 
 
-using Valdera.Kernel.Expressions;
-using Valdera.Kernel.Core;
+using Ubiquis.Kernel.Expressions;
+using Ubiquis.Kernel.Core;
 
 
 namespace Valdaza.Kernel.RenderPkgs.Pdf

@@ -6,7 +6,7 @@ using Valdaza.Kernel.Core.Render;
 using iTextSharp.text.pdf;
 using iTextSharp.text;
 
-using Valdera.Kernel.Core;
+using Ubiquis.Kernel.Core;
 
 namespace Valdaza.Kernel.RenderPkgs.Pdf
 {

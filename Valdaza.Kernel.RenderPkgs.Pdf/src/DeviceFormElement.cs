@@ -7,7 +7,7 @@ using iTextSharp.text;
 using Valdaza.Kernel.Core.CoreElements;
 using Valdaza.Kernel.Tags.Render;
 using Valdaza.Kernel.Tags.Style;
-using Valdera.Kernel.Expressions;
+using Ubiquis.Kernel.Expressions;
 
 namespace Valdaza.Kernel.RenderPkgs.Pdf
 {

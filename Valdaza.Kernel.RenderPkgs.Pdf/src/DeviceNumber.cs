@@ -8,13 +8,13 @@ using Valdaza.Kernel.Core.CoreEnums;
 using Valdaza.Kernel.Core.FileManager;
 using Valdaza.Kernel.Core.Render;
 using Valdaza.Kernel.Tags.Render;
-using Valdera.Kernel.Core;
-using Valdera.Kernel.Expressions;
+using Ubiquis.Kernel.Core;
+using Ubiquis.Kernel.Expressions;
 using Valdaza.Kernel.Tags;
 using Valdaza.Kernel.Tools.Error;
 using Valdaza.Kernel.Tools.Log;
 using Valdaza.Kernel.Tags.Style.Helpers;
-using Valdera.Kernel.Domains;
+using Ubiquis.Kernel.Domains;
 
 #pragma warning disable 1591
 namespace Valdaza.Kernel.RenderPkgs.Pdf

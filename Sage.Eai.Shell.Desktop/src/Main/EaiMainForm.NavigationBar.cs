@@ -10,6 +10,7 @@ using Eai.Shell.Bizlog.Main;
 using Eai.Shell.Desktop.Services;
 using Eai.Shell.Model.Services;
 using Ubiquis.Desktop.Forms;
+using Ubiquis.Kernel.Core;
 using InheritableBoolean = Janus.Windows.UI.InheritableBoolean;
 
 namespace Eai.Shell.Desktop.Main

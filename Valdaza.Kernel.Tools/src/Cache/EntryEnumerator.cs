@@ -1,6 +1,6 @@
 using System;
 using System.Collections;
-using Valdera.Kernel.Core;
+using Ubiquis.Kernel.Core;
 
 namespace Valdaza.Kernel.Tools.Cache
 {

@@ -1,6 +1,6 @@
-using Valdera.Kernel.Collections;
+using Ubiquis.Kernel.Collections;
 using Valdaza.Kernel.Tools.StringHelpers;
-using Valdera.Kernel.Core;
+using Ubiquis.Kernel.Core;
 
 namespace Valdaza.Kernel.Tools.Collection
 {

@@ -1,5 +1,5 @@
 using Sage.Common.Tools.Configuration;
-using Valdera.Kernel.Core;
+using Ubiquis.Kernel.Core;
 
 namespace Valdaza.Kernel.Tools.Config {
     public class ValdazaEnvironment : UbiScriptable {

@@ -1,6 +1,6 @@
 using System.Xml;
-using Valdera.Kernel.Core;
-using Valdera.Kernel.Xml;
+using Ubiquis.Kernel.Core;
+using Ubiquis.Kernel.Xml;
 using Valdaza.Kernel.Tools.StringHelpers;
 
 namespace Valdaza.Kernel.Tools.Error

@@ -1,8 +1,8 @@
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
-using Valdera.Kernel.Core;
-using Valdera.Kernel.Collections;
+using Ubiquis.Kernel.Core;
+using Ubiquis.Kernel.Collections;
 
 namespace Valdaza.Kernel.Tools.Image {
     

@@ -1,5 +1,5 @@
 using System.Text;
-using Valdera.Kernel.Core;
+using Ubiquis.Kernel.Core;
 
 namespace Valdaza.Kernel.Tools.Log
 {

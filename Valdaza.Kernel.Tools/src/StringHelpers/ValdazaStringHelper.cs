@@ -1,6 +1,6 @@
 using System;
-using Valdera.Kernel.Core;
-using Valdera.Kernel.Cryptography;
+using Ubiquis.Kernel.Core;
+using Ubiquis.Kernel.Cryptography;
 
 namespace Valdaza.Kernel.Tools.StringHelpers
 {
