@@ -55,7 +55,7 @@ namespace Eai.Shell.Desktop
         /// <returns></returns>
         public bool IsErrorOnPage()
         {
-            //$REVIEW mantis#5934 : L'utilisateur peut choisir des répertoires à partir de l'Explorer
+            //L'utilisateur peut choisir des répertoires à partir de l'Explorer
             // nouveau controle
             if (!_testFolderOk(this._textBoxDeclSend.Text,
                 EaiPreferences.CommonFolder + @"\Declaration Documents..."))
@@ -209,7 +209,7 @@ namespace Eai.Shell.Desktop
 
         }
         /// <summary>
-        /// #4619: main courante - batch candidate 3600
+        /// Main courante - batch candidate 3600
         /// Ecriture de la configuration de l'ongllet PREFERENCES.
         /// </summary>
         public void _writeSettings()
@@ -276,7 +276,7 @@ namespace Eai.Shell.Desktop
 		/// </summary>
 		private static bool _testFolderOk(string strFolder,string strDefaultFolder)
 		{
-            //Spec#3487 et Spec#5449(envoi à l'initialisation d'aucun fichier dans la box d'envoi et verification dans le service)
+            //Envoi à l'initialisation d'aucun fichier dans la box d'envoi et verification dans le service
             if (string.IsNullOrEmpty(strFolder))
             {
                 strFolder = strDefaultFolder;
@@ -386,11 +386,11 @@ namespace Eai.Shell.Desktop
             EaiPreferences.DeclarationPageSaveFile = EaiPreferences.CommonFolder + @"\Declaration Documents...";
 
             // Boolean From CheckBox
-            //mantis #4883: Demander confirmation avant de quitter l'application
+            //Demander confirmation avant de quitter l'application
             EaiPreferences.Settings.SetBooleanValue("QuestionOnLeaveApplication", false);
 			EaiPreferences.ConfirmDeleteRecord = true; 
 			EaiPreferences.ManualySendDeclaration = false;
-            EaiPreferences.ShowFormulaireTVAPDF = true; //$MANTIS#5865
+            EaiPreferences.ShowFormulaireTVAPDF = true;
             // Reloading fills the text boxes and so marks the page as changed.
             LoadSettings();
         }

@@ -10,7 +10,7 @@ using static Eai.Tests.Declarations.DeclarationsServer;
 
 namespace Eai.Tests.Declarations
 {
-    /// <summary>Job 4: housekeeping of the declarations and of what hangs on them.</summary>
+    /// <summary>Housekeeping of the declarations and of what hangs on them.</summary>
     [Collection( "shell" )]
     public class HousekeepingTests
     {

@@ -6,7 +6,7 @@ using static Eai.Tests.Declarations.DeclarationsServer;
 
 namespace Eai.Tests.Declarations
 {
-    /// <summary>Job 1: a declaration is created and its document imported, for each kind the file classes read.</summary>
+    /// <summary>A declaration is created and its document imported, for each kind the file classes read.</summary>
     [Collection( "shell" )]
     public class ImportTests
     {

@@ -612,7 +612,7 @@ namespace Eai.Services.BankEbics.Bizlog.Bank
             ProxyContext.Relay.GetSubRelay<BkERelay>().HistoriqueConnexionSetState(this, newState);
         }
 
-        // c# bug: #140211 test et prod en simultané - les historiques deviennent Erreur
+        // Test et prod en simultané - les historiques deviennent Erreur
         private static Collection<BkEHistoriqueConnexion> _listToTransmit = new Collection<BkEHistoriqueConnexion>();
         Thread _threadCommunication;
 

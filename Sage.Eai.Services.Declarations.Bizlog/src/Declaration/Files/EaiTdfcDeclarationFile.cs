@@ -524,7 +524,7 @@ namespace Eai.Services.Declarations.Bizlog.Declaration.Files
             string dossier = declaration.CreationStamp.Format("yyyy-MM", CultureInfo.InvariantCulture);
             string prefixe = declaration.CreationStamp.Format("yyyy-MM-dd-", CultureInfo.InvariantCulture);
 
-            //Mantis #212353 : Provisionning Fix
+            //Provisionning Fix
             string directory = EaiPreferences.DeclarationPageRepertoireTDFCEDI;
             // A configured folder containing "..." counts as unset, so files go to the default
             // folder instead.
