@@ -84,9 +84,9 @@ namespace Valdaza.Kernel.Tools.Cache
                     else
                     {
                         var key = (string)_siteHashEnum.Key;
-                        // Keys match by containing "#" plus the whole site name (ending the key or
-                        // followed by "#"), or "#_global". A null site name accepts every entry.
-                        if (MatchesSite(key, _siteName) || key.Contains("#_global"))
+                        // Keys are written as key#site, so they match by ending with "#" plus the site
+                        // name, or by containing "#_global". A null site name accepts every entry.
+                        if (key.EndsWith("#" + _siteName, StringComparison.Ordinal) || key.Contains("#_global"))
                         {
                             val = true;
                         }
@@ -115,20 +115,6 @@ namespace Valdaza.Kernel.Tools.Cache
         }
 
         public object Current => _currentNode;
-
-        private static bool MatchesSite(string key, string siteName)
-        {
-            var token = "#" + siteName;
-            var index = key.IndexOf(token, StringComparison.Ordinal);
-            while (index >= 0)
-            {
-                var end = index + token.Length;
-                if (end == key.Length || key[end] == '#')
-                    return true;
-                index = key.IndexOf(token, index + 1, StringComparison.Ordinal);
-            }
-            return false;
-        }
 
         private IDictionaryEnumerator _siteHashEnum;
         private UbiLinkedNode _currentNode;
