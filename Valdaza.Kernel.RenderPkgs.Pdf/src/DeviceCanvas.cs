@@ -165,8 +165,7 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
 
                 if (deviceContext.DeviceOrientation == ValdazaOrientationEnum.Landscape)
                 {
-                    // Landscape is done by rotating the chosen size, so a format name that is not
-                    // in the table leaves a null here and the Rotate call fails.
+                    // Landscape is done by rotating the chosen size.
                     _documentFormat = _documentFormat.Rotate();
                 }
             }
@@ -638,7 +637,7 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
         private Rectangle toFormat(string format)
         {
             // The table is built lazily and without a lock around the null check, so two threads
-            // can each build it; both build the same contents. Unknown names return null.
+            // can each build it; both build the same contents. Unknown names give the default A4.
             if (_paperFormat == null)
             {
                 _initPaperFormat();
@@ -646,7 +645,7 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
 
             lock (_paperFormat.SyncRoot)
             {
-                return (Rectangle)_paperFormat[format];
+                return (Rectangle)_paperFormat[format] ?? PageSize.A4;
             }
         }
 

@@ -10,6 +10,7 @@ using iTextSharp.text.pdf;
 using Ubiquis.Kernel.Core;
 using Valdaza.Kernel.Core.Connector;
 using Valdaza.Kernel.Core.CoreElements;
+using Valdaza.Kernel.Core.CoreEnums;
 using Valdaza.Kernel.Core.Render;
 using Valdaza.Kernel.Core.Server;
 using Valdaza.Kernel.RenderPkgs.Pdf;
@@ -121,6 +122,12 @@ namespace Eai.Tests.Pdf
             ( (ValdazaSubSessionDeviceContext)ctx.Session.GetOpenContext( typeof( ValdazaSubSessionDeviceContext ), true ) ).DeviceFormat = "LEGAL";
             var legal = _render( new valdaza_page().Add( new valdaza_label { ["prompt"] = "x" } ), ctx );
             Assert.Equal( 1008, legal.GetPageSizeWithRotation( 1 ).Height );
+            // A paper name that the table lacks gives the default A4, here turned to landscape.
+            ctx = _context();
+            var device = (ValdazaSubSessionDeviceContext)ctx.Session.GetOpenContext( typeof( ValdazaSubSessionDeviceContext ), true );
+            device.DeviceFormat = "TABLOID";
+            device.DeviceOrientation = ValdazaOrientationEnum.Landscape;
+            Assert.Equal( 842, _render( new valdaza_page().Add( new valdaza_label { ["prompt"] = "x" } ), ctx ).GetPageSizeWithRotation( 1 ).Width );
 
             var pdf = _render( new valdaza_page { ["format"] = "A5", ["orientation"] = "landscape" }.Add( new valdaza_label { ["prompt"] = "Paysage" } ) );
             Assert.False( pdf.IsRebuilt() );
