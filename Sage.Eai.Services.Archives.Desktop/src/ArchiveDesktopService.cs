@@ -75,7 +75,8 @@ namespace Eai.Services.Archives.Desktop
             : base(desktopManager)
         {
             EaiFormTableMatiere.LoadWebBrowser();
-            _listCommand = new ArrayList();
+            // Shared by the caller's thread, which adds, and the worker, which reads and removes.
+            _listCommand = ArrayList.Synchronized(new ArrayList());
         }
 
 
@@ -236,8 +237,9 @@ namespace Eai.Services.Archives.Desktop
 
         public override void RefreshAllPages(object from)
         {
-
-            InitAuthorizationPortalUrl();
+            // The portal page exists only once the pages are shown and archiving is usable.
+            if (_navigationPageArchive != null)
+                InitAuthorizationPortalUrl();
         }
 
         /// <summary>
@@ -358,23 +360,27 @@ namespace Eai.Services.Archives.Desktop
             UbiLog.Debug("SourceData : " + archive.SourceData + "|" + archive.SourceArchive + "|" + archive.TargetArchive + "|" + archive.TargetTOC + "|");
             archiveCommand.archive = archive;
             archiveCommand.idAppelant = IdAppelant;
-            // The first request creates the worker. Later requests reuse it while it is alive.
-            if (_showDialog == null)
+            // The first request creates the worker. Later requests reuse it while it is alive. The
+            // worker lets go of _showDialog under the same lock when it finds the list empty.
+            lock (_listCommand.SyncRoot)
             {
-                _listCommand.Add(archiveCommand);
-                _showDialog = new Thread(new ThreadStart(DoWork));
-            }
-            else
-            {
-                _listCommand.Add(archiveCommand);
-                if (!_showDialog.IsAlive)
+                if (_showDialog == null)
                 {
+                    _listCommand.Add(archiveCommand);
                     _showDialog = new Thread(new ThreadStart(DoWork));
                 }
-            }
-            if (!_showDialog.IsAlive)
-            {
-                _showDialog.Start();
+                else
+                {
+                    _listCommand.Add(archiveCommand);
+                    if (!_showDialog.IsAlive)
+                    {
+                        _showDialog = new Thread(new ThreadStart(DoWork));
+                    }
+                }
+                if (!_showDialog.IsAlive)
+                {
+                    _showDialog.Start();
+                }
             }
         }
         internal class ArchiveCommand
@@ -391,7 +397,7 @@ namespace Eai.Services.Archives.Desktop
         /// </summary>
         public void DoWork()
         {
-            while (_listCommand.Count > 0)
+            while (_hasCommand())
             {
                 ArchiveCommand archiveCommand = (ArchiveCommand)_listCommand[0];
                 ArchivesInfo archive = archiveCommand.archive;
@@ -441,6 +447,20 @@ namespace Eai.Services.Archives.Desktop
 
 
 
+
+        /// <summary>
+        /// Whether a request waits. When none does, the worker clears _showDialog under the lock
+        /// that PostArchive takes, so a request added after this starts a new worker.
+        /// </summary>
+        private bool _hasCommand()
+        {
+            lock (_listCommand.SyncRoot)
+            {
+                if (_listCommand.Count == 0)
+                    _showDialog = null;
+                return _showDialog != null;
+            }
+        }
 
         internal delegate void AddElement(IArchive id);
 

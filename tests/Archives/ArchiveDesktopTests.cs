@@ -123,7 +123,7 @@ namespace Eai.Tests.Archives
             // The call comes from another program: the window keeps handling its messages meanwhile.
             var call = System.Threading.Tasks.Task.Run( () => Agent.PostArchive( id, info ) );
             Assert.True( Pump( () => call.IsCompleted && Manager.GetArchives( "IdFromOther = " + Ubiquis.Kernel.Core.UbiString.Quote( id ), null, null ).Count == 1
-                               && !Get<Thread>( Service, "_showDialog" ).IsAlive, 10 ) );
+                               && Get<Thread>( Service, "_showDialog" ) == null, 10 ) );
             return Manager.GetArchives( "IdFromOther = " + Ubiquis.Kernel.Core.UbiString.Quote( id ), null, null ).FirstElement;
         }
 
@@ -391,6 +391,8 @@ namespace Eai.Tests.Archives
             var page = Open<EaiNavigationPage>( StandardPageEnum.Portal );
             Assert.Equal( _server.Url + "/archives", Get<AxSHDocVw.AxWebBrowser>( page, "_axWebBrowserGate" ).LocationURL );
             Assert.Equal( "client=client42&mdp=s3cret", page.DefaultPostData );
+            // A service whose pages are not shown yet has no portal page to refresh.
+            new ArchiveDesktopService( DesktopApp.Manager ).RefreshAllPages( DesktopApp.Manager );
         }
     }
 }
