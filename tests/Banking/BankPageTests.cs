@@ -188,6 +188,7 @@ namespace Eai.Tests.Banking
                 Click( f, "_btnOk" );
             }) );
             Assert.Equal( "/tmp/virements-2.xml", manager.GetServiceBank( service.InstanceId ).CheminFichier );
+            Assert.True( manager.DeleteParamOptionH003( manager.GetServiceBank( service.InstanceId ).ParamOptionH003.Single() ) );
 
             var name = "Soir " + Guid.NewGuid();
             Play( () => new BkESessionDialog( manager, null, binding ).ShowDialog(), (Named( "BkESessionDialog" ), f =>

@@ -244,6 +244,9 @@ namespace Eai.Tests.Banking
             DesktopApp.Play( () => BankDesk.Call( page, "_actionSigner" ), ( DesktopApp.Named( "ChooseSignataireDlg" ), f =>
             {
                 Assert.Equal( new object[] { "marc" }, DesktopApp.Get<ComboBox>( f, "_cbxSignataire" ).Items.Cast<object>() );
+                // OK without a choice keeps the dialog open.
+                DesktopApp.Click( f, "_btnOk" );
+                Assert.Equal( DialogResult.None, f.DialogResult );
                 DesktopApp.Get<ComboBox>( f, "_cbxSignataire" ).SelectedIndex = 0;
                 DesktopApp.Click( f, "_btnOk" );
             } ) );
@@ -263,6 +266,7 @@ namespace Eai.Tests.Banking
             SignInDialog( page, service, "marc", c => c.BtnSignAndSend );
             Assert.Equal( BkEEtatTransfert.Transfert, Wait( Last( service ) ).EtatTransfert );
             Assert.Single( Last( service ).Signature );
+            Assert.True( Manager.DeleteSignature( Last( service ).Signature[0] ) );
 
             page = BankDesk.Page( BkEBankEbicsStringsBase.NomGrpJournal );
             BankDesk.Select( page, connexion );

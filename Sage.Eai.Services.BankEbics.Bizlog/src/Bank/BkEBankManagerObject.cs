@@ -2340,7 +2340,7 @@ namespace Eai.Services.BankEbics.Bizlog.Bank{
         }//_createSignature
         private bool DeleteSignatureImplementation(BkESignature signature)
         {
-            bool b = false;
+            bool b = true;
             try
             {
                 using (UbiTransactionScope scope = new UbiTransactionScope(MainManager))
@@ -2348,13 +2348,13 @@ namespace Eai.Services.BankEbics.Bizlog.Bank{
                     signature.Delete();
                     if (!ValidateTransactionScope(scope))
                     {
-                        return true;
+                        return false;
                     }
                 }
             }
             catch
             {
-                return true;
+                return false;
             }
             return b;
         }
@@ -2571,15 +2571,15 @@ namespace Eai.Services.BankEbics.Bizlog.Bank{
                     parametre.Delete();
                     if (!ValidateTransactionScope(scope))
                     {
-                        return true;
+                        return false;
                     }
                 }
             }
             catch
             {
-                return true;
+                return false;
             }
-            return false;
+            return true;
         }
         private IBkCertificatValue GetCertificatImplementation(string serialNumber, string store)
         {

@@ -167,9 +167,9 @@ namespace Eai.Services.BankEbics.Bizlog.Bank
             ebicsContext.TestMode = true;
             ebicsContext.Url = bank.UrlBank;
             ebicsContext.UserId = bank.UserID;
-            ebicsContext.X509AuthenticationPassWord = "test";
-            ebicsContext.X509EncryptionPassWord = "test";
-            ebicsContext.X509SignaturePassWord = "test";
+            ebicsContext.X509AuthenticationPassWord = ManageCertificat.Pkcs12Password;
+            ebicsContext.X509EncryptionPassWord = ManageCertificat.Pkcs12Password;
+            ebicsContext.X509SignaturePassWord = ManageCertificat.Pkcs12Password;
             ebicsContext.SetProtocolVersion("H003");
             if (string.IsNullOrEmpty(objetSecurite))
             {
@@ -837,7 +837,7 @@ namespace Eai.Services.BankEbics.Bizlog.Bank
                     // The PFX is protected with the same password given to the context as
                     // X509...PassWord. If the export fails, for example because the key cannot be
                     // exported, null is returned.
-                    value = cert.Export(X509ContentType.Pfx, "test");
+                    value = cert.Export(X509ContentType.Pfx, ManageCertificat.Pkcs12Password);
                 }
                 catch
                 {
@@ -928,9 +928,9 @@ namespace Eai.Services.BankEbics.Bizlog.Bank
             // The user id comes from the signer, while host, partner and URL come from the linked
             // bank.
             ebicsContext.UserId = signataire.UserID;
-            ebicsContext.X509AuthenticationPassWord = "test";
-            ebicsContext.X509EncryptionPassWord = "test";
-            ebicsContext.X509SignaturePassWord = "test";
+            ebicsContext.X509AuthenticationPassWord = ManageCertificat.Pkcs12Password;
+            ebicsContext.X509EncryptionPassWord = ManageCertificat.Pkcs12Password;
+            ebicsContext.X509SignaturePassWord = ManageCertificat.Pkcs12Password;
             ebicsContext.SetProtocolVersion("H003");
             if (string.IsNullOrEmpty(objetSecurite))
             {

@@ -148,9 +148,9 @@ namespace Eai.Services.BankEbics.Bizlog.Bank
             ebicsContext.TestMode = true;
             ebicsContext.Url = signataire.LinkToBankEbics.UrlBank;
             ebicsContext.UserId = signataire.LinkToBankEbics.UserID;
-            ebicsContext.X509AuthenticationPassWord = "test";
-            ebicsContext.X509EncryptionPassWord = "test";
-            ebicsContext.X509SignaturePassWord = "test";
+            ebicsContext.X509AuthenticationPassWord = ManageCertificat.Pkcs12Password;
+            ebicsContext.X509EncryptionPassWord = ManageCertificat.Pkcs12Password;
+            ebicsContext.X509SignaturePassWord = ManageCertificat.Pkcs12Password;
             ebicsContext.SetProtocolVersion("H003");
 
             if (string.IsNullOrEmpty(objetSecurite))
@@ -315,9 +315,9 @@ namespace Eai.Services.BankEbics.Bizlog.Bank
             ebicsContext.TestMode = true;
             ebicsContext.Url = bank.UrlBank;
             ebicsContext.UserId = bank.UserID;
-            ebicsContext.X509AuthenticationPassWord = "test";
-            ebicsContext.X509EncryptionPassWord = "test";
-            ebicsContext.X509SignaturePassWord = "test";
+            ebicsContext.X509AuthenticationPassWord = ManageCertificat.Pkcs12Password;
+            ebicsContext.X509EncryptionPassWord = ManageCertificat.Pkcs12Password;
+            ebicsContext.X509SignaturePassWord = ManageCertificat.Pkcs12Password;
             ebicsContext.SetProtocolVersion("H003");
             if (string.IsNullOrEmpty(objetSecurite))
                 {
@@ -575,7 +575,7 @@ namespace Eai.Services.BankEbics.Bizlog.Bank
                                 }
                             }
                         else
-                            signature = InstanceEbicsProtocol.CreateSignatureData(ebicsContext.UserSignatureCertificate, toSigne, bank.UserID, bank.PartnerID, "test", digest);
+                            signature = InstanceEbicsProtocol.CreateSignatureData(ebicsContext.UserSignatureCertificate, toSigne, bank.UserID, bank.PartnerID, ManageCertificat.Pkcs12Password, digest);
                         if (!string.IsNullOrEmpty(signature))
                             signatureByte = Encoding.UTF8.GetBytes(signature);
                         }

@@ -14,6 +14,12 @@ namespace Eai.Services.BankEbics.Bizlog.Bank
     public static class ManageCertificat
     {
         /// <summary>
+        /// Protects the PKCS#12 exports handed to the EBICS context, which is given the same value;
+        /// drawn at random for each run, so the exported key opens only with it.
+        /// </summary>
+        public static readonly string Pkcs12Password = Guid.NewGuid().ToString("N");
+
+        /// <summary>
         /// Appends to col, in store order, the certificates whose private-key presence matches
         /// withPrivateKey; the collection passed in is also the one returned, so repeated calls
         /// with other stores accumulate.
@@ -156,8 +162,8 @@ namespace Eai.Services.BankEbics.Bizlog.Bank
             X509Certificate2 cert = (X509Certificate2) GetX509Certificat(serialNumber, store);
             if (cert != null)
             {
-                // Exports with the private key as PFX, protected by a fixed password.
-                return cert.Export(X509ContentType.Pfx, "test");
+                // Exports with the private key as PFX, protected by the run's password.
+                return cert.Export(X509ContentType.Pfx, ManageCertificat.Pkcs12Password);
             }
             return null;
         }

@@ -12,7 +12,7 @@ using MonoX509 = Mono.Security.X509;
 
 namespace Sage.X509
 {
-    public enum SignatureAlgorithm { RSA = 0, saMd5WithRSA = RSA }
+    public enum SignatureAlgorithm { RSA = 0 }
 
     public enum KeyUsage { DigitalSignature = 0, kuDigitalSignature = DigitalSignature }
 

@@ -218,7 +218,7 @@ namespace Eai.Services.BankEbics.Desktop
 
         internal static Eai.Services.BankEbics.Bizlog.Bank.BkCertificatValue CreateAndRecordCertificat(string name, string organisation, Sage.X509.CertificateUsage usage) {
             Sage.X509.ICertificate cert = Bizlog.Bank.ImplementObjetX509Certificat.NewEbicsContext();
-            cert.Algorithm = Sage.X509.SignatureAlgorithm.saMd5WithRSA;
+            cert.Algorithm = Sage.X509.SignatureAlgorithm.RSA;
             cert.City = "City";
             cert.CertificateUsage = usage;
             cert.CommonName = name;

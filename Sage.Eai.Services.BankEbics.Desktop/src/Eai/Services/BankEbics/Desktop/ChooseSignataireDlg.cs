@@ -111,6 +111,12 @@ namespace Eai.Services.BankEbics.Desktop
         {
             // Runs as part of the OK click, which Enter also reaches through AcceptButton. This
             // happens before ShowDialog returns OK, so Signataire is set when the caller reads it.
+            // Without a chosen signatory the dialog stays open.
+            if (_cbxSignataire.SelectedItem == null)
+            {
+                DialogResult = DialogResult.None;
+                return;
+            }
             this._signataire = this._bkManager.GetSignataireBySignataireName(_cbxSignataire.SelectedItem.ToString());
         }
 

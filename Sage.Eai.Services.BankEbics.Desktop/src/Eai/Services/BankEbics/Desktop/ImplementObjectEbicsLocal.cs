@@ -178,9 +178,9 @@ namespace Eai.Services.BankEbics.Desktop
             ebicsContext.TestMode = true;
             ebicsContext.Url = signataire.LinkToBankEbics.UrlBank;
             ebicsContext.UserId = signataire.LinkToBankEbics.UserID;
-            ebicsContext.X509AuthenticationPassWord = "test";
-            ebicsContext.X509EncryptionPassWord = "test";
-            ebicsContext.X509SignaturePassWord = "test";
+            ebicsContext.X509AuthenticationPassWord = ManageCertificat.Pkcs12Password;
+            ebicsContext.X509EncryptionPassWord = ManageCertificat.Pkcs12Password;
+            ebicsContext.X509SignaturePassWord = ManageCertificat.Pkcs12Password;
 
             // When no security assembly is given and Crypto API is in use,
             // X509CertificateAssemblyString is left at the new context's value.
@@ -386,9 +386,9 @@ namespace Eai.Services.BankEbics.Desktop
             ebicsContext.TestMode = true;
             ebicsContext.Url = bank.UrlBank;
             ebicsContext.UserId = bank.UserID;
-            ebicsContext.X509AuthenticationPassWord = "test";
-            ebicsContext.X509EncryptionPassWord = "test";
-            ebicsContext.X509SignaturePassWord = "test";
+            ebicsContext.X509AuthenticationPassWord = ManageCertificat.Pkcs12Password;
+            ebicsContext.X509EncryptionPassWord = ManageCertificat.Pkcs12Password;
+            ebicsContext.X509SignaturePassWord = ManageCertificat.Pkcs12Password;
 
             if (String.IsNullOrEmpty(objetSecurite))
             {
@@ -706,7 +706,7 @@ namespace Eai.Services.BankEbics.Desktop
                                                                                         dataRead,
                                                                                         service.BankEbics.UserID,
                                                                                         service.BankEbics.PartnerID,
-                                                                                        "test",
+                                                                                        ManageCertificat.Pkcs12Password,
                                                                                        SignatureDigestType.SHA256);
                         }
                         if (!string.IsNullOrEmpty(dataSigned))

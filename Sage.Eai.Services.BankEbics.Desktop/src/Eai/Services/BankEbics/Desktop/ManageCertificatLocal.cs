@@ -247,7 +247,7 @@ namespace Eai.Services.BankEbics.Desktop
 			X509Certificate2 cert = (X509Certificate2)GetX509Certificat(serialNumber, store);
 			if (cert != null)
 			{
-				return cert.Export(X509ContentType.Pfx, "test");
+				return cert.Export(X509ContentType.Pfx, ManageCertificat.Pkcs12Password);
 			}
 			return null;
 		}
