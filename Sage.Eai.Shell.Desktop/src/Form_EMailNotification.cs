@@ -200,9 +200,9 @@ namespace Eai.Shell.Desktop
                     }
                     else if (mail.State == EaiEMail.StateNotificationEmail.modified)
                     {
-                        // Updates look up the record by SBMId and send only the address and the
+                        // Updates look up the record by SBMId and send its service, address and
                         // persistence flag.
-                        _shared.UpdateNotificationEmail(mail.SBMId, mail.Email, mail.Persistent);
+                        _shared.UpdateNotificationEmail(mail.SBMId, mail.Type, mail.Email, mail.Persistent);
                     }
 
                 }

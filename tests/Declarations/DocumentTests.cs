@@ -23,6 +23,17 @@ namespace Eai.Tests.Declarations
             Assert.Equal( xml.GetDeclarationDocument( false ), xml.GetDeclarationDocument( true ) );
             Assert.Equal( "Zip", Xml( edi.GetDeclarationDocument( false ) ).DocumentElement.LocalName );
             Assert.Equal( Xml( Due( "44444444400044" ) ).DocumentElement.OuterXml, Content( edi ) );
+
+            // A body that is not XML is kept as it was given.
+            var csv = Create( EdiDeclarationDeclarationTypeEnum.Due, false );
+            csv.SetDeclarationDocument( "SIRET;NOM\n44444444400044;ACME DUE" );
+            var zip = Xml( csv.GetDeclarationDocument( false ) ).DocumentElement.InnerText;
+            Assert.Equal( "SIRET;NOM\n44444444400044;ACME DUE", Ubiquis.Kernel.Core.UbiString.FromUtfBytes( Ubiquis.Kernel.IO.UbiIO.UnzipBytes( Convert.FromBase64String( zip ) ) ) );
+
+            // A body that the program wraps gets its root attributes on the root element.
+            var dna = Create( EdiDeclarationDeclarationTypeEnum.Dna );
+            dna.SetDeclarationDocument( "DNA;44444444400044" );
+            Assert.Equal( "1", Xml( dna.GetDeclarationDocument( false ) ).DocumentElement.GetAttribute( "version" ) );
         }
 
         [Theory]

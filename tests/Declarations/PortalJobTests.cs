@@ -95,7 +95,7 @@ namespace Eai.Tests.Declarations
             var modified = new EdiModifyObject();
 
             // The user's declarations updated since the last query, a page at a time: each moves a step.
-            Assert.True( Manager.UpdateDeclarationStatus( new[] { first.SBMId }, false, ref modified ).IsSuccess );
+            Assert.True( Manager.UpdateDeclarationStatus( new string[0], false, ref modified ).IsSuccess );
             Assert.Equal( DeclarationBizlogStatusEnum.PostedToDestination, Reload( first ).Status );
             Assert.Equal( DeclarationBizlogStatusEnum.PostedToDestination, Reload( second ).Status );
             Assert.Equal( DeclarationBizlogStatusEnum.PostedToOneRecipient, Reload( first ).StatusDetails.Cast<EdiStatusDetail>().Single().Status );
@@ -114,6 +114,10 @@ namespace Eai.Tests.Declarations
             var local = EdiCacheContainer.MainManager.DeclarationManagerObject;
             var acknowledgement = Xml( File.ReadAllText( EaiDeclarationFile.Create( local, local.GetDeclaration( first.SBMId ) ).BilanFileName ) );
             Assert.Equal( "11111111100011", acknowledgement.SelectSingleNode( "//AccuseReception/Siret" ).InnerText );
+            // An assessment sent as escaped text with its XML declaration is written as markup too.
+            var due = EaiDeclarationFile.Create( local, local.GetDeclaration( Create( EdiDeclarationDeclarationTypeEnum.Due ).SBMId ) );
+            due.ExtractBilan( Xml( "<StatusDetails><StatusDetail><AssesmentDocument>&lt;?xml version='1.0'?&gt;&lt;AccuseReception&gt;&lt;Siret&gt;44444444400044&lt;/Siret&gt;&lt;/AccuseReception&gt;</AssesmentDocument></StatusDetail></StatusDetails>" ) );
+            Assert.Equal( "44444444400044", Xml( File.ReadAllText( due.BilanFileName ) ).SelectSingleNode( "//AccuseReception/Siret" ).InnerText );
             Assert.Equal( DeclarationBizlogStatusEnum.PostedToDestination, Reload( second ).Status );
         }
 
@@ -189,6 +193,15 @@ namespace Eai.Tests.Declarations
                 Assert.True( Reload( tva ).TransformDeclarationTransformByXSLView( view, "View.xsl", null, EdiDeclarationDeclarationTypeEnum.Tva ) );
                 Assert.Contains( "<h1>TVA 66666666600066</h1><p>2024-04-01</p>", Encoding.UTF8.GetString( view.ToArray() ) );
             }
+
+            // A script in a style sheet is not run: the view fails instead.
+            var marker = Path.Combine( ShellData.Root, "script-" + tva.SBMId );
+            var script = Path.Combine( ShellData.DataFolder, "StyleSheets", "Script" + tva.SBMId + ".xsl" );
+            File.WriteAllText( script, "<xsl:stylesheet version='1.0' xmlns:xsl='http://www.w3.org/1999/XSL/Transform' xmlns:msxsl='urn:schemas-microsoft-com:xslt' xmlns:user='urn:user'>"
+                                       + "<msxsl:script language='C#' implements-prefix='user'>public string Run() { System.IO.File.WriteAllText(@\"" + marker + "\", \"\"); return \"\"; }</msxsl:script>"
+                                       + "<xsl:template match='/'><p><xsl:value-of select='user:Run()'/></p></xsl:template></xsl:stylesheet>" );
+            Assert.Throws<Ubiquis.Kernel.Core.UbiException>( () => ShellData.Shared.TransformByXSLView( Xml( "<a/>" ), script, page ) );
+            Assert.False( File.Exists( marker ) );
         }
     }
 }

@@ -222,8 +222,19 @@ namespace Eai.Tests.Desktop
                 {
                     Assert.Equal( !stopVignette, Get<CheckBox>( followUp( f ), "_checkBoxVignette" ).Checked );
                     Assert.Contains( Get<EaiManageNotificationEMail>( followUp( f ), "_manageEmail" ).DataSource, e => e.Email == "tva@client7.fr" );
-                    Click( f, "_btnAnnuler" );
-                }) );
+                    var grid = Get<GridEX>( followUp( f ), "_gridEXNotificationEMail" );
+                    grid.Row = Array.FindIndex( grid.GetRows(), r => ( (EaiEMail)r.DataRow ).Email == "tva@client7.fr" );
+                    Click( followUp( f ), "_btnMod" );
+                }),
+                (Named( "EaiNotificationEMailDialog" ), f =>
+                {
+                    var type = Get<ComboBox>( f, "_comboBoxType" );
+                    type.SelectedIndex = ( (EaiNotificationEMailDialog)f ).ArrayColonneType.FindIndex( i => ServiceTypeEnum.EdiDue.Equals( i.Key ) );
+                    Click( f, "_buttonOK" );
+                }),
+                (OptionsDialog, f => Click( f, "_btnOK" )) );
+                // The address moved to another service is stored under it.
+                Assert.Contains( Shared.GetAllNotificationEMails(), e => e.EMail == "tva@client7.fr" && e.Type == ServiceTypeEnum.EdiDue );
             }
             finally
             {

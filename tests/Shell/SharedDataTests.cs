@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Security.Cryptography.X509Certificates;
 using System.Xml;
 using Eai.Shell.Bizlog.Main;
 using Eai.Shell.Kernel;
@@ -33,6 +34,20 @@ namespace Eai.Tests.Shell
             foreach( var email in Shared.GetAllNotificationEMails().SuchThat( "Type.ToString() = 'EdiDue'" ) )
                 Shared.DeleteNotificationEMail( email );
             Assert.Null( Shared.GetNotificationEMails( ServiceTypeEnum.EdiDue, "REF1" ) );
+        }
+
+        [Fact]
+        public void Certificates_OfAStore_AreListedByWhetherTheyHoldTheirPrivateKey()
+        {
+            // A bank's certificate, recorded without its key.
+            var certificate = new X509Certificate2( new Sage.Ebics.Internal.EbicsBank( "HOSTLISTE" ).Key( "X002" ).RawData );
+            var store = new X509Store( "EaiListe", StoreLocation.CurrentUser );
+            store.Open( OpenFlags.ReadWrite );
+            store.Add( certificate );
+            store.Close();
+
+            Assert.Contains( Shared.GetListCertificat( "EaiListe", true, false, null, null ), c => c.SerialNumber == certificate.SerialNumber );
+            Assert.DoesNotContain( Shared.GetListCertificat( "EaiListe", true, true, null, null ), c => c.SerialNumber == certificate.SerialNumber );
         }
 
         [Fact]

@@ -590,9 +590,9 @@ namespace Eai.Services.Declarations.Bizlog.Declaration
                 {
                     ediPortalSendDeclarationResult = new ModelEdiResult(true, String.Empty, false, false);
                     XmlDocument xmlDocument = new XmlDocument();
-                    // StatusDetails is read without a null check; a missing Url node only leaves
-                    // the result URL unset and does not turn the send into a failure.
-                    XmlElement urlNode = (XmlElement)ediDeclarationStatusInfo.StatusDetails.SelectSingleNode("Url");
+                    // Missing status details or a missing Url node only leave the result URL unset
+                    // and do not turn the send into a failure.
+                    XmlElement urlNode = (XmlElement)ediDeclarationStatusInfo.StatusDetails?.SelectSingleNode("Url");
                     if (urlNode != null)
                         ediPortalSendDeclarationResult.Url = urlNode.InnerText;
                 }

@@ -285,8 +285,8 @@ namespace Eai.Services.Declarations.Bizlog.Declaration
 
           var sageUrl = config.DeclarationSageUrl;
           service = SharedManager.GetEdiService(trackingUrl);
-          // The status header is built with the portal name followed by the first id.
-          service.AuthenticationHeaderValue = SharedManager.GetEdiStatusAuthenticationHeader(@"GetDeclarationStatuses", sageUrl, trackingUrl, ((EaiServiceCapabilities)DeclarationCapabilities.Instance).AuthorizationPortalName + declarationIds[0]);
+          // The status header is built with the portal name followed by the first id, if any.
+          service.AuthenticationHeaderValue = SharedManager.GetEdiStatusAuthenticationHeader(@"GetDeclarationStatuses", sageUrl, trackingUrl, ((EaiServiceCapabilities)DeclarationCapabilities.Instance).AuthorizationPortalName + (declarationIds.Length > 0 ? declarationIds[0] : string.Empty));
 
         }
         else
@@ -617,7 +617,7 @@ namespace Eai.Services.Declarations.Bizlog.Declaration
         {
           result = new EdiResult(true, string.Empty, false, false);
           // An Url element in the status details, when present, is copied onto the success result.
-          var urlresult = (XmlElement)statusEdi.StatusDetails.SelectSingleNode(@"Url");
+          var urlresult = (XmlElement)statusEdi.StatusDetails?.SelectSingleNode(@"Url");
           if (urlresult != null)
             result.Url = urlresult.InnerText;
         }

@@ -485,10 +485,8 @@ namespace Eai.Services.Declarations.Bizlog.Declaration
 
 				string sUrl = connexionConf.DeclarationSageUrl;
 				EdiPortalService ediService = SharedManager.GetEdiService(trackingUrl);
-				// Uses declarationIds[0] without a length check, so an empty array throws here.
-				// That exception then falls into the catch below and comes back as an ErrorPath
-				// status.
-				ediService.AuthenticationHeaderValue = SharedManager.GetEdiStatusAuthenticationHeader("GetDeclarationStatuses", sUrl, trackingUrl, DeclarationCapabilities.Instance.AuthorizationPortalName + declarationIds[0]);
+				// The portal name is followed by the first id, if any.
+				ediService.AuthenticationHeaderValue = SharedManager.GetEdiStatusAuthenticationHeader("GetDeclarationStatuses", sUrl, trackingUrl, DeclarationCapabilities.Instance.AuthorizationPortalName + (declarationIds.Length > 0 ? declarationIds[0] : string.Empty));
 
 
 				//Envoyer

@@ -224,6 +224,7 @@ namespace Eai.Shell.Bizlog.Main
     }
     public Eai.Shell.Model.Shared.EaiNotificationEMail SharedManagerUpdateNotificationEmail(
       string sbmId,
+      Eai.Shell.Kernel.ServiceTypeEnum type,
       string email,
       bool persistantEmail)
     {
@@ -233,7 +234,7 @@ namespace Eai.Shell.Bizlog.Main
       {
         // The server returns a remote reference. GetProxy wraps it as a local proxy, and the cast
         // fails if the proxy is not an EaiNotificationEMail.
-        return (Eai.Shell.Model.Shared.EaiNotificationEMail)GetProxy(service.SharedManagerUpdateNotificationEmail(context, sbmId, email, persistantEmail));
+        return (Eai.Shell.Model.Shared.EaiNotificationEMail)GetProxy(service.SharedManagerUpdateNotificationEmail(context, sbmId, type, email, persistantEmail));
       }
       finally
       {

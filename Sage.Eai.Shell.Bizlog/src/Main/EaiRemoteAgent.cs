@@ -335,7 +335,7 @@ namespace Eai.Shell.Bizlog.Main
 		/// The manager returns an object, and GetRemoteKey turns it into a key the client can send
 		/// back in later calls.
 		/// </summary>
-		public UbiRemoteKey SharedManagerUpdateNotificationEmail(UbiRemotingContext context, string sbmId, string email, bool persistantEmail)
+		public UbiRemoteKey SharedManagerUpdateNotificationEmail(UbiRemotingContext context, string sbmId, ServiceTypeEnum type, string email, bool persistantEmail)
 		{
 			using (RemoteCall remoteCall = new RemoteCall(this, context))
 			{
@@ -343,7 +343,7 @@ namespace Eai.Shell.Bizlog.Main
                 try
                 {
 					// If the manager throws, no key is produced and the catch path runs instead.
-					UbiRemoteKey results = GetRemoteKey(MainManagerObject.SharedManager.UpdateNotificationEmail(sbmId, email, persistantEmail));
+					UbiRemoteKey results = GetRemoteKey(MainManagerObject.SharedManager.UpdateNotificationEmail(sbmId, type, email, persistantEmail));
                     return results;
                 }
                 // Any remote call exception must be catched to perform remote exception management and logging

@@ -205,15 +205,16 @@ namespace Eai.Shell.Bizlog.Shared
         /// <para>Une adresse e-mail future notifaciton est définie par un libellé et des droits CRUD sur un service.</para>
         /// </remarks>
         /// <param name="sbmId">Identifiant de l'instance</param>
+        /// <param name="type">Service concerné.</param>
         /// <param name="email">Adresse e-mail</param>
         /// <param name="persistantEmail">Boolean de persistance du mail</param>
         /// <returns></returns>
-        public EaiNotificationEMail UpdateNotificationEmail(string sbmId, string email, bool persistantEmail)
+        public EaiNotificationEMail UpdateNotificationEmail(string sbmId, ServiceTypeEnum type, string email, bool persistantEmail)
         {
             if (Layer == LayerEnum.Implementation)
-                return UpdateNotificationEmailImplementation(sbmId, email, persistantEmail);
+                return UpdateNotificationEmailImplementation(sbmId, type, email, persistantEmail);
 
-            return ProxyContext.Relay.GetSubRelay<EaiRelay>().SharedManagerUpdateNotificationEmail(sbmId, email, persistantEmail);
+            return ProxyContext.Relay.GetSubRelay<EaiRelay>().SharedManagerUpdateNotificationEmail(sbmId, type, email, persistantEmail);
         }
 
         /// <summary>
@@ -1253,7 +1254,7 @@ namespace Eai.Shell.Bizlog.Shared
                 {
                     transform = new XslCompiledTransform();
                     XsltSettings settings = new XsltSettings();
-                    settings.EnableScript = true;
+                    settings.EnableScript = false;
                     settings.EnableDocumentFunction = true;
                     transform.Load(stylesheet, settings, null);
                     _xslCache[stylesheet] = transform;
@@ -2474,13 +2475,14 @@ namespace Eai.Shell.Bizlog.Shared
             return false;
         }
 
-        private EaiNotificationEMail UpdateNotificationEmailImplementation(string sbmId, string email, bool persistantEmail)
+        private EaiNotificationEMail UpdateNotificationEmailImplementation(string sbmId, ServiceTypeEnum type, string email, bool persistantEmail)
         {
             EaiNotificationEMail notification = GetNotificationEMail(sbmId);
             if (email != null && notification != null)
             {
                 using (UbiTransactionScope scope = new UbiTransactionScope((UbiMainManager)MainManager))
                 {
+                    notification.Type = type;
                     notification.EMail = email;
                     notification.Persistent = persistantEmail;
                     _validateTransactionScope(scope);
@@ -2569,7 +2571,7 @@ namespace Eai.Shell.Bizlog.Shared
                 {
                     transform = new XslCompiledTransform();
                     XsltSettings settings = new XsltSettings();
-                    settings.EnableScript = true;
+                    settings.EnableScript = false;
                     settings.EnableDocumentFunction = true;
                     transform.Load(stylesheet, settings, null);
                     _xslCache[stylesheet] = transform;
@@ -2638,7 +2640,7 @@ namespace Eai.Shell.Bizlog.Shared
                 bool accepted = true;
                 if (hasPrivateKey.HasValue)
                 {
-                    accepted = hasPrivateKey.Value & certificate.HasPrivateKey;
+                    accepted = hasPrivateKey.Value == certificate.HasPrivateKey;
                     if (!accepted)
                     {
                         continue;

@@ -24,7 +24,7 @@ namespace Eai.Shell.Model.Main
         string SharedManagerGetProductName(UbiRemotingContext context);
         EaiLogin SharedManagerGetAuthorizationPortalLogin(UbiRemotingContext context);
         EaiLogin SharedManagerCreateTmpPortalLogin(UbiRemotingContext context, string loginName, string password, bool keepPassword);
-        UbiRemoteKey SharedManagerUpdateNotificationEmail(UbiRemotingContext context, string sbmId, string email, bool persistantEmail);
+        UbiRemoteKey SharedManagerUpdateNotificationEmail(UbiRemotingContext context, string sbmId, ServiceTypeEnum type, string email, bool persistantEmail);
         UbiRemoteKey SharedManagerCreateNotificationEmail(UbiRemotingContext context, ServiceTypeEnum type, string email, bool persistantEmail, string reference);
         UbiRemoteKey SharedManagerLogEvent(UbiRemotingContext context, string codeEvent, string itemIdentification, string serviceName, EaiEventLogSeverityEnum severity, string userMessage, string errorMessage, UbiTimestamp stamp);
         UbiRemoteKey SharedManagerLogEvent(UbiRemotingContext context, string codeEvent, string itemIdentification, string serviceName, EaiEventLogSeverityEnum severity, string errorMessage);

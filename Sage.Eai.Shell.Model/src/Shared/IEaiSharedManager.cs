@@ -27,7 +27,7 @@ namespace Eai.Shell.Model.Shared
         string GetProductName();
         EaiLogin GetAuthorizationPortalLogin();
         EaiLogin CreateTmpPortalLogin(string loginName, string password, bool keepPassword);
-        EaiNotificationEMail UpdateNotificationEmail(string sbmId, string email, bool persistantEmail);
+        EaiNotificationEMail UpdateNotificationEmail(string sbmId, ServiceTypeEnum type, string email, bool persistantEmail);
         EaiNotificationEMail CreateNotificationEmail(ServiceTypeEnum type, string email, bool persistantEmail, string reference);
         EaiEventLog LogEvent(string codeEvent, string itemIdentification, string serviceName, EaiEventLogSeverityEnum severity, string userMessage, string errorMessage, UbiTimestamp stamp);
         EaiEventLog LogEvent(string codeEvent, string itemIdentification, string serviceName, EaiEventLogSeverityEnum severity, string errorMessage);

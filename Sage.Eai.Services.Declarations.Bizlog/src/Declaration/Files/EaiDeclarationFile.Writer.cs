@@ -14,8 +14,7 @@ namespace Eai.Services.Declarations.Bizlog.Declaration.Files {
   public abstract partial class EaiDeclarationFile {
 
     /// <summary>
-    /// Input that fails to parse leaves inDoc empty, and that empty document is still saved over
-    /// FileName.
+    /// Input that fails to parse is saved to FileName as it was given.
     /// </summary>
     protected void WriteDocument(TextReader rBody) {
       if (!Directory.Exists(ParentDirectory)) {
@@ -23,11 +22,14 @@ namespace Eai.Services.Declarations.Bizlog.Declaration.Files {
       }
 
       XmlDocument inDoc = new XmlDocument();
+      string body = rBody.ReadToEnd();
 
       try {
-        inDoc.Load(rBody);
+        inDoc.LoadXml(body);
       } catch {
         //fichier CSV tout simple
+        File.WriteAllText(FileName, body);
+        return;
       }
 
       XmlWriter xWriter = GetXmlDocumentWriter();
@@ -105,12 +107,11 @@ namespace Eai.Services.Declarations.Bizlog.Declaration.Files {
       try {
         writer.WriteStartElement(RootNodeName);
         {
+          // Called before DONNEES is opened, so the attributes land on the root element.
+          CreateRootNodeAttribute(writer);
+
           writer.WriteStartElement("DONNEES");
           {
-            // Called after DONNEES is opened, so the attributes land on DONNEES rather than on the
-            // root element.
-            CreateRootNodeAttribute(writer);
-
             writer.WriteStartElement("T_IDENTIF");
             {
               writer.WriteStartElement("T_IDENTIF_REDEVABLE");
@@ -186,14 +187,13 @@ namespace Eai.Services.Declarations.Bizlog.Declaration.Files {
           XmlNode node = ((XmlElement)list.Item(i)).SelectSingleNode("AssesmentDocument");
           if (node != null) {
             dataExist = true;
-            // Escaped content keeps only the text after its XML declaration ("?>" is two
-            // characters, hence idx + 2); content without one is parsed in place as markup.
+            // Escaped content drops its XML declaration ("?>" is two characters, hence idx + 2),
+            // then is parsed in place as markup.
             int idx = CultureInfo.CurrentCulture.CompareInfo.IndexOf(node.InnerText, "?>");
             if (idx >= 0) {
               node.InnerText = node.InnerText.Substring(idx + 2);
-            } else {
-              node.InnerXml = node.InnerText;
             }
+            node.InnerXml = node.InnerText;
             XmlNode node2 = node.SelectSingleNode("BilanBrut/enveloppeRoot/enveloppe/enveloppeContenu/crm/crmContenu/contenu");
             if (node2 != null) {
               idx = CultureInfo.CurrentCulture.CompareInfo.IndexOf(node2.InnerText, "?>");

@@ -71,10 +71,10 @@ namespace Eai.Services.Declarations.Bizlog.Declaration.Files
             {
                 // Context
                 writer.WriteStartElement(RootNodeName);
-                // Context / Données
-                writer.WriteStartElement("DONNEES");
                 // root attributes
                 CreateRootNodeAttribute(writer);
+                // Context / Données
+                writer.WriteStartElement("DONNEES");
                 // Context / Données / Données d'identification
                 writer.WriteStartElement("T_IDENTIF");
                 // Context / Données / Données d'identification / Données d'identification du redevable
