@@ -148,7 +148,8 @@ namespace Eai.Tests.Banking
             var dated = Wait( Last( service ) );
             Assert.Equal( BkEEtatTransfert.Transfert, dated.EtatTransfert );
             Assert.Equal( DateTime.Today.AddDays( -5 ), dated.FromDate.ToDateTime() );
-            Until( () => File.ReadAllText( service.CheminFichier ) == "recent\r\n" );
+            // Polled while the transfer may still be writing the file.
+            Until( () => { try { return File.ReadAllText( service.CheminFichier ) == "recent\r\n"; } catch( IOException ) { return false; } } );
             Assert.Equal( "recent\r\n", File.ReadAllText( service.CheminFichier ) );
 
             // A statement's accents stay as they came when its line ends are turned to CR LF.
