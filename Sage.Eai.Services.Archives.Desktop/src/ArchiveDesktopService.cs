@@ -456,9 +456,10 @@ namespace Eai.Services.Archives.Desktop
         {
             lock (_listCommand.SyncRoot)
             {
-                if (_listCommand.Count == 0)
-                    _showDialog = null;
-                return _showDialog != null;
+                if (_listCommand.Count > 0)
+                    return true;
+                _showDialog = null;
+                return false;
             }
         }
 
