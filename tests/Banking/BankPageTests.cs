@@ -145,6 +145,11 @@ namespace Eai.Tests.Banking
             }) );
             BankData.Reload();
             Assert.Equal( "Mme Durand", manager.GetBankEbicsByBankName( "Banque du dialogue" ).ContactBank );
+            // An update that the store refuses (a bank has a name) gives no bank, and the bank stays as it was.
+            bank = manager.GetBankEbicsByBankName( "Banque du dialogue" );
+            Assert.Null( bank.UpdateBankData( bank.CodeBank, "M. Petit", bank.HostID, null, bank.PartnerID, bank.UrlBank, bank.UserID, bank.StatusBank,
+                                              null, null, null, null, null, null, bank.CountryCode ) );
+            Assert.Equal( new[] { "Banque du dialogue", "Mme Durand" }, new[] { bank.Nom, bank.ContactBank } );
 
             var grid = Show( BkEBankEbicsStringsBase.NomSousGrpBanque );
             Delete( grid, Items( grid ).Single( b => ( (BkEBankEbics)b ).Nom == "Banque du dialogue" ) );

@@ -414,8 +414,11 @@ namespace Eai.Services.BankEbics.Bizlog.Bank {
           // Written on every call, so a null countryCode clears the stored country code.
           CountryCode = countryCode;
 
-          // The validation result is not checked, and this is returned either way.
-          MainManagerObject.BankManagerObject.ValidateTransactionScope(tr);
+          // A failed validation returns null instead of this, as UpdateBankEbicsCertificat does.
+          if (!MainManagerObject.BankManagerObject.ValidateTransactionScope(tr))
+          {
+              return null;
+          }
         
       }
 

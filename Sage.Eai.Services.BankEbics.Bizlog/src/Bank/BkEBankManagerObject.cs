@@ -2880,8 +2880,7 @@ namespace Eai.Services.BankEbics.Bizlog.Bank{
             labelError = etat + " : " + labelError;
             // All existing bank fields are passed back unchanged; only the state, the two bank
             // certificates and the last label are new.
-            bank.UpdateBankData(bank.CodeBank, bank.ContactBank, bank.HostID, bank.Nom, bank.PartnerID, bank.UrlBank, bank.UserID, etat, bank.CertificatX509_E002, bank.CertificatX509_X002, bank.CertificatX509_A005, E002, A005, labelError,bank.CountryCode);
-            return true;
+            return bank.UpdateBankData(bank.CodeBank, bank.ContactBank, bank.HostID, bank.Nom, bank.PartnerID, bank.UrlBank, bank.UserID, etat, bank.CertificatX509_E002, bank.CertificatX509_X002, bank.CertificatX509_A005, E002, A005, labelError,bank.CountryCode) != null;
         }
         private bool CreateSauvegardeImplementation(BkEHistoriqueConnexion historique)
         {
@@ -3037,8 +3036,7 @@ namespace Eai.Services.BankEbics.Bizlog.Bank{
             // label are then written on the linked bank.
             bankSignataire.ChangeStatus(state, bankSignataire.OrderINI, bankSignataire.OrderHIA, bankSignataire.OrderHPB, bankSignataire.OrderTransfert);
             labelErreur = state + " : " + labelErreur;
-            bank.UpdateBankData(bank.CodeBank, bank.ContactBank, bank.HostID, bank.Nom, bank.PartnerID, bank.UrlBank, bank.UserID, state, bank.CertificatX509_E002, bank.CertificatX509_X002, bank.CertificatX509_A005, E002, A005, labelErreur,bank.CountryCode);
-            return true;
+            return bank.UpdateBankData(bank.CodeBank, bank.ContactBank, bank.HostID, bank.Nom, bank.PartnerID, bank.UrlBank, bank.UserID, state, bank.CertificatX509_E002, bank.CertificatX509_X002, bank.CertificatX509_A005, E002, A005, labelErreur,bank.CountryCode) != null;
         }
         private BkERegleDeSignature CreateServiceSignataireImplementation(BkESignataire signataire, BkEServiceBank serviceBank)
         {
