@@ -256,45 +256,49 @@ namespace Eai.Services.BankEbics.Desktop
         private void lanceThreadCom(UbiList<BkEHistoriqueConnexion> listToDo, ProductInfo productInfo)
 		{
             bool lanceThread = false;
-            if (_listCommand == null)
+            // The worker empties the queues and lets go of _communicationThread under the same lock.
+            lock (_lockCommand)
             {
-                _listCommand = new UbiList<Guid>();
-            }
-            if (_listCptRd == null)
-            {
-                _listCptRd = new UbiList<string>();
-            }
-            if(_listProduct==null)
-            {
-                _listProduct = new Hashtable();
-            }
-			foreach(BkEHistoriqueConnexion histoConnexion in listToDo)
-			{
-				if(histoConnexion!=null)
+                if (_listCommand == null)
+                {
+                    _listCommand = new UbiList<Guid>();
+                }
+                if (_listCptRd == null)
+                {
+                    _listCptRd = new UbiList<string>();
+                }
+                if(_listProduct==null)
+                {
+                    _listProduct = new Hashtable();
+                }
+				foreach(BkEHistoriqueConnexion histoConnexion in listToDo)
 				{
-					_listCommand.Add(histoConnexion.InstanceId);
-					// An empty slot is reserved per command; DoWork fills the slots in the order
-					// transfers finish and drops the empty ones when printing.
-					_listCptRd.Add("");
-					_listProduct.Add(histoConnexion.InstanceId, productInfo);
+					if(histoConnexion!=null)
+					{
+						_listCommand.Add(histoConnexion.InstanceId);
+						// An empty slot is reserved per command; DoWork fills the slots in the order
+						// transfers finish and drops the empty ones when printing.
+						_listCptRd.Add("");
+						_listProduct.Add(histoConnexion.InstanceId, productInfo);
+					}
 				}
-			}
-              // A new worker starts only when none exists or the last one has ended; a running
-              // worker picks up the new ids from the shared list.
-              if (_communicationThread == null)
-			{
-                lanceThread = true;
-			}
-            else if (_communicationThread.IsAlive == false)
-            {
-                lanceThread = true;
-            }
+                  // A new worker starts only when none exists (or the last one let go of the queue)
+                  // or the last one has ended; a running worker picks up the new ids from the shared list.
+                  if (_communicationThread == null)
+				{
+                    lanceThread = true;
+				}
+                else if (_communicationThread.IsAlive == false)
+                {
+                    lanceThread = true;
+                }
 
-            if (lanceThread)
-            {
-                _communicationThread = new Thread(new ThreadStart(this.DoWork));
-                _communicationThread.Start();
-			}
+                if (lanceThread)
+                {
+                    _communicationThread = new Thread(new ThreadStart(this.DoWork));
+                    _communicationThread.Start();
+				}
+            }
 		}
 
 		
@@ -311,9 +315,11 @@ namespace Eai.Services.BankEbics.Desktop
 			{
 				bool signature = false;
                 BkEHistoriqueConnexion histo = null;
+                // The report lines of this worker's commands, handed over when it lets go.
+                UbiList<string> listCptRd = null;
 
                 int currentRapport = 0;
-				while(_listCommand.Count>0)
+				while(_hasCommand(ref listCptRd))
 				{
                     Guid guidCmd=Guid.Empty;
                     for (int i = 0; i < _listCommand.Count; i++)
@@ -344,7 +350,7 @@ namespace Eai.Services.BankEbics.Desktop
                             }
                             else
                             {
-                                _listCommand.RemoveAt(i);
+                                lock (_lockCommand) _listCommand.RemoveAt(i);
                             }
                         }
                     }
@@ -396,7 +402,7 @@ namespace Eai.Services.BankEbics.Desktop
                             // Bank, service and EBICS type are each padded or cut to 40 characters
                             // so the report columns line up, followed by the path and, on a new
                             // line, the error text.
-                            _listCptRd[currentRapport] = s.BankEbics.Nom.PadRight(40).Substring(0, 40) + " " + s.NomService.PadRight(40).Substring(0, 40) + " " + s.TypeEbics.PadRight(40).Substring(0, 40) + s.CheminFichier + "\n" + histo.LibelleErreur;
+                            lock (_lockCommand) _listCptRd[currentRapport] = s.BankEbics.Nom.PadRight(40).Substring(0, 40) + " " + s.NomService.PadRight(40).Substring(0, 40) + " " + s.TypeEbics.PadRight(40).Substring(0, 40) + s.CheminFichier + "\n" + histo.LibelleErreur;
 
 							#region Print
 
@@ -485,20 +491,20 @@ namespace Eai.Services.BankEbics.Desktop
 
 							#endregion
 
-							_listCommand.Remove(histo.InstanceId);
+							lock (_lockCommand) _listCommand.Remove(histo.InstanceId);
 							_dataBinding.DeleteElementDataSource("Communication", histo, null, _dataBinding.HistoriqueEnCoursDataSource, null);
 							_dataBinding.UpdateDataSource("Historique", histo, null, _dataBinding.HistoriqueDataSource, null);
 						}
 						else if(histo.EtatTransfert==BkEEtatTransfert.error)
 						{
-							_listCommand.Remove(histo.InstanceId);
+							lock (_lockCommand) _listCommand.Remove(histo.InstanceId);
 
 							BkEServiceBank s = _bkEManager.GetServiceBank(histo.InstanceIdService);
 
                             // An error suppresses the auto-close of the application below.
                             signature = true;
 
-                            _listCptRd[currentRapport] = s.BankEbics.Nom.PadRight(40).Substring(0, 40) + " " + s.NomService.PadRight(40).Substring(0, 40) + " " + s.TypeEbics.PadRight(40).Substring(0, 40) + s.CheminFichier + "\n" + histo.LibelleErreur;
+                            lock (_lockCommand) _listCptRd[currentRapport] = s.BankEbics.Nom.PadRight(40).Substring(0, 40) + " " + s.NomService.PadRight(40).Substring(0, 40) + " " + s.TypeEbics.PadRight(40).Substring(0, 40) + s.CheminFichier + "\n" + histo.LibelleErreur;
                             currentRapport++;
 
 							_dataBinding.DeleteElementDataSource("Communication", histo, null, _dataBinding.HistoriqueEnCoursDataSource, null);
@@ -507,13 +513,13 @@ namespace Eai.Services.BankEbics.Desktop
 					}
 				}
 				// Runs once the queue is empty; the report only holds the slots that were filled.
-				_communicationThread.Interrupt();
+				Thread.CurrentThread.Interrupt();
                 _commandLine = null;
 				{
 					if (EaiPreferences.BankEbicsPrint)
                     {
                         int secondCnt=0;
-                        foreach (string secondString in _listCptRd)
+                        foreach (string secondString in listCptRd)
                         {
                             if (string.IsNullOrEmpty(secondString))
                             {
@@ -521,14 +527,14 @@ namespace Eai.Services.BankEbics.Desktop
                             }
                         }
 
-                        string[] lCptRd = new string[_listCptRd.Count - secondCnt];
+                        string[] lCptRd = new string[listCptRd.Count - secondCnt];
 
                         int iBck=0;
-                        for (int i = 0; i < _listCptRd.Count; i++)
+                        for (int i = 0; i < listCptRd.Count; i++)
                         {
-                            if (!string.IsNullOrEmpty(_listCptRd[i]))
+                            if (!string.IsNullOrEmpty(listCptRd[i]))
                             {
-                                lCptRd[iBck] = (string)_listCptRd[i].Clone();
+                                lCptRd[iBck] = (string)listCptRd[i].Clone();
                                 iBck++;
                             }
                         }
@@ -537,7 +543,6 @@ namespace Eai.Services.BankEbics.Desktop
                         {
                             Bizlog.Bank.ImplementObjectEbicsLocal.PrintRapportEbics(lCptRd);
                         }
-                        _listCptRd = null;
 					}
 
 
@@ -570,6 +575,24 @@ namespace Eai.Services.BankEbics.Desktop
 			catch(Exception exp)
 			{
 				UbiLog.Debug(exp);
+			}
+		}
+
+		/// <summary>
+		/// Whether a command waits. When none does, the worker takes its report lines and lets go
+		/// of them and of _communicationThread under the lock that lanceThreadCom takes, so a
+		/// command queued after this starts a new worker with a report of its own.
+		/// </summary>
+		private bool _hasCommand(ref UbiList<string> listCptRd)
+		{
+			lock (_lockCommand)
+			{
+				if (_listCommand.Count > 0)
+					return true;
+				listCptRd = _listCptRd;
+				_listCptRd = null;
+				_communicationThread = null;
+				return false;
 			}
 		}
 		#endregion

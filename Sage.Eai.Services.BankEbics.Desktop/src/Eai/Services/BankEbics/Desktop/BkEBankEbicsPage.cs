@@ -103,6 +103,9 @@ namespace Eai.Services.BankEbics.Desktop
 
         private UbiList<Guid> _listCommand;
 
+        /// <summary>Taken by lanceThreadCom and by the worker to share the queues and _communicationThread.</summary>
+        private readonly object _lockCommand = new object();
+
         private UbiList<string> _listCptRd;
 
         private Hashtable _listProduct;
