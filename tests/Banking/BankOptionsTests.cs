@@ -191,6 +191,30 @@ namespace Eai.Tests.Banking
             var session = manager.GetSessions( "NomSession = 'Nuit Telbac'", null, null ).Single();
             Assert.Equal( new[] { "3", "22:00:00", "23:30:00", "Relevés Telbac" },
                           new[] { session.NbTentative.ToString(), session.HeureDeb.ToString(), session.HeureFin.ToString(), session.SessionService.Single().NomService } );
+
+            // A service and a link added to that bank and session, then cancelled, leave the grids' sources.
+            using( var connection = new SqliteConnection( "Data Source=" + Path.Combine( ShellData.Root, "telbac.db" ) ) )
+            {
+                connection.Open();
+                using( var command = connection.CreateCommand() )
+                {
+                    command.CommandText = "INSERT INTO Service VALUES ('BNPX', 'Prélèvements Telbac', 'Relevé de compte', '0', 'RPARTTELBUSERTELB', '/tmp/prelevements-telbac.txt');"
+                                          + "INSERT INTO LienSessionService VALUES ('Nuit Telbac', 'BNPX', 'Prélèvements Telbac', 2);";
+                    command.ExecuteNonQuery();
+                }
+            }
+            var binding = Page.DataBinding;
+            string[] Added() => binding.ServiceDataSource.Cast<EaiGridRow>().Select( r => ( (BkEServiceBank)r.UnderlyingObject ).NomService )
+                                       .Concat( binding.SessionServiceDataSource.Cast<EaiGridRow>().Select( r => ( (BkESessionService)r.UnderlyingObject ).NomService ) )
+                                       .Where( n => n == "Prélèvements Telbac" ).ToArray();
+            Play( () => BankDesk.Call( tab, "_btnAssistantTelbac_Click", tab, EventArgs.Empty ), (Named( "UbiWizardDialog" ), f =>
+            {
+                Click( f, "_buttonNext" );
+                Click( f, "_buttonNext" );
+                Assert.Equal( 2, Added().Length );
+                Click( f, "_buttonCancel" );
+            }) );
+            Assert.Empty( Added() );
         }
     
         [Fact]

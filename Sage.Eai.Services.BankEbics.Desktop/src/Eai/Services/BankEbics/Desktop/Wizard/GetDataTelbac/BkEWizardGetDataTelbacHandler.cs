@@ -210,9 +210,9 @@ namespace Eai.Services.BankEbics.Desktop.Wizard.GetDataTelbac
 
 		private bool _dispose()
 		{
-			// Only banks and sessions are deleted. Services and session links are expected to go
-			// with their parent, and the scope is disposed without a commit, which rolls back the
-			// work.
+			// Only banks and sessions are deleted. Services and session links of new ones go with
+			// their parent; those added to an existing bank or session are taken out of their grids.
+			// The scope is disposed without a commit, which rolls back the work.
 			if (_scope != null)
 			{
 				foreach (BkEBankEbics bank in _tabBank)
@@ -225,6 +225,16 @@ namespace Eai.Services.BankEbics.Desktop.Wizard.GetDataTelbac
 				{
 					if( _manager.DeleteSession( session))
 						_binding.DeleteElementDataSource("Session", session, null, this._binding.SessionDataSource, null);
+				}
+
+				foreach (BkEServiceBank service in _tabService)
+				{
+					_binding.DeleteElementDataSource("ServiceBank", service, service.BankEbics, this._binding.ServiceDataSource, this._binding.BankDataSource);
+				}
+
+				foreach (BkESessionService sessionService in _tabSessionService)
+				{
+					_binding.DeleteElementDataSource("SessionService", sessionService, sessionService.Session, this._binding.SessionServiceDataSource, this._binding.SessionDataSource);
 				}
 
 				_scope.Dispose();
