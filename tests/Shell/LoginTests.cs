@@ -37,6 +37,12 @@ namespace Eai.Tests.Shell
             Reload();
             Assert.Null( Shared.GetAuthorizationPortalLogin() );
             Assert.False( Shared.VerifyLogin() );
+
+            // With no portal login yet, modifying it creates the one that the lookup finds.
+            Shared.ModifyPortalLogin( "client44", "pw", true );
+            Reload();
+            Assert.Equal( "client44", Shared.GetAuthorizationPortalLogin()?.Login );
+            Shared.DeleteLogin( ServiceCapabilities.Instance.AuthorizationPortalName );
         }
 
         [Fact]

@@ -878,6 +878,8 @@ namespace Eai.Shell.Bizlog.Shared
                     if (login == null)
                     {
                         login = CreateLogin();
+                        login.SBMId = Guid.NewGuid().ToString();
+                        login.ServiceName = ServiceCapabilities.Instance.AuthorizationPortalName;
                     }
                     login.Login = loginName;
                     login.DecryptPassword = password;
@@ -2074,7 +2076,12 @@ namespace Eai.Shell.Bizlog.Shared
             return true;
         }
 
-        private EbicsRights GetEbicsRightImplementation(string urlWS, EbicsTransfert[] tabTransfert, ProductInfo productInfo)
+        /// <summary>
+        /// Without an EBICS address, or on a web error, the portal connection is tested again and the
+        /// rights asked once more; that second request, made with testConnexion false, passes its
+        /// failure to the caller.
+        /// </summary>
+        private EbicsRights GetEbicsRightImplementation(string urlWS, EbicsTransfert[] tabTransfert, ProductInfo productInfo, bool testConnexion = true)
         {
             EbicsRights rights = null;
             try
@@ -2087,7 +2094,7 @@ namespace Eai.Shell.Bizlog.Shared
                     productInfo.Version = "";
                 }
                 string ebicsUrl = LoadConnexionConfiguration().EbicsDeclarationUrl;
-                if (string.IsNullOrEmpty(ebicsUrl))
+                if (string.IsNullOrEmpty(ebicsUrl) && testConnexion)
                 {
                     rights = _testConnexion(urlWS, tabTransfert, productInfo);
                     ebicsUrl = LoadConnexionConfiguration().EbicsDeclarationUrl;
@@ -2098,6 +2105,10 @@ namespace Eai.Shell.Bizlog.Shared
             }
             catch (WebException)
             {
+                if (!testConnexion)
+                {
+                    throw;
+                }
                 rights = _testConnexion(urlWS, tabTransfert, productInfo);
             }
             return rights;
@@ -2110,7 +2121,7 @@ namespace Eai.Shell.Bizlog.Shared
             configuration.DeclarationSageUrl = urlWS;
             if (TestConnectionSagePortal(configuration, GetAuthorizationPortalLogin()) != null)
             {
-                rights = GetEbicsRight(urlWS, tabTransfert, productInfo);
+                rights = GetEbicsRightImplementation(urlWS, tabTransfert, productInfo, false);
             }
             return rights;
         }
