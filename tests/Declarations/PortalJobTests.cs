@@ -79,6 +79,16 @@ namespace Eai.Tests.Declarations
             Assert.Equal( DeclarationBizlogStatusEnum.ReceivedByEdiPartner, Reload( dsn ).Status );
             Assert.Equal( "client42", Manager.GetAuthorization( dsn.SBMId ).PortalLogin );
             Assert.Equal( _server.EdiUrl, ShellData.Shared.LoadConnexionConfiguration().DeclarationEdiUrl );
+
+            // An employer's attestation is sent too, and leaves no copy of itself in the temporary folder.
+            _server.AddFile( "Aed.xsl", Encoding.UTF8.GetBytes( AuthorizationXsl ) );
+            var aed = Create( EdiDeclarationDeclarationTypeEnum.Aed );
+            aed.SetDeclarationDocument( "<EDIAEDSAGE><DONNEES>" + Identification( "33333333300033", "ACME AED", "2024-02-01", "2024-02-29" )
+                                        + "<DADSUN4DS>S10.G01.00.010,'01'\nS10.G01.00.011,'V01X06'</DADSUN4DS></DONNEES></EDIAEDSAGE>" );
+            var copies = Directory.GetFiles( Path.GetTempPath(), "*.AED.XML" ).Length;
+            sent = _send( aed );
+            Assert.True( sent.IsSuccess, sent.Message );
+            Assert.Equal( copies, Directory.GetFiles( Path.GetTempPath(), "*.AED.XML" ).Length );
         }
 
         [Fact]

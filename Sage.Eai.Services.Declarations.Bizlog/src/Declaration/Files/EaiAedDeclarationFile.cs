@@ -107,10 +107,20 @@ namespace Eai.Services.Declarations.Bizlog.Declaration.Files
 		public override DeclarationStatusInfo SendDeclarationToPortal(EdiPortalService service, DeclarationInfo ediDeclarationInfo, XmlDocument postedDocument)
 		{
 			// GetTempFileName itself creates an empty file. The copy of the posted document is
-			// written to a second name built from it.
-			UbiFile.SaveXmlDocument(System.IO.Path.GetTempFileName() + ".AED.XML", postedDocument);
+			// written to a second name built from it; both are deleted once the post is over.
+			string tempFile = System.IO.Path.GetTempFileName();
+			UbiFile.SaveXmlDocument(tempFile + ".AED.XML", postedDocument);
 
-			DeclarationStatusInfo sts = service.PostAEDeclaration(ediDeclarationInfo, postedDocument);
+			DeclarationStatusInfo sts;
+			try
+			{
+				sts = service.PostAEDeclaration(ediDeclarationInfo, postedDocument);
+			}
+			finally
+			{
+				File.Delete(tempFile + ".AED.XML");
+				File.Delete(tempFile);
+			}
 			if (sts == null)
 			{
 				throw new UbiException(EaiCacheContainer.MainManager.SharedManager.GetProductName() + " : " + EdiDeclarationBaseStrings.PostAedDeclarationResponseMissing.ToString());
