@@ -620,6 +620,10 @@ namespace Eai.Services.Archives.Desktop
                 Console.WriteLine("DeleteArchive" + iarchive.Identifiant);
                 _mainManager.ArchiveManager.DeleteArchive(iarchive, error);
                 iarchive = _mainManager.ArchiveManager.CreateArchive(Id, archivesInfo, _applicationInfo);
+                if (iarchive == null)
+                {
+                    return null;
+                }
             }
             // This check covers both the archive as first created and the recreated one. An
             // archive with no summary items is never kept or added to the page.
