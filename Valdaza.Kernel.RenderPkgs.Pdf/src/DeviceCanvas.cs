@@ -610,11 +610,12 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
 
                 if (f != null)
                 {
-                    var js = (PdfString)PdfReader.GetPdfObject(f.Get(PdfName.Js));
+                    var js = PdfReader.GetPdfObject(f.Get(PdfName.Js));
 
                     if (js != null)
                     {
-                        string format = js.ToString();
+                        // The script is a text string, in unicode when it is not plain PDF text, or a stream.
+                        string format = (js.IsStream() ? new PdfString(PdfReader.GetStreamBytes((PrStream)js)) : (PdfString)js).ToUnicodeString();
 
                         if (format.Contains("AFNumber_Format")) return "Number";
                         if (format.Contains("AFDate_Format")) return "Date";

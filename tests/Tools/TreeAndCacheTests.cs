@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Ubiquis.Kernel.Core;
 using Valdaza.Kernel.Tools.Cache;
 using Valdaza.Kernel.Tools.Collection;
@@ -85,6 +86,13 @@ namespace Eai.Tests.Tools
             while( e.MoveNext() )
                 seen.Add( e.Current );
             Assert.Equal( new object[] { global }, seen );
+            // The site's chain, joined onto the global one by the lookups, is walked up to its own last node.
+            seen.Clear();
+            e = hash.GetEntryEnumerator( "s1" );
+            while( e.MoveNext() )
+                seen.Add( e.Current );
+            Assert.Equal( 3, seen.Count );
+            Assert.Equal( new object[] { site, site2 }, seen.Except( new[] { global } ) );
 
             hash.RemoveObject( "k", "s1", site );
             hash.RemoveObject( "k", "s1", site2 );

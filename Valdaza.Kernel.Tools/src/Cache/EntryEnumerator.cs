@@ -51,8 +51,10 @@ namespace Valdaza.Kernel.Tools.Cache
                 lock (_hash.SyncRoot)
                 {
                     // Advances from the current node. The entry's firstNode is returned first by
-                    // the SITEHASH step, so this step moves on to the following nodes.
-                    _currentNode = _currentNode.NextNode;
+                    // the SITEHASH step, so this step moves on to the following nodes, and stops
+                    // at its lastNode: a lookup joins a site's chain onto the global one, whose
+                    // nodes come with the global entry.
+                    _currentNode = (_currentNode == _entry.lastNode) ? null : _currentNode.NextNode;
                 }
 
                 if (_currentNode == null)
@@ -93,8 +95,8 @@ namespace Valdaza.Kernel.Tools.Cache
                     }
                 }
 
-                // An entry whose firstNode is null is still reported, with Current returning null;
-                // the next call then throws.
+                // An entry whose firstNode is null is still reported, with Current returning null.
+                _entry = entry;
                 _currentNode = entry.firstNode;
                 _mode = ModeMove.RESOURCE;
                 return true;
@@ -118,6 +120,7 @@ namespace Valdaza.Kernel.Tools.Cache
 
         private IDictionaryEnumerator _siteHashEnum;
         private UbiLinkedNode _currentNode;
+        private SiteEntry _entry;
         private ModeMove _mode = ModeMove.SITEHASH;
         private readonly Hashtable _hash;
         private readonly string _siteName;
