@@ -566,7 +566,7 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
         public void SetDateFormat(PdfFormField field, int nbDecimal)
         {
             // The decimals parameter is not used for dates.
-            SetFieldFormat(field, "AFDate_FormatEx(\"jj/mm/yyyy\");", "");
+            SetFieldFormat(field, "AFDate_FormatEx(\"dd/mm/yyyy\");", "");
         }
 
 

@@ -28,7 +28,6 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
             valdaza_page page = (valdaza_page)elm;
             ProgEvalContext eval = ctx.EvalContext;
             DeviceCanvas canvas = (DeviceCanvas)ctx.Canvas;
-            iTextSharp.text.pdf.PdfWriter writer = canvas.PdfWriter;
             var localSource = page.GetExternalSource(eval);
 
             FileEntry p_File = null;
@@ -52,6 +51,8 @@ namespace Valdaza.Kernel.RenderPkgs.Pdf
             // page is imported.
             if (p_File != null)
             {
+                // The writer is read after the Reformat above, which replaces it.
+                iTextSharp.text.pdf.PdfWriter writer = canvas.PdfWriter;
                 var p_PdfReader = new PdfReader(p_File.LocalPath);
                 PdfImportedPage p_HeaderPage = writer.GetImportedPage(p_PdfReader, page.GetExternalPageNumber());
                 // The identity matrix draws the imported page at the origin, unscaled, on the

@@ -176,6 +176,11 @@ namespace Eai.Tests.Banking
             var sent = Wait( Manager.GetAllHistoriqueConnexions().Last( h => h.InstanceSession == now.InstanceId ) );
             Assert.Equal( BkEEtatTransfert.Transfert, sent.EtatTransfert );
             Assert.Single( Directory.GetFiles( new EbicsBank( "HOSTSESSION" ).UploadFolder, "*.pain.001.001.03" ) );
+            // A window that runs past midnight (all day but the last minute) holds the present time.
+            var night = Manager.CreateSession( "Nuit", 1, new UbiTime( DateTime.Now.AddMinutes( -1 ) ), new UbiTime( DateTime.Now.AddMinutes( -2 ) ) );
+            Manager.CreateSessionService( night, Sending( bank, "nuit.xml", "<Document>nuit</Document>" ), 1 );
+            BankDesk.Page( BkEBankEbicsStringsBase.NomSousGrpSession ).ActionTransmettre( new ArrayList { night }, BkEBankEbicsPage.EbicsPageName.session, false );
+            Assert.Equal( BkEEtatTransfert.Transfert, Wait( Manager.GetAllHistoriqueConnexions().Last( h => h.InstanceSession == night.InstanceId ) ).EtatTransfert );
 
             var late = Manager.CreateSession( "Minuit", 1, new UbiTime( DateTime.Today.AddHours( 23 ).AddMinutes( 59 ).AddSeconds( 59 ) ), new UbiTime( DateTime.Today.AddHours( 23 ).AddMinutes( 59 ).AddSeconds( 59 ) ) );
             Manager.CreateSessionService( late, Sending( bank, "minuit.xml", "<Document>minuit</Document>" ), 1 );
@@ -193,7 +198,7 @@ namespace Eai.Tests.Banking
             var next = Sending( bank, "ensuite.xml", "<Document>ensuite</Document>" );
             page.ActionTransmettre( new ArrayList { next }, BkEBankEbicsPage.EbicsPageName.service, false );
             Assert.Equal( BkEEtatTransfert.Transfert, Wait( Last( next ) ).EtatTransfert );
-            Assert.Equal( 2, Directory.GetFiles( new EbicsBank( "HOSTSESSION" ).UploadFolder, "*.pain.001.001.03" ).Length );
+            Assert.Equal( 3, Directory.GetFiles( new EbicsBank( "HOSTSESSION" ).UploadFolder, "*.pain.001.001.03" ).Length );
         }
 
         /// <summary>Signs the service's file in the signature dialog as the signatory chosen, with the button given.</summary>

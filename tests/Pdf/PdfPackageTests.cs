@@ -129,12 +129,17 @@ namespace Eai.Tests.Pdf
             device.DeviceOrientation = ValdazaOrientationEnum.Landscape;
             Assert.Equal( 842, _render( new valdaza_page().Add( new valdaza_label { ["prompt"] = "x" } ), ctx ).GetPageSizeWithRotation( 1 ).Width );
 
-            var pdf = _render( new valdaza_page { ["format"] = "A5", ["orientation"] = "landscape" }.Add( new valdaza_label { ["prompt"] = "Paysage" } ) );
+            // The page's background is drawn from its file into the document of the page's format.
+            var background = Path.Combine( Path.GetTempPath(), Guid.NewGuid() + ".pdf" );
+            using( var file = File.Create( background ) ) { var doc = new iTextSharp.text.Document(); PdfWriter.GetInstance( doc, file ); doc.Open(); doc.Add( new iTextSharp.text.Paragraph( "Fond" ) ); doc.Close(); }
+            var pdf = _render( new valdaza_page { ["format"] = "A5", ["orientation"] = "landscape", ["externalsource"] = background }.Add( new valdaza_label { ["prompt"] = "Paysage" } ) );
+            File.Delete( background );
             Assert.False( pdf.IsRebuilt() );
             Assert.Equal( 1, pdf.NumberOfPages );
             Assert.Equal( 595, pdf.GetPageSizeWithRotation( 1 ).Width );
             Assert.Equal( 420, pdf.GetPageSizeWithRotation( 1 ).Height );
             Assert.Contains( "(Paysage)Tj", _content( pdf, 1 ) );
+            Assert.Contains( _xObjects( pdf, 1, PdfName.Form ), x => Encoding.ASCII.GetString( PdfReader.GetStreamBytes( x ) ).Contains( "(Fond)Tj" ) );
         }
 
         [Fact]

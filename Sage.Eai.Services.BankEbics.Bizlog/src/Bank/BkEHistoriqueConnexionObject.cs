@@ -644,12 +644,13 @@ namespace Eai.Services.BankEbics.Bizlog.Bank
                             boolLog = true;
                             UbiLog.Info("EBICS SES", "Heure de départ : " + dte);
                         }
-                        // The window check compares strings, not times. It only works if HeureDeb
-                        // and HeureFin print as zero-padded "HH:mm:ss", for example "08:00:00" <=
-                        // "09:15:30" <= "18:00:00". A window that runs past midnight, with the
-                        // start later than the end, never matches, so the loop never ends.
-                        if (dte.CompareTo(session.HeureDeb.ToString()) >= 0 &&
-                            dte.CompareTo(session.HeureFin.ToString()) <= 0)
+                        // The window check compares the times printed in the same "HH:mm:ss"
+                        // form, for example "08:00:00" <= "09:15:30" <= "18:00:00". A window whose
+                        // start is later than its end runs past midnight.
+                        var deb = session.HeureDeb.ToString("HH:mm:ss");
+                        var fin = session.HeureFin.ToString("HH:mm:ss");
+                        if (deb.CompareTo(fin) <= 0 ? dte.CompareTo(deb) >= 0 && dte.CompareTo(fin) <= 0
+                                                    : dte.CompareTo(deb) >= 0 || dte.CompareTo(fin) <= 0)
                         {
                             isOk = true;
                         }

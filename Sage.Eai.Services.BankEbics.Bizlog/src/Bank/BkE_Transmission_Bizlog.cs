@@ -62,8 +62,11 @@ namespace Eai.Services.BankEbics.Bizlog.Bank
                                 list1 = true;
                                 Ubiquis.Kernel.Core.UbiLog.Info("EBICS SES", "Heure de départ : " + result);
                             }
-                            int res2 = result.CompareTo(session.HeureFin.ToString());
-                            if (result.CompareTo(session.HeureDeb.ToString()) >= 0 && res2 <= 0)
+                            // A window whose start is later than its end runs past midnight.
+                            string deb = session.HeureDeb.ToString("HH:mm:ss");
+                            string fin = session.HeureFin.ToString("HH:mm:ss");
+                            int res2 = result.CompareTo(fin);
+                            if (deb.CompareTo(fin) <= 0 ? result.CompareTo(deb) >= 0 && res2 <= 0 : result.CompareTo(deb) >= 0 || res2 <= 0)
                             {
                                 selectObject = true;
                             }

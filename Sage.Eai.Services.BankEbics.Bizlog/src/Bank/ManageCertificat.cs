@@ -69,7 +69,9 @@ namespace Eai.Services.BankEbics.Bizlog.Bank
             // certificate text in the letter.
             byte[] bytes = cert2.Export(X509ContentType.Cert);
             string folder = EaiPreferences.CommonFolder + "\\Banques\\Certificat\\";
-            folder = folder.Replace(@"\\", @"\");
+            // The doubled separator of the join is collapsed; the first character is kept, so a
+            // network share's leading double backslash stays.
+            folder = folder.Substring(0, 1) + folder.Substring(1).Replace(@"\\", @"\");
 
             string fileNew = null;
 

@@ -153,8 +153,9 @@ namespace Eai.Services.BankEbics.Desktop
 			byte[] certBytes = theCertificate.Export(X509ContentType.Cert);
 			string FilePath = UbiApplicationData.CommonFolder + "\\Banques\\Certificat\\";
 			// Collapses the doubled separator produced when CommonFolder already ends with a
-			// backslash.
-			FilePath = FilePath.Replace(@"\\", @"\");
+			// backslash; the first character is kept, so a network share's leading double
+			// backslash stays.
+			FilePath = FilePath.Substring(0, 1) + FilePath.Substring(1).Replace(@"\\", @"\");
 
 			string localFile = null;
 			// The date's ':' and '/' characters are not allowed in Windows file names, so they are
